@@ -1,0 +1,1287 @@
+using System;
+
+unsafe partial class Module1
+{
+    /// <summary>
+    /// Every pointer argument in this class is a raw native address; field reads and writes use
+    /// fixed byte offsets into those layouts, so an offset only holds while the native struct
+    /// layout stays unchanged.
+    /// </summary>
+    internal static void ResetApplication(cApplication* application)
+    {
+        return ;
+    }
+
+    internal static int GetGalleryBufferSize(cGalleryApplication* galleryApplication)
+    {
+        int result = 10240;
+        return result;
+    }
+
+    internal static int GetInitialMode(cApplication* application)
+    {
+        int result = 0;
+        return result;
+    }
+
+    internal static int GetUnitValue(cApplication* application)
+    {
+        int result = 1;
+        return result;
+    }
+
+    internal static int GetFrameRateLimit(cApplication* application)
+    {
+        int result = 60;
+        return result;
+    }
+
+    internal static int GetTextureSize(cApplication* application)
+    {
+        int result = 256;
+        return result;
+    }
+
+    internal static int GetGalleryTextureSize(cGalleryApplication* galleryApplication)
+    {
+        int result = 2048;
+        return result;
+    }
+
+    internal static bool IsDefaultEnabled(cApplication* application)
+    {
+        bool result = true;
+        return result;
+    }
+
+    internal static void SetStatusText(cApplication* application, sbyte* String)
+    {
+        return ;
+    }
+
+    internal static bool IsVisibleFlag(cApplication* application)
+    {
+        bool result = true;
+        return result;
+    }
+
+    internal static int GetStartIndex(cApplication* application)
+    {
+        int result = 0;
+        return result;
+    }
+
+    internal static int GetMaxItems(cApplication* application)
+    {
+        int result = 128;
+        return result;
+    }
+
+    internal static int GetDefaultIndex(cApplication* application)
+    {
+        int result = 0;
+        return result;
+    }
+
+    internal static void SetPaused(cApplication* application, bool Paused)
+    {
+        return ;
+    }
+
+    internal static bool IsPausedFlag(cApplication* application)
+    {
+        bool result = false;
+        return result;
+    }
+
+    internal static bool IsGalleryReady(cGalleryApplication* galleryApplication)
+    {
+        bool result = true;
+        return result;
+    }
+
+    internal static int GetWindowHeight(cApplication* application)
+    {
+        int result = 400;
+        return result;
+    }
+
+    internal static int GetWindowPadding(cApplication* application)
+    {
+        int result = 20;
+        return result;
+    }
+
+    /// <summary>
+    /// The value at offset 0 is returned only when the byte at offset 5 is set; otherwise the
+    /// result is 0.
+    /// </summary>
+    internal static int GetEffectValueOrZero(GeRenderEffect* effect)
+    {
+        int value;
+        if (*(sbyte*)((byte*)effect + 5) != 0)
+        {
+            value = *(short*)effect;
+        }
+        else
+        {
+            value = 0;
+        }
+
+        int result = value;
+        return result;
+    }
+
+    internal static void ResetApplicationState(cApplication* application)
+    {
+        return ;
+    }
+
+    internal static void SetGalleryFlagA(cGalleryApplication* galleryApplication, bool on)
+    {
+        *(bool*)((byte*)galleryApplication + 17) = on;
+    }
+
+    internal static cGalleryApplication* GetActiveGalleryApplication()
+    {
+        cGalleryApplication* result = dwe;
+        return result;
+    }
+
+    internal static void SetGalleryFlagB(cGalleryApplication* galleryApplication, bool on)
+    {
+        *(bool*)((byte*)galleryApplication + 16) = on;
+    }
+
+    /// <summary>
+    /// The mode is the top two bits, so it is always in the range 0 to 3.
+    /// </summary>
+    internal static int GetEntityControlMode(GeEntityControl* control)
+    {
+        int result = (int)(*(uint*)control >> 30 & 3);
+        return result;
+    }
+
+    internal static bool IsEntityControlFlagA(GeEntityControl* control)
+    {
+        bool result = (*(int*)control >> 29 &1) != 0;
+        return result;
+    }
+
+    internal static bool IsEntityControlFlagB(GeEntityControl* control)
+    {
+        bool result = (*(int*)control >> 28 &1) != 0;
+        return result;
+    }
+
+    internal static libcore.GeWideString* GetEffectWideString(GeRenderEffect* effect)
+    {
+        libcore.GeWideString* result = (libcore.GeWideString*)((byte*)effect + 8);
+        return result;
+    }
+
+    internal static float GetMaterialOpacity(GeMaterialProperties* material)
+    {
+        float result = *(float*)((byte*)material + 68);
+        return result;
+    }
+
+    internal static bool HasMaterialTexture(GeMaterialProperties* material)
+    {
+        uint flag;
+        if (*(int*)((byte*)material + 72) != 0)
+        {
+            flag = 1;
+        }
+        else
+        {
+            flag = 0;
+        }
+        bool result = flag != 0;
+        return result;
+    }
+
+    internal static bool HasMaterialNormalMap(GeMaterialProperties* material)
+    {
+        uint flag;
+        if (*(sbyte*)((byte*)material + 80) != 0)
+        {
+            flag = 1;
+        }
+        else
+        {
+            flag = 0;
+        }
+        bool result = flag != 0;
+        return result;
+    }
+
+    internal static ColorHdr* AsHdrColor(GeMaterialProperties* material)
+    {
+        ColorHdr* result = (ColorHdr*)material;
+        return result;
+    }
+
+    internal static bool IsMaterialFlagSix(GeMaterialProperties* material)
+    {
+        bool result = (*(int*)((byte*)material + 76) >> 6 &1) != 0;
+        return result;
+    }
+
+    internal static bool IsMaterialFlagTwentyEight(GeMaterialProperties* material)
+    {
+        bool result = (*(int*)((byte*)material + 76) >> 28 &1) != 0;
+        return result;
+    }
+
+    internal static ColorHdr* GetMaterialHdrColor(GeMaterialProperties* material)
+    {
+        ColorHdr* result = (ColorHdr*)((byte*)material + 32);
+        return result;
+    }
+
+    internal static bool IsPreferenceEnabled(CaGalleryPreferences* preferences)
+    {
+        uint flag;
+        if (*(int*)((byte*)preferences + 30980) != 0)
+        {
+            flag = 1;
+        } else {
+            flag = 0;
+        }
+        bool result = flag != 0;
+        return result;
+    }
+
+    internal static void ResetDefaultValue()
+    {
+        dva = duz;
+    }
+
+    internal static void MarkGalleriaDirty(cGalleria* galleria)
+    {
+        *(sbyte*)((byte*)galleria + 110) = 1;
+    }
+
+    /// <summary>
+    /// Fills radius at offset 0, the polar angle at 8 and the azimuth at 4. The radius must be
+    /// written first, because the polar angle divides by it; a zero-length vector therefore divides
+    /// by zero.
+    /// </summary>
+    internal static libmaths.GeSpherical3LH* SetSphericalFromVector(libmaths.GeSpherical3LH* spherical, libmaths.GeVector3* rhs)
+    {
+        *(float*)spherical = GetVector3Length(rhs);
+        *(float*)((byte*)spherical + 8) = nyr((float)((double)gth(rhs) / *(float*)spherical));
+        *(float*)((byte*)spherical + 4) = ComputeAtan2(gti(rhs), gtg(rhs));
+        libmaths.GeSpherical3LH* result = spherical;
+        return result;
+    }
+
+    /// <summary>
+    /// The spherical is zeroed first so that any bytes not written by SetSphericalFromVector start
+    /// from zero rather than stale data.
+    /// </summary>
+    internal static libmaths.GeSpherical3LH* ResetSphericalFromVector(libmaths.GeSpherical3LH* spherical, libmaths.GeVector3* rhs)
+    {
+        ZeroSpherical3((libmaths.GeSpherical3*)spherical);
+        SetSphericalFromVector(spherical, rhs);
+        return spherical;
+    }
+
+    internal static libmaths.GeMatrix44* GetCameraMatrix(cGalleryCamera* camera)
+    {
+        libmaths.GeMatrix44* result = GetCameraMatrix((GeCamera*)camera);
+        return result;
+    }
+
+    internal static bool IsCameraActive(cGalleryCamera* camera)
+    {
+        bool result = *((byte*)camera + 248) != 0;
+        return result;
+    }
+
+    internal static void SetCameraDoubleClick(cGalleryCamera* camera, bool DoubleClick)
+    {
+        *(bool*)((byte*)camera + 256) = DoubleClick;
+    }
+
+    /// <summary>
+    /// Rebuilds every derived timer field from one seconds-per-frame value. The base value at
+    /// offset 0 is stored only when baseTime is true; the scaled value at 20 and 4 always follows
+    /// the multiplier at offset 40. With 1/60 s and a multiplier of 1, offset 8 gets 60 and offset
+    /// 24 gets 1.0, the frame time relative to a 60 Hz frame.
+    /// </summary>
+    internal static void UpdateFrameTimer(libcore.GeFrameTimer* timer, float secondsPerFrame, bool baseTime)
+    {
+        bool isBase = baseTime;
+        bool expected = true;
+        if (isBase == expected)
+        {
+            *(float*)timer = secondsPerFrame;
+        }
+        
+        // The scale must be applied before the derived fields are computed, because each of them
+        // reads the scaled value at offset 4. A zero multiplier makes the reciprocal at offset 8
+        // infinite, and a zero frame time makes the one at offset 16 infinite too.
+        secondsPerFrame = (float)((double)secondsPerFrame * *(float*)((byte*)timer + 40));
+        *(float*)((byte*)timer + 20) = secondsPerFrame;
+        *(float*)((byte*)timer + 4) = secondsPerFrame;
+        *(float*)((byte*)timer + 8) = (float)(1d / *(float*)((byte*)timer + 4));
+        *(float*)((byte*)timer + 24) = (float)(*(float*)((byte*)timer + 4) * 60d);
+        *(float*)((byte*)timer + 12) = *(float*)((byte*)timer + 24);
+        *(float*)((byte*)timer + 16) = (float)(1d / *(float*)((byte*)timer + 12));
+    }
+
+    /// <summary>
+    /// Passing true here means a fresh timer always records the unscaled base frame time before
+    /// anything is derived from it.
+    /// </summary>
+    internal static libcore.GeFrameTimer* StartFrameTimer(libcore.GeFrameTimer* timer, float secondsPerFrame)
+    {
+        UpdateFrameTimer(timer, secondsPerFrame, true);
+        libcore.GeFrameTimer* result = timer;
+        return result;
+    }
+
+    /// <summary>
+    /// Valid only when the int at offset 0 is exactly 1 and the byte at offset 4 is exactly 1; any
+    /// other nonzero value counts as invalid.
+    /// </summary>
+    internal static bool IsRecordingValid(BrabeDor.CaTourRecording* recording)
+    {
+        int valid;
+        if (*(int*)recording == 1 && *((byte*)recording + 4) == 1)
+        {
+            valid = 1;
+        } else {
+            valid = 0;
+        }
+        bool result = valid != 0;
+        return result;
+    }
+
+    internal static tagRECT* GetPreferenceRect(CaGalleryPreferences* preferences)
+    {
+        tagRECT* result = (tagRECT*)((byte*)preferences + 30964);
+        return result;
+    }
+
+    /// <summary>
+    /// The counter never drops below zero; once it reaches 0, further calls leave it unchanged.
+    /// </summary>
+    internal static void DecrementPreferenceCounter(CaGalleryPreferences* preferences)
+    {
+        if (*(int*)((byte*)preferences + 30916) > 0)
+        {
+            (*(int*)((byte*)preferences + 30916))--;
+        }
+    }
+
+    internal static void SeedRandom(libmaths.GeRandom* random, uint seed)
+    {
+        *(uint*)random = seed;
+    }
+
+    internal static void ResetFadeBlack(cFadeBlackTransition* transition)
+    {
+        hea((GeRenderEffect*)((byte*)transition + 96));
+    }
+
+    internal static void ResetFadeWhite(cFadeWhiteTransition* transition)
+    {
+        hea((GeRenderEffect*)((byte*)transition + 96));
+    }
+
+    internal static void ReleaseCamera(cGalleryCamera* camera)
+    {
+        ogm((GeCamera*)camera);
+    }
+
+    /// <summary>
+    /// Resets the camera to its default state: active flag set, double-click cleared, the int at
+    /// 244 and the float at 252 zeroed.
+    /// </summary>
+    internal static void ResetCameraState(cGalleryCamera* camera)
+    {
+        *(sbyte*)((byte*)camera + 248) = 1;
+        *(sbyte*)((byte*)camera + 256) = 0;
+        *(int*)((byte*)camera + 244) = 0;
+        *(float*)((byte*)camera + 252) = 0f;
+    }
+
+    internal static int SetCurrentDirectory(char* lpPathName)
+    {
+        int result = SetCurrentDirectoryW(lpPathName);
+        return result;
+    }
+
+    internal static GeOctree* InitializeOctree(GeOctree* octree)
+    {
+        gqu((libmaths.GeVector3*)octree);
+        gqu((libmaths.GeVector3*)((byte*)octree + 16));
+        *(int*)((byte*)octree + 48) = 0;
+        return octree;
+    }
+
+    internal static StdTypes.AllocatorBase* ConstructIterator(StdTypes.AllocatorBase* allocator, StdTypes.NativeOperandJ* other)
+    {
+        return allocator;
+    }
+
+    internal static StdTypes.NativeOperandJ* GetAllocatorPointer(StdTypes.NativeOperandJ* allocator)
+    {
+        return allocator;
+    }
+
+    /// <summary>
+    /// The buffer pointers at 12, 16 and 20 hold begin, end and capacity end. They are cleared
+    /// before anything else, so a zero capacity or a failed size check leaves an empty vector and
+    /// never a dangling one. Any earlier buffer is not freed here.
+    /// </summary>
+    internal static bool ReserveCapacity(StdTypes.jo* vector, uint _Capacity)
+    {
+        *(int*)((byte*)vector + 12) = 0;
+        *(int*)((byte*)vector + 16) = 0;
+        *(int*)((byte*)vector + 20) = 0;
+        bool result;
+        if (_Capacity == 0u)
+        {
+            result = false;
+        }
+        else
+        {
+            // A request larger than the allowed maximum goes to gou instead of allocating.
+            if (got(vector) < _Capacity)
+            {
+                gou();
+            }
+            else
+            {
+                *(int*)((byte*)vector + 12) = (int)gox((StdTypes.NativeOperandJ*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
+                *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
+            }
+            
+            result = true;
+        }
+        
+        return result;
+    }
+
+    internal static BrabeDor.CaUserInterfaceWidgets* InitializeWidgets(BrabeDor.CaUserInterfaceWidgets* widgets)
+    {
+        *(int*)widgets = 0;
+        *(int*)((byte*)widgets + 4) = 0;
+        return widgets;
+    }
+
+    internal static void ResetEnvironment(cGalleryEnvironment* environment)
+    {
+        return ;
+    }
+
+    internal static bool IsEnvironmentReady(cGalleryEnvironment* environment)
+    {
+        bool result = false;
+        return result;
+    }
+
+    internal static cGalleryEnvironment.sBillboard* InitializeBillboard(cGalleryEnvironment.sBillboard* billboard)
+    {
+        gba((libcore.BitmapName*)billboard);
+        gba((libcore.BitmapName*)((byte*)billboard + 1028));
+        ZeroVectorLite((libmaths.GeVector3Lite*)((byte*)billboard + 2056));
+        cGalleryEnvironment.sBillboard* result = billboard;
+        return result;
+    }
+
+    /// <summary>
+    /// The shared gallery HUD header is set first; the help-specific fields follow, and the int at
+    /// 12 starts at -1 rather than 0.
+    /// </summary>
+    internal static sHelpHUD* InitializeHelpHud(sHelpHUD* hud)
+    {
+        InitializeGalleryHud((sGalleryHUD*)hud);
+        *(float*)((byte*)hud + 8) = 0f;
+        *(int*)((byte*)hud + 12) = -1;
+        *(int*)((byte*)hud + 16) = 0;
+        *(int*)((byte*)hud + 20) = 0;
+        return hud;
+    }
+
+    internal static sGalleryHUD* InitializeGalleryHud(sGalleryHUD* hud)
+    {
+        *(int*)hud = 0;
+        *(float*)((byte*)hud + 4) = 0f;
+        return hud;
+    }
+
+    /// <summary>
+    /// Initializes the shared header, both names, then zeroes the remaining counters and the flag.
+    /// </summary>
+    internal static sPictureHUD* InitializePictureHud(sPictureHUD* hud)
+    {
+        InitializeGalleryHud((sGalleryHUD*)hud);
+        gbc((libcore.ObjectName*)((byte*)hud + 8));
+        gbc((libcore.ObjectName*)((byte*)hud + 32));
+        *(int*)((byte*)hud + 56) = 0;
+        *(int*)((byte*)hud + 60) = 0;
+        *(int*)((byte*)hud + 64) = 0;
+        *(int*)((byte*)hud + 68) = 0;
+        *(int*)((byte*)hud + 72) = 0;
+        *(sbyte*)((byte*)hud + 76) = 0;
+        return hud;
+    }
+
+    internal static void ClearContainerNe(StdTypes.ne* container)
+    {
+        lkq((StdTypes.ns*)container);
+    }
+    /// <summary>
+    /// Releases the elements between begin and end, then frees the whole capacity block, whose slot
+    /// count is (capacity end - begin) &gt;&gt; 2. All three pointers are zeroed afterwards so that
+    /// a second call does nothing.
+    /// </summary>
+    internal static void ReleaseBuffer(StdTypes.jo* vector)
+    {
+        if (*(int*)((byte*)vector + 12) != 0)
+        {
+            gpq(vector, *(int*)((byte*)vector + 12), *(int*)((byte*)vector + 16));
+            gpr((StdTypes.NativeOperandJ*)((byte*)vector + 8), *(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+        }
+        
+        *(int*)((byte*)vector + 12) = 0;
+        *(int*)((byte*)vector + 16) = 0;
+        *(int*)((byte*)vector + 20) = 0;
+    }
+    internal static void ClearTour(BrabeDor.CaTour* tour)
+    {
+        lkt((StdTypes.jo*)tour);
+    }
+    /// <summary>
+    /// Offset 48 holds the root node as a 32-bit address. It is cleared after deletion so that the
+    /// octree never keeps a freed root.
+    /// </summary>
+    internal static void ReleaseOctreeNodes(GeOctree* octree)
+    {
+        if (*(int*)((byte*)octree + 48) != 0)
+        {
+            GeOctree.GeNode* node = (GeOctree.GeNode*)*(int*)((byte*)octree + 48);
+            if (node != null)
+            {
+                // Flag 3 is handed to the node's release routine. Going by DisposeJsonTexture, bit
+                // 0 appears to request freeing the memory itself.
+                hwc(node, 3u);
+            }
+            *(int*)((byte*)octree + 48) = 0;
+        }
+    }
+
+    internal static void UpdateScaledDwq()
+    {
+        dwq = (float)(2d * dws);
+    }
+
+    internal static float PowerFloat(float _X, float _Y)
+    {
+        float result = (float)pow(_X, _Y);
+        return result;
+    }
+
+    internal static uint ClampUnsigned(uint v, uint l, uint h)
+    {
+        uint clamped;
+        if (v < l)
+        {
+            clamped = l;
+        }
+        else
+        {
+            uint bounded;
+            if (v > h)
+            {
+                bounded = h;
+            }
+            else
+            {
+                bounded = v;
+            }
+            clamped = bounded;
+        }
+        
+        uint result = clamped;
+        return result;
+    }
+
+    /// <summary>
+    /// Scales all four channels by rhs, using 8-bit fixed point with 256 meaning 1.0. For rhs 0.5
+    /// the scale is 128 and a channel of 200 becomes 100. Values above 1 are capped, so a channel
+    /// can never grow.
+    /// </summary>
+    internal static libimage.ColorRgba* ScaleColorAlpha(libimage.ColorRgba* color, float rhs)
+    {
+        uint scale = (uint)gwb((float)(rhs * 256d));
+        // The cap of 256 keeps channel * scale >> 8 at 255 or less, so the result fits back into
+        // one byte.
+        scale = ClampUnsigned(scale, 0u, 256u);
+        *(sbyte*)((byte*)color + 2) = (sbyte)(*((byte*)color + 2) * (int)scale >> 8);
+        *(sbyte*)((byte*)color + 1) = (sbyte)(*((byte*)color + 1) * (int)scale >> 8);
+        *(sbyte*)color = (sbyte)(*(byte*)color * (int)scale >> 8);
+        *(sbyte*)((byte*)color + 3) = (sbyte)(*((byte*)color + 3) * (int)scale >> 8);
+        libimage.ColorRgba* result = color;
+        return result;
+    }
+
+    internal static void UpdateScaledDwu()
+    {
+        dwu = (float)(3d * dwt);
+    }
+
+    /// <summary>
+    /// The checksum is updated before the write, over the same bytes, so the digest always covers
+    /// exactly what was written.
+    /// </summary>
+    internal static void WriteChecksummedBlock(libcore.GeFile* Destination, libcore.GeMD5Checksum* MD5State, void* pFile, int Size)
+    {
+        ogq(MD5State, pFile, Size);
+        gpw(Destination, pFile, (uint)Size);
+    }
+
+    /// <summary>
+    /// A handle of -1 marks the file as not open, which is different from handle 0.
+    /// </summary>
+    internal static libcore.GeFile* ResetFile(libcore.GeFile* file)
+    {
+        *(int*)file = -1;
+        *(sbyte*)((byte*)file + 4) = 0;
+        *(int*)((byte*)file + 8) = 0;
+        *(int*)((byte*)file + 12) = 0;
+        return file;
+    }
+
+    /// <summary>
+    /// Returns han(magnitude) carrying the sign of the second argument; negative zero is not less
+    /// than zero, so it counts as positive.
+    /// </summary>
+    internal static float CopySignedSquareRoot(float magnitude, float sign)
+    {
+        float value;
+        if (sign < 0d)
+        {
+            value = -han(magnitude);
+        }
+        else
+        {
+            value = han(magnitude);
+        }
+        
+        float result = value;
+        return result;
+    }
+
+    internal static float GetQuaternionW(libmaths.GeQuaternion* quaternion)
+    {
+        float result = *(float*)((byte*)quaternion + 12);
+        return result;
+    }
+
+    internal static float GetQuaternionZ(libmaths.GeQuaternion* quaternion)
+    {
+        float result = *(float*)((byte*)quaternion + 8);
+        return result;
+    }
+
+    internal static float GetQuaternionY(libmaths.GeQuaternion* quaternion)
+    {
+        float result = *(float*)((byte*)quaternion + 4);
+        return result;
+    }
+
+    internal static float GetQuaternionX(libmaths.GeQuaternion* quaternion)
+    {
+        float result = *(float*)quaternion;
+        return result;
+    }
+
+    internal static libmaths.GeQuaternion* SetQuaternion(libmaths.GeQuaternion* quaternion, float x, float y, float z, float w)
+    {
+        *(float*)quaternion = x;
+        *(float*)((byte*)quaternion + 4) = y;
+        *(float*)((byte*)quaternion + 8) = z;
+        *(float*)((byte*)quaternion + 12) = w;
+        return quaternion;
+    }
+
+    internal static int GetEntityCount(GeScene* scene)
+    {
+        int result = (int)GetEntityListCount((StdTypes.fa*)((byte*)scene + 252));
+        return result;
+    }
+
+    internal static GeEntity* GetEntityAt(GeScene* scene, int entityIndex)
+    {
+        GeEntity* result = *GetEntityListAt((StdTypes.fa*)((byte*)scene + 252), (uint)entityIndex);
+        return result;
+    }
+
+    /// <summary>
+    /// Both pointers are stored as 32-bit ints, which assumes a 32-bit process.
+    /// </summary>
+    internal static BrabeDor.JSONAnimation* InitializeJsonAnimation(BrabeDor.JSONAnimation* animation, GeNodeAnimation* pAnimation, GeMeshRenderer* pMeshRenderer)
+    {
+        *(int*)animation = (int)pAnimation;
+        *(int*)((byte*)animation + 4) = (int)pMeshRenderer;
+        return animation;
+    }
+
+    internal static void ClearVm(StdTypes.vm* container)
+    {
+        loh((StdTypes.vj*)container);
+    }
+
+    internal static void ClearVn(StdTypes.vn* container)
+    {
+        lop((StdTypes.vk*)container);
+    }
+
+    /// <summary>
+    /// Despite the name, this rounds to the nearest power of two, not up. For 5 it gives 4, since 5
+    /// is nearer 4 than 8; for 6 it gives 8; a tie such as 3 goes to the upper value, 4.
+    /// </summary>
+    internal static int NextPowerOfTwo(int value)
+    {
+        for (int shift = 0; shift < 32; shift = shift + 1)
+        {
+            // Every value of 1 or less, including zero and negatives, matches at shift 0.
+            if (value <= 1 << shift)
+            {
+                if (shift == 0)
+                {
+                    // shift is 0 here, so the result is 0, not 1, for any input of 1 or below.
+                    return shift << 1;
+                }
+
+                int upper = 1 << shift;
+                int lower = 1 << shift - 1;
+                // Values above 2^30 reach shift 31, where 1 << 31 wraps to int.MinValue, so very
+                // large inputs give no useful power of two.
+                if (Math.Abs(lower - value) < Math.Abs(upper - value))
+                {
+                    return lower;
+                }
+                
+                return upper;
+            }
+        }
+        
+        // Only reached if no shift matches, which the shift-31 wrap makes unlikely for positive
+        // values.
+        return 0;
+    }
+
+    internal static BrabeDor.JSONMaterial* InitializeJsonMaterial(BrabeDor.JSONMaterial* material)
+    {
+        jwh((GeRenderEffect*)material, 1, GeRenderEffect.GeBasicEffect.eFullSmooth, 0);
+        return material;
+    }
+
+    internal static void ResetJsonMaterial(BrabeDor.JSONMaterial* material)
+    {
+        hea((GeRenderEffect*)material);
+    }
+
+    internal static void ReleaseJsonWriter(BrabeDor.JSONWriter* writer)
+    {
+        grg((libcore.GeFile*)writer);
+    }
+
+    /// <summary>
+    /// Always runs the teardown; the memory is freed only when bit 0 of flags is set. The address
+    /// is returned either way, so after a delete the caller must not use it.
+    /// </summary>
+    internal static void* DisposeJsonTexture(BrabeDor.JSONTexture* texture, uint flags)
+    {
+        lno(texture);
+        bool shouldDelete = (flags & 1u) != 0u;
+        if (shouldDelete) {
+            delete((void*)texture);
+        }
+        
+        void* result = (void*)texture;
+        return result;
+    }
+
+    /// <summary>
+    /// Each animation key takes 12 bytes, so a 36-byte span between begin and end means 3 keys.
+    /// </summary>
+    internal static uint GetAnimationKeyCount(StdTypes.kz* keys)
+    {
+        uint result = (uint)((*(int*)((byte*)keys + 16) - *(int*)((byte*)keys + 12)) / 12);
+        return result;
+    }
+
+    /// <summary>
+    /// An out-of-range position triggers the runtime's invalid-parameter handler before the address
+    /// is computed.
+    /// </summary>
+    internal static GeAnimationKey* GetAnimationKeyAt(StdTypes.kz* keys, uint _Pos)
+    {
+        if (_Pos >= GetAnimationKeyCount(keys))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        GeAnimationKey* result = (GeAnimationKey*)(*(int*)((byte*)keys + 12) + (int)(_Pos * 12u));
+        return result;
+    }
+
+    /// <summary>
+    /// Both iterators must be valid and belong to the same container, or the invalid-parameter
+    /// handler runs. Equality then compares only the node or element pointer at offset 4.
+    /// </summary>
+    internal static bool IsIteratorEqual(StdTypes.bg* iterator, StdTypes.bg* _Right)
+    {
+        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        uint equal;
+        if (*(int*)((byte*)iterator + 4) == *(int*)((byte*)_Right + 4))
+        {
+            equal = 1;
+        } else {
+            equal = 0;
+        }
+        bool result = equal != 0;
+        return result;
+    }
+
+    internal static bool IsIteratorNotEqual(StdTypes.bg* iterator, StdTypes.bg* _Right)
+    {
+        uint notEqual;
+        if (!IsIteratorEqual(iterator, _Right))
+        {
+            notEqual = 1;
+        } else {
+            notEqual = 0;
+        }
+        bool result = notEqual != 0;
+        return result;
+    }
+
+    internal static uint GetEntityListCount(StdTypes.fa* list)
+    {
+        uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
+        return result;
+    }
+
+    internal static GeEntity** GetEntityListAt(StdTypes.fa* list, uint _Pos)
+    {
+        if (_Pos >= GetEntityListCount(list))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        GeEntity** result = (GeEntity**)(*(int*)((byte*)list + 12) + (int)(_Pos * 4u));
+        return result;
+    }
+
+    internal static uint GetTextureListCount(StdTypes.vo* list)
+    {
+        uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
+        return result;
+    }
+
+    internal static BrabeDor.JSONTexture** GetTextureListAt(StdTypes.vo* list, uint _Pos)
+    {
+        if (_Pos >= GetTextureListCount(list))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        BrabeDor.JSONTexture** result = (BrabeDor.JSONTexture**)(*(int*)((byte*)list + 12) + (int)(_Pos * 4u));
+        return result;
+    }
+
+    internal static uint GetStringListCount(StdTypes.vp* list)
+    {
+        // Each string element takes 28 bytes, so the count is the byte span divided by 28.
+        uint result = (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 28);
+        return result;
+    }
+
+    internal static libcore.GeString* GetStringListAt(StdTypes.vp* list, uint _Pos)
+    {
+        if (_Pos >= GetStringListCount(list))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        libcore.GeString* result = (libcore.GeString*)(*(int*)((byte*)list + 12) + (int)(_Pos * 28u));
+        return result;
+    }
+
+    internal static StdTypes.vj.iterator* GetBeginIterator(StdTypes.vj* tree, StdTypes.vj.iterator* iterator)
+    {
+        InitIteratorAtNode(iterator, *(int*)RootLeftLink(tree), tree);
+        StdTypes.vj.iterator* result = iterator;
+        return result;
+    }
+
+    /// <summary>
+    /// End is always the head node at offset 24, never a real element.
+    /// </summary>
+    internal static StdTypes.vj.iterator* GetEndIterator(StdTypes.vj* tree, StdTypes.vj.iterator* iterator)
+    {
+        InitIteratorAtNode(iterator, *(int*)((byte*)tree + 24), tree);
+        StdTypes.vj.iterator* result = iterator;
+        return result;
+    }
+
+    internal static uint GetListSize(StdTypes.vj* tree)
+    {
+        uint result = (uint)(*(int*)((byte*)tree + 28));
+        return result;
+    }
+
+    /// <summary>
+    /// After destroying every node, the root, leftmost and rightmost links all point back to the
+    /// head node at offset 24 and the size at 28 becomes 0; that is the empty-tree state that begin
+    /// and end iterators expect.
+    /// </summary>
+    internal static void ClearList(StdTypes.vj* tree)
+    {
+        DestroyTree(tree, *(int*)RootParentLink(tree));
+        *(int*)RootParentLink(tree) = *(int*)((byte*)tree + 24);
+        *(int*)((byte*)tree + 28) = 0;
+        *(int*)RootLeftLink(tree) = *(int*)((byte*)tree + 24);
+        *(int*)RootRightLink(tree) = *(int*)((byte*)tree + 24);
+    }
+
+    internal static StdTypes.vk.iterator* GetBeginIteratorK(StdTypes.vk* tree, StdTypes.vk.iterator* iterator)
+    {
+        InitSetIteratorAtNode(iterator, *(int*)((byte*)tree + 24), tree);
+        StdTypes.vk.iterator* result = iterator;
+        return result;
+    }
+
+    internal static uint GetListSizeK(StdTypes.vk* tree)
+    {
+        uint result = (uint)(*(int*)((byte*)tree + 28));
+        return result;
+    }
+
+    /// <summary>
+    /// Same empty-tree reset as ClearList, applied to the vk tree.
+    /// </summary>
+    internal static void ClearListK(StdTypes.vk* tree)
+    {
+        DestroySubtree(tree, *(int*)SetRootParentLink(tree));
+        *(int*)SetRootParentLink(tree) = *(int*)((byte*)tree + 24);
+        *(int*)((byte*)tree + 28) = 0;
+        *(int*)SetRootLeftLink(tree) = *(int*)((byte*)tree + 24);
+        *(int*)SetRootRightLink(tree) = *(int*)((byte*)tree + 24);
+    }
+
+    internal static uint GetMaterialListCount(StdTypes.vu* list)
+    {
+        // Material elements take 132 bytes each.
+        uint result = (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 132);
+        return result;
+    }
+
+    internal static BrabeDor.JSONMaterial* GetMaterialListAt(StdTypes.vu* list, uint _Pos)
+    {
+        if (_Pos >= GetMaterialListCount(list))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        BrabeDor.JSONMaterial* result = (BrabeDor.JSONMaterial*)(*(int*)((byte*)list + 12) + (int)(_Pos * 132u));
+        return result;
+    }
+
+    internal static uint GetAnimationListCount(StdTypes.vv* list)
+    {
+        // Animation entries take 8 bytes, the two pointers stored by InitializeJsonAnimation,
+        // hence the shift by 3.
+        uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 3);
+        return result;
+    }
+
+    internal static BrabeDor.JSONAnimation* GetAnimationListAt(StdTypes.vv* list, uint _Pos)
+    {
+        if (_Pos >= GetAnimationListCount(list))
+        {
+            _invalid_parameter_noinfo();
+        }
+
+        BrabeDor.JSONAnimation* result = (BrabeDor.JSONAnimation*)(*(int*)((byte*)list + 12) + (int)(_Pos * 8u));
+        return result;
+    }
+
+    internal static StdTypes.vr* DereferenceIterator(StdTypes.vj.iterator* iterator)
+    {
+        StdTypes.vr* result = DerefIterator(iterator);
+        return result;
+    }
+    /// <summary>
+    /// Dereferencing fails through the invalid-parameter handler when the iterator is invalid or
+    /// sits on the container's head node at offset 24, which is the end position.
+    /// </summary>
+    internal static StdTypes.vr* DereferenceConstIterator(StdTypes.vj.const_iterator* iterator)
+    {
+        if (!gsh((StdTypes._Iterator_base_aux*)iterator))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        if (*(int*)((byte*)iterator + 4) == *(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)iterator) + 24))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        StdTypes.vr* result = NodeStoragePtr(*(int*)((byte*)iterator + 4));
+        return result;
+    }
+
+    internal static StdTypes.vj.const_iterator* AdvanceConstIterator(StdTypes.vj.const_iterator* iterator)
+    {
+        NormalizeIterator(iterator);
+        StdTypes.vj.const_iterator* result = iterator;
+        return result;
+    }
+
+    internal static bool IsConstIteratorEqual(StdTypes.vj.const_iterator* iterator, StdTypes.vj.const_iterator* _Right)
+    {
+        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        uint equal;
+        if (*(int*)((byte*)iterator + 4) == *(int*)((byte*)_Right + 4))
+        {
+            equal = 1;
+        } else {
+            equal = 0;
+        }
+        bool result = equal != 0;
+        return result;
+    }
+
+    internal static bool IsConstIteratorNotEqual(StdTypes.vj.const_iterator* iterator, StdTypes.vj.const_iterator* _Right)
+    {
+        uint notEqual;
+        if (!IsConstIteratorEqual(iterator, _Right))
+        {
+            notEqual = 1;
+        }
+        else
+        {
+            notEqual = 0;
+        }
+        
+        bool result = notEqual != 0;
+        return result;
+    }
+
+    internal static StdTypes.vt* DereferenceIteratorK(StdTypes.vk.iterator* iterator)
+    {
+        StdTypes.vt* result = DerefSetIterator(iterator);
+        return result;
+    }
+    internal static bool IsConstIteratorKEqual(StdTypes.vk.const_iterator* iterator, StdTypes.vk.const_iterator* _Right)
+    {
+        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        {
+            _invalid_parameter_noinfo();
+        }
+        
+        uint equal;
+        if (*(int*)((byte*)iterator + 4) == *(int*)((byte*)_Right + 4))
+        {
+            equal = 1;
+        } else {
+            equal = 0;
+        }
+
+        bool result = equal != 0;
+        return result;
+    }
+
+    internal static void ClearVz(StdTypes.vz* container)
+    {
+        lqj((StdTypes.wv*)container);
+    }
+    internal static void ClearWd(StdTypes.wd* container)
+    {
+        lqs((StdTypes.wx*)container);
+    }
+    internal static void ClearWe(StdTypes.we* container)
+    {
+        ClearWo((StdTypes.wo*)container);
+    }
+    internal static void ClearWf(StdTypes.wf* container)
+    {
+        ClearWp((StdTypes.wp*)container);
+    }
+    internal static void ClearWj(StdTypes.wj* container)
+    {
+        lsj((StdTypes.xp*)container);
+    }
+    internal static void ClearWn(StdTypes.wn* container)
+    {
+        lsu((StdTypes.xr*)container);
+    }
+    internal static void ClearWo(StdTypes.wo* container)
+    {
+        ClearWq((StdTypes.wq*)container);
+    }
+    internal static void ClearWp(StdTypes.wp* container)
+    {
+        ClearWr((StdTypes.wr*)container);
+    }
+    internal static void ClearWq(StdTypes.wq* container)
+    {
+        ClearWs((StdTypes.ws*)container);
+    }
+    internal static void ClearWr(StdTypes.wr* container)
+    {
+        ClearWt((StdTypes.wt*)container);
+    }
+    internal static void ClearWs(StdTypes.ws* container)
+    {
+        lri((StdTypes.xf*)container);
+    }
+    internal static void ClearWt(StdTypes.wt* container)
+    {
+        lry((StdTypes.xn*)container);
+    }
+
+    /// <summary>
+    /// Despite its name, this returns a less-than ordering of the two names, which the tree
+    /// comparer uses.
+    /// </summary>
+    internal static bool IsBoundsEqual(StdTypes.vl* comparer, libcore.BitmapName* _Left, libcore.BitmapName* _Right)
+    {
+        bool result = IsLessThanKey((libcore.FixedWideString*)_Left, (libcore.FixedWideString*)_Right);
+        return result;
+    }
+
+    /// <summary>
+    /// This is the capacity (capacity end - begin), not the element count; a list with no buffer
+    /// reports 0.
+    /// </summary>
+    internal static uint GetTextureListSize(StdTypes.vo* list)
+    {
+        int capacity;
+        if (*(int*)((byte*)list + 12) == 0)
+        {
+            capacity = 0;
+        }
+        else
+        {
+            capacity = *(int*)((byte*)list + 20) - *(int*)((byte*)list + 12) >> 2;
+        }
+        
+        uint result = (uint)capacity;
+        return result;
+    }
+
+    internal static StdTypes.wu* GetTextureListBegin(StdTypes.vo* list, StdTypes.wu* iterator)
+    {
+        InitTextureIterator(iterator, (BrabeDor.JSONTexture**)*(int*)((byte*)list + 16), (StdTypes._Container_base_aux*)list);
+        StdTypes.wu* result = iterator;
+        return result;
+    }
+
+    /// <summary>
+    /// Same reserve rule as ReserveCapacity: the pointers are reset first, a zero capacity returns
+    /// false and leaves the list empty, and an oversized request goes to ltn.
+    /// </summary>
+    internal static bool ReserveTextureList(StdTypes.vo* list, uint _Capacity)
+    {
+        *(int*)((byte*)list + 12) = 0;
+        *(int*)((byte*)list + 16) = 0;
+        *(int*)((byte*)list + 20) = 0;
+        bool result;
+        if (_Capacity == 0u)
+        {
+            result = false;
+        }
+        else
+        {
+            if (CapacityVo(list) < _Capacity)
+            {
+                ltn();
+            }
+            else
+            {
+                *(int*)((byte*)list + 12) = (int)AllocateTextureBlock((StdTypes.vw*)((byte*)list + 8), _Capacity);
+                *(int*)((byte*)list + 16) = *(int*)((byte*)list + 12);
+                *(int*)((byte*)list + 20) = *(int*)((byte*)list + 12) + (int)_Capacity * 4;
+            }
+            
+            result = true;
+        }
+        
+        return result;
+    }
+
+    /// <summary>
+    /// Mirrors ReleaseBuffer for the texture pointer list; zeroing the pointers makes repeated
+    /// calls harmless.
+    /// </summary>
+    internal static void ReleaseTextureList(StdTypes.vo* list)
+    {
+        if (*(int*)((byte*)list + 12) != 0)
+        {
+            DeallocateRangeVo(list, (BrabeDor.JSONTexture**)*(int*)((byte*)list + 12), (BrabeDor.JSONTexture**)*(int*)((byte*)list + 16));
+            FreeTextureBlock((StdTypes.vw*)((byte*)list + 8), (BrabeDor.JSONTexture**)*(int*)((byte*)list + 12), (uint)(*(int*)((byte*)list + 20) - *(int*)((byte*)list + 12) >> 2));
+        }
+        
+        *(int*)((byte*)list + 12) = 0;
+        *(int*)((byte*)list + 16) = 0;
+        *(int*)((byte*)list + 20) = 0;
+    }
+
+    /// <summary>
+    /// Fills _Count slots from _Ptr with *_Val and returns the address just past the last one, _Ptr
+    /// + _Count * 4 bytes.
+    /// </summary>
+    internal static BrabeDor.JSONTexture** UninitializedCopyTextures(StdTypes.vo* list, BrabeDor.JSONTexture** _Ptr, uint _Count, BrabeDor.JSONTexture** _Val)
+    {
+        lyy(_Ptr, _Count, _Val, (StdTypes.vw*)((byte*)list + 8));
+        BrabeDor.JSONTexture** result = (BrabeDor.JSONTexture**)((byte*)_Ptr + (int)(_Count * 4u));
+        return result;
+    }
+
+    internal static StdTypes.vw* GetAllocatorBase(StdTypes.vw* allocator)
+    {
+        return allocator;
+    }
+    internal static StdTypes.vw* SetAllocatorBase(StdTypes.vw* allocator, StdTypes.vw* other)
+    {
+        return allocator;
+    }
+    /// <summary>
+    /// This is also a capacity, in 28-byte string slots, and 0 when no buffer has been allocated.
+    /// </summary>
+    internal static uint GetStringListSize(StdTypes.vp* list)
+    {
+        int capacity;
+        if (*(int*)((byte*)list + 12) == 0)
+        {
+            capacity = 0;
+        }
+        else
+        {
+            capacity = (*(int*)((byte*)list + 20) - *(int*)((byte*)list + 12)) / 28;
+        }
+        
+        uint result = (uint)capacity;
+        return result;
+    }
+}

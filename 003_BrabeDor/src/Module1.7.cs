@@ -1,0 +1,1197 @@
+internal partial class Module1
+{
+	/// <summary>
+	/// Resets the begin, last and end words at offsets 12, 16 and 20 first, so the block reads as
+	/// empty on every path, including a zero request. A zero capacity returns false and allocates
+	/// nothing.
+	/// </summary>
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ReserveMeshes(StdTypes.lg *meshes, uint _Capacity)
+	{
+		*(int*)((nint)meshes + 12) = 0;
+		*(int*)((nint)meshes + 16) = 0;
+		*(int*)((nint)meshes + 20) = 0;
+		var result = default(bool);
+		if (_Capacity == 0u)
+		{
+			result = false;
+		}
+		else
+		{
+			// When the request is above GetMeshCapacity, ihr is called instead of allocating, and
+			// the words stay zero.
+			if (GetMeshCapacity(meshes) < _Capacity)
+			{
+				ihr();
+			}
+			else
+			{
+				*(libdcc.GeMesh***)((nint)meshes + 12) = AllocateMeshes((StdTypes.ContainerTypeMs*)((nint)meshes + 8), _Capacity);
+				*(int*)((nint)meshes + 16) = *(int*)((nint)meshes + 12);
+				*(int*)((nint)meshes + 20) = (*(int*)((nint)meshes + 12)) + (int)_Capacity * 4;
+			}
+			// This path returns true both after an allocation and after the ihr call.
+			result = true;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Hands the block to ihw as a StdTypes.np; the two layouts must stay compatible for this cast.
+	/// </summary>
+	internal static unsafe void ResetMeshes(StdTypes.mv *meshes)
+	{
+		ihw((StdTypes.np*)meshes);
+	}
+
+	/// <summary>
+	/// Mesh slots are plain pointers, so destroying a range has nothing to do per element.
+	/// </summary>
+	internal static unsafe void DestroyMeshRange(libdcc.GeMesh **_First, libdcc.GeMesh **_Last, StdTypes.ContainerTypeMs *_Al, StdTypes._Scalar_ptr_iterator_tag tag)
+	{
+	}
+
+	/// <summary>
+	/// Returns the scalar tag that selects the pointer-only destroy path. The first and last
+	/// arguments are not read.
+	/// </summary>
+	internal static unsafe StdTypes._Scalar_ptr_iterator_tag GetMeshIteratorTag(libdcc.GeMesh ***first, libdcc.GeMesh ***last)
+	{
+		var tag = default(StdTypes._Scalar_ptr_iterator_tag);
+		var category = default(StdTypes._Scalar_ptr_iterator_tag);
+		tag = category;
+		return tag;
+	}
+
+	/// <summary>
+	/// Destroys from the first element up to last, not up to the capacity end, so slots past last
+	/// are never touched.
+	/// </summary>
+	internal static unsafe void DestroyMeshes(StdTypes.lg *meshes, libdcc.GeMesh **_First, libdcc.GeMesh **_Last)
+	{
+		ihy(_First, _Last, (StdTypes.ContainerTypeMs*)((nint)meshes + 8));
+	}
+
+	/// <summary>
+	/// The count is not used; delete releases the whole buffer.
+	/// </summary>
+	internal static unsafe void FreeMeshBuffer(StdTypes.ContainerTypeMs *allocator, libdcc.GeMesh **_Ptr, uint count)
+	{
+		delete(_Ptr);
+	}
+
+	/// <summary>
+	/// Acts only when begin is non-zero, so calling it on an empty or already freed block is
+	/// harmless. The words are zeroed afterwards so a second call does nothing.
+	/// </summary>
+	internal static unsafe void FreeMeshes(StdTypes.lg *meshes)
+	{
+		if (*(int*)((nint)meshes + 12) != 0)
+		{
+			DestroyMeshes(meshes, *(libdcc.GeMesh***)((nint)meshes + 12), *(libdcc.GeMesh***)((nint)meshes + 16));
+			// The slot count is (end - begin) >> 2 because each slot is 4 bytes. For example, a
+			// 40-byte span gives 10 slots.
+			FreeMeshBuffer((StdTypes.ContainerTypeMs*)((nint)meshes + 8), *(libdcc.GeMesh***)((nint)meshes + 12), (uint)((*(int*)((nint)meshes + 20)) - (*(int*)((nint)meshes + 12)) >> 2));
+		}
+		*(int*)((nint)meshes + 12) = 0;
+		*(int*)((nint)meshes + 16) = 0;
+		*(int*)((nint)meshes + 20) = 0;
+	}
+
+	internal static unsafe StdTypes.AllocatorBase* LightAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.ContainerTypeMg *other)
+	{
+		return allocator;
+	}
+
+	internal static unsafe StdTypes.ContainerTypeMg* LightAllocatorPointer(StdTypes.ContainerTypeMg *allocator)
+	{
+		return allocator;
+	}
+
+	/// <summary>
+	/// Returns the fixed upper bound on a light request. The branch falls back to 1 only if that
+	/// bound is zero.
+	/// </summary>
+	internal static unsafe uint GetMaxLightCount(StdTypes.ContainerTypeMg *allocator)
+	{
+		uint maxCount = 23860929u;
+		var result = default(uint);
+		if (0u < maxCount)
+		{
+			result = maxCount;
+		}
+		else
+		{
+			result = 1u;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Reads the light allocator at offset 8, the same place the reserve, destroy and free steps
+	/// use.
+	/// </summary>
+	internal static unsafe uint GetLightCapacityLimit(StdTypes.ld *lights)
+	{
+		uint limit = GetMaxLightCount((StdTypes.ContainerTypeMg*)((nint)lights + 8));
+		return limit;
+	}
+
+	internal static unsafe libdcc.GeLight* AllocateLights(StdTypes.ContainerTypeMg *allocator, uint _Count)
+	{
+		var buffer = iik(_Count, 0);
+		return buffer;
+	}
+
+	/// <summary>
+	/// Same layout as the mesh block: begin at 12, last at 16, end at 20. A zero capacity returns
+	/// false with all three words zeroed.
+	/// </summary>
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ReserveLights(StdTypes.ld *lights, uint _Capacity)
+	{
+		*(int*)((nint)lights + 12) = 0;
+		*(int*)((nint)lights + 16) = 0;
+		*(int*)((nint)lights + 20) = 0;
+		var result = default(bool);
+		if (_Capacity == 0u)
+		{
+			result = false;
+		}
+		else
+		{
+			// Above the limit, iij is called instead of allocating, and the words stay zero.
+			if (GetLightCapacityLimit(lights) < _Capacity)
+			{
+				// Nothing is allocated on this branch.
+				iij();
+			}
+			else
+			{
+				*(libdcc.GeLight**)((nint)lights + 12) = AllocateLights((StdTypes.ContainerTypeMg*)((nint)lights + 8), _Capacity);
+				*(int*)((nint)lights + 16) = *(int*)((nint)lights + 12);
+				*(int*)((nint)lights + 20) = (*(int*)((nint)lights + 12)) + (int)_Capacity * 180;
+			}
+			result = true;
+		}
+		return result;
+	}
+
+	internal static unsafe void ResetLights(StdTypes.mj *lights)
+	{
+		iio((StdTypes.nm*)lights);
+	}
+
+	internal static unsafe void DestroyLight(libdcc.GeLight *_Ptr)
+	{
+	}
+
+	internal static unsafe void DestroyLightElement(StdTypes.ContainerTypeMg *allocator, libdcc.GeLight *_Ptr)
+	{
+		DestroyLight(_Ptr);
+	}
+
+	/// <summary>
+	/// Steps 180 bytes at a time, so first and last must be exactly a whole number of lights apart.
+	/// Otherwise the != test never matches and the loop runs past the range.
+	/// </summary>
+	internal static unsafe void DestroyLightRange(libdcc.GeLight *_First, libdcc.GeLight *_Last, StdTypes.ContainerTypeMg *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	{
+		while ((nint)_First != (nint)_Last)
+		{
+			DestroyLightElement(_Al, _First);
+			_First = (libdcc.GeLight*)((nint)_First + 180);
+		}
+	}
+
+	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetLightIteratorTag(libdcc.GeLight **first, libdcc.GeLight **last)
+	{
+		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		tag = category;
+		return tag;
+	}
+
+	internal static unsafe void DestroyLights(StdTypes.ld *lights, libdcc.GeLight *_First, libdcc.GeLight *_Last)
+	{
+		iis(_First, _Last, (StdTypes.ContainerTypeMg*)((nint)lights + 8));
+	}
+
+	internal static unsafe void FreeLightBuffer(StdTypes.ContainerTypeMg *allocator, libdcc.GeLight *_Ptr, uint count)
+	{
+		delete(_Ptr);
+	}
+
+	/// <summary>
+	/// Releases lights only when begin is non-zero, then zeroes all three words.
+	/// </summary>
+	internal static unsafe void FreeLights(StdTypes.ld *lights)
+	{
+		if (*(int*)((nint)lights + 12) != 0)
+		{
+			DestroyLights(lights, *(libdcc.GeLight**)((nint)lights + 12), *(libdcc.GeLight**)((nint)lights + 16));
+			// The count is the byte span / 180. For example, 540 bytes give 3.
+			FreeLightBuffer((StdTypes.ContainerTypeMg*)((nint)lights + 8), *(libdcc.GeLight**)((nint)lights + 12), (uint)((*(int*)((nint)lights + 20)) - (*(int*)((nint)lights + 12))) / 180u);
+		}
+		*(int*)((nint)lights + 12) = 0;
+		*(int*)((nint)lights + 16) = 0;
+		*(int*)((nint)lights + 20) = 0;
+	}
+
+	internal static unsafe StdTypes.AllocatorBase* CameraAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.ContainerTypeLq *other)
+	{
+		return allocator;
+	}
+
+	internal static unsafe StdTypes.ContainerTypeLq* CameraAllocatorPointer(StdTypes.ContainerTypeLq *allocator)
+	{
+		return allocator;
+	}
+
+	/// <summary>
+	/// Returns the fixed upper bound on a camera request. The 1 is only a fallback for a zero
+	/// bound.
+	/// </summary>
+	internal static unsafe uint GetMaxCameraCount(StdTypes.ContainerTypeLq *allocator)
+	{
+		uint maxCount = 63161283u;
+		var result = default(uint);
+		if (0u < maxCount)
+		{
+			result = maxCount;
+		}
+		else
+		{
+			result = 1u;
+		}
+		return result;
+	}
+
+	internal static unsafe uint GetCameraCapacityLimit(StdTypes.ky *cameras)
+	{
+		uint limit = GetMaxCameraCount((StdTypes.ContainerTypeLq*)((nint)cameras + 8));
+		return limit;
+	}
+
+	internal static unsafe libdcc.GeCamera* AllocateCameras(StdTypes.ContainerTypeLq *allocator, uint _Count)
+	{
+		var buffer = ije(_Count, 0);
+		return buffer;
+	}
+
+	/// <summary>
+	/// Same block layout as lights, with 68-byte cameras.
+	/// </summary>
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ReserveCameras(StdTypes.ky *cameras, uint _Capacity)
+	{
+		*(int*)((nint)cameras + 12) = 0;
+		*(int*)((nint)cameras + 16) = 0;
+		*(int*)((nint)cameras + 20) = 0;
+		var result = default(bool);
+		if (_Capacity == 0u)
+		{
+			result = false;
+		}
+		else
+		{
+			// Above the limit, ijd is called instead of allocating, and the words stay zero.
+			if (GetCameraCapacityLimit(cameras) < _Capacity)
+			{
+				ijd();
+			}
+			else
+			{
+				*(libdcc.GeCamera**)((nint)cameras + 12) = AllocateCameras((StdTypes.ContainerTypeLq*)((nint)cameras + 8), _Capacity);
+				*(int*)((nint)cameras + 16) = *(int*)((nint)cameras + 12);
+				*(int*)((nint)cameras + 20) = (*(int*)((nint)cameras + 12)) + (int)_Capacity * 68;
+			}
+			result = true;
+		}
+		return result;
+	}
+
+	internal static unsafe void ResetCameras(StdTypes.lt *cameras)
+	{
+		iji((StdTypes.ni*)cameras);
+	}
+
+	internal static unsafe void DestroyCamera(libdcc.GeCamera *_Ptr)
+	{
+	}
+
+	internal static unsafe void DestroyCameraElement(StdTypes.ContainerTypeLq *allocator, libdcc.GeCamera *_Ptr)
+	{
+		DestroyCamera(_Ptr);
+	}
+
+	/// <summary>
+	/// Steps 68 bytes at a time; first and last must be a whole number of cameras apart.
+	/// </summary>
+	internal static unsafe void DestroyCameraRange(libdcc.GeCamera *_First, libdcc.GeCamera *_Last, StdTypes.ContainerTypeLq *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	{
+		while ((nint)_First != (nint)_Last)
+		{
+			DestroyCameraElement(_Al, _First);
+			_First = (libdcc.GeCamera*)((nint)_First + 68);
+		}
+	}
+
+	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetCameraIteratorTag(libdcc.GeCamera **first, libdcc.GeCamera **last)
+	{
+		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		tag = category;
+		return tag;
+	}
+
+	internal static unsafe void DestroyCameras(StdTypes.ky *cameras, libdcc.GeCamera *_First, libdcc.GeCamera *_Last)
+	{
+		ijm(_First, _Last, (StdTypes.ContainerTypeLq*)((nint)cameras + 8));
+	}
+
+	internal static unsafe void FreeCameraBuffer(StdTypes.ContainerTypeLq *allocator, libdcc.GeCamera *_Ptr, uint count)
+	{
+		delete(_Ptr);
+	}
+
+	internal static unsafe void FreeCameras(StdTypes.ky *cameras)
+	{
+		if (*(int*)((nint)cameras + 12) != 0)
+		{
+			DestroyCameras(cameras, *(libdcc.GeCamera**)((nint)cameras + 12), *(libdcc.GeCamera**)((nint)cameras + 16));
+			// The count is the byte span / 68. For example, 340 bytes give 5.
+			FreeCameraBuffer((StdTypes.ContainerTypeLq*)((nint)cameras + 8), *(libdcc.GeCamera**)((nint)cameras + 12), (uint)((*(int*)((nint)cameras + 20)) - (*(int*)((nint)cameras + 12))) / 68u);
+		}
+		*(int*)((nint)cameras + 12) = 0;
+		*(int*)((nint)cameras + 16) = 0;
+		*(int*)((nint)cameras + 20) = 0;
+	}
+
+	internal static unsafe StdTypes.AllocatorBase* NodeAnimationAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.ContainerTypeMc *other)
+	{
+		return allocator;
+	}
+
+	internal static unsafe StdTypes.ContainerTypeMc* NodeAnimationAllocatorPointer(StdTypes.ContainerTypeMc *allocator)
+	{
+		return allocator;
+	}
+
+	/// <summary>
+	/// Returns the fixed upper bound on a node animation request.
+	/// </summary>
+	internal static unsafe uint GetMaxNodeAnimationCount(StdTypes.ContainerTypeMc *allocator)
+	{
+		uint maxCount = 76695844u;
+		var result = default(uint);
+		if (0u < maxCount)
+		{
+			result = maxCount;
+		}
+		else
+		{
+			result = 1u;
+		}
+		return result;
+	}
+
+	internal static unsafe uint GetNodeAnimationCapacityLimit(StdTypes.lc *animations)
+	{
+		uint limit = GetMaxNodeAnimationCount((StdTypes.ContainerTypeMc*)((nint)animations + 8));
+		return limit;
+	}
+
+	internal static unsafe GeNodeAnimation* AllocateNodeAnimations(StdTypes.ContainerTypeMc *allocator, uint _Count)
+	{
+		var buffer = ijy(_Count, 0);
+		return buffer;
+	}
+
+	/// <summary>
+	/// Same block layout, with 56-byte node animations.
+	/// </summary>
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool ReserveNodeAnimations(StdTypes.lc *animations, uint _Capacity)
+	{
+		*(int*)((nint)animations + 12) = 0;
+		*(int*)((nint)animations + 16) = 0;
+		*(int*)((nint)animations + 20) = 0;
+		var result = default(bool);
+		if (_Capacity == 0u)
+		{
+			result = false;
+		}
+		else
+		{
+			// Above the limit, ijx is called instead of allocating, and the words stay zero.
+			if (GetNodeAnimationCapacityLimit(animations) < _Capacity)
+			{
+				ijx();
+			}
+			else
+			{
+				*(GeNodeAnimation**)((nint)animations + 12) = AllocateNodeAnimations((StdTypes.ContainerTypeMc*)((nint)animations + 8), _Capacity);
+				*(int*)((nint)animations + 16) = *(int*)((nint)animations + 12);
+				*(int*)((nint)animations + 20) = (*(int*)((nint)animations + 12)) + (int)_Capacity * 56;
+			}
+			result = true;
+		}
+		return result;
+	}
+
+	internal static unsafe void ResetAnimationChannels(StdTypes.mf *channels)
+	{
+		ikc((StdTypes.nl*)channels);
+	}
+
+	internal static unsafe void ResetAnimationTracks(StdTypes.mb *tracks)
+	{
+		ike((StdTypes.nk*)tracks);
+	}
+
+	internal static unsafe void ResetAnimationBlocks(StdTypes.lx *blocks)
+	{
+		ikg((StdTypes.nj*)blocks);
+	}
+
+	internal static unsafe void DestroyAnimationKey(GeAnimationKey *_Ptr)
+	{
+	}
+
+	internal static unsafe void DestroyAnimationKeyElement(StdTypes.ContainerTypeLu *allocator, GeAnimationKey *_Ptr)
+	{
+		DestroyAnimationKey(_Ptr);
+	}
+
+	/// <summary>
+	/// Animation keys are 12 bytes each, and their destroy step does nothing per key.
+	/// </summary>
+	internal static unsafe void DestroyAnimationKeyRange(GeAnimationKey *_First, GeAnimationKey *_Last, StdTypes.ContainerTypeLu *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	{
+		while ((nint)_First != (nint)_Last)
+		{
+			DestroyAnimationKeyElement(_Al, _First);
+			_First = (GeAnimationKey*)((nint)_First + 12);
+		}
+	}
+
+	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetAnimationKeyIteratorTag(GeAnimationKey **first, GeAnimationKey **last)
+	{
+		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		tag = category;
+		return tag;
+	}
+
+	internal static unsafe void DestroyAnimationKeys(StdTypes.kz *keys, GeAnimationKey *_First, GeAnimationKey *_Last)
+	{
+		ikk(_First, _Last, (StdTypes.ContainerTypeLu*)((nint)keys + 8));
+	}
+
+	internal static unsafe void FreeAnimationKeyBuffer(StdTypes.ContainerTypeLu *allocator, GeAnimationKey *_Ptr, uint count)
+	{
+		delete(_Ptr);
+	}
+
+	internal static unsafe void FreeAnimationKeys(StdTypes.kz *keys)
+	{
+		if (*(int*)((nint)keys + 12) != 0)
+		{
+			DestroyAnimationKeys(keys, *(GeAnimationKey**)((nint)keys + 12), *(GeAnimationKey**)((nint)keys + 16));
+			// The count is the byte span / 12.
+			FreeAnimationKeyBuffer((StdTypes.ContainerTypeLu*)((nint)keys + 8), *(GeAnimationKey**)((nint)keys + 12), (uint)((*(int*)((nint)keys + 20)) - (*(int*)((nint)keys + 12))) / 12u);
+		}
+		*(int*)((nint)keys + 12) = 0;
+		*(int*)((nint)keys + 16) = 0;
+		*(int*)((nint)keys + 20) = 0;
+	}
+
+	/// <summary>
+	/// Always runs ikq. Bit 0 of flags also frees the storage itself. The return value is the
+	/// incoming pointer, which after a delete must not be dereferenced.
+	/// </summary>
+	internal static unsafe void* DisposeNodeAnimationKeys(GeNodeAnimationKeys *keys, uint flags)
+	{
+		ikq(keys);
+		if ((flags & 1) != 0u)
+		{
+			delete(keys);
+		}
+		void * result = keys;
+		return result;
+	}
+
+	internal static unsafe void DestroyNodeAnimationKeys(GeNodeAnimationKeys *_Ptr)
+	{
+		// Passes flag 0 so only ikq runs and the storage is kept; the enclosing buffer is freed as
+		// a whole later.
+		DisposeNodeAnimationKeys(_Ptr, 0u);
+	}
+
+	internal static unsafe void DestroyNodeAnimationKeysElement(StdTypes.ContainerTypeLy *allocator, GeNodeAnimationKeys *_Ptr)
+	{
+		DestroyNodeAnimationKeys(_Ptr);
+	}
+
+	/// <summary>
+	/// Each entry is 244 bytes, and each entry gets the ikq cleanup before the buffer is released.
+	/// </summary>
+	internal static unsafe void DestroyNodeAnimationKeysRange(GeNodeAnimationKeys *_First, GeNodeAnimationKeys *_Last, StdTypes.ContainerTypeLy *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	{
+		while ((nint)_First != (nint)_Last)
+		{
+			DestroyNodeAnimationKeysElement(_Al, _First);
+			_First = (GeNodeAnimationKeys*)((nint)_First + 244);
+		}
+	}
+
+	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetNodeAnimationKeysIteratorTag(GeNodeAnimationKeys **first, GeNodeAnimationKeys **last)
+	{
+		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		tag = category;
+		return tag;
+	}
+
+	internal static unsafe void DestroyNodeAnimationKeysArray(StdTypes.la *list, GeNodeAnimationKeys *_First, GeNodeAnimationKeys *_Last)
+	{
+		iku(_First, _Last, (StdTypes.ContainerTypeLy*)((nint)list + 8));
+	}
+
+	internal static unsafe void FreeNodeAnimationKeysBuffer(StdTypes.ContainerTypeLy *allocator, GeNodeAnimationKeys *_Ptr, uint count)
+	{
+		delete(_Ptr);
+	}
+
+	/// <summary>
+	/// Destroys every entry from first to last before deleting the buffer; this order is required
+	/// because the entries are unreachable once the buffer is gone.
+	/// </summary>
+	internal static unsafe void FreeNodeAnimationKeysList(StdTypes.la *list)
+	{
+		if (*(int*)((nint)list + 12) != 0)
+		{
+			DestroyNodeAnimationKeysArray(list, *(GeNodeAnimationKeys**)((nint)list + 12), *(GeNodeAnimationKeys**)((nint)list + 16));
+			// The count is the byte span / 244.
+			FreeNodeAnimationKeysBuffer((StdTypes.ContainerTypeLy*)((nint)list + 8), *(GeNodeAnimationKeys**)((nint)list + 12), (uint)((*(int*)((nint)list + 20)) - (*(int*)((nint)list + 12))) / 244u);
+		}
+		*(int*)((nint)list + 12) = 0;
+		*(int*)((nint)list + 16) = 0;
+		*(int*)((nint)list + 20) = 0;
+	}
+
+	/// <summary>
+	/// Same pattern as DisposeNodeAnimationKeys: ila always runs, and bit 0 of flags frees the
+	/// storage.
+	/// </summary>
+	internal static unsafe void* DisposeNodeAnimation(GeNodeAnimation *animation, uint flags)
+	{
+		ila(animation);
+		if ((flags & 1) != 0u)
+		{
+			delete(animation);
+		}
+		void * result = animation;
+		return result;
+	}
+
+	internal static unsafe void DestroyNodeAnimation(GeNodeAnimation *_Ptr)
+	{
+		DisposeNodeAnimation(_Ptr, 0u);
+	}
+
+	internal static unsafe void DestroyNodeAnimationElement(StdTypes.ContainerTypeMc *allocator, GeNodeAnimation *_Ptr)
+	{
+		DestroyNodeAnimation(_Ptr);
+	}
+
+	internal static unsafe void DestroyNodeAnimationRange(GeNodeAnimation *_First, GeNodeAnimation *_Last, StdTypes.ContainerTypeMc *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	{
+		while ((nint)_First != (nint)_Last)
+		{
+			DestroyNodeAnimationElement(_Al, _First);
+			// Steps 56 bytes at a time, and each animation gets ila cleanup.
+			_First = (GeNodeAnimation*)((nint)_First + 56);
+		}
+	}
+
+	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetNodeAnimationIteratorTag(GeNodeAnimation **first, GeNodeAnimation **last)
+	{
+		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
+		tag = category;
+		return tag;
+	}
+
+	internal static unsafe void DestroyNodeAnimations(StdTypes.lc *animations, GeNodeAnimation *_First, GeNodeAnimation *_Last)
+	{
+		ile(_First, _Last, (StdTypes.ContainerTypeMc*)((nint)animations + 8));
+	}
+
+	internal static unsafe void FreeNodeAnimationBuffer(StdTypes.ContainerTypeMc *allocator, GeNodeAnimation *_Ptr, uint count)
+	{
+		delete(_Ptr);
+	}
+
+	/// <summary>
+	/// Each animation is disposed before the buffer is deleted, then the block words are zeroed.
+	/// </summary>
+	internal static unsafe void FreeNodeAnimations(StdTypes.lc *animations)
+	{
+		if (*(int*)((nint)animations + 12) != 0)
+		{
+			DestroyNodeAnimations(animations, *(GeNodeAnimation**)((nint)animations + 12), *(GeNodeAnimation**)((nint)animations + 16));
+			FreeNodeAnimationBuffer((StdTypes.ContainerTypeMc*)((nint)animations + 8), *(GeNodeAnimation**)((nint)animations + 12), (uint)((*(int*)((nint)animations + 20)) - (*(int*)((nint)animations + 12))) / 56u);
+		}
+		*(int*)((nint)animations + 12) = 0;
+		*(int*)((nint)animations + 16) = 0;
+		*(int*)((nint)animations + 20) = 0;
+	}
+
+	internal static unsafe libmaths.GeMatrix44* SetMatrix44Elements(libmaths.GeMatrix44 *matrix, float m00, float m01, float m02, float m03, float m10, float m11, float m12, float m13, float m20, float m21, float m22, float m23, float m30, float m31, float m32, float m33)
+	{
+		*ComputeElementAddress(matrix, 0, 0) = m00;
+		*ComputeElementAddress(matrix, 0, 1) = m01;
+		*ComputeElementAddress(matrix, 0, 2) = m02;
+		*ComputeElementAddress(matrix, 0, 3) = m03;
+		*ComputeElementAddress(matrix, 1, 0) = m10;
+		*ComputeElementAddress(matrix, 1, 1) = m11;
+		*ComputeElementAddress(matrix, 1, 2) = m12;
+		*ComputeElementAddress(matrix, 1, 3) = m13;
+		*ComputeElementAddress(matrix, 2, 0) = m20;
+		*ComputeElementAddress(matrix, 2, 1) = m21;
+		*ComputeElementAddress(matrix, 2, 2) = m22;
+		*ComputeElementAddress(matrix, 2, 3) = m23;
+		*ComputeElementAddress(matrix, 3, 0) = m30;
+		*ComputeElementAddress(matrix, 3, 1) = m31;
+		*ComputeElementAddress(matrix, 3, 2) = m32;
+		*ComputeElementAddress(matrix, 3, 3) = m33;
+		return matrix;
+	}
+
+	/// <summary>
+	/// Calls CrossVector3, which writes into destination; the result is destination, not vector.
+	/// </summary>
+	internal static unsafe libmaths.GeVector3* ComputeVector3Into(libmaths.GeVector3 *vector, libmaths.GeVector3 *destination, libmaths.GeVector3 *rhs)
+	{
+		CrossVector3(vector, destination, rhs);
+		var result = default(libmaths.GeVector3*);
+		var value = destination;
+		result = value;
+		return result;
+	}
+
+	/// <summary>
+	/// Squares in double and narrows once. For example, (3, 4) gives 25.
+	/// </summary>
+	internal static unsafe float GetVector2LengthSquared(libmaths.GeVector2 *vector)
+	{
+		var lengthSquared = (float)((*(float*)vector) * (double)(*(float*)vector) + (*(float*)((nint)vector + 4)) * (double)(*(float*)((nint)vector + 4)));
+		return lengthSquared;
+	}
+
+	internal static void CopyCachedValue()
+	{
+		btv = btu;
+	}
+
+	internal static unsafe libmaths.GeVector2* SubtractVector2Into(libmaths.GeVector2 *vector, libmaths.GeVector2 *destination, libmaths.GeVector2 *rhs)
+	{
+		SetVector2(destination, (float)((*(float*)vector) - (double)(*(float*)rhs)), (float)((*(float*)((nint)vector + 4))-(double)(*(float*)((nint)rhs + 4))));
+		var result = default(libmaths.GeVector2*);
+		var value = destination;
+		result = value;
+		return result;
+	}
+
+	/// <summary>
+	/// Rows are 12 bytes (three floats) and columns are 4. For example, element (2, 1) sits at byte
+	/// 28.
+	/// </summary>
+	internal static unsafe float GetMatrix33Element(libmaths.GeMatrix33 *matrix, int row, int column)
+	{
+		var element = (float)(*(float*)((nint)matrix + row * 12 + column * 4));
+		return element;
+	}
+
+	/// <summary>
+	/// Treats the point as a row vector with an implied 1. Row 2 is the translation. For example,
+	/// identity with row 2 = (5, 7) maps (1, 2) to (6, 9). Both inputs are read before any write,
+	/// so source and destination may be the same.
+	/// </summary>
+	internal static unsafe void TransformPoint2DRaw(libmaths.GeMatrix33 *matrix, float *pSource, float *pDestination)
+	{
+		var x = default(float);
+		var y = default(float);
+		x = (float)(*pSource);
+		y = (float)(*(float*)((nint)pSource + 4));
+		*pDestination = (float)((double)GetMatrix33Element(matrix, 0, 0) * x + (double)GetMatrix33Element(matrix, 1, 0) * y + GetMatrix33Element(matrix, 2, 0));
+		*(float*)((nint)pDestination + 4) = (float)((double)GetMatrix33Element(matrix, 0, 1) * x + (double)GetMatrix33Element(matrix, 1, 1) * y + GetMatrix33Element(matrix, 2, 1));
+	}
+
+	internal static unsafe void TransformVector2(libmaths.GeMatrix33 *matrix, libmaths.GeVector2 *source, libmaths.GeVector2 *destination)
+	{
+		TransformPoint2DRaw(matrix, (float*)source, (float*)destination);
+	}
+
+	internal static unsafe libmaths.GeVector2* TransformVector2Into(libmaths.GeMatrix33 *matrix, libmaths.GeVector2 *destination, libmaths.GeVector2 *vector)
+	{
+		omz(matrix, destination, vector);
+		var result = default(libmaths.GeVector2*);
+		var value = destination;
+		result = value;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector2* MultiplyVector2ByMatrix33(libmaths.GeVector2 *vector, libmaths.GeVector2 *destination, libmaths.GeMatrix33 *rhs)
+	{
+		TransformVector2Into(rhs, destination, vector);
+		var result = default(libmaths.GeVector2*);
+		var value = destination;
+		result = value;
+		return result;
+	}
+
+	/// <summary>
+	/// odi takes sine before cosine, so the two out-pointers are passed in swapped order on
+	/// purpose.
+	/// </summary>
+	internal static unsafe void ComputeSinCos(float f, float *c, float *s)
+	{
+		odi(f, s, c);
+	}
+
+	internal static unsafe float* GetMatrix33ElementPointer(libmaths.GeMatrix33 *matrix, int row, int column)
+	{
+		var element = (float*)((nint)matrix + row * 12 + column * 4);
+		return element;
+	}
+
+	internal static unsafe libmaths.GeMatrix33* SetMatrix33Elements(libmaths.GeMatrix33 *matrix, float m00, float m01, float m02, float m10, float m11, float m12, float m20, float m21, float m22)
+	{
+		*GetMatrix33ElementPointer(matrix, 0, 0) = m00;
+		*GetMatrix33ElementPointer(matrix, 0, 1) = m01;
+		*GetMatrix33ElementPointer(matrix, 0, 2) = m02;
+		*GetMatrix33ElementPointer(matrix, 1, 0) = m10;
+		*GetMatrix33ElementPointer(matrix, 1, 1) = m11;
+		*GetMatrix33ElementPointer(matrix, 1, 2) = m12;
+		*GetMatrix33ElementPointer(matrix, 2, 0) = m20;
+		*GetMatrix33ElementPointer(matrix, 2, 1) = m21;
+		*GetMatrix33ElementPointer(matrix, 2, 2) = m22;
+		return matrix;
+	}
+
+	internal static unsafe libmaths.GeVector3* TransformVector3Into(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *destination, libmaths.GeVector3 *vector)
+	{
+		omv(matrix, destination, vector);
+		var result = default(libmaths.GeVector3*);
+		var value = destination;
+		result = value;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector3* MultiplyVector3ByMatrix44(libmaths.GeVector3 *vector, libmaths.GeVector3 *destination, libmaths.GeMatrix44 *rhs)
+	{
+		TransformVector3Into(rhs, destination, vector);
+		var result = default(libmaths.GeVector3*);
+		var value = destination;
+		result = value;
+		return result;
+	}
+
+	/// <summary>
+	/// The widgets live inside the galleria at byte 56100. The pointer is only valid while the
+	/// galleria is.
+	/// </summary>
+	internal static unsafe BrabeDor.CaUserInterfaceWidgets* GetUserInterfaceWidgets(cGalleria *galleria)
+	{
+		var widgets = (BrabeDor.CaUserInterfaceWidgets*)((nint)galleria + 56100);
+		return widgets;
+	}
+
+	/// <summary>
+	/// Writes row 2 of the matrix. Column 3 and the other rows are left as they were.
+	/// </summary>
+	internal static unsafe void SetMatrixZAxis(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *axis)
+	{
+		*ComputeElementAddress(matrix, 2, 0) = gtg(axis);
+		*ComputeElementAddress(matrix, 2, 1) = gth(axis);
+		*ComputeElementAddress(matrix, 2, 2) = gti(axis);
+	}
+
+	/// <summary>
+	/// Writes row 1 of the matrix; the other elements are untouched.
+	/// </summary>
+	internal static unsafe void SetMatrixYAxis(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *axis)
+	{
+		*ComputeElementAddress(matrix, 1, 0) = gtg(axis);
+		*ComputeElementAddress(matrix, 1, 1) = gth(axis);
+		*ComputeElementAddress(matrix, 1, 2) = gti(axis);
+	}
+
+	/// <summary>
+	/// Writes row 0 of the matrix; the other elements are untouched.
+	/// </summary>
+	internal static unsafe void SetMatrixXAxis(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *axis)
+	{
+		*ComputeElementAddress(matrix, 0, 0) = gtg(axis);
+		*ComputeElementAddress(matrix, 0, 1) = gth(axis);
+		*ComputeElementAddress(matrix, 0, 2) = gti(axis);
+	}
+
+	internal static unsafe GeNode* GetRendererNode(GeMeshRenderer *renderer)
+	{
+		var node = *(GeNode**)((nint)renderer + 76);
+		return node;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool HasRendererFlag(GeMeshRenderer *renderer)
+	{
+		var flag = ((((*(int*)((nint)renderer + 12)) >> 2) & 1) != 0) ? true : false;
+		return flag;
+	}
+
+	internal static unsafe libmaths.GeMatrix44* ScaleMatrix44Into(libmaths.GeMatrix44 *matrix, libmaths.GeMatrix44 *destination, float scale)
+	{
+		imc(matrix, destination, scale);
+		var result = default(libmaths.GeMatrix44*);
+		var value = destination;
+		result = value;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector2* ZeroVector2(libmaths.GeVector2 *vector)
+	{
+		SetVector2(vector, 0f, 0f);
+		var result = default(libmaths.GeVector2*);
+		var value = vector;
+		result = value;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector2* MultiplyVector2Components(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
+	{
+		*(float*)vector = (float)((*(float*)vector) * (double)(*(float*)rhs));
+		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))*(double)(*(float*)((nint)rhs + 4)));
+		var result = default(libmaths.GeVector2*);
+		var value = vector;
+		result = value;
+		return result;
+	}
+
+	/// <summary>
+	/// The mask clears bit 29 only and then ORs in the new value, so all other bits are kept.
+	/// </summary>
+	internal static unsafe void SetEntityControlBit29(GeEntityControl *control, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool Set)
+	{
+		var Set2 = (Set) ? true : false;
+		*(int*)control = (*(int*)control & unchecked((int)0xdfffffff)) | ((Set2 ? 1 : 0) << 29);
+	}
+
+	/// <summary>
+	/// The mask clears bit 28 only, so all other bits are kept.
+	/// </summary>
+	internal static unsafe void SetEntityControlBit28(GeEntityControl *control, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool Set)
+	{
+		var Set2 = (Set) ? true : false;
+		*(int*)control = (*(int*)control & unchecked((int)0xefffffff)) | ((Set2 ? 1 : 0) << 28);
+	}
+
+	internal static unsafe int GetModelId(CaGalleryModel *model)
+	{
+		var id = *(int*)((nint)model + 56);
+		return id;
+	}
+
+	/// <summary>
+	/// Runs only when the gallery is enabled. It re-resolves the two named objects at 14120 and
+	/// 14144.
+	/// </summary>
+	internal static unsafe void UpdateGalleryEntities(cGalleria *galleria)
+	{
+		var enabled = true;
+		if (IsGalleryEnabled(galleria) == enabled)
+		{
+			var entity = FindObjectByName(galleria, (libcore.ObjectName*)((nint)galleria + 14120));
+			// A missing object clears its owner word and also resets the shared pair at 14112,
+			// whichever of the two names was missing.
+			if (entity == null)
+			{
+				*(int*)((nint)galleria + 14168) = 0;
+				*(int*)((nint)galleria + 14112) = 0;
+				*(float*)((nint)galleria + 14112 + 4) = 0f;
+			}
+			else
+			{
+				// The owner is refreshed only if it was already non-zero; a cleared link stays
+				// cleared.
+				if (*(int*)((nint)galleria + 14168) != 0)
+				{
+					*(int*)((nint)galleria + 14168) = (int)GetEntityOwner(entity);
+				}
+			}
+			entity = FindObjectByName(galleria, (libcore.ObjectName*)((nint)galleria + 14144));
+			if (entity == null)
+			{
+				*(int*)((nint)galleria + 14172) = 0;
+				*(int*)((nint)galleria + 14112) = 0;
+				*(float*)((nint)galleria + 14112 + 4) = 0f;
+			}
+			else
+			{
+				if (*(int*)((nint)galleria + 14172) != 0)
+				{
+					*(int*)((nint)galleria + 14172) = (int)GetEntityOwner(entity);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Creates the textures before imk, so imk runs with them present.
+	/// </summary>
+	internal static unsafe void EnableReflections(cGalleria *galleria)
+	{
+		CreateReflectionTextures();
+		imk(galleria, true);
+	}
+
+	/// <summary>
+	/// Calls iml before destroying the textures, the reverse of the enable order, so nothing refers
+	/// to them when they go away.
+	/// </summary>
+	internal static unsafe void DisableReflections(cGalleria *galleria)
+	{
+		iml(galleria, true);
+		DestroyReflectionTextures();
+	}
+
+	/// <summary>
+	/// Counts UTF-16 units up to the first null; the buffer must be null-terminated.
+	/// </summary>
+	internal static unsafe int GetStringLength(libcore.WideBuffer1000 *text)
+	{
+		var length = (int)wcslen((char*)text);
+		return length;
+	}
+
+	internal static unsafe libcore.WideBuffer1000* CopyStringLeft(libcore.WideBuffer1000 *source, libcore.WideBuffer1000 *destination, uint length)
+	{
+		inf(source, destination, 0u, length);
+		var result = destination;
+		return result;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]
+	internal static unsafe char GetCharAt(libcore.WideBuffer1000 *text, int index)
+	{
+		var character = (char)(*(ushort*)((nint)text + index * 2));
+		return character;
+	}
+
+	/// <summary>
+	/// Clamps the request to the string length, so it never starts before index 0. For example, a
+	/// length-10 string with a request of 4 copies from index 6; a request of 20 copies all 10.
+	/// </summary>
+	internal static unsafe libcore.WideBuffer1000* CopyStringRight(libcore.WideBuffer1000 *source, libcore.WideBuffer1000 *destination, uint length)
+	{
+		var sourceLength = (uint)GetStringLength(source);
+		if (length > sourceLength)
+		{
+			length = sourceLength;
+		}
+		inf(source, destination, sourceLength-length, length);
+		var result = destination;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector2* AddVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
+	{
+		*(float*)vector = (float)((*(float*)vector) + (double)(*(float*)rhs));
+		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))+(double)(*(float*)((nint)rhs + 4)));
+		var result = default(libmaths.GeVector2*);
+		var value = vector;
+		result = value;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector2* ScaleVector2(libmaths.GeVector2 *vector, float rhs)
+	{
+		*(float*)vector = (float)((*(float*)vector) * (double)rhs);
+		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4)) * (double)rhs);
+		var result = default(libmaths.GeVector2*);
+		var value = vector;
+		result = value;
+		return result;
+	}
+
+	/// <summary>
+	/// When the squared length is not above bwo, the vector is left unchanged and the squared
+	/// length is returned. Otherwise both components are scaled by InverseOf of the squared length,
+	/// and that factor is returned.
+	/// </summary>
+	internal static unsafe float NormalizeVector2(libmaths.GeVector2 *vector)
+	{
+		var factor = GetVector2LengthSquared(vector);
+		if ((double)factor > (bwo))
+		{
+			factor = InverseOf(factor);
+			*(float*)vector = (float)((*(float*)vector) * (double)factor);
+			*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))*(double)factor);
+		}
+		float result = factor;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector2* SubtractVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
+	{
+		*(float*)vector = (float)((*(float*)vector) - (double)(*(float*)rhs));
+		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))-(double)(*(float*)((nint)rhs + 4)));
+		var result = default(libmaths.GeVector2*);
+		var value = vector;
+		result = value;
+		return result;
+	}
+
+	internal static unsafe libmaths.GeVector2* MultiplyVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *scale)
+	{
+		*(float*)vector = (float)((*(float*)vector) * (double)(*(float*)scale));
+		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))*(double)(*(float*)((nint)scale + 4)));
+		var result = default(libmaths.GeVector2*);
+		var value = vector;
+		result = value;
+		return result;
+	}
+
+	/// <summary>
+	/// Sets the full 0..1 span: minimum at offset 0, maximum at offset 8.
+	/// </summary>
+	internal static unsafe void ResetUVRectangle(GeUVRectangle *rectangle)
+	{
+		SetVector2X((libmaths.GeVector2*)rectangle, 0f);
+		SetVector2Y((libmaths.GeVector2*)rectangle, 0f);
+		SetVector2X((libmaths.GeVector2*)((nint)rectangle + 8), 1f);
+		SetVector2Y((libmaths.GeVector2*)((nint)rectangle + 8), 1f);
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool IsGalleryOptionEnabled(CaGalleryPreferences *preferences)
+	{
+		var flag = default(int);
+		if (*(int*)((nint)preferences + 30984) != 0)
+		{
+			flag = 1;
+		}
+		else
+		{
+			flag = 0;
+		}
+		var result = (flag != 0) ? true : false;
+		return result;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool HasPositiveGalleryCount(CaGalleryPreferences *preferences)
+	{
+		var flag = default(int);
+		if (*(int*)((nint)preferences + 30916) > 0)
+		{
+			flag = 1;
+		}
+		else
+		{
+			flag = 0;
+		}
+		var result = (flag != 0) ? true : false;
+		return result;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool IsGalleryPreferenceSet(cGalleria *galleria)
+	{
+		var flag = default(byte);
+		if (*(int*)((nint)TheGalleryPreferences() + 29856) != 0)
+		{
+			flag = 1;
+		}
+		else
+		{
+			flag = 0;
+		}
+		var result = ((flag) != 0) ? true : false;
+		return result;
+	}
+
+	internal static unsafe CaGalleryArtworkPropertiesV3* GetArtworkProperties(CaGalleryArtwork *artwork)
+	{
+		var properties = *(CaGalleryArtworkPropertiesV3**)((nint)artwork + 56);
+		return properties;
+	}
+
+	internal static unsafe void SetRect(FRECT *rect, float Left, float Top, float Right, float Bottom)
+	{
+		*(float*)rect = Left;
+		*(float*)((nint)rect + 4) = Top;
+		*(float*)((nint)rect + 8) = Right;
+		*(float*)((nint)rect + 12) = Bottom;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool IsGalleryEnabled(cGalleria *galleria)
+	{
+		var enabled = (((*(byte*)((nint)galleria + 62)) != 0) ? true : false);
+		return enabled;
+	}
+
+	/// <summary>
+	/// Marks every edge as -1 to flag the rectangle as unset.
+	/// </summary>
+	internal static unsafe GeRect* InvalidateRect(GeRect *rect)
+	{
+		*(int*)rect = -1;
+		*(int*)((nint)rect + 4) = -1;
+		*(int*)((nint)rect + 8) = -1;
+		*(int*)((nint)rect + 12) = -1;
+		return rect;
+	}
+
+	/// <summary>
+	/// bxj tracks three times bxi and must be recomputed after bxi changes.
+	/// </summary>
+	internal static void UpdateCachedScale()
+	{
+		bxj = (float)(3.0 * bxi);
+	}
+
+	/// <summary>
+	/// Sets four 1024-byte bitmap names, an id of -1, three clear flags, an object name and a zero
+	/// vector, then a fifth bitmap name, the value 33 at 5168 and 1.0 at 5172.
+	/// </summary>
+	internal static unsafe CaGalleryLayout.CaModel* InitializeModel(CaGalleryLayout.CaModel *model)
+	{
+		gba((libcore.BitmapName*)model);
+		gba((libcore.BitmapName*)((nint)model + 1024));
+		gba((libcore.BitmapName*)((nint)model + 2048));
+		gba((libcore.BitmapName*)((nint)model + 3072));
+		*(int*)((nint)model + 4096) = -1;
+		*(sbyte*)((nint)model + 4100) = 0;
+		*(sbyte*)((nint)model + 4101) = 0;
+		*(sbyte*)((nint)model + 4102) = 0;
+		gbc((libcore.ObjectName*)((nint)model + 4103));
+		*(int*)((nint)model + 4128) = 0;
+		ZeroVectorLite((libmaths.GeVector3Lite*)((nint)model + 4132));
+		gba((libcore.BitmapName*)((nint)model + 4144));
+		*(int*)((nint)model + 5168) = 33;
+		*(float*)((nint)model + 5172) = 1f;
+		return model;
+	}
+
+	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+	internal static unsafe bool IsModelFlagSet(CaGalleryLayout.CaModel *model)
+	{
+		var flag = (((*(byte*)((nint)model + 4102)) != 0) ? true : false);
+		return flag;
+	}
+}

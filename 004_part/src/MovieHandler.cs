@@ -1,0 +1,66 @@
+using System;
+using System.Text;
+using VisioForge.Types;
+using VisioForge.VideoEdit.WinForms;
+using System.Diagnostics;
+
+/// <summary>
+/// Handler component for encoding a movie.
+/// </summary>
+public class MovieHandler
+{	
+	public MovieHandler(VisioForge.VideoEdit.WinForms.VideoEdit videoEdit)
+	{
+		m_State = VideoState.Idle;
+
+		// The handlers are attached here and never detached, so the VideoEdit instance keeps this
+		// handler alive for as long as it lives.
+		videoEdit.OnProgress += new EventHandler<ProgressEventArgs>(OnVideoProgress);
+		videoEdit.OnStart += new EventHandler<EventArgs>(OnVideoStart);
+		videoEdit.OnStop += new EventHandler<EventArgs>(OnVideoStop);
+		videoEdit.OnError += new EventHandler<ErrorsEventArgs>(OnError);
+	}
+
+	/// <returns>True if encoding is complete.</returns>
+	public bool IsComplete()
+	{
+		bool result = (m_State == VideoState.Complete);
+		return result;
+	}
+
+	/// <summary>
+	/// State of encoding.
+	/// </summary>
+	public enum VideoState
+	{
+		Idle,
+		Encoding,
+		Complete
+	}
+
+	private void OnVideoProgress(object sender, ProgressEventArgs e)
+	{
+		// The value is only stored; nothing here reads it back.
+		m_Progress = e.Progress;
+	}
+
+	private void OnVideoStart(object sender, EventArgs e)
+	{
+		m_State = VideoState.Encoding;
+	}
+
+	private void OnVideoStop(object sender, EventArgs e)
+	{
+		// Any stop, including one after an error, counts as Complete, so IsComplete reports that
+		// encoding stopped rather than that it succeeded.
+		m_State = VideoState.Complete;
+	}
+
+	private void OnError(object sender, ErrorsEventArgs e)
+	{
+		Debug.WriteLine("VisioForge says \"" + e.Message + "\"");
+	}
+
+	private VideoState m_State;		// Current state of the encoding.
+	private int m_Progress;			// Progress of the encoding
+}

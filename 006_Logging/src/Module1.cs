@@ -1,0 +1,693 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Windows.Forms;
+using System.Xml;
+using System.IO;
+using System.Threading;
+using libcore;
+
+internal partial class Module1
+{
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    public extern static unsafe std.aa* AssignNativeString(std.aa* p0, std.aa* p1);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    public extern static unsafe void DestroyNativeString(std.aa* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public extern static unsafe sbyte* GetNativeStringChars(std.aa* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public extern static unsafe std.aa* ConstructNativeString(std.aa* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    public extern static unsafe uint GetNativeStringLength(std.aa* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe std.aa* AppendNativeString(std.aa* p0, std.aa* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe std.cl* AssignNativeWideString(std.cl* p0, std.cl* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe void DestroyNativeWideString(std.cl* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe char* GetNativeWideStringChars(std.cl* p0);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
+    public extern static void CoUninitialize();
+
+    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public extern static unsafe int CoInitializeEx(void* p0, uint p1);
+
+    [SuppressUnmanagedCodeSecurity]
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    public extern static unsafe int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe uint wcslen(char* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe int wcscat_s(char* p0, uint p1, char* p2);
+
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    [return: MarshalAs(UnmanagedType.U1)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe bool NativeWriteFile(void* p0, void* p1, uint p2);
+
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe void NativeCloseFile(libcore.GeFile* p0);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe bool NativeOpenFile(libcore.GeFile* p0, char* p1, libcore.GeFileAccess p2, [MarshalAs(UnmanagedType.U1)] bool p3, libcore.GeFileCaching p4);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    public extern static unsafe ulong NativeGetFileSize(void* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    public extern static unsafe int InterlockedExchange(int* p0, int p1);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
+    public extern static unsafe void NativeRc4Encrypt(libcore.GeRC4Encrypter* p0, void* p1, uint p2);
+
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    public extern static unsafe void NativeRc4Reset(libcore.GeRC4Encrypter* p0);
+
+    /// <summary>
+    /// Returns the target so that assignments can be chained.
+    /// </summary>
+    [SpecialName]
+    internal static unsafe GeString* AssignGeString(GeString* t, GeString* v0)
+    {
+        Module1.AssignNativeString((std.aa*)t, (std.aa*)v0);
+        return t;
+    }
+
+    [SpecialName]
+    internal static unsafe GeWideString* AssignGeWideString(GeWideString* t, GeWideString* v0)
+    {
+        Module1.AssignNativeWideString((std.cl*)t, (std.cl*)v0);
+        return t;
+    }
+
+    /// <summary>
+    /// Adds one session for fromFolder and then one for each subfolder, depth-first with the parent
+    /// first. Each subfolder goes to the parent's target plus the parent's own folder name. For
+    /// example, "C:\data\shots" with target "/up" uploads into "/up", and its subfolder
+    /// "C:\data\shots\a" uploads into "/up/shots".
+    /// </summary>
+    internal static void FillSessionFiles(List<RecordingSessions.UploadSession> sessions, string fromFolder, string toFolder)
+    {
+        string text = null;
+        string[] _EnumerateForEachSource = null;
+        string text2 = null;
+        string[] array = null;
+        int num = 0;
+        // A backslash found only at index 0, or no backslash at all, makes the whole string count
+        // as the folder name.
+        if (fromFolder.LastIndexOf('\\') > 0)
+        {
+            text = fromFolder.Substring(fromFolder.LastIndexOf('\\') + 1);
+        }
+        else
+        {
+            text = fromFolder;
+        }
+        string text3 = text;
+        // The parent session keeps the target it was given. Only the children receive the extended
+        // path.
+        sessions.Add(new RecordingSessions.UploadSession(fromFolder, false, toFolder));
+        // This change is local to this call, so sibling folders at the same level all share the
+        // same target.
+        toFolder += "/" + text3;
+        _EnumerateForEachSource = Directory.GetDirectories(fromFolder);
+        array = _EnumerateForEachSource;
+        for (num = 0; num < array.Length; num++)
+        {
+            text2 = array[num];
+            Module1.FillSessionFiles(sessions, text2, toFolder);
+        }
+    }
+
+    internal static unsafe int main(string[] args)
+    {
+        int num = 0;
+        UploaderService.UploaderConfiguration uploaderConfiguration = null;
+        InternetComms.FileTransferConnection fileTransferConnection = null;
+        List<RecordingSessions.UploadSession> list = null;
+        RecordingSessions.UploadSession uploadSession = null;
+        bool flag = false;
+        int num2 = 0;
+        Exception ex = null;
+        Module1.CoInitializeEx(null, 2u);
+        try
+        {
+            // Any other argument count skips all work, and the process returns 1. The expected
+            // order is host, user, password, target folder, port, server type, source folder and
+            // log file.
+            if (args.Length == 8)
+            {
+                uploaderConfiguration = UploaderService.UploaderConfiguration.Get();
+                uploaderConfiguration.FTPAbsoluteFolders = true;
+                uploaderConfiguration.FTPHostname = args[0];
+                uploaderConfiguration.FTPUsername = args[1];
+                uploaderConfiguration.FTPPassword = args[2];
+                uploaderConfiguration.FTPFolderName = "";
+                uploaderConfiguration.FTPPort = Convert.ToInt32(args[4]);
+                uploaderConfiguration.FTPServerType = Convert.ToInt32(args[5]);
+                Logging.EventRecords.Get().EventFile(args[7]);
+                fileTransferConnection = new InternetComms.FileTransferConnection(false);
+                fileTransferConnection.DisconnectOnNumErrors(1);
+                fileTransferConnection.Connect(false);
+                list = new List<RecordingSessions.UploadSession>();
+                // Builds the whole folder list before any transfer starts, so the upload order is
+                // fixed and a reconnect can resume by index.
+                Module1.FillSessionFiles(list, args[6], args[3]);
+                bool finished = false;
+                // num2 counts reconnect attempts made in a row without reaching a connected state.
+                // Four such failures end the loop with finished still false.
+                while (!finished && num2 < 4)
+                {
+                    fileTransferConnection.Update();
+                    if (!fileTransferConnection.IsConnected() && !fileTransferConnection.IsBeingEstablished())
+                    {
+                        // The session that was running when the link dropped restarts its current
+                        // file. Clearing it makes the next connected pass call Initialise again on
+                        // the same list entry, because num has not moved.
+                        if (uploadSession != null)
+                        {
+                            uploadSession.ResetCurrentFile();
+                            uploadSession = null;
+                        }
+                        fileTransferConnection.Abort(false);
+                        fileTransferConnection.Connect(true);
+                        num2++;
+                    }
+                    else if (fileTransferConnection.IsConnected())
+                    {
+                        // Any connected pass resets the retry budget, so only reconnects that fail
+                        // back to back count against it.
+                        num2 = 0;
+                        // The index moves on only when a session reports it is complete. A session
+                        // that is still running stays selected for the next pass.
+                        if (uploadSession != null && uploadSession.Update(fileTransferConnection))
+                        {
+                            num++;
+                            uploadSession = null;
+                        }
+                        if (uploadSession == null)
+                        {
+                            // If every session is done, the loop ends with success. An empty list
+                            // cannot happen here, because the source folder itself is always
+                            // added.
+                            if (num < list.Count)
+                            {
+                                uploadSession = list[num];
+                                uploadSession.Initialise(fileTransferConnection);
+                            }
+                            else
+                            {
+                                finished = true;
+                            }
+                        }
+                    }
+                    // Pumps messages so the polling loop does not block the thread's message
+                    // queue. The short sleep keeps the loop from spinning at full speed.
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
+                // Success means every session finished. Running out of retries or throwing an
+                // exception gives exit code 1.
+                flag = finished;
+                fileTransferConnection.Disconnect();
+            }
+        }
+        catch (Exception ex2)
+        {
+            ex = ex2;
+            // Exceptions are logged rather than rethrown, so CoUninitialize below still runs after
+            // a failure.
+            Module1.om(Logging.EventRecord.Type.Error, "Exception: " + ex.ToString());
+        }
+        Module1.CoUninitialize();
+        return flag ? 0 : 1;
+    }
+
+    internal static unsafe char* GetWideStringBuffer(dw* t)
+    {
+        return Module1.GetWideBuffer((dx*)t);
+    }
+
+    internal static unsafe char* GetWideBuffer(dx* t)
+    {
+        return Module1.GetRawBuffer(t);
+    }
+
+    internal static unsafe char* GetRawBuffer(dx* t)
+    {
+        return (char*)t;
+    }
+
+    internal static unsafe dw* AssignFromGeWideString(dw* t, GeWideString* v0)
+    {
+        Module1.CopyFromGeWideString((dx*)t, v0);
+        return t;
+    }
+
+    /// <summary>
+    /// Copies the part after the last '\' or '/' into right. The scan starts at the terminator and
+    /// works back. If no separator is found, i reaches 0 and the whole string is copied, because
+    /// index 0 itself is never tested. For example, "a\b.txt" gives "b.txt".
+    /// </summary>
+    internal static unsafe dw* CopyFileNameFromPath(dw* t, dw* right)
+    {
+        int i = Module1.GetWideLength((dx*)t);
+        while (i > 0)
+        {
+            char c = *(Module1.GetWideBuffer((dx*)t) + i);
+            if (c == '\\' || c == '/')
+            {
+                // Skips past the separator itself.
+                i++;
+                break;
+            }
+            i--;
+        }
+        Module1.AssignFromCharPointer(right, Module1.GetWideBuffer((dx*)t) + i);
+        dw* result = right;
+        return result;
+    }
+
+    internal static unsafe int GetWideLength(dx* t)
+    {
+        return (int)Module1.@wcslen((char*)t);
+    }
+
+    internal static unsafe dw* AssignFromCharPointer(dw* t, char* pString)
+    {
+        Module1.CopyFromCharPointer((dx*)t, pString);
+        return t;
+    }
+
+    /// <summary>
+    /// The buffer holds 512 wide characters. Byte 1022 is the last slot, so it is zeroed first, and
+    /// at most 511 characters are copied, which leaves room for the terminator.
+    /// </summary>
+    internal static unsafe dx* CopyFromGeWideString(dx* t, GeWideString* v0)
+    {
+        *(short*)((byte*)t + 1022) = 0;
+        Module1.wcsncpy_s((char*)t, 512, Module1.GetWideStringChars(v0), 511);
+        return t;
+    }
+
+    internal static unsafe dx* CopyFromCharPointer(dx* t, char* v0)
+    {
+        // A null source leaves the buffer unchanged instead of clearing it.
+        if (v0 != null)
+        {
+            *(short*)((byte*)t + 1022) = 0;
+            Module1.wcsncpy_s((char*)t, 512, v0, 511);
+        }
+        return t;
+    }
+
+    internal static unsafe char* GetWideStringChars(GeWideString* t)
+    {
+        return Module1.GetNativeWideStringChars((std.cl*)t);
+    }
+
+    internal static unsafe void DestroyWideString(GeWideString* t)
+    {
+        Module1.DestroyNativeWideString((std.cl*)t);
+    }
+
+    /// <summary>
+    /// Clears the lock word with an atomic exchange, so a reader on another thread sees either the
+    /// old value or 0.
+    /// </summary>
+    internal static unsafe void ResetStaticLock(GeStaticLockMechanism* t)
+    {
+        Module1.InterlockedExchange((int*)t, 0);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool LogNarrowEvent(Logging.EventRecord.Type eventID, sbyte* pDescription)
+    {
+        return Module1.om(eventID, new string(pDescription));
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool LogWideEvent(Logging.EventRecord.Type eventID, char* pDescription)
+    {
+        return Module1.om(eventID, new string(pDescription));
+    }
+
+    internal static unsafe uint GetStringLength(GeString* t)
+    {
+        return Module1.GetNativeStringLength((std.aa*)t);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool WriteFileData(GeFile* t, void* pData, uint dataSize)
+    {
+        // The first int of GeFile is the native handle. GetFileSize and IsFileOpen read the same
+        // field.
+        return Module1.NativeWriteFile((void*)*(int*)t, pData, dataSize);
+    }
+
+    internal static unsafe sbyte* GetStringBuffer(GeString* t)
+    {
+        return Module1.GetNativeStringChars((std.aa*)t);
+    }
+
+    internal static unsafe void DestroyString(GeString* t)
+    {
+        Module1.DestroyNativeString((std.aa*)t);
+    }
+
+    internal static unsafe GeString* InitializeGeString(GeString* t)
+    {
+        Module1.ConstructNativeString((std.aa*)t);
+        return t;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool IsFileOpen(GeFile* t)
+    {
+        // -1 is the closed or failed marker that OpenFile sets.
+        return *(int*)t != -1;
+    }
+
+    internal static unsafe void CloseFile(GeFile* t)
+    {
+        Module1.NativeCloseFile(t);
+    }
+
+    /// <summary>
+    /// The handle is set to -1 before the native open, so IsFileOpen reports false if the open
+    /// fails.
+    /// </summary>
+    internal static unsafe GeFile* OpenFile(GeFile* t, char* pFileName, GeFileAccess access, [MarshalAs(UnmanagedType.U1)] bool asynchronous, GeFileCaching fileCaching)
+    {
+        *(int*)t = -1;
+        *(bool*)((byte*)t + 4) = asynchronous;
+        *(int*)((byte*)t + 8) = 0;
+        *(int*)((byte*)t + 12) = 0;
+        Module1.NativeOpenFile(t, pFileName, access, asynchronous, fileCaching);
+        return t;
+    }
+
+    internal static unsafe ulong GetFileSize(GeFile* t)
+    {
+        return Module1.NativeGetFileSize((void*)*(int*)t);
+    }
+
+    /// <summary>
+    /// The comparison ignores case, so "Node" and "node" match. The attribute version below behaves
+    /// the same way.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool NodeNameEquals(XmlNode node, string name)
+    {
+        return string.Compare(node.Name, name, true) == 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AttributeNameEquals(XmlAttribute attribute, string name)
+    {
+        return string.Compare(attribute.Name, name, true) == 0;
+    }
+
+    internal static unsafe GeString* AppendString(GeString* t, GeString* right)
+    {
+        Module1.AppendNativeString((std.aa*)t, (std.aa*)right);
+        GeString* result = t;
+        return result;
+    }
+
+    internal static unsafe dx* AppendWideChars(dx* t, char* rhs)
+    {
+        // Appending is limited to the 512-character buffer, the same capacity the copy helpers
+        // use.
+        Module1.wcscat_s((char*)t, 512, rhs);
+        return t;
+    }
+
+    [SpecialName]
+    internal static unsafe dw* AssignWideValue(dw* t, dw* right)
+    {
+        Module1.CopyWideBuffer((dx*)t, (dx*)right);
+        return t;
+    }
+
+    /// <summary>
+    /// Only shortens the string. A length at or beyond the current length, or at or beyond the
+    /// 512-character capacity, leaves it as it is.
+    /// </summary>
+    internal static unsafe void TruncateWideString(dx* t, int length)
+    {
+        if (length < GetWideLength(t) && length < 512)
+        {
+            *(short*)((byte*)t + length * 2) = 0;
+        }
+    }
+
+    /// <summary>
+    /// index counts wide characters, not bytes.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U2)]
+    internal static unsafe char GetWideCharAt(dx* t, int index)
+    {
+        return (char)*(ushort*)((byte*)t + index * 2);
+    }
+
+    [SpecialName]
+    internal static unsafe dx* CopyWideBuffer(dx* t, dx* v0)
+    {
+        *(short*)((byte*)t + 1022) = 0;
+        Module1.wcsncpy_s((char*)t, 512, Module1.GetCharPointer(v0), 511);
+        return t;
+    }
+
+    internal static unsafe char* GetCharPointer(dx* t)
+    {
+        return (char*)t;
+    }
+
+    internal static unsafe sbyte* GetNarrowBuffer(GeString* t)
+    {
+        return Module1.GetStringBuffer(t);
+    }
+
+    internal static unsafe char* GetWideChars(GeWideString* t)
+    {
+        return Module1.GetNativeWideStringChars((std.cl*)t);
+    }
+
+    internal static unsafe char* GetWideBufferPointer(GeWideString* t)
+    {
+        return Module1.GetWideChars(t);
+    }
+
+    internal static unsafe GeRC4Encrypter* ResetRc4Encrypter(GeRC4Encrypter* t)
+    {
+        Module1.NativeRc4Reset(t);
+        return t;
+    }
+
+    /// <summary>
+    /// Copies exactly 8 key bytes into the start of the encrypter. The reset must come after the
+    /// copy so that the cipher state is rebuilt from the new key.
+    /// </summary>
+    internal static unsafe void SetRc4Key(GeRC4Encrypter* t, byte* pKey)
+    {
+        for (uint num = 0; num < 8; num++)
+        {
+            *((byte*)t + (int)num) = *pKey;
+            pKey++;
+        }
+        Module1.NativeRc4Reset(t);
+    }
+
+    internal static unsafe void EncryptRc4Data(GeRC4Encrypter* t, void* pData, uint size)
+    {
+        Module1.NativeRc4Encrypt(t, pData, size);
+    }
+
+    /// <summary>
+    /// Reads up to four colon-separated integers from the right: milliseconds, seconds, minutes,
+    /// hours. "1:02:03:004" gives 3,723,004 ms, and "5:250" gives 5.25 s. Any parts beyond four on
+    /// the left are ignored. A null or empty value returns the default, and a part that is not a
+    /// number makes Convert throw.
+    /// </summary>
+    internal static TimeSpan ParseTimeSpanOrDefault(string value, TimeSpan defaultValue)
+    {
+        double num = 0.0;
+        string[] array = null;
+        char[] chars = new char[1] { ':' };
+        if (value != null && value.Length > 0)
+        {
+            array = value.Split(chars);
+            num = 0.0;
+            if (array.Length > 0)
+            {
+                num += (double)Convert.ToInt32(array[array.Length - 1]);
+            }
+            if (array.Length > 1)
+            {
+                num += (double)Convert.ToInt32(array[array.Length - 2]) * 1000.0;
+            }
+            if (array.Length > 2)
+            {
+                num += (double)Convert.ToInt32(array[array.Length - 3]) * 60000.0;
+            }
+            if (array.Length > 3)
+            {
+                num += (double)Convert.ToInt32(array[array.Length - 4]) * 3600000.0;
+            }
+            return TimeSpan.FromMilliseconds(num);
+        }
+        return defaultValue;
+    }
+
+    /// <summary>
+    /// "transparent" must match in lower case after trimming. Otherwise the first three
+    /// comma-separated integers are used as red, green and blue, and any further parts are ignored.
+    /// For example, "255,0,0" gives red. Fewer than three parts return the default.
+    /// </summary>
+    internal static Color ParseColorOrDefault(string value, Color defaultValue)
+    {
+        string[] array = null;
+        if (value != null && value.Length > 0)
+        {
+            if (value.Trim().CompareTo("transparent") == 0)
+            {
+                return Color.Transparent;
+            }
+            char[] chars = new char[1] { ',' };
+            array = value.Split(chars);
+            if (array.Length >= 3)
+            {
+                // Convert throws on text that is not a number. FromArgb throws on values outside 0
+                // to 255.
+                return Color.FromArgb(Convert.ToInt32(array[0]), Convert.ToInt32(array[1]), Convert.ToInt32(array[2]));
+            }
+        }
+        return defaultValue;
+    }
+
+    /// <summary>
+    /// Null becomes an empty string. Surrounding whitespace is removed before separators, so in "
+    /// /a/ " both slashes are then stripped.
+    /// </summary>
+    internal static string TrimPathSeparators(string value, [MarshalAs(UnmanagedType.U1)] bool start, [MarshalAs(UnmanagedType.U1)] bool end)
+    {
+        if (value == null)
+        {
+            value = "";
+        }
+        else
+        {
+            value = value.Trim();
+        }
+        if (start)
+        {
+            while (value.Length > 0 && (value[0] == '\\' || value[0] == '/'))
+            {
+                value = value.Substring(1);
+            }
+        }
+        if (end)
+        {
+            while (value.Length > 0 && (value[value.Length - 1] == '\\' || value[value.Length - 1] == '/'))
+            {
+                value = value.Substring(0, value.Length - 1);
+            }
+        }
+        return value;
+    }
+
+    internal static unsafe dx* AppendWideBuffer(dx* t, dx* rhs)
+    {
+        Module1.wcscat_s((char*)t, 512, Module1.GetCharPointer(rhs));
+        return t;
+    }
+
+    /// <summary>
+    /// Replaces the part after the last '.', or appends one. The backward scan starts at the
+    /// terminator, so a name without a dot ends with i at -1.
+    /// </summary>
+    internal static unsafe void SetFileExtension(dw* t, char* pExtension)
+    {
+        int i = Module1.GetWideLength((dx*)t);
+        while (i >= 0)
+        {
+            if (*(Module1.GetRawBuffer((dx*)t) + i) == '.')
+            {
+                break;
+            }
+            i--;
+        }
+        if (i < 0)
+        {
+            // With no dot and an empty extension, the name is left unchanged.
+            if (*pExtension != '\0')
+            {
+                Module1.pa((dx*)t, '.');
+                Module1.AppendWideChars((dx*)t, pExtension);
+            }
+            return;
+        }
+        // An empty extension removes the dot along with the old suffix, so "clip.avi" becomes
+        // "clip".
+        if (*pExtension == '\0')
+        {
+            Module1.TruncateWideString((dx*)t, i);
+            return;
+        }
+        // Keeps the dot and replaces only the suffix. For example, "clip.avi" with "mp4" becomes
+        // "clip.mp4".
+        Module1.TruncateWideString((dx*)t, i + 1);
+        Module1.AppendWideChars((dx*)t, pExtension);
+    }
+}
