@@ -1,0 +1,7 @@
+// Stand-in for the Active Template Library (ATL) types the Builder's native code points at.
+
+namespace ATL
+{
+    public struct CAtlReleaseManagedClassFactories { }
+    public struct CComCriticalSection { }
+}
