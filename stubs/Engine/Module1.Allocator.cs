@@ -73,7 +73,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void* ArenaAllocate(uint size)
     {
-        ulong need = ((ulong)size + ArenaHeader + 15) & ~15ul;
+        ulong need = Math.Max(((ulong)size + ArenaHeader + 15) & ~15ul, 2 * ArenaHeader);
         lock (arenaLock) {
             if (arenaBase == null) {
                 ArenaReserve();
