@@ -817,11 +817,6 @@ internal partial class Module1
         AssignVector3Lite((libmaths.GeVector3Lite*)((byte*)a + 120), Position);
     }
 
-    internal static void InitDegreesToRadians()
-    {
-        DegreesToRadians = (float)(Pi / 180d);
-    }
-
     internal static void InitTripleEpsilon()
     {
         // This needs Epsilon set beforehand. ReadVector3 compares squared lengths against this

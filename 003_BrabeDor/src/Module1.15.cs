@@ -554,10 +554,6 @@ unsafe partial class Module1
         *(int*)((byte*)vector + 16) = 0;
         *(int*)((byte*)vector + 20) = 0;
     }
-    internal static void ClearTour(BrabeDor.CaTour* tour)
-    {
-        lkt((StdTypes.jo*)tour);
-    }
     /// <summary>
     /// Offset 48 holds the root node as a 32-bit address. It is cleared after deletion so that the
     /// octree never keeps a freed root.

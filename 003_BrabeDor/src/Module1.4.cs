@@ -224,11 +224,6 @@ internal static void UpdateScaleFactor() {
 // after BaseScaleFactor changes.
 ScaleFactor = (float)(3d * BaseScaleFactor);
 }
-internal static unsafe void SetVector3(libmaths.GeVector3* vector, float v0, float v1, float v2) {
-*(float*)vector = v0;
-*(float*)((nint)vector + 4) = v1;
-*(float*)((nint)vector + 8) = v2;
-}
 internal static unsafe bool IsModelHidden(CaGalleryModel* model) {
 int flag;
 // A zero byte at offset 60 means hidden, and any non-zero value means shown.

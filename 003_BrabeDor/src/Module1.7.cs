@@ -862,15 +862,6 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe libmaths.GeVector2* ZeroVector2(libmaths.GeVector2 *vector)
-	{
-		SetVector2(vector, 0f, 0f);
-		var result = default(libmaths.GeVector2*);
-		var value = vector;
-		result = value;
-		return result;
-	}
-
 	internal static unsafe libmaths.GeVector2* MultiplyVector2Components(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
 	{
 		*(float*)vector = (float)((*(float*)vector) * (double)(*(float*)rhs));
