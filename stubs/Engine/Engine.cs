@@ -117,7 +117,6 @@ public struct GeStaticLightManager
     }
 }
 public struct GeStaticLightingAlphaMap { }
-public struct GeStaticLockMechanism { }
 public struct GeTextureInterface { }
 public struct GeUVCoordinate { }
 public struct GeUVRectangle { }
