@@ -12,107 +12,6 @@ using libcore;
 
 internal partial class Module1
 {
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    public extern static unsafe std.aa* AssignNativeString(std.aa* p0, std.aa* p1);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    public extern static unsafe void DestroyNativeString(std.aa* p0);
-
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public extern static unsafe sbyte* GetNativeStringChars(std.aa* p0);
-
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public extern static unsafe std.aa* ConstructNativeString(std.aa* p0);
-
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    public extern static unsafe uint GetNativeStringLength(std.aa* p0);
-
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe std.aa* AppendNativeString(std.aa* p0, std.aa* p1);
-
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe std.cl* AssignNativeWideString(std.cl* p0, std.cl* p1);
-
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe void DestroyNativeWideString(std.cl* p0);
-
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint="", SetLastError=true)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe char* GetNativeWideStringChars(std.cl* p0);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
-    public extern static void CoUninitialize();
-
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public extern static unsafe int CoInitializeEx(void* p0, uint p1);
-
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    public extern static unsafe int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
-
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe uint wcslen(char* p0);
-
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint="", SetLastError=true)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe int wcscat_s(char* p0, uint p1, char* p2);
-
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    [return: MarshalAs(UnmanagedType.U1)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe bool NativeWriteFile(void* p0, void* p1, uint p2);
-
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe void NativeCloseFile(libcore.GeFile* p0);
-
-    [return: MarshalAs(UnmanagedType.U1)]
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe bool NativeOpenFile(libcore.GeFile* p0, char* p1, libcore.GeFileAccess p2, [MarshalAs(UnmanagedType.U1)] bool p3, libcore.GeFileCaching p4);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public extern static unsafe ulong NativeGetFileSize(void* p0);
-
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint="", SetLastError=true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    public extern static unsafe int InterlockedExchange(int* p0, int p1);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    public extern static unsafe void NativeRc4Encrypt(libcore.GeRC4Encrypter* p0, void* p1, uint p2);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public extern static unsafe void NativeRc4Reset(libcore.GeRC4Encrypter* p0);
-
     /// <summary>
     /// Returns the target so that assignments can be chained.
     /// </summary>
@@ -133,8 +32,9 @@ internal partial class Module1
     /// <summary>
     /// Adds one session for fromFolder and then one for each subfolder, depth-first with the parent
     /// first. Each subfolder goes to the parent's target plus the parent's own folder name. For
-    /// example, "C:\data\shots" with target "/up" uploads into "/up", and its subfolder
-    /// "C:\data\shots\a" uploads into "/up/shots".
+    /// example, "C:\data\shots" gets the target "/up", and its subfolder "C:\data\shots\a" gets
+    /// "/up/shots". A session uploads into its own folder name under its target, so these are
+    /// "/up/shots" and "/up/shots/a".
     /// </summary>
     internal static void FillSessionFiles(List<RecordingSessions.UploadSession> sessions, string fromFolder, string toFolder)
     {
@@ -143,11 +43,11 @@ internal partial class Module1
         string text2 = null;
         string[] array = null;
         int num = 0;
-        // A backslash found only at index 0, or no backslash at all, makes the whole string count
-        // as the folder name.
-        if (fromFolder.LastIndexOf('\\') > 0)
+        // A separator ('\\' or '/') found only at index 0, or no separator at all, makes the whole
+        // string count as the folder name.
+        if (fromFolder.LastIndexOfAny(new char[] { '\\', '/' }) > 0)
         {
-            text = fromFolder.Substring(fromFolder.LastIndexOf('\\') + 1);
+            text = fromFolder.Substring(fromFolder.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         }
         else
         {
@@ -220,8 +120,10 @@ internal partial class Module1
                             uploadSession = null;
                         }
                         fileTransferConnection.Abort(false);
-                        fileTransferConnection.Connect(true);
-                        num2++;
+                        // Only a reconnect actually started counts: Connect returns null while it waits
+                        // out the 30 seconds between connections.
+                        if (fileTransferConnection.Connect(true) != null)
+                            num2++;
                     }
                     else if (fileTransferConnection.IsConnected())
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace RecordingSessions
@@ -49,6 +50,25 @@ namespace RecordingSessions
             m_BytesToProcess = 0;
             m_BytesProcessed = 0;
             m_Stage = "";
+        }
+
+        /// <summary>
+        /// Lists the files of the session folder (not its subfolders) with their sizes into
+        /// m_FilesToProcess and m_BytesToProcess. With onlyNewFiles, files already processed are left
+        /// out.
+        /// </summary>
+        protected virtual void RefreshFiles(bool onlyNewFiles)
+        {
+            m_FilesToProcess.Clear();
+            m_BytesToProcess = 0;
+            foreach (string file in Directory.GetFiles(m_FolderName))
+            {
+                if (onlyNewFiles && m_FilesProcessed.Exists(f => f.FileName == file))
+                    continue;
+                FileAndSize fileAndSize = new FileAndSize(file, (ulong)new FileInfo(file).Length);
+                m_FilesToProcess.Add(fileAndSize);
+                m_BytesToProcess += fileAndSize.FileSize;
+            }
         }
 
         public string GetFolderName()

@@ -5,7 +5,7 @@ using UploaderService;
 
 namespace RecordingSessions
 {
-  public class UploadSession : RecordingSession
+  public partial class UploadSession : RecordingSession
   {
     
     public UploadSession(string folderName, bool singleFile, string serverPath)
