@@ -137,7 +137,7 @@ internal partial class Module1
         libmaths.GeVector3* safeReturnValue, void* pProperties)
     {
         // The vector is read 100 bytes into the properties block.
-        CopyFromVectorLite(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 100));
+        CopyVector3LiteToVector3(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 100));
         return safeReturnValue;
     }
 
@@ -147,7 +147,7 @@ internal partial class Module1
     internal static unsafe libmaths.GeVector3* CopyVectorPropertiesAt100Secondary (
         libmaths.GeVector3* safeReturnValue, void* pProperties)
     {
-        CopyFromVectorLite(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 100));
+        CopyVector3LiteToVector3(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 100));
         return safeReturnValue;
     }
 
@@ -158,7 +158,7 @@ internal partial class Module1
         libmaths.GeVector3* safeReturnValue, void* pProperties)
     {
         // The vector is read 52 bytes into the properties block.
-        CopyFromVectorLite(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 52));
+        CopyVector3LiteToVector3(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 52));
         return safeReturnValue;
     }
 
@@ -168,7 +168,7 @@ internal partial class Module1
     internal static unsafe libmaths.GeVector3* CopyVectorPropertiesAt52Secondary (
         libmaths.GeVector3* safeReturnValue, void* pProperties)
     {
-        CopyFromVectorLite(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 52));
+        CopyVector3LiteToVector3(safeReturnValue, (libmaths.GeVector3Lite*)((byte*)pProperties + 52));
         return safeReturnValue;
     }
 
@@ -548,7 +548,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe int CompareWideStrings (libcore.FixedWideString* source, char* rhsString)
     {
-        return wcscmp(GetFixedWideStringChars(source), rhsString);
+        return wcscmp(GetFixedWideChars(source), rhsString);
     }
 
     // ------------------------------------------------------------------------------- //
@@ -865,7 +865,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe void DestroyBlockRange (StdTypes.BlockVector* pThis, libcore.BitmapName* _First, libcore.BitmapName* _Last)
     {
-        DestroyBlocks(_First, _Last, (StdTypes.StreamDescriptor*)((byte*)pThis + 8));
+        DestroyBlocks(_First, _Last, (StdTypes.StreamDescriptor*)((byte*)pThis + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
     }
 
     // ------------------------------------------------------------------------------- //
@@ -902,7 +902,7 @@ internal partial class Module1
 
         // The iterator is attached to its container before its pointer at offset 4 is stored.
         // Later distance and advance checks compare containers through this link.
-        AttachIteratorToContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
         *(int*)((byte*)pThis + 4) = (int)_Ptr;
 
         return pThis;
@@ -923,7 +923,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        AttachIteratorToContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
         *(int*)((byte*)pThis + 4) = (int)_Ptr;
 
         return pThis;
@@ -944,7 +944,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        AttachIteratorToContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
         *(int*)((byte*)pThis + 4) = (int)_Ptr;
 
         return pThis;
@@ -1009,8 +1009,8 @@ internal partial class Module1
     {
         // Both iterators must belong to the same container, otherwise the pointer difference has
         // no meaning.
-        if (!HasIteratorContainer((StdTypes._Iterator_base_aux*)pThis) ||
-            !IsSameIteratorContainer((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)pThis) ||
+            !IteratorBaseEquals((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1052,7 +1052,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe StdTypes.LayoutIteratorState* ResetLayoutIteratorState (StdTypes.LayoutIteratorState* pThis)
     {
-        InitIteratorBaseAux((StdTypes._Iterator_base_aux*)pThis);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)pThis);
         return pThis;
     }
 
@@ -1061,7 +1061,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe StdTypes.FurnitureIteratorState* ResetFurnitureIteratorState (StdTypes.FurnitureIteratorState* pThis)
     {
-        InitIteratorBaseAux((StdTypes._Iterator_base_aux*)pThis);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)pThis);
         return pThis;
     }
 
@@ -1070,7 +1070,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe StdTypes.LightIteratorState* ResetLightIteratorState (StdTypes.LightIteratorState* pThis)
     {
-        InitIteratorBaseAux((StdTypes._Iterator_base_aux*)pThis);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)pThis);
         return pThis;
     }
 
@@ -1121,7 +1121,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        AttachIteratorToContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)pThis, _Pvector);
         *(int*)((byte*)pThis + 4) = (int)_Ptr;
 
         return pThis;
@@ -1141,7 +1141,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe StdTypes.EntryIteratorState* ResetEntryIteratorState (StdTypes.EntryIteratorState* pThis)
     {
-        InitIteratorBaseAux((StdTypes._Iterator_base_aux*)pThis);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)pThis);
         return pThis;
     }
 
@@ -1150,7 +1150,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe StdTypes.EntryIterator* AdvanceEntryIteratorBy (StdTypes.EntryIterator* pThis, int _Off)
     {
-        if (!HasIteratorContainer((StdTypes._Iterator_base_aux*)pThis))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)pThis))
         {
             _invalid_parameter_noinfo();
         }
@@ -1186,10 +1186,10 @@ internal partial class Module1
     {
         // The scan starts at the length index, which holds the terminator, and walks back toward
         // index 0. Index 0 itself is never tested.
-        int index = GetWideStringLength((libcore.FixedWideString*)pThis);
+        int index = GetWideLength((libcore.FixedWideString*)pThis);
         while (index > 0)
         {
-            char current = GetFixedWideStringChars((libcore.FixedWideString*)pThis)[index];
+            char current = GetFixedWideChars((libcore.FixedWideString*)pThis)[index];
             if (current == '\\' || current == '/')
             {
                 // Stepping past the separator keeps it, so "dir\a.png" is cut after the backslash.
@@ -1214,10 +1214,10 @@ internal partial class Module1
     {
         // This uses the same backward scan as the overload above. If no separator is found, the
         // result is the whole path.
-        int index = GetWideStringLength((libcore.FixedWideString*)pThis);
+        int index = GetWideLength((libcore.FixedWideString*)pThis);
         while (index > 0)
         {
-            char current = GetFixedWideStringChars((libcore.FixedWideString*)pThis)[index];
+            char current = GetFixedWideChars((libcore.FixedWideString*)pThis)[index];
             if (current == '\\' || current == '/')
             {
                 index++;
@@ -1229,7 +1229,7 @@ internal partial class Module1
 
         // The result receives the text from just after the last separator. For "a/b.png" that is
         // "b.png".
-        AssignWideStringToPath(result, GetFixedWideStringChars((libcore.FixedWideString*)pThis) + index);
+        SetBitmapName(result, GetFixedWideChars((libcore.FixedWideString*)pThis) + index);
         return result;
     }
 
@@ -1241,7 +1241,7 @@ internal partial class Module1
         *(short*)((byte*)pThis + 1022) = 0;
         // At most 511 characters are copied, so the terminator always fits within the
         // 512-character buffer.
-        wcsncpy_s((char*)pThis, 512u, GetGeWideStringChars(source), 511u);
+        wcsncpy_s((char*)pThis, 512u, GetWideStringData(source), 511u);
         return pThis;
     }
 
@@ -1286,7 +1286,7 @@ internal partial class Module1
     {
         *(short*)((byte*)pThis + 98) = 0;
         // This copies from a wide string under the same 50-character, 49-copied limit.
-        wcsncpy_s((char*)pThis, 50u, GetGeWideStringChars(source), 49u);
+        wcsncpy_s((char*)pThis, 50u, GetWideStringData(source), 49u);
         return pThis;
     }
 
@@ -1352,8 +1352,8 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe int GetLayoutIteratorDistance (StdTypes.CheckedLayoutIterator* pThis, StdTypes.CheckedLayoutIterator* _Right)
     {
-        if (!HasIteratorContainer((StdTypes._Iterator_base_aux*)pThis) ||
-            !IsSameIteratorContainer((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)pThis) ||
+            !IteratorBaseEquals((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1367,8 +1367,8 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe int GetFurnitureIteratorDistance (StdTypes.CheckedFurnitureIterator* pThis, StdTypes.CheckedFurnitureIterator* _Right)
     {
-        if (!HasIteratorContainer((StdTypes._Iterator_base_aux*)pThis) ||
-            !IsSameIteratorContainer((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)pThis) ||
+            !IteratorBaseEquals((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1382,8 +1382,8 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe int GetLightIteratorDistance (StdTypes.CheckedLightIterator* pThis, StdTypes.CheckedLightIterator* _Right)
     {
-        if (!HasIteratorContainer((StdTypes._Iterator_base_aux*)pThis) ||
-            !IsSameIteratorContainer((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)pThis) ||
+            !IteratorBaseEquals((StdTypes._Iterator_base_aux*)pThis, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1400,7 +1400,7 @@ internal partial class Module1
         *(sbyte*)((byte*)pThis + 259) = 0;
         // The buffer holds 260 bytes. Byte 259 is cleared to a terminator, and up to 259
         // characters are copied.
-        strncpy_s((sbyte*)pThis, 260u, GetGeStringChars(source), 259u);
+        strncpy_s((sbyte*)pThis, 260u, GetStringChars(source), 259u);
         return pThis;
     }
 

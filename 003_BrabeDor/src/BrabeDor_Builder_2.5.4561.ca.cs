@@ -40,7 +40,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyKeys(StdTypes.KeyPointerVector* self, BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last)
     {
-        DestroyKeyRange(_First, _Last, (StdTypes.NativeOperandJ*)((nint)self + 8));
+        DestroyKeyRange(_First, _Last, (StdTypes.NativeOperandJ*)((nint)self + 8), default(StdTypes._Scalar_ptr_iterator_tag));
     }
 
     /// <summary>
@@ -411,7 +411,7 @@ internal partial class Module1
         }
         if (index < 0) {
             if (*(ushort*)pExtension != 0) {
-                AppendWideString((libcore.FixedWideString*)self, '.');
+                fixed (char* dot = ".") AppendWideString((libcore.FixedWideString*)self, dot);
                 AppendWideString((libcore.FixedWideString*)self, pExtension);
             }
         } else if (*(ushort*)pExtension == 0) {

@@ -193,7 +193,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CaLightInfo* InitLightInfo(CaLightInfo* a, [MarshalAs(UnmanagedType.U1)] bool UseAngularFalloff)
     {
-        InitObjectName((libcore.ObjectName*)a);
+        ClearObjectName((libcore.ObjectName*)a);
         SetRgbaFromUInt((libimage.ColorRgba*)((byte*)a + 24), uint.MaxValue);
         *(float*)((byte*)a + 28) = 1f;
         SetRgbaFromInt((libimage.ColorRgba*)((byte*)a + 32), 0);
@@ -204,8 +204,8 @@ internal partial class Module1
         *(float*)((byte*)a + 52) = 100f;
         *(float*)((byte*)a + 56) = 1f;
         *(int*)((byte*)a + 60) = UseAngularFalloff ? 1 : 0;
-        InitVector3Lite((libmaths.GeVector3Lite*)((byte*)a + 64));
-        InitVector3Lite((libmaths.GeVector3Lite*)((byte*)a + 76));
+        ZeroVectorLite((libmaths.GeVector3Lite*)((byte*)a + 64));
+        ZeroVectorLite((libmaths.GeVector3Lite*)((byte*)a + 76));
         InitLightModel((CaLightModelV4*)((byte*)a + 88));
         return a;
     }
@@ -533,7 +533,7 @@ internal partial class Module1
     {
         // Dereferencing requires the iterator to belong to a container and to point before that
         // container's last pointer (offset 16). Otherwise it reports an invalid parameter.
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)a))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)a))
         {
             _invalid_parameter_noinfo();
         }
@@ -546,7 +546,7 @@ internal partial class Module1
 
     internal static unsafe StdTypes.CheckedLightIterator* IncrementCheckedLightIterator(StdTypes.CheckedLightIterator* a)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)a))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)a))
         {
             _invalid_parameter_noinfo();
         }
@@ -563,7 +563,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CheckedLightIteratorsEqual(StdTypes.CheckedLightIterator* a, StdTypes.CheckedLightIterator* _Right)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)a) || !IteratorsShareContainer((StdTypes._Iterator_base_aux*)a, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)a) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)a, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -588,7 +588,7 @@ internal partial class Module1
 
     internal static unsafe StdTypes.CheckedLightIterator* AdvanceCheckedLightIterator(StdTypes.CheckedLightIterator* a, int _Off)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)a))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)a))
         {
             _invalid_parameter_noinfo();
         }
@@ -692,7 +692,7 @@ internal partial class Module1
 
     internal static unsafe libmaths.GeVector3Lite* InitUnitScale(libmaths.GeVector3Lite* a)
     {
-        SetVector3Lite(a, 1f, 1f, 1f);
+        SetVectorLite(a, 1f, 1f, 1f);
         return a;
     }
 
@@ -786,14 +786,14 @@ internal partial class Module1
 
     internal static unsafe libmaths.GePlane* InitPlane(libmaths.GePlane* a, libmaths.GeVector3* origin, libmaths.GeVector3* normal)
     {
-        AssignVector3((libmaths.GeVector3*)a, origin);
-        AssignVector3((libmaths.GeVector3*)((byte*)a + 16), normal);
+        CopyVector((libmaths.GeVector3*)a, origin);
+        CopyVector((libmaths.GeVector3*)((byte*)a + 16), normal);
         return a;
     }
 
     internal static unsafe void SetPointLightPosition(GePointLight* a, libmaths.GeVector3Lite* Position)
     {
-        AssignVector3Lite((libmaths.GeVector3Lite*)((byte*)a + 120), Position);
+        AssignVectorLite((libmaths.GeVector3Lite*)((byte*)a + 120), Position);
     }
 
     internal static unsafe void SetRendererSelected(GeMeshRenderer* a, [MarshalAs(UnmanagedType.U1)] bool selected)
@@ -814,7 +814,7 @@ internal partial class Module1
 
     internal static unsafe void SetSpotLightPosition(GeSpotLight* a, libmaths.GeVector3Lite* Position)
     {
-        AssignVector3Lite((libmaths.GeVector3Lite*)((byte*)a + 120), Position);
+        AssignVectorLite((libmaths.GeVector3Lite*)((byte*)a + 120), Position);
     }
 
     internal static void InitTripleEpsilon()
@@ -886,7 +886,7 @@ internal partial class Module1
 
     internal static unsafe libimage.ColorRgbaHdr* ConvertToRgbaHdr(ColorHdr* a, libimage.ColorRgbaHdr* b)
     {
-        SetHdrChannels(b, GetHdrRed(a), GetHdrGreen(a), GetHdrBlue(a), GetHdrAlpha(a));
+        SetHdrChannels(b, GetColourRed(a), GetColourGreen(a), GetColourBlue(a), GetHdrAlpha(a));
         return b;
     }
 

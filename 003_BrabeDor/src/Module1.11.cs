@@ -21,7 +21,7 @@ internal unsafe partial class Module1 {
 
                         // Only transparent geometry takes the extra jsk pass, and it runs before
                         // the per-group material pass below.
-                        if (GetGeometryType(geometry) == GeMeshGeometry.GeType.GeType_Transparent) jsk(model, geometry, hvc(GetRendererOfEntity((GeEntity*)model), nodeIndex));
+                        if (GetGeometryType(geometry) == GeMeshGeometry.GeType.GeType_Transparent) jsk(model, geometry, GetMeshNode(GetRendererOfEntity((GeEntity*)model), nodeIndex));
 
                         // The index count of the geometry is taken as the number of consecutive
                         // render groups. Render groups are walked by pointer increment, so they
@@ -32,7 +32,7 @@ internal unsafe partial class Module1 {
                             material = goe(gpRenderer, goc(renderGroup));
                             // Invisible materials are skipped. Their groups keep their current
                             // state.
-                            if (IsMaterialVisible((GeMaterialProperties*)material)) kdp(model, renderGroup, hvc(GetRendererOfEntity((GeEntity*)model), nodeIndex));
+                            if (IsMaterialVisible((GeMaterialProperties*)material)) kdp(model, renderGroup, GetMeshNode(GetRendererOfEntity((GeEntity*)model), nodeIndex));
                             renderGroup++;
                         }
                     }
@@ -144,7 +144,7 @@ internal unsafe partial class Module1 {
     /// 0x45c and 0x460, which V1 lacks, are reset to 0 and 1.
     /// </summary>
     internal static CaLightModelV4* AssignLightModel(CaLightModelV4* target, CaLightModelV1* rhs) {
-        gba((libcore.BitmapName*)target, GetStringPointer((libcore.ByteString*)rhs));
+        SetBitmapName((libcore.BitmapName*)target, GetStringPointer((libcore.ByteString*)rhs));
         CopyFixedName((libcore.ObjectName*)((int)target + 0x400), (libcore.ObjectName*)((int)rhs + 0x104));
         CopyQuaternion((libmaths.GeQuaternion*)((int)target + 0x418), (libmaths.GeQuaternion*)((int)rhs + 0x11c));
         CopyVector3((libmaths.GeVector3Lite*)((int)target + 0x428), (libmaths.GeVector3Lite*)((int)rhs + 0x12c));
@@ -154,7 +154,7 @@ internal unsafe partial class Module1 {
         CopyVector3((libmaths.GeVector3Lite*)((int)target + 0x450), (libmaths.GeVector3Lite*)((int)rhs + 0x154));
         *(float*)((int)target + 0x45c) = 0.0f;
         *(float*)((int)target + 0x460) = 1.0f;
-        gad((BrabeDor.CaParentObject*)((int)target + 0x464));
+        InitParentObject((BrabeDor.CaParentObject*)((int)target + 0x464));
         return target;
     }
 
@@ -162,7 +162,7 @@ internal unsafe partial class Module1 {
     /// V2 matches the V4 layout up to 0x45c. Only the trailing range and parent are reset.
     /// </summary>
     internal static CaLightModelV4* AssignLightModel(CaLightModelV4* target, CaLightModelV2* rhs) {
-        gba((libcore.BitmapName*)target, gtd((libcore.FixedWideString*)rhs));
+        SetBitmapName((libcore.BitmapName*)target, GetFixedWideChars((libcore.FixedWideString*)rhs));
         CopyFixedName((libcore.ObjectName*)((int)target + 0x400), (libcore.ObjectName*)((int)rhs + 0x400));
         CopyQuaternion((libmaths.GeQuaternion*)((int)target + 0x418), (libmaths.GeQuaternion*)((int)rhs + 0x418));
         CopyVector3((libmaths.GeVector3Lite*)((int)target + 0x428), (libmaths.GeVector3Lite*)((int)rhs + 0x428));
@@ -172,7 +172,7 @@ internal unsafe partial class Module1 {
         CopyVector3((libmaths.GeVector3Lite*)((int)target + 0x450), (libmaths.GeVector3Lite*)((int)rhs + 0x450));
         *(float*)((int)target + 0x45c) = 0.0f;
         *(float*)((int)target + 0x460) = 1.0f;
-        gad((BrabeDor.CaParentObject*)((int)target + 0x464));
+        InitParentObject((BrabeDor.CaParentObject*)((int)target + 0x464));
         return target;
     }
 
@@ -181,7 +181,7 @@ internal unsafe partial class Module1 {
     /// V3 values.
     /// </summary>
     internal static CaLightModelV4* AssignLightModel(CaLightModelV4* target, CaLightModelV3* rhs) {
-        gba((libcore.BitmapName*)target, gtd((libcore.FixedWideString*)rhs));
+        SetBitmapName((libcore.BitmapName*)target, GetFixedWideChars((libcore.FixedWideString*)rhs));
         CopyFixedName((libcore.ObjectName*)((int)target + 0x400), (libcore.ObjectName*)((int)rhs + 0x400));
         CopyQuaternion((libmaths.GeQuaternion*)((int)target + 0x418), (libmaths.GeQuaternion*)((int)rhs + 0x418));
         CopyVector3((libmaths.GeVector3Lite*)((int)target + 0x428), (libmaths.GeVector3Lite*)((int)rhs + 0x428));
@@ -191,7 +191,7 @@ internal unsafe partial class Module1 {
         CopyVector3((libmaths.GeVector3Lite*)((int)target + 0x450), (libmaths.GeVector3Lite*)((int)rhs + 0x450));
         *(float*)((int)target + 0x45c) = 0.0f;
         *(float*)((int)target + 0x460) = 1.0f;
-        gad((BrabeDor.CaParentObject*)((int)target + 0x464));
+        InitParentObject((BrabeDor.CaParentObject*)((int)target + 0x464));
         return target;
     }
 
@@ -201,7 +201,7 @@ internal unsafe partial class Module1 {
 
     internal static CaGalleryPointLightPropertiesV4* AssignPointLightProperties(CaGalleryPointLightPropertiesV4* target, CaGalleryPointLightPropertiesV4* source) {
         jti((GePointLightProperties*)target, (GePointLightProperties*)source);
-        jlm((CaLightModelV4*)((int)target + 0x80), (CaLightModelV4*)((int)source + 0x80));
+        CopyLightModel((CaLightModelV4*)((int)target + 0x80), (CaLightModelV4*)((int)source + 0x80));
         return target;
     }
 
@@ -211,7 +211,7 @@ internal unsafe partial class Module1 {
 
     internal static CaGallerySpotLightPropertiesV4* AssignSpotLightProperties(CaGallerySpotLightPropertiesV4* target, CaGallerySpotLightPropertiesV4* source) {
         jtn((GeSpotLightProperties*)target, (GeSpotLightProperties*)source);
-        jlm((CaLightModelV4*)((int)target + 0x98), (CaLightModelV4*)((int)source + 0x98));
+        CopyLightModel((CaLightModelV4*)((int)target + 0x98), (CaLightModelV4*)((int)source + 0x98));
         return target;
     }
 
@@ -219,13 +219,13 @@ internal unsafe partial class Module1 {
         // Both overloads copy through the V2 layout, then reset the name at 0x4d4 that only V3
         // has.
         gbi((CaGalleryLayoutPropertiesV2*)target, rhs);
-        gba((libcore.BitmapName*)((int)target + 0x4d4));
+        ClearBitmapName((libcore.BitmapName*)((int)target + 0x4d4));
         return target;
     }
 
     internal static CaGalleryLayoutPropertiesV3* AssignLayoutProperties(CaGalleryLayoutPropertiesV3* target, CaGalleryLayoutPropertiesV2* rhs) {
         gbi((CaGalleryLayoutPropertiesV2*)target, rhs);
-        gba((libcore.BitmapName*)((int)target + 0x4d4));
+        ClearBitmapName((libcore.BitmapName*)((int)target + 0x4d4));
         return target;
     }
 
@@ -270,7 +270,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static CaGalleryModelPropertiesV2* AssignModelProperties(CaGalleryModelPropertiesV2* target, CaGalleryModelPropertiesV2* source) {
-        gnr((GeGeneralStaticPropertiesV2*)target, (GeGeneralStaticPropertiesV2*)source);
+        CopyGeneralStaticProperties((GeGeneralStaticPropertiesV2*)target, (GeGeneralStaticPropertiesV2*)source);
         *(int*)((int)target + 0x460) = *(int*)((int)source + 0x460);
         *(int*)((int)target + 0x464) = *(int*)((int)source + 0x464);
         return target;
@@ -330,18 +330,18 @@ internal unsafe partial class Module1 {
         // The light is refreshed only while flag 23 is clear. The enable flag is set on every call
         // regardless.
         if (!IsEntityFlag23Set(GetEntityControl((GeEntity*)light))) {
-            oeq((GeLight*)((int)light + 0x38));
+            InvalidateLight((GeLight*)((int)light + 0x38));
         }
-        oav((GeEntity*)light);
+        UpdateEntity((GeEntity*)light);
         oev(light);
-        // The light is enabled when jlj reports false for its control.
-        var enabled = !jlj(GetEntityControl((GeEntity*)light)) ? 1u : 0u;
-        oes((GeLight*)((int)light + 0x38), enabled);
+        // The light is enabled when IsEntityFlag3Set reports false for its control.
+        var enabled = !IsEntityFlag3Set(GetEntityControl((GeEntity*)light)) ? 1u : 0u;
+        SetLightEnabled((GeLight*)((int)light + 0x38), enabled);
     }
 
     internal static void DetachDirectionalLight(GeDirectionalLight* light) {
-        oau((GeEntity*)light);
-        oet((GeLight*)((int)light + 0x38));
+        ReleaseEntity((GeEntity*)light);
+        ReleaseLight((GeLight*)((int)light + 0x38));
     }
 
     internal static void ReleaseAmbientLight(GeAmbientLight* light) {
@@ -349,7 +349,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void UpdateAmbientLight(GeAmbientLight* light) {
-        oav((GeEntity*)light);
+        UpdateEntity((GeEntity*)light);
         oew(light);
     }
 
@@ -368,7 +368,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void SetSpotLightDirection(GeSpotLight* light, libmaths.GeVector3Lite* Direction) {
-        gnj((libmaths.GeVector3Lite*)((int)light + 0x84), Direction);
+        AssignVectorLite((libmaths.GeVector3Lite*)((int)light + 0x84), Direction);
     }
 
     internal static GeLightCone* IdentityLightCone(GeLightCone* cone) {
@@ -377,9 +377,9 @@ internal unsafe partial class Module1 {
 
     internal static GeSpotLightProperties* InitSpotLightProperties(GeSpotLightProperties* target, GeEntityProperties* properties) {
         gaw((GeEntityProperties*)target, properties);
-        gta((ColorHdr*)((int)target + 0x34));
-        gta((ColorHdr*)((int)target + 0x44));
-        gta((ColorHdr*)((int)target + 0x54));
+        ClearColourHdr((ColorHdr*)((int)target + 0x34));
+        ClearColourHdr((ColorHdr*)((int)target + 0x44));
+        ClearColourHdr((ColorHdr*)((int)target + 0x54));
         ZeroVectorLite((libmaths.GeVector3Lite*)((int)target + 0x64));
         ResetLightRange((GeLightRange*)((int)target + 0x70));
         ZeroVectorLite((libmaths.GeVector3Lite*)((int)target + 0x78));
@@ -412,9 +412,9 @@ internal unsafe partial class Module1 {
 
     internal static GePointLightProperties* InitPointLightProperties(GePointLightProperties* target, GeEntityProperties* properties) {
         gaw((GeEntityProperties*)target, properties);
-        gta((ColorHdr*)((int)target + 0x34));
-        gta((ColorHdr*)((int)target + 0x44));
-        gta((ColorHdr*)((int)target + 0x54));
+        ClearColourHdr((ColorHdr*)((int)target + 0x34));
+        ClearColourHdr((ColorHdr*)((int)target + 0x44));
+        ClearColourHdr((ColorHdr*)((int)target + 0x54));
         ZeroVectorLite((libmaths.GeVector3Lite*)((int)target + 0x64));
         ResetLightRange((GeLightRange*)((int)target + 0x70));
         ResetLightControl((GeLightControl*)((int)target + 0x78));
@@ -426,15 +426,15 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ReleaseArtworkTransformAction(BrabeDor.GeActionArtworkTransform* action) {
-        gbw((BrabeDor.GeAction*)action);
+        DestroyAction((BrabeDor.GeAction*)action);
     }
 
     internal static void ReleaseArtworkWidthAction(BrabeDor.GeActionArtworkWidth* action) {
-        gbw((BrabeDor.GeAction*)action);
+        DestroyAction((BrabeDor.GeAction*)action);
     }
 
     internal static void ReleaseArtworkHeightAction(BrabeDor.GeActionArtworkHeight* action) {
-        gbw((BrabeDor.GeAction*)action);
+        DestroyAction((BrabeDor.GeAction*)action);
     }
 
     internal static void DestroyArtwork(CaGalleryArtwork* artwork) {
@@ -587,7 +587,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int FindTextIndex(libcore.FixedWideString* text, char* pFind) {
-        char* start = gtd(text);
+        char* start = GetFixedWideChars(text);
         char* found = omj(start, pFind);
         // Returns a char offset, not a byte offset, or -1 when the text is not found.
         return found != null ? (int)(found - start) : -1;
@@ -711,7 +711,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int GetIteratorDistance(StdTypes.be* iterator, StdTypes.be* _Right) {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
             _invalid_parameter_noinfo();
         }
         // Returns the element distance from _Right to this iterator. Both must belong to the same

@@ -90,22 +90,22 @@ internal unsafe partial class Module1
 		// The large block starts at offset 112 and is cleared for 1000 bytes, ending before the
 		// string at 1116.
 		ClearPropertyBlockLarge(&*(libcore.PropertyBlockLarge*)((nint)properties + 112));
-		gim(&*(libcore.ByteString*)((nint)properties + 1116));
-		gim(&*(libcore.ByteString*)((nint)properties + 1380));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 1644));
-		gim(&*(libcore.ByteString*)((nint)properties + 1904));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 2164));
-		gbc(&*(libcore.ObjectName*)((nint)properties + 2424));
-		gim(&*(libcore.ByteString*)((nint)properties + 2448));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 2712));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 2972));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 3232));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 3492));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 3752));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 4016));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 4300));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 4564));
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 4824));
+		ClearByteString(&*(libcore.ByteString*)((nint)properties + 1116));
+		ClearByteString(&*(libcore.ByteString*)((nint)properties + 1380));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 1644));
+		ClearByteString(&*(libcore.ByteString*)((nint)properties + 1904));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 2164));
+		ClearObjectName(&*(libcore.ObjectName*)((nint)properties + 2424));
+		ClearByteString(&*(libcore.ByteString*)((nint)properties + 2448));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 2712));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 2972));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 3232));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 3492));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 3752));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4016));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4300));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4564));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4824));
 		return properties;
 	}
 	/// <summary>
@@ -115,7 +115,7 @@ internal unsafe partial class Module1
 	internal unsafe static CaGalleryPropertiesV4* ResetPropertiesV4(CaGalleryPropertiesV4* properties)
 	{
 		ResetPropertiesV3((CaGalleryPropertiesV3*)properties);
-		ghp(&*(libcore.ImageProperty*)((nint)properties + 5300));
+		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 5300));
 		return properties;
 	}
 	/// <summary>
@@ -359,11 +359,11 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static GeApplicationEntity** DereferenceEntityIterator(StdTypes.EntityIterator* iterator)
 	{
-		if (!gsh(&*(StdTypes._Iterator_base_aux*)iterator))
+		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator))
 			_invalid_parameter_noinfo();
 		// Dereferencing is rejected at or past the owner's last pointer, so the end position
 		// cannot be read through.
-		if ((nuint)(uint)(*(int*)((nint)iterator + 4)) >= (nuint)(uint)(*(int*)((nint)gnb(&*(StdTypes._Iterator_base_aux*)iterator) + 16)))
+		if ((nuint)(uint)(*(int*)((nint)iterator + 4)) >= (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)))
 			_invalid_parameter_noinfo();
 		GeApplicationEntity** element = *(GeApplicationEntity***)((nint)iterator + 4);
 		return element;
@@ -371,9 +371,9 @@ internal unsafe partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsEntityIteratorEqual(StdTypes.EntityIterator* iterator, StdTypes.EntityIterator* _Right)
 	{
-		// Both iterators must be valid and belong to the same container, as checked by gsi, before
+		// Both iterators must be valid and belong to the same container, as checked by IteratorBaseEquals, before
 		// their positions are compared.
-		if (!gsh(&*(StdTypes._Iterator_base_aux*)iterator) || !gsi(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		int flag;
 		if (*(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4))
@@ -411,18 +411,18 @@ internal unsafe partial class Module1
 		// that an end iterator can be built.
 		if (_Pvector == null || (nuint)(uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
 			_invalid_parameter_noinfo();
-		gsk(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
+		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
 		*(GeApplicationEntity***)((nint)iterator + 4) = _Ptr;
 		StdTypes.EntityIterator* return_value = &*iterator;
 		return return_value;
 	}
 	internal unsafe static StdTypes.EntityIterator* OffsetEntityIterator(StdTypes.EntityIterator* iterator, int _Off)
 	{
-		if (!gsh(&*(StdTypes._Iterator_base_aux*)iterator))
+		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator))
 			_invalid_parameter_noinfo();
 		// The moved pointer may land anywhere from begin through last, including last itself. The
 		// offset is scaled by 4, the pointer size.
-		if ((nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)gnb(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)gnb(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
+		if ((nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
 		StdTypes.EntityIterator* return_value = &*iterator;
@@ -430,7 +430,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static int EntityIteratorDistance(StdTypes.EntityIterator* iterator, StdTypes.EntityIterator* _Right)
 	{
-		if (!gsh(&*(StdTypes._Iterator_base_aux*)iterator) || !gsi(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		// The result is a signed element count. It is negative when the left iterator comes before
 		// the right one.
@@ -442,14 +442,14 @@ internal unsafe partial class Module1
 		ResetTextureIteratorProxy(&*(StdTypes.TextureIteratorProxy*)iterator);
 		if (_Pvector == null || (nuint)(uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
 			_invalid_parameter_noinfo();
-		gsk(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
+		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
 		*(BrabeDor.CaTextureSwap***)((nint)iterator + 4) = _Ptr;
 		StdTypes.TextureIterator* return_value = &*iterator;
 		return return_value;
 	}
 	internal unsafe static int TextureIteratorDistance(StdTypes.TextureIterator* iterator, StdTypes.TextureIterator* _Right)
 	{
-		if (!gsh(&*(StdTypes._Iterator_base_aux*)iterator) || !gsi(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		int distance = *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
 		return distance;
@@ -479,13 +479,13 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.EntityIteratorBase* ResetEntityIteratorBase(StdTypes.EntityIteratorBase* iteratorBase)
 	{
-		gsj(&*(StdTypes._Iterator_base_aux*)iteratorBase);
+		InitIteratorBase(&*(StdTypes._Iterator_base_aux*)iteratorBase);
 		StdTypes.EntityIteratorBase* return_value = &*iteratorBase;
 		return return_value;
 	}
 	internal unsafe static StdTypes.TextureIteratorBase* ResetTextureIteratorBase(StdTypes.TextureIteratorBase* iteratorBase)
 	{
-		gsj(&*(StdTypes._Iterator_base_aux*)iteratorBase);
+		InitIteratorBase(&*(StdTypes._Iterator_base_aux*)iteratorBase);
 		StdTypes.TextureIteratorBase* return_value = &*iteratorBase;
 		return return_value;
 	}
@@ -511,7 +511,7 @@ internal unsafe partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsTextureIteratorEqual(StdTypes.TextureIterator* iterator, StdTypes.TextureIterator* _Right)
 	{
-		if (!gsh(&*(StdTypes._Iterator_base_aux*)iterator) || !gsi(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		int flag;
 		if (*(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4))
@@ -523,9 +523,9 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.TextureIterator* OffsetTextureIterator(StdTypes.TextureIterator* iterator, int _Off)
 	{
-		if (!gsh(&*(StdTypes._Iterator_base_aux*)iterator))
+		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator))
 			_invalid_parameter_noinfo();
-		if ((nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)gnb(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)gnb(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
+		if ((nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
 		StdTypes.TextureIterator* return_value = &*iterator;

@@ -64,14 +64,14 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void WriteTextureSwap(CaTextureSwap* me, libcore.GeFile* file)
     {
-        gpw(file, (void*)me, 4u);
-        gpw(file, (void*)((nint)me + 4), 4u);
-        gpw(file, (void*)((nint)me + 8), 1024u);
-        gpw(file, (void*)((nint)me + 1032), 1024u);
-        gpw(file, (void*)((nint)me + 2056), 1024u);
-        gpw(file, (void*)((nint)me + 3080), 1024u);
-        gpw(file, (void*)((nint)me + 4104), 24u);
-        gpw(file, (void*)((nint)me + 4136), 4u);
+        WriteFileData(file, (void*)me, 4u);
+        WriteFileData(file, (void*)((nint)me + 4), 4u);
+        WriteFileData(file, (void*)((nint)me + 8), 1024u);
+        WriteFileData(file, (void*)((nint)me + 1032), 1024u);
+        WriteFileData(file, (void*)((nint)me + 2056), 1024u);
+        WriteFileData(file, (void*)((nint)me + 3080), 1024u);
+        WriteFileData(file, (void*)((nint)me + 4104), 24u);
+        WriteFileData(file, (void*)((nint)me + 4136), 4u);
     }
 
     internal unsafe static GeBlendOperation GetSwapBlendOperation(CaTextureSwap* me)
@@ -240,19 +240,19 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void SerializeTextureSwapByVersion(CaTextureSwap* me, libcore.GeFile* file, uint fileVersion)
     {
-        nyt(file, (void*)me, 4u);
-        nyt(file, (void*)((nint)me + 4), 4u);
-        nyt(file, (void*)((nint)me + 8), 1024u);
-        nyt(file, (void*)((nint)me + 1032), 1024u);
-        nyt(file, (void*)((nint)me + 2056), 1024u);
-        nyt(file, (void*)((nint)me + 3080), 1024u);
+        ReadFileBytes(file, (void*)me, 4u);
+        ReadFileBytes(file, (void*)((nint)me + 4), 4u);
+        ReadFileBytes(file, (void*)((nint)me + 8), 1024u);
+        ReadFileBytes(file, (void*)((nint)me + 1032), 1024u);
+        ReadFileBytes(file, (void*)((nint)me + 2056), 1024u);
+        ReadFileBytes(file, (void*)((nint)me + 3080), 1024u);
         if (fileVersion >= 6U)
         {
-            nyt(file, (void*)((nint)me + 4104), 24u);
+            ReadFileBytes(file, (void*)((nint)me + 4104), 24u);
         }
         if (fileVersion >= 7U)
         {
-            nyt(file, (void*)((nint)me + 4136), 4u);
+            ReadFileBytes(file, (void*)((nint)me + 4136), 4u);
         }
     }
 
@@ -291,7 +291,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ClearGalleriaSelection(cGalleria* me)
     {
-        while (gra((StdTypes.SelectionVector*)((nint)me + 168)) > 0U)
+        while (GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)) > 0U)
         {
             kof(me, *(GeApplicationEntity**)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), 0U));
         }
@@ -318,10 +318,10 @@ internal partial class Module1
     {
         if (index == -1)
         {
-            index = (int)gra((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
+            index = (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
         }
         GeApplicationEntity* result;
-        if (index >= 0 && index < (int)gra((StdTypes.SelectionVector*)((nint)me + 168)))
+        if (index >= 0 && index < (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)))
         {
             result = *(GeApplicationEntity**)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), (uint)index);
         }
@@ -340,10 +340,10 @@ internal partial class Module1
     {
         if (index == -1)
         {
-            index = (int)gra((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
+            index = (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
         }
         int result;
-        if (index >= 0 && index < (int)gra((StdTypes.SelectionVector*)((nint)me + 168)))
+        if (index >= 0 && index < (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)))
         {
             result = *(int*)((nint)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), (uint)index) + 4);
         }
@@ -368,7 +368,7 @@ internal partial class Module1
 
     internal unsafe static cGalleria.GeSelectedObject* GetSelectionElementAt(StdTypes.SelectionVector* me, uint _Pos)
     {
-        if (_Pos >= gra(me))
+        if (_Pos >= GetSelectionCount(me))
         {
             _invalid_parameter_noinfo();
         }
@@ -439,13 +439,13 @@ internal partial class Module1
 
     internal unsafe static cGalleria.GeSelectedObject* GetSelectionIteratorTarget(StdTypes.SelectionIterator* me)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)me))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)me))
         {
             _invalid_parameter_noinfo();
         }
         // The iterator must point below the vector end at offset 16, so an end iterator is never
         // dereferenced or advanced.
-        if ((uint)(*(int*)((nint)me + 4)) >= (uint)(*(int*)((nint)gnb((StdTypes._Iterator_base_aux*)me) + 16)))
+        if ((uint)(*(int*)((nint)me + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)me) + 16)))
         {
             _invalid_parameter_noinfo();
         }
@@ -454,11 +454,11 @@ internal partial class Module1
 
     internal unsafe static StdTypes.SelectionIterator* IncrementSelectionIterator(StdTypes.SelectionIterator* me)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)me))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)me))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)(*(int*)((nint)me + 4)) >= (uint)(*(int*)((nint)gnb((StdTypes._Iterator_base_aux*)me) + 16)))
+        if ((uint)(*(int*)((nint)me + 4)) >= (uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)me) + 16)))
         {
             _invalid_parameter_noinfo();
         }
@@ -471,7 +471,7 @@ internal partial class Module1
     {
         // Both iterators must be valid and belong to the same container before their positions are
         // compared.
-        if (!gsh((StdTypes._Iterator_base_aux*)me) || !gsi((StdTypes._Iterator_base_aux*)me, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)me) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)me, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -496,14 +496,14 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        gsk((StdTypes._Iterator_base_aux*)result, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)result, _Pvector);
         *(int*)((nint)result + 4) = (int)_Ptr;
         return result;
     }
 
     internal unsafe static int GetSelectionIteratorDistance(StdTypes.SelectionIterator* me, StdTypes.SelectionIterator* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)me) || !gsi((StdTypes._Iterator_base_aux*)me, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)me) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)me, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -520,7 +520,7 @@ internal partial class Module1
 
     internal unsafe static StdTypes.tr* ResetIteratorBase(StdTypes.tr* me)
     {
-        gsj((StdTypes._Iterator_base_aux*)me);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)me);
         return me;
     }
 
@@ -564,14 +564,14 @@ internal partial class Module1
 
     internal unsafe static StdTypes.SelectionIterator* AdvanceSelectionIteratorBy(StdTypes.SelectionIterator* me, int _Off)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)me))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)me))
         {
             _invalid_parameter_noinfo();
         }
         // The moved position must stay within begin and end inclusive. For example, from begin
         // with 2 entries, an offset of 2 reaches end and is allowed, while an offset of 3 is
         // rejected.
-        if ((uint)(*(int*)((nint)me + 4) + _Off * 12) > (uint)(*(int*)((nint)gnb((StdTypes._Iterator_base_aux*)me) + 16)) || (uint)(*(int*)((nint)me + 4) + _Off * 12) < (uint)(*(int*)((nint)gnb((StdTypes._Iterator_base_aux*)me) + 12)))
+        if ((uint)(*(int*)((nint)me + 4) + _Off * 12) > (uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)me) + 16)) || (uint)(*(int*)((nint)me + 4) + _Off * 12) < (uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)me) + 12)))
         {
             _invalid_parameter_noinfo();
         }
@@ -709,11 +709,11 @@ internal partial class Module1
 
     /// <summary>
     /// RoomID and unWalkableSurfaces are stored at offsets 1120 and 1124, after the base properties
-    /// set up by gdx.
+    /// set up by InitGeneralStaticProperties.
     /// </summary>
     internal unsafe static CaGalleryModelPropertiesV2* InitModelPropertiesV2(CaGalleryModelPropertiesV2* result, GeEntityProperties* State, GeAtomPhysicsProperties* Physics, libcore.BitmapName* TheFileName, int RoomID, int unWalkableSurfaces)
     {
-        gdx((GeGeneralStaticPropertiesV2*)result, State, Physics, TheFileName, true, false);
+        InitGeneralStaticProperties((GeGeneralStaticPropertiesV2*)result, State, Physics, TheFileName, true, false);
         *(int*)((nint)result + 1120) = RoomID;
         *(int*)((nint)result + 1124) = unWalkableSurfaces;
         SetEntityFlag22((GeEntityControl*)result, true);
@@ -729,12 +729,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// An index of 0 selects reason 3, and any other index selects 12. gnx is used when gsl reports
+    /// An index of 0 selects reason 3, and any other index selects 12. gnx is used when IsWideStringEmpty reports
     /// true for the texture name, and lau receives both names otherwise.
     /// </summary>
     internal unsafe static void LoadPatternOrTexture(cGalleria* me, libcore.BitmapName* patternFileName, libcore.BitmapName* textureFileName, int index)
     {
-        if (gsl((libcore.FixedWideString*)textureFileName) == true)
+        if (IsWideStringEmpty((libcore.FixedWideString*)textureFileName) == true)
         {
             int reason;
             if (index == 0)
@@ -794,11 +794,11 @@ internal partial class Module1
     {
         *(int*)result = 0;
         *(int*)((nint)result + 4) = -1;
-        gba((libcore.BitmapName*)((nint)result + 8));
-        gba((libcore.BitmapName*)((nint)result + 1032));
-        gba((libcore.BitmapName*)((nint)result + 2056));
-        gba((libcore.BitmapName*)((nint)result + 3080));
-        gbc((libcore.ObjectName*)((nint)result + 4104));
+        ClearBitmapName((libcore.BitmapName*)((nint)result + 8));
+        ClearBitmapName((libcore.BitmapName*)((nint)result + 1032));
+        ClearBitmapName((libcore.BitmapName*)((nint)result + 2056));
+        ClearBitmapName((libcore.BitmapName*)((nint)result + 3080));
+        ClearObjectName((libcore.ObjectName*)((nint)result + 4104));
         *(int*)((nint)result + 4128) = -1;
         *(int*)((nint)result + 4132) = -1;
         *(int*)((nint)result + 4136) = 0;
@@ -819,14 +819,14 @@ internal partial class Module1
         CopyFixedWideNameBlock((libcore.BitmapName*)((nint)result + 8), (libcore.BitmapName*)((nint)rhs + 8));
         CopyFixedWideNameBlock((libcore.BitmapName*)((nint)result + 1032), (libcore.BitmapName*)((nint)rhs + 1032));
         CopyFixedWideNameBlock((libcore.BitmapName*)((nint)result + 2056), (libcore.BitmapName*)((nint)rhs + 2056));
-        gba((libcore.BitmapName*)((nint)result + 3080));
+        ClearBitmapName((libcore.BitmapName*)((nint)result + 3080));
         CopyFixedName((libcore.ObjectName*)((nint)result + 4104), (libcore.ObjectName*)((nint)rhs + 4104));
         *(int*)((nint)result + 4128) = *(int*)((nint)rhs + 4128);
         *(int*)((nint)result + 4132) = -1;
         *(int*)((nint)result + 4136) = *(int*)((nint)rhs + 4136);
         // When the name at offset 8 is not empty and the texture index is still -1, the index is
         // fetched from the renderer, so a copy always ends up with an index if it has a name.
-        if (!gsl((libcore.FixedWideString*)((nint)result + 8)) && *(int*)((nint)result + 4128) == -1)
+        if (!IsWideStringEmpty((libcore.FixedWideString*)((nint)result + 8)) && *(int*)((nint)result + 4128) == -1)
         {
             *(int*)((nint)result + 4128) = ocs(gpRenderer, (libcore.BitmapName*)((nint)result + 8), 0);
         }
@@ -838,13 +838,13 @@ internal partial class Module1
     internal unsafe static void ReleaseTextureSwap(CaTextureSwap* result)
     {
         ReleaseRenderHandle(result);
-        grd((libcore.FixedWideString*)((nint)result + 3080));
+        ClearFixedWideString((libcore.FixedWideString*)((nint)result + 3080));
     }
 
     internal unsafe static CaObjectReplaceTexture* ReleaseObjectReplaceTexture(CaObjectReplaceTexture* result)
     {
-        gbc((libcore.ObjectName*)result);
-        ksg((StdTypes.ReplaceTextureList*)((nint)result + 28));
+        ClearObjectName((libcore.ObjectName*)result);
+        ClearReplaceTextureList((StdTypes.ReplaceTextureList*)((nint)result + 28));
         return result;
     }
 
@@ -865,7 +865,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ClearUndoableTextureSwaps(CaUndoableTextureSwapList* textureSwaps)
     {
-        ksp((StdTypes.ListBase*)((nint)textureSwaps + 24));
+        ClearNodeList((StdTypes.ListBase*)((nint)textureSwaps + 24));
         uint num = 0U;
         while (num < GetTextureCount((StdTypes.TextureSwapList*)textureSwaps))
         {
@@ -875,7 +875,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Each slot is set to zero after its record is destroyed, and null slots are skipped. khy runs
+    /// Each slot is set to zero after its record is destroyed, and null slots are skipped. ClearTextureSwapList runs
     /// last, once all records are gone.
     /// </summary>
     internal unsafe static void DeleteTextureSwapList(StdTypes.TextureSwapList* pTextureSwaps)
@@ -883,18 +883,18 @@ internal partial class Module1
         uint num = 0U;
         while (num < GetTextureCount(pTextureSwaps))
         {
-            if (*(int*)ksk(pTextureSwaps, num) != 0)
+            if (*(int*)GetTextureSwapAt(pTextureSwaps, num) != 0)
             {
-                CaTextureSwap* ptr = *(CaTextureSwap**)ksk(pTextureSwaps, num);
+                CaTextureSwap* ptr = *(CaTextureSwap**)GetTextureSwapAt(pTextureSwaps, num);
                 if (ptr != null)
                 {
                     DestroyTextureSwap(ptr, 1U);
                 }
-                *(int*)ksk(pTextureSwaps, num) = 0;
+                *(int*)GetTextureSwapAt(pTextureSwaps, num) = 0;
             }
             num += 1U;
         }
-        khy(pTextureSwaps);
+        ClearTextureSwapList(pTextureSwaps);
     }
 
     /// <summary>
@@ -923,7 +923,7 @@ internal partial class Module1
         {
             if (GetReplaceTextureCount(_Right) == 0U)
             {
-                ksw(result);
+                ClearReplaceTextureList(result);
             }
             else if (GetReplaceTextureCount(_Right) <= GetReplaceTextureCount(result))
             {

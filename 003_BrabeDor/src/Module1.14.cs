@@ -45,7 +45,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void* DestroyNode(StdTypes.ListHead* a, uint b)
     {
-        DestroyObjectReplaceTextureVector(a);
+        ClearObjectReplaceTextureVector(a);
         // The pointer is still returned after delete; callers must not dereference it when bit 0
         // was set.
         if ((b & 1) is not 0)
@@ -248,7 +248,7 @@ internal unsafe partial class Module1
 
     internal static void ClearObjectReplaceTextureList(BrabeDor.CaObjectReplaceTexture* a)
     {
-        ReleaseReplaceTextureList((StdTypes.ReplaceTextureList*) ((byte*) a + 28));
+        ClearReplaceTextureList((StdTypes.ReplaceTextureList*) ((byte*) a + 28));
     }
 
     /// <summary>
@@ -589,7 +589,7 @@ internal unsafe partial class Module1
     {
         // Redirection is attempted only while the application is not ready; once ready the call
         // returns false without touching redirectedName.
-        var     b = !IsApplicationReady((cApplication*) a) ? GetRedirectedFile(GetBitmapNameChars(originalName), redirectedName, false, 0) : false;
+        var     b = !IsApplicationReady((cApplication*) a) ? GetRedirectedFile(GetBitmapNameText(originalName), redirectedName, false, 0) : false;
         return b;
     }
 
@@ -699,7 +699,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            if (GetSphereCapacity(a) < _Capacity)
+            if (GetSphereListSize(a) < _Capacity)
             {
                 ReportSphereLengthError();
             }

@@ -271,8 +271,8 @@ unsafe partial class Module1
     internal static libmaths.GeSpherical3LH* SetSphericalFromVector(libmaths.GeSpherical3LH* spherical, libmaths.GeVector3* rhs)
     {
         *(float*)spherical = GetVector3Length(rhs);
-        *(float*)((byte*)spherical + 8) = nyr((float)((double)gth(rhs) / *(float*)spherical));
-        *(float*)((byte*)spherical + 4) = ComputeAtan2(gti(rhs), gtg(rhs));
+        *(float*)((byte*)spherical + 8) = nyr((float)((double)GetVector3Y(rhs) / *(float*)spherical));
+        *(float*)((byte*)spherical + 4) = ComputeAtan2(GetVector3Z(rhs), GetVector3X(rhs));
         libmaths.GeSpherical3LH* result = spherical;
         return result;
     }
@@ -417,8 +417,8 @@ unsafe partial class Module1
 
     internal static GeOctree* InitializeOctree(GeOctree* octree)
     {
-        gqu((libmaths.GeVector3*)octree);
-        gqu((libmaths.GeVector3*)((byte*)octree + 16));
+        ClearVector3((libmaths.GeVector3*)octree);
+        ClearVector3((libmaths.GeVector3*)((byte*)octree + 16));
         *(int*)((byte*)octree + 48) = 0;
         return octree;
     }
@@ -488,8 +488,8 @@ unsafe partial class Module1
 
     internal static cGalleryEnvironment.sBillboard* InitializeBillboard(cGalleryEnvironment.sBillboard* billboard)
     {
-        gba((libcore.BitmapName*)billboard);
-        gba((libcore.BitmapName*)((byte*)billboard + 1028));
+        ClearBitmapName((libcore.BitmapName*)billboard);
+        ClearBitmapName((libcore.BitmapName*)((byte*)billboard + 1028));
         ZeroVectorLite((libmaths.GeVector3Lite*)((byte*)billboard + 2056));
         cGalleryEnvironment.sBillboard* result = billboard;
         return result;
@@ -522,8 +522,8 @@ unsafe partial class Module1
     internal static sPictureHUD* InitializePictureHud(sPictureHUD* hud)
     {
         InitializeGalleryHud((sGalleryHUD*)hud);
-        gbc((libcore.ObjectName*)((byte*)hud + 8));
-        gbc((libcore.ObjectName*)((byte*)hud + 32));
+        ClearObjectName((libcore.ObjectName*)((byte*)hud + 8));
+        ClearObjectName((libcore.ObjectName*)((byte*)hud + 32));
         *(int*)((byte*)hud + 56) = 0;
         *(int*)((byte*)hud + 60) = 0;
         *(int*)((byte*)hud + 64) = 0;
@@ -640,7 +640,7 @@ unsafe partial class Module1
     internal static void WriteChecksummedBlock(libcore.GeFile* Destination, libcore.GeMD5Checksum* MD5State, void* pFile, int Size)
     {
         ogq(MD5State, pFile, Size);
-        gpw(Destination, pFile, (uint)Size);
+        WriteFileData(Destination, pFile, (uint)Size);
     }
 
     /// <summary>
@@ -656,7 +656,7 @@ unsafe partial class Module1
     }
 
     /// <summary>
-    /// Returns han(magnitude) carrying the sign of the second argument; negative zero is not less
+    /// Returns SquareRoot(magnitude) carrying the sign of the second argument; negative zero is not less
     /// than zero, so it counts as positive.
     /// </summary>
     internal static float CopySignedSquareRoot(float magnitude, float sign)
@@ -664,11 +664,11 @@ unsafe partial class Module1
         float value;
         if (sign < 0d)
         {
-            value = -han(magnitude);
+            value = -SquareRoot(magnitude);
         }
         else
         {
-            value = han(magnitude);
+            value = SquareRoot(magnitude);
         }
         
         float result = value;
@@ -732,12 +732,12 @@ unsafe partial class Module1
 
     internal static void ClearVm(StdTypes.vm* container)
     {
-        loh((StdTypes.vj*)container);
+        ClearList((StdTypes.vj*)container);
     }
 
     internal static void ClearVn(StdTypes.vn* container)
     {
-        lop((StdTypes.vk*)container);
+        ClearListK((StdTypes.vk*)container);
     }
 
     /// <summary>
@@ -788,7 +788,7 @@ unsafe partial class Module1
 
     internal static void ReleaseJsonWriter(BrabeDor.JSONWriter* writer)
     {
-        grg((libcore.GeFile*)writer);
+        CloseFile((libcore.GeFile*)writer);
     }
 
     /// <summary>
@@ -837,7 +837,7 @@ unsafe partial class Module1
     /// </summary>
     internal static bool IsIteratorEqual(StdTypes.bg* iterator, StdTypes.bg* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1019,7 +1019,7 @@ unsafe partial class Module1
 
     internal static StdTypes.vr* DereferenceIterator(StdTypes.vj.iterator* iterator)
     {
-        StdTypes.vr* result = DerefIterator(iterator);
+        StdTypes.vr* result = DereferenceConstIterator((StdTypes.vj.const_iterator*)iterator);
         return result;
     }
     /// <summary>
@@ -1028,12 +1028,12 @@ unsafe partial class Module1
     /// </summary>
     internal static StdTypes.vr* DereferenceConstIterator(StdTypes.vj.const_iterator* iterator)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
         
-        if (*(int*)((byte*)iterator + 4) == *(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)iterator) + 24))
+        if (*(int*)((byte*)iterator + 4) == *(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 24))
         {
             _invalid_parameter_noinfo();
         }
@@ -1051,7 +1051,7 @@ unsafe partial class Module1
 
     internal static bool IsConstIteratorEqual(StdTypes.vj.const_iterator* iterator, StdTypes.vj.const_iterator* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1090,7 +1090,7 @@ unsafe partial class Module1
     }
     internal static bool IsConstIteratorKEqual(StdTypes.vk.const_iterator* iterator, StdTypes.vk.const_iterator* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1188,7 +1188,7 @@ unsafe partial class Module1
 
     internal static StdTypes.wu* GetTextureListBegin(StdTypes.vo* list, StdTypes.wu* iterator)
     {
-        InitTextureIterator(iterator, (BrabeDor.JSONTexture**)*(int*)((byte*)list + 16), (StdTypes._Container_base_aux*)list);
+        InitTextureIterator((StdTypes.TextureIterator*)iterator, (BrabeDor.CaTextureSwap**)*(int*)((byte*)list + 16), (StdTypes._Container_base_aux*)list);
         StdTypes.wu* result = iterator;
         return result;
     }
@@ -1209,7 +1209,7 @@ unsafe partial class Module1
         }
         else
         {
-            if (CapacityVo(list) < _Capacity)
+            if (GetTextureListSize(list) < _Capacity)
             {
                 ltn();
             }

@@ -15,8 +15,8 @@ internal static unsafe sFader* InitFader(sFader* self, uint Queue, bool PauseOnF
   *(bool*)((nint)self+13) = Looped;
   // The two name buffers start 1024 bytes apart (14 and 1038), so each initializer must stay
   // inside that span.
-  gba((libcore.BitmapName*)((nint)self+14));
-  gba((libcore.BitmapName*)((nint)self+1038));
+  ClearBitmapName((libcore.BitmapName*)((nint)self+14));
+  ClearBitmapName((libcore.BitmapName*)((nint)self+1038));
   InitPlaylist((cM3UPlayList*)((nint)self+2064));
   return self;
 }
@@ -149,7 +149,7 @@ internal static void UpdateScaleFactor2() {
   emi = (float)(3.0*emh);
 }
 internal static unsafe GeObjectLightMap* InitObjectLightMap(GeObjectLightMap* self) {
-  gbc((libcore.ObjectName*)self);
+  ClearObjectName((libcore.ObjectName*)self);
   *(short*)((nint)self+24) = -1;
   *(short*)((nint)self+26) = 0;
   return self;
@@ -227,7 +227,7 @@ internal static unsafe int AddShadowMapVertex(cShadowMapVertexList* self, libmat
   }
   // The count is read before the append, so the returned index points at the new slot.
   index = GetSimpleCount((GeSimpleList*)self);
-  gnj((libmaths.GeVector3Lite*)AppendSimpleElement((GeSimpleList*)self), v0);
+  AssignVectorLite((libmaths.GeVector3Lite*)AppendSimpleElement((GeSimpleList*)self), v0);
   return index;
 }
 internal static unsafe libmaths.GeVector3Lite* GetShadowMapVertex(cShadowMapVertexList* self, int Index) {
@@ -324,7 +324,7 @@ internal static unsafe int AddShadowMapVertexUV(cShadowMapVertexUVList* self, sS
     }
   }
   index = GetSimpleCount((GeSimpleList*)self);
-  mlh((sShadowMapVertexUV*)AppendSimpleElement((GeSimpleList*)self), v0);
+  CopyVertex((sShadowMapVertexUV*)AppendSimpleElement((GeSimpleList*)self), v0);
   return index;
 }
 internal static unsafe sShadowMapVertexUV* GetShadowMapVertexUV(cShadowMapVertexUVList* self, int Index) {
@@ -412,10 +412,10 @@ internal static unsafe sShadowMapTriangle* GetTrianglePointer(cTrianglePointerLi
   return (sShadowMapTriangle*)*(int*)GetSimpleElement((GeSimpleList*)self, Index);
 }
 internal static unsafe cStaticVertexLight* ResetStaticVertexLight(cStaticVertexLight* self) {
-  gqu((libmaths.GeVector3*)self);
-  gqu((libmaths.GeVector3*)((nint)self+16));
-  goi((libimage.ColorRgbaHdr*)((nint)self+32));
-  goi((libimage.ColorRgbaHdr*)((nint)self+48));
+  ClearVector3((libmaths.GeVector3*)self);
+  ClearVector3((libmaths.GeVector3*)((nint)self+16));
+  ZeroVector4((libmaths.GeVector4*)(libimage.ColorRgbaHdr*)((nint)self+32));
+  ZeroVector4((libmaths.GeVector4*)(libimage.ColorRgbaHdr*)((nint)self+48));
   return self;
 }
 internal static unsafe void Phase2ThreadProc(void* pArguments) {
@@ -427,12 +427,12 @@ internal static unsafe void Phase4ThreadProc(void* pArguments) {
   mme(gqj(gpRenderer), threadParams);
 }
 internal static unsafe sShadowMap* ResetShadowMapUVs(sShadowMap* self) {
-  gng((libmaths.GeVector2*)((nint)self+24));
-  gng((libmaths.GeVector2*)((nint)self+32));
+  ZeroVector2((libmaths.GeVector2*)((nint)self+24));
+  ZeroVector2((libmaths.GeVector2*)((nint)self+32));
   return self;
 }
 internal static unsafe void* DeleteRawVector(StdTypes.za* self, uint flags) {
-  mmy(self);
+  ReleaseVector(self);
   if ((flags&1U)!=0U) {
     delete(self);
   }
@@ -719,7 +719,7 @@ internal static unsafe bool ReserveVectorD(StdTypes.zd* self, uint _Capacity) {
   if (_Capacity==0) {
     reserved = false;
   } else {
-    if ((uint)(mpz(self))<_Capacity) {
+    if ((uint)(GetVectorCountD(self))<_Capacity) {
       mqc();
     } else {
       *(int*)((nint)self+12) = mqf((StdTypes.NativeRefForwarderThree*)((nint)self+8), _Capacity);
@@ -756,19 +756,19 @@ internal static unsafe StdTypes.zb* InitTriangleIterator(StdTypes.zb* self, sSha
 internal static unsafe sShadowMapTriangle** GetIteratorTriangle(StdTypes.yx* self) {
   // The iterator must belong to a live container, and its pointer must lie below that container's
   // last element. The comparison is unsigned.
-  if ((!gsh((StdTypes._Iterator_base_aux*)self))) {
+  if ((!HasContainer((StdTypes._Iterator_base_aux*)self))) {
     _invalid_parameter_noinfo();
   }
-  if ((uint)(*(int*)((nint)self+4))>=(uint)(*(int*)((nint)gnb((StdTypes._Iterator_base_aux*)self)+16))) {
+  if ((uint)(*(int*)((nint)self+4))>=(uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)self)+16))) {
     _invalid_parameter_noinfo();
   }
   return (sShadowMapTriangle**)*(int*)((nint)self+4);
 }
 internal static unsafe StdTypes.yx* IncrementIterator(StdTypes.yx* self) {
-  if ((!gsh((StdTypes._Iterator_base_aux*)self))) {
+  if ((!HasContainer((StdTypes._Iterator_base_aux*)self))) {
     _invalid_parameter_noinfo();
   }
-  if ((uint)(*(int*)((nint)self+4))>=(uint)(*(int*)((nint)gnb((StdTypes._Iterator_base_aux*)self)+16))) {
+  if ((uint)(*(int*)((nint)self+4))>=(uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)self)+16))) {
     _invalid_parameter_noinfo();
   }
   *(int*)((nint)self+4) = *(int*)((nint)self+4)+4;
@@ -776,7 +776,7 @@ internal static unsafe StdTypes.yx* IncrementIterator(StdTypes.yx* self) {
 }
 internal static unsafe bool EqualIterator(StdTypes.yx* self, StdTypes.yx* _Right) {
   // Both iterators must belong to the same container before they are compared.
-  if (((!gsh((StdTypes._Iterator_base_aux*)self))||(!gsi((StdTypes._Iterator_base_aux*)self, (StdTypes._Iterator_base_aux*)_Right)))) {
+  if (((!HasContainer((StdTypes._Iterator_base_aux*)self))||(!IteratorBaseEquals((StdTypes._Iterator_base_aux*)self, (StdTypes._Iterator_base_aux*)_Right)))) {
     _invalid_parameter_noinfo();
   }
   int equal;
@@ -788,7 +788,7 @@ internal static unsafe bool EqualIterator(StdTypes.yx* self, StdTypes.yx* _Right
   return equal!=0;
 }
 internal static unsafe int DistanceIterator(StdTypes.bf* self, StdTypes.bf* _Right) {
-  if (((!gsh((StdTypes._Iterator_base_aux*)self))||(!gsi((StdTypes._Iterator_base_aux*)self, (StdTypes._Iterator_base_aux*)_Right)))) {
+  if (((!HasContainer((StdTypes._Iterator_base_aux*)self))||(!IteratorBaseEquals((StdTypes._Iterator_base_aux*)self, (StdTypes._Iterator_base_aux*)_Right)))) {
     _invalid_parameter_noinfo();
   }
   // A byte difference divided by 4 gives an element count. For example 16 bytes is 4 elements, and

@@ -390,9 +390,9 @@ internal partial class Module1 {
       // The lock at offset 20 guards the thread-ID vector at offset 44. It has to be released on
       // both the found and not-found paths.
       TryEnterLock((GeLockMechanism*)((nint)geometry + 20), true);
-      for (uint i = 0u; i < GetVectorSize((ThreadIdVector*)((nint)geometry + 20 + 24)); i++)
+      for (uint i = 0u; i < GetVectorSize((StdTypes.UIntVector*)((nint)geometry + 20 + 24)); i++)
       {
-        if (*(int*)GetVectorItem((ThreadIdVector*)((nint)geometry + 20 + 24), i) == (int)threadID)
+        if (*(int*)GetVectorItem((StdTypes.UIntVector*)((nint)geometry + 20 + 24), i) == (int)threadID)
         {
           ReleaseLock((GeLockMechanism*)((nint)geometry + 20));
           return (int)i;
@@ -610,7 +610,7 @@ internal partial class Module1 {
     {
       // Comparing iterators from different trees, or iterators with no tree, is reported as an
       // invalid parameter before the node pointers are compared.
-      if (!HasContainer((_Iterator_base_aux*)_Left) || !SameContainer((_Iterator_base_aux*)_Left, (_Iterator_base_aux*)_Right))
+      if (!HasContainer((_Iterator_base_aux*)_Left) || !IteratorBaseEquals((_Iterator_base_aux*)_Left, (_Iterator_base_aux*)_Right))
       {
         _invalid_parameter_noinfo();
       }
@@ -652,7 +652,7 @@ internal partial class Module1 {
       AlphaMapNodes._Node* result = *(AlphaMapNodes._Node**)((nint)tree + 24);
       while (*GetIsNilField(node) == 0)
       {
-        if (IsBoundsEqual((NameLess*)((nint)tree + 8), GetNodeKey(node), _Keyval))
+        if (IsBoundsEqual((StdTypes.vl*)((nint)tree + 8), GetNodeKey(node), _Keyval))
         {
           node = *GetRightChild(node);
         }
@@ -752,7 +752,7 @@ internal partial class Module1 {
         _invalid_parameter_noinfo();
       }
       // Dereferencing the end (head) position is reported as an invalid parameter.
-      if ((uint)(*(int*)((nint)iter + 4)) == (uint)(*(int*)((nint)GetContainer((_Iterator_base_aux*)iter) + 24)))
+      if ((uint)(*(int*)((nint)iter + 4)) == (uint)(*(int*)((nint)GetIteratorContainer((_Iterator_base_aux*)iter) + 24)))
       {
         _invalid_parameter_noinfo();
       }

@@ -363,18 +363,18 @@ internal partial class Module1
 	internal unsafe static bool IntersectRayTriangle(libmaths.GeVector3 *RayStart, libmaths.GeVector3 *RayLineVector, libmaths.GeVector3Lite **ppVertices, float tmin, float tmax, float *beta, float *gamma, float *t)
 	{
 		bool inRange;
-		float abX = (float)((double)GetVector3LiteX((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3LiteX((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 4))[0]));
-		float abY = (float)((double)GetVector3LiteY((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3LiteY((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 4))[0]));
-		float abZ = (float)((double)GetVector3LiteZ((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3LiteZ((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 4))[0]));
-		float acX = (float)((double)GetVector3LiteX((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3LiteX((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 8))[0]));
-		float acY = (float)((double)GetVector3LiteY((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3LiteY((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 8))[0]));
-		float acZ = (float)((double)GetVector3LiteZ((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3LiteZ((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 8))[0]));
+		float abX = (float)((double)GetVectorLiteX((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVectorLiteX((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 4))[0]));
+		float abY = (float)((double)GetVectorLiteY((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVectorLiteY((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 4))[0]));
+		float abZ = (float)((double)GetVectorLiteZ((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVectorLiteZ((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 4))[0]));
+		float acX = (float)((double)GetVectorLiteX((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVectorLiteX((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 8))[0]));
+		float acY = (float)((double)GetVectorLiteY((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVectorLiteY((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 8))[0]));
+		float acZ = (float)((double)GetVectorLiteZ((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVectorLiteZ((libmaths.GeVector3Lite *)(void*)((int *)((int)ppVertices + 8))[0]));
 		float dirX = GetVector3X(RayLineVector);
 		float dirY = GetVector3Y(RayLineVector);
 		float dirZ = GetVector3Z(RayLineVector);
-		float offsetX = (float)((double)GetVector3LiteX((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3X(RayStart));
-		float offsetY = (float)((double)GetVector3LiteY((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3Y(RayStart));
-		float offsetZ = (float)((double)GetVector3LiteZ((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3Z(RayStart));
+		float offsetX = (float)((double)GetVectorLiteX((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3X(RayStart));
+		float offsetY = (float)((double)GetVectorLiteY((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3Y(RayStart));
+		float offsetZ = (float)((double)GetVectorLiteZ((libmaths.GeVector3Lite *)(void*)((int *)ppVertices)[0]) - (double)GetVector3Z(RayStart));
 		float crossX = (float)((double)acY * (double)dirZ - (double)dirY * (double)acZ);
 		float crossY = (float)((double)dirX * (double)acZ - (double)acX * (double)dirZ);
 		float crossZ = (float)((double)acX * (double)dirY - (double)acY * (double)dirX);
@@ -483,7 +483,7 @@ internal partial class Module1
 
 	internal unsafe static libmaths.GeVector3Lite *AddVector3Lite(libmaths.GeVector3Lite *vector, libmaths.GeVector3Lite *output, libmaths.GeVector3Lite *rhs)
 	{
-		SetVector3Lite(output, (float)((double)(*(float *)vector) + (double)(*(float *)rhs)), (float)((double)(*(float *)((int)vector + 4)) + (double)(*(float *)((int)rhs + 4))), (float)((double)(*(float *)((int)vector + 8)) + (double)(*(float *)((int)rhs + 8))));
+		SetVectorLite(output, (float)((double)(*(float *)vector) + (double)(*(float *)rhs)), (float)((double)(*(float *)((int)vector + 4)) + (double)(*(float *)((int)rhs + 4))), (float)((double)(*(float *)((int)vector + 8)) + (double)(*(float *)((int)rhs + 8))));
 		libmaths.GeVector3Lite *result = output;
 		return result;
 	}
@@ -840,7 +840,7 @@ internal partial class Module1
 		((float *)((int)reflection + 4))[0] = 0f;
 		((sbyte *)reflection)[8] = 0;
 		((sbyte *)((int)reflection + 9))[0] = 0;
-		ResetHdr((ColorRgbaHdr *)(void*)((int)reflection + 12));
+		ZeroVector4((libmaths.GeVector4*)(ColorRgbaHdr *)(void*)((int)reflection + 12));
 		return reflection;
 	}
 
@@ -858,7 +858,7 @@ internal partial class Module1
 
 	internal unsafe static GeLensFlareOverlay *InitLensFlareOverlay(GeLensFlareOverlay *overlay)
 	{
-		InitUVRectangle((GeUVRectangle *)(void*)((int)overlay + 4));
+		ResetUVRectangle((GeUVRectangle *)(void*)((int)overlay + 4));
 		ClearRgba((ColorRgba *)(void*)((int)overlay + 20));
 		return overlay;
 	}
@@ -866,7 +866,7 @@ internal partial class Module1
 	internal unsafe static void WriteMatrix(BrabeDor.JSONWriter *writer, libmaths.GeMatrix44 *value)
 	{
 		BeginArray(writer);
-		WriteMatrixValues(writer, value);
+		WriteMatrix44(writer, value);
 		EndArray(writer, true);
 	}
 

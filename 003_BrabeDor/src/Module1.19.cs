@@ -36,8 +36,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CaFileRedirection* InitRedirections(CaFileRedirection* redirection)
     {
-        gba((libcore.BitmapName*)redirection);
-        gba((libcore.BitmapName*)((byte*)redirection + 1024));
+        ClearBitmapName((libcore.BitmapName*)redirection);
+        ClearBitmapName((libcore.BitmapName*)((byte*)redirection + 1024));
         return redirection;
     }
 
@@ -226,7 +226,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int IteratorDistance(StdTypes.abt* iterator, StdTypes.abt* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -275,7 +275,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        gsk((StdTypes._Iterator_base_aux*)iterator, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
         *(int*)((byte*)iterator + 4) = (int)_Ptr;
         return iterator;
     }
@@ -286,7 +286,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IteratorEquals(StdTypes.abt* iterator, StdTypes.abt* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -310,7 +310,7 @@ internal partial class Module1
 
     internal static unsafe StdTypes.acb* ResetIteratorTarget(StdTypes.acb* iterator)
     {
-        gsj((StdTypes._Iterator_base_aux*)iterator);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)iterator);
         return iterator;
     }
 
@@ -320,12 +320,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe StdTypes.abt* AdvanceIteratorChecked(StdTypes.abt* iterator, int _Off)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
         // The offset is scaled by 2048 bytes, so an offset of 1 moves exactly one redirection.
-        if ((uint)(*(int*)((byte*)iterator + 4) + _Off * 2048) > (uint)*(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)iterator) + 16) || (uint)(*(int*)((byte*)iterator + 4) + _Off * 2048) < (uint)*(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)iterator) + 12))
+        if ((uint)(*(int*)((byte*)iterator + 4) + _Off * 2048) > (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16) || (uint)(*(int*)((byte*)iterator + 4) + _Off * 2048) < (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 12))
         {
             _invalid_parameter_noinfo();
         }
@@ -392,7 +392,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructValue(StdTypes.NativeRefForwarderFour* allocator, CaFileRedirection* _Ptr, CaFileRedirection* _Val)
     {
-        nkh(_Ptr, _Val);
+        CopyRedirections(_Ptr, _Val);
     }
 
     internal static unsafe void DestroyElement(StdTypes.NativeRefForwarderFour* allocator, CaFileRedirection* _Ptr)
@@ -560,7 +560,7 @@ internal partial class Module1
 
     internal static unsafe int SceneIteratorDistance(StdTypes.ec* iterator, StdTypes.ec* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -600,7 +600,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        gsk((StdTypes._Iterator_base_aux*)iterator, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
         *(int*)((byte*)iterator + 4) = (int)_Ptr;
         return iterator;
     }
@@ -613,7 +613,7 @@ internal partial class Module1
 
     internal static unsafe StdTypes.ij* ResetSceneIterTarget(StdTypes.ij* iterator)
     {
-        gsj((StdTypes._Iterator_base_aux*)iterator);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)iterator);
         return iterator;
     }
 
@@ -641,11 +641,11 @@ internal partial class Module1
     /// </summary>
     internal static unsafe StdTypes.ec* AdvanceSceneChecked(StdTypes.ec* iterator, int _Off)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)(*(int*)((byte*)iterator + 4) + _Off * 4) > (uint)*(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)iterator) + 16) || (uint)(*(int*)((byte*)iterator + 4) + _Off * 4) < (uint)*(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)iterator) + 12))
+        if ((uint)(*(int*)((byte*)iterator + 4) + _Off * 4) > (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16) || (uint)(*(int*)((byte*)iterator + 4) + _Off * 4) < (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 12))
         {
             _invalid_parameter_noinfo();
         }
@@ -867,7 +867,7 @@ internal partial class Module1
         var license = CreateLicense();
         if (license.Status == LicenseStatus.Valid && nnv(license) == expected)
         {
-            return nnx();
+            return GetEditionLevel();
         }
         else
         {
@@ -888,7 +888,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe Thumbnails.CaThumbnail* ResetThumbnail(Thumbnails.CaThumbnail* thumbnail)
     {
-        gba((libcore.BitmapName*)thumbnail);
+        ClearBitmapName((libcore.BitmapName*)thumbnail);
         *(int*)((byte*)thumbnail + 1032) = 0;
         *(int*)((byte*)thumbnail + 1036) = 0;
         *(int*)((byte*)thumbnail + 1040) = 0;
@@ -1064,7 +1064,7 @@ internal partial class Module1
 
     internal static unsafe int ThumbnailIteratorDistance(StdTypes.ThumbnailIterator* iterator, StdTypes.ThumbnailIterator* _Right)
     {
-        if (!gsh((StdTypes._Iterator_base_aux*)iterator) || !gsi((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1120,7 +1120,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        gsk((StdTypes._Iterator_base_aux*)iterator, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
         *(int*)((byte*)iterator + 4) = (int)_Ptr;
         return iterator;
     }

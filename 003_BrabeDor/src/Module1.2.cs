@@ -89,7 +89,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector3* ZeroVector3(libmaths.GeVector3* a)
 	{
-		gqu(a, 0f, 0f, 0f);
+		SetVector3(a, 0f, 0f, 0f);
 		return a;
 	}
 
@@ -126,8 +126,8 @@ internal partial class Module1
 	internal static unsafe libmaths.GeSpherical3RH* ConvertVectorToSpherical(libmaths.GeSpherical3RH* Os, libmaths.GeVector3* rhs)
 	{
 		*(float*)Os = GetVector3Length(rhs);
-		*(float*)((byte*)Os + 0x8) = nyr((float)(((double)gti(rhs)) / ((double)*(float*)Os)));
-		*(float*)((byte*)Os + 0x4) = ComputeAtan2(gth(rhs), gtg(rhs));
+		*(float*)((byte*)Os + 0x8) = nyr((float)(((double)GetVector3Z(rhs)) / ((double)*(float*)Os)));
+		*(float*)((byte*)Os + 0x4) = ComputeAtan2(GetVector3Y(rhs), GetVector3X(rhs));
 		return Os;
 	}
 
@@ -144,7 +144,7 @@ internal partial class Module1
 
 	internal static unsafe void SetGalleriaRelatedOverride(cGalleria* a, [MarshalAs(UnmanagedType.U1)] bool overrideRelated)
 	{
-		hzf((cGalleryEnvironment*)((byte*)a + 0x3788), gsm((libcore.BitmapName*)((byte*)grc(a) + 0x10ac)), overrideRelated);
+		hzf((cGalleryEnvironment*)((byte*)a + 0x3788), GetBitmapNameText((libcore.BitmapName*)((byte*)grc(a) + 0x10ac)), overrideRelated);
 	}
 
 	internal static int ClampInt(int v, int l, int h)
@@ -166,10 +166,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe libimage.ColorRgba* ConvertHdrToRgba(libimage.ColorRgba* Os, libimage.ColorRgbaHdr* colour)
 	{
-		*((byte*)Os + 0x2) = ToByteColour(gss(colour));
-		*((byte*)Os + 0x1) = ToByteColour(gst(colour));
-		*(byte*)Os = ToByteColour(gsu(colour));
-		*((byte*)Os + 0x3) = ToByteColour(gsv(colour));
+		*((byte*)Os + 0x2) = ToByteColour(GetHdrRed(colour));
+		*((byte*)Os + 0x1) = ToByteColour(GetHdrGreen(colour));
+		*(byte*)Os = ToByteColour(GetHdrBlue(colour));
+		*((byte*)Os + 0x3) = ToByteColour(GetHdrAlpha(colour));
 		return Os;
 	}
 
@@ -234,26 +234,26 @@ internal partial class Module1
 	{
 		// The output x is the input x, the output y is the negated input z, and the output z is
 		// the negated input y.
-		gqu(Os, *(float*)rhs, -*(float*)((byte*)rhs + 0x8), -*(float*)((byte*)rhs + 0x4));
+		SetVector3(Os, *(float*)rhs, -*(float*)((byte*)rhs + 0x8), -*(float*)((byte*)rhs + 0x4));
 		return Os;
 	}
 
 	internal static unsafe ColorHdr* SetExtendedHdrColour(ColorHdr* Os, float red, float green, float blue, float alpha)
 	{
-		gsy(Os, red);
-		gsx(Os, green);
-		gsw(Os, blue);
-		gsz(Os, alpha);
+		SetColourRed(Os, red);
+		SetColourGreen(Os, green);
+		SetColourBlue(Os, blue);
+		SetColourAlpha(Os, alpha);
 		return Os;
 	}
 
 	internal static unsafe libimage.ColorRgbaHdr* SetHdrChannels(libimage.ColorRgbaHdr* Os, float red, float green, float blue, float alpha)
 	{
-		goh((libmaths.GeVector4*)Os);
-		gss(Os, red);
-		gst(Os, green);
-		gsu(Os, blue);
-		gsv(Os, alpha);
+		ZeroVector4((libmaths.GeVector4*)Os);
+		SetHdrRed(Os, red);
+		SetHdrGreen(Os, green);
+		SetHdrBlue(Os, blue);
+		SetHdrAlpha(Os, alpha);
 		return Os;
 	}
 
@@ -281,7 +281,7 @@ internal partial class Module1
 	internal static unsafe libmaths.GeVector3Lite* NegateVector3LiteY(libmaths.GeVector3Lite* rhs, libmaths.GeVector3Lite* Os)
 	{
 		// The output y is the negated input z, and the output z is the input y unchanged.
-		gbd(Os, *(float*)rhs, -*(float*)((byte*)rhs + 0x8), *(float*)((byte*)rhs + 0x4));
+		SetVectorLite(Os, *(float*)rhs, -*(float*)((byte*)rhs + 0x8), *(float*)((byte*)rhs + 0x4));
 		return Os;
 	}
 
@@ -316,7 +316,7 @@ internal partial class Module1
 	internal static unsafe libimage.ColorRgba* GetAmbientLightColour(GeAmbientLightProperties* a, libimage.ColorRgba* Os)
 	{
 		// The ambient colour is copied as one packed 32-bit value from offset 0x34.
-		SetRgbaFromUInt(Os, gvh((libimage.ColorRgba*)((byte*)a + 0x34)));
+		SetRgbaFromUInt(Os, GetRgbaAsUInt((libimage.ColorRgba*)((byte*)a + 0x34)));
 		return Os;
 	}
 
@@ -337,7 +337,7 @@ internal partial class Module1
 
 	internal static unsafe float GetVector3Length(libmaths.GeVector3* a)
 	{
-		return nys(GetVector3LengthSquared(a));
+		return SquareRoot(GetVector3LengthSquared(a));
 	}
 
 	internal static unsafe libmaths.GeVector3* CopyFromSpherical(libmaths.GeVector3* Os, libmaths.GeSpherical3RH* rhs)
@@ -377,7 +377,7 @@ internal partial class Module1
 		*(short*)((byte*)Os + 0x7e) = 0;
 		// Char index 63 (byte 0x7e) is pre-set to zero. At most 63 characters are copied into the
 		// 64-char buffer.
-		wcsncpy_s((char*)Os, 64u, gso(v0), 63u);
+		wcsncpy_s((char*)Os, 64u, GetWideStringData(v0), 63u);
 		return Os;
 	}
 
@@ -483,15 +483,15 @@ internal partial class Module1
 
 	internal static unsafe libimage.ColorRgbaHdr* SetHdrFromRgba(libimage.ColorRgbaHdr* Os, libimage.ColorRgba* colour)
 	{
-		goh((libmaths.GeVector4*)Os);
+		ZeroVector4((libmaths.GeVector4*)Os);
 		// This is 1/255, so byte 255 becomes 1.0 and byte 0 becomes 0.0.
 		float num1 = 0.003921569f;
 		// Blue is read into the first HDR channel and red into the third, mirroring the byte swap
 		// in ConvertHdrToRgba.
-		gss(Os, ((float) (((float) (GetRgbaBlue(colour)) * ((double) num1)))));
-		gst(Os, ((float) (((float) (GetRgbaGreen(colour)) * ((double) num1)))));
-		gsu(Os, ((float) (((float) (GetRgbaRed(colour)) * ((double) num1)))));
-		gsv(Os, ((float) (((float) (GetRgbaAlpha(colour)) * ((double) num1)))));
+		SetHdrRed(Os, ((float) (((float) (GetRgbaBlue(colour)) * ((double) num1)))));
+		SetHdrGreen(Os, ((float) (((float) (GetRgbaGreen(colour)) * ((double) num1)))));
+		SetHdrBlue(Os, ((float) (((float) (GetRgbaRed(colour)) * ((double) num1)))));
+		SetHdrAlpha(Os, ((float) (((float) (GetRgbaAlpha(colour)) * ((double) num1)))));
 		return Os;
 	}
 
@@ -527,7 +527,7 @@ internal partial class Module1
 		*(short*)((byte*)Os + 0x12) = 0;
 		// Same pattern for a 10-char buffer: index 9 (byte 0x12) is zeroed, and at most 9
 		// characters are copied.
-		wcsncpy_s((char*)Os, 10u, gso(v0), 9u);
+		wcsncpy_s((char*)Os, 10u, GetWideStringData(v0), 9u);
 		return Os;
 	}
 
@@ -683,7 +683,7 @@ internal partial class Module1
 	internal static unsafe libimage.ColorRgbaHdr* SetHdrGreyscale(libimage.ColorRgbaHdr* Os, float greyScale)
 	{
 		// Sets all three colour channels to the same value, and alpha is always 1.
-		goh((libmaths.GeVector4*)Os);
+		ZeroVector4((libmaths.GeVector4*)Os);
 		*(float*)((byte*)Os + 0x8) = greyScale;
 		*(float*)((byte*)Os + 0x4) = greyScale;
 		*(float*)Os = greyScale;
@@ -813,12 +813,12 @@ internal partial class Module1
 
 	internal static unsafe libcore.ObjectName* GetIteratorCurrent(StdTypes.EntryIterator* a)
 	{
-		if (!gsh((StdTypes._Iterator_base_aux*)a))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)a))
 		{
 			_invalid_parameter_noinfo();
 		}
 		// Reading at or past the container's end pointer (at 0x10) reports an invalid parameter.
-		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)a) + 0x10))
+		if ((uint)*(int*)((byte*)a + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)a) + 0x10))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -827,11 +827,11 @@ internal partial class Module1
 
 	internal static unsafe StdTypes.EntryIterator* IncrementIterator(StdTypes.EntryIterator* Os)
 	{
-		if (!gsh((StdTypes._Iterator_base_aux*)Os))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)Os))
 		{
 			_invalid_parameter_noinfo();
 		}
-		if ((uint)*(int*)((byte*)Os + 4) >= (uint)*(int*)((byte*)gnb((StdTypes._Iterator_base_aux*)Os) + 0x10))
+		if ((uint)*(int*)((byte*)Os + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)Os) + 0x10))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -842,9 +842,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IteratorEquals(StdTypes.EntryIterator* a, StdTypes.EntryIterator* _Right)
 	{
-		// Comparing iterators that fail the gsh or gsi checks reports an invalid parameter before
+		// Comparing iterators that fail the HasContainer or IteratorBaseEquals checks reports an invalid parameter before
 		// the positions are compared.
-		if (!gsh((StdTypes._Iterator_base_aux*)a) || !gsi((StdTypes._Iterator_base_aux*)a, (StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)a) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)a, (StdTypes._Iterator_base_aux*)_Right))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -872,14 +872,14 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeAxisAlignedBox* ZeroAxisAlignedBox(libmaths.GeAxisAlignedBox* a)
 	{
-		gqu((libmaths.GeVector3*)a);
-		gqu((libmaths.GeVector3*)((byte*)a + 0x10));
+		ClearVector3((libmaths.GeVector3*)a);
+		ClearVector3((libmaths.GeVector3*)((byte*)a + 0x10));
 		return a;
 	}
 
 	internal static unsafe libmaths.GeVector3* AddVector3(libmaths.GeVector3* a, libmaths.GeVector3* Os, libmaths.GeVector3* rhs)
 	{
-		gqu(Os, (float)((double)*(float*)a + (double)*(float*)rhs), (float)((double)*(float*)((byte*)a + 4) + (double)*(float*)((byte*)rhs + 4)), (float)((double)*(float*)((byte*)a + 8) + (double)*(float*)((byte*)rhs + 8)));
+		SetVector3(Os, (float)((double)*(float*)a + (double)*(float*)rhs), (float)((double)*(float*)((byte*)a + 4) + (double)*(float*)((byte*)rhs + 4)), (float)((double)*(float*)((byte*)a + 8) + (double)*(float*)((byte*)rhs + 8)));
 		return Os;
 	}
 
@@ -906,7 +906,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector3* ScaleVector3(libmaths.GeVector3* a, libmaths.GeVector3* Os, float rhs)
 	{
-		gqu(Os, (float)((double)*(float*)a * (double)rhs), (float)((double)*(float*)((byte*)a + 4) * (double)rhs), (float)((double)*(float*)((byte*)a + 8) * (double)rhs));
+		SetVector3(Os, (float)((double)*(float*)a * (double)rhs), (float)((double)*(float*)((byte*)a + 4) * (double)rhs), (float)((double)*(float*)((byte*)a + 8) * (double)rhs));
 		return Os;
 	}
 
@@ -917,7 +917,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector3Lite* ScaleVector3Lite(libmaths.GeVector3Lite* a, libmaths.GeVector3Lite* Os, float rhs)
 	{
-		gbd(Os, (float)((double)*(float*)a * (double)rhs), (float)((double)*(float*)((byte*)a + 4) * (double)rhs), (float)((double)*(float*)((byte*)a + 8) * (double)rhs));
+		SetVectorLite(Os, (float)((double)*(float*)a * (double)rhs), (float)((double)*(float*)((byte*)a + 4) * (double)rhs), (float)((double)*(float*)((byte*)a + 8) * (double)rhs));
 		return Os;
 	}
 
@@ -928,7 +928,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector3* CrossVector3(libmaths.GeVector3* a, libmaths.GeVector3* Os, libmaths.GeVector3* rhs)
 	{
-		gqu(Os, (float)(((double)*(float*)((byte*)a + 4) * (double)*(float*)((byte*)rhs + 8)) - ((double)*(float*)((byte*)a + 8) * (double)*(float*)((byte*)rhs + 4))), (float)(((double)*(float*)((byte*)a + 8) * (double)*(float*)rhs) - ((double)*(float*)a * (double)*(float*)((byte*)rhs + 8))), (float)(((double)*(float*)a * (double)*(float*)((byte*)rhs + 4)) - ((double)*(float*)((byte*)a + 4) * (double)*(float*)rhs)));
+		SetVector3(Os, (float)(((double)*(float*)((byte*)a + 4) * (double)*(float*)((byte*)rhs + 8)) - ((double)*(float*)((byte*)a + 8) * (double)*(float*)((byte*)rhs + 4))), (float)(((double)*(float*)((byte*)a + 8) * (double)*(float*)rhs) - ((double)*(float*)a * (double)*(float*)((byte*)rhs + 8))), (float)(((double)*(float*)a * (double)*(float*)((byte*)rhs + 4)) - ((double)*(float*)((byte*)a + 4) * (double)*(float*)rhs)));
 		return Os;
 	}
 
@@ -968,13 +968,13 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector3Lite* CrossVector3Lite(libmaths.GeVector3Lite* a, libmaths.GeVector3Lite* Os, libmaths.GeVector3Lite* rhs)
 	{
-		gbd(Os, (float)(((double)*(float*)((byte*)a + 4) * (double)*(float*)((byte*)rhs + 8)) - ((double)*(float*)((byte*)a + 8) * (double)*(float*)((byte*)rhs + 4))), (float)(((double)*(float*)((byte*)a + 8) * (double)*(float*)rhs) - ((double)*(float*)a * (double)*(float*)((byte*)rhs + 8))), (float)(((double)*(float*)a * (double)*(float*)((byte*)rhs + 4)) - ((double)*(float*)((byte*)a + 4) * (double)*(float*)rhs)));
+		SetVectorLite(Os, (float)(((double)*(float*)((byte*)a + 4) * (double)*(float*)((byte*)rhs + 8)) - ((double)*(float*)((byte*)a + 8) * (double)*(float*)((byte*)rhs + 4))), (float)(((double)*(float*)((byte*)a + 8) * (double)*(float*)rhs) - ((double)*(float*)a * (double)*(float*)((byte*)rhs + 8))), (float)(((double)*(float*)a * (double)*(float*)((byte*)rhs + 4)) - ((double)*(float*)((byte*)a + 4) * (double)*(float*)rhs)));
 		return Os;
 	}
 
 	internal static unsafe libmaths.GeVector3Lite* SubtractVector3Lite(libmaths.GeVector3Lite* a, libmaths.GeVector3Lite* Os, libmaths.GeVector3Lite* rhs)
 	{
-		gbd(Os, (float)((double)*(float*)a - (double)*(float*)rhs), (float)((double)*(float*)((byte*)a + 4) - (double)*(float*)((byte*)rhs + 4)), (float)((double)*(float*)((byte*)a + 8) - (double)*(float*)((byte*)rhs + 8)));
+		SetVectorLite(Os, (float)((double)*(float*)a - (double)*(float*)rhs), (float)((double)*(float*)((byte*)a + 4) - (double)*(float*)((byte*)rhs + 4)), (float)((double)*(float*)((byte*)a + 8) - (double)*(float*)((byte*)rhs + 8)));
 		return Os;
 	}
 }

@@ -12,7 +12,7 @@ internal unsafe partial class Module1
 	{
 		// Both iterators must be usable and belong to the same container before their positions
 		// can be compared; otherwise the invalid-parameter handler runs.
-		if (!IsIteratorDereferenceable((_Iterator_base_aux*)_this) || !AreIteratorsCompatible((_Iterator_base_aux*)_this, (_Iterator_base_aux*)_Right))
+		if (!HasContainer((_Iterator_base_aux*)_this) || !IteratorBaseEquals((_Iterator_base_aux*)_this, (_Iterator_base_aux*)_Right))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -35,7 +35,7 @@ internal unsafe partial class Module1
 
 	internal static ThumbnailIterator* AdvanceThumbnailIterator(ThumbnailIterator* _this, int _Off)
 	{
-		if (!IsIteratorDereferenceable((_Iterator_base_aux*)_this))
+		if (!HasContainer((_Iterator_base_aux*)_this))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -126,7 +126,7 @@ internal unsafe partial class Module1
 
 	internal static string GetActionName(GeAction* _this)
 	{
-		return new string(GetWideStringBuffer((GeWideString*)((nint)_this + 4)));
+		return new string(GetWideStringData((GeWideString*)((nint)_this + 4)));
 	}
 
 	[return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -190,7 +190,7 @@ internal unsafe partial class Module1
 
 	internal static void ClearUndoStack(CaUndoRedo* _this)
 	{
-		ClearActions((ActionVector*)_this);
+		ClearActionStorage((ActionVector*)_this);
 	}
 
 	[return: MarshalAsAttribute(UnmanagedType.U1)]
@@ -443,7 +443,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyActionRange(ActionVector* _this, GeAction** _First, GeAction** _Last)
 	{
-		DisposeActionRange(_First, _Last, (NativeOperandG*)((nint)_this + 8));
+		DisposeActionRange(_First, _Last, (NativeOperandG*)((nint)_this + 8), default(StdTypes._Scalar_ptr_iterator_tag));
 	}
 
 	internal static void ClearActionStorage(ActionVector* _this)
@@ -501,7 +501,7 @@ internal unsafe partial class Module1
 
 	internal static int CountActionIteratorDistance(ActionIterator* _this, ActionIterator* _Right)
 	{
-		if (!IsIteratorDereferenceable((_Iterator_base_aux*)_this) || !AreIteratorsCompatible((_Iterator_base_aux*)_this, (_Iterator_base_aux*)_Right))
+		if (!HasContainer((_Iterator_base_aux*)_this) || !IteratorBaseEquals((_Iterator_base_aux*)_this, (_Iterator_base_aux*)_Right))
 		{
 			_invalid_parameter_noinfo();
 		}
@@ -532,7 +532,7 @@ internal unsafe partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		SetIteratorContainer((_Iterator_base_aux*)_this, _Pvector);
+		AdoptContainer((_Iterator_base_aux*)_this, _Pvector);
 		*(GeAction***)((nint)_this + 4) = _Ptr;
 		return _this;
 	}
@@ -551,7 +551,7 @@ internal unsafe partial class Module1
 
 	internal static ActionIterator* OffsetActionIterator(ActionIterator* _this, int _Off)
 	{
-		if (!IsIteratorDereferenceable((_Iterator_base_aux*)_this))
+		if (!HasContainer((_Iterator_base_aux*)_this))
 		{
 			_invalid_parameter_noinfo();
 		}

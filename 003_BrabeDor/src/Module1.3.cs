@@ -149,10 +149,10 @@ internal partial class Module1
 
     internal static unsafe GeRay3* SetRay(GeRay3* ray, GeVector3* start, GeVector3* direction)
     {
-        Module1.AssignVector3((GeVector3*)ray, (GeVector3*)start);
+        Module1.CopyVector((GeVector3*)ray, (GeVector3*)start);
         // The direction starts 16 bytes in, after the origin, which is why GetRayOrigin returns
         // the ray pointer itself.
-        Module1.AssignVector3((GeVector3*)((nint)ray + 16), (GeVector3*)direction);
+        Module1.CopyVector((GeVector3*)((nint)ray + 16), (GeVector3*)direction);
         return (GeRay3*)ray;
     }
 
@@ -233,7 +233,7 @@ internal partial class Module1
 
     internal static unsafe int CompareWideStringsNoCase(FixedWideString* text, char* other)
     {
-        return Module1._wcsicmp(Module1.GetFixedWideStringChars((FixedWideString*)text), other);
+        return Module1._wcsicmp(Module1.GetFixedWideChars((FixedWideString*)text), other);
     }
 
     internal static unsafe FixedWideString* CopyStringTail(FixedWideString* source, FixedWideString* destination, uint length)
@@ -334,7 +334,7 @@ internal partial class Module1
     internal static unsafe GeSphere* SetSphereCenterAndRadius(GeSphere* sphere, GeVector3* point, float radius)
     {
         // The sphere is stored as a centre followed by its radius in W.
-        Module1.AssignVector3((GeVector3*)sphere, (GeVector3*)point);
+        Module1.CopyVector((GeVector3*)sphere, (GeVector3*)point);
         Module1.SetW((GeVector3*)sphere, (float)radius);
         return (GeSphere*)sphere;
     }
@@ -742,10 +742,10 @@ internal partial class Module1
     {
         // The scale is 1/255, so a channel of 255 maps to 1.0 and 128 to about 0.502.
         float scale = 0.003921569f;
-        Module1.SetHdrBlue((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaBlue((ColorRgba*)rgbaValues) * (double)scale));
-        Module1.SetHdrGreen((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaGreen((ColorRgba*)rgbaValues) * (double)scale));
-        Module1.SetHdrRed((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaRed((ColorRgba*)rgbaValues) * (double)scale));
-        Module1.SetHdrAlpha((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaAlpha((ColorRgba*)rgbaValues) * (double)scale));
+        Module1.SetColourBlue((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaBlue((ColorRgba*)rgbaValues) * (double)scale));
+        Module1.SetColourGreen((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaGreen((ColorRgba*)rgbaValues) * (double)scale));
+        Module1.SetColourRed((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaRed((ColorRgba*)rgbaValues) * (double)scale));
+        Module1.SetColourAlpha((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaAlpha((ColorRgba*)rgbaValues) * (double)scale));
         return (ColorHdr*)colour;
     }
 

@@ -3,7 +3,7 @@ internal partial class Module1 {
 /// Returns the same position pointer it filled, so calls can be chained.
 /// </summary>
 internal static unsafe libmaths.GeVector3* CopyCameraPosition(cGalleryCamera* camera, libmaths.GeVector3* position) {
-CopyGeCameraPosition((GeCamera*)camera, position);
+GetCameraPosition((GeCamera*)camera, position);
 libmaths.GeVector3* result = position;
 return result;
 }
@@ -54,7 +54,7 @@ float result = *(float*)((nint)recording + 12);
 return result;
 }
 internal static unsafe int IteratorDifference(StdTypes.KeyConstIterator* iterator, StdTypes.KeyConstIterator* _Right) {
-if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IsSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
+if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
 _invalid_parameter_noinfo();
 }
 // The byte gap between the two positions is shifted right by 2 to count 4-byte key pointers. For
@@ -117,7 +117,7 @@ _invalid_parameter_noinfo();
 // The target offset is compared as an unsigned value against the container's first element (offset
 // 12) and its end (offset 16). A negative step that would go below the start fails the check, and
 // so does a step past the end. Landing exactly on the end position is allowed.
-if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (uint)(*(int*)((nint)GetContainer((StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (uint)(*(int*)((nint)GetContainer((StdTypes._Iterator_base_aux*)iterator) + 12))) {
+if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 12))) {
 _invalid_parameter_noinfo();
 }
 *(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
@@ -173,7 +173,7 @@ bool result = flag != 0;
 return result;
 }
 internal static unsafe void TransformVector(libmaths.GeMatrix44* matrix, libmaths.GeVector3* source, libmaths.GeVector3* destination) {
-TransformPoint(matrix, (float*)source, (float*)destination);
+TransformPoint(matrix, source, destination);
 }
 internal static unsafe libmaths.GeVector3* GetMeshPosition(GeMeshRenderer* renderer, libmaths.GeVector3* position) {
 GetMatrixTranslation(GetTransformMatrix(*(int*)((nint)renderer + 76)), position);
@@ -241,12 +241,12 @@ internal static unsafe void ResetCollision(cGalleryCollision* collision) {
 /// Both octrees are disposed before the triangle list they are built over.
 /// </summary>
 internal static unsafe void DisposeCollision(cGalleryCollision* collision) {
-DisposeOctree((GeOctree*)((nint)collision + 24));
-DisposeOctree((GeOctree*)((nint)collision + 76));
-DisposeTriangleList((StdTypes.Vector84List*)collision);
+ReleaseOctreeRoot((GeOctree*)((nint)collision + 24));
+ReleaseOctreeRoot((GeOctree*)((nint)collision + 76));
+ReleaseVector84List((StdTypes.Vector84List*)collision);
 }
 internal static unsafe void DisposeTriangle(cGalleryCollision.cCollisionTriangle* triangle) {
-DestroyTriangle3((libmaths.GeTriangle3*)triangle);
+ReleaseTriangle3((libmaths.GeTriangle3*)triangle);
 }
 internal static unsafe cGalleryCollision.GeIntersection* DisposeIntersection(cGalleryCollision.GeIntersection* intersection) {
 DestroyVector3((libmaths.GeVector3*)((nint)intersection + 4));
@@ -266,12 +266,12 @@ void* result = (void*)sphere;
 return result;
 }
 internal static unsafe libmaths.GeVector3* GetSphereCenter(cGalleryCollision.GeCollisionSphere* sphere, libmaths.GeVector3* center) {
-CopyConstructVector3(center, SphereAsVector((libmaths.GeSphere*)((nint)sphere + 16)));
+CopyVector(center, SphereAsVector((libmaths.GeSphere*)((nint)sphere + 16)));
 libmaths.GeVector3* result = center;
 return result;
 }
 internal static unsafe void SetSpherePosition(cGalleryCollision.GeCollisionSphere* sphere, libmaths.GeVector3* position) {
-SetSphereOrigin((libmaths.GeSphere*)((nint)sphere + 16), position);
+SetSphereCenter((libmaths.GeSphere*)((nint)sphere + 16), position);
 }
 internal static unsafe void SetSphereVelocity(cGalleryCollision.GeCollisionSphere* sphere, libmaths.GeVector3* velocity) {
 CopyVector((libmaths.GeVector3*)sphere, velocity);
@@ -314,7 +314,7 @@ StdTypes.IntersectionIterator* result = iterator;
 return result;
 }
 internal static unsafe cGalleryCollision.GeIntersection* GetIntersectionAt(StdTypes.IntersectionVector* list, uint _Pos) {
-if (_Pos >= GetIntersectionCount(list)) {
+if (_Pos >= IntersectionCount(list)) {
 _invalid_parameter_noinfo();
 }
 // Intersections are 28 bytes apart, so index 3 lies 84 bytes past the first element.
@@ -364,7 +364,7 @@ cGalleryCollision.cCollisionTriangle** result = (cGalleryCollision.cCollisionTri
 return result;
 }
 internal static unsafe bool IsIteratorEqual(StdTypes.TriangleRefConstIterator* iterator, StdTypes.TriangleRefConstIterator* _Right) {
-if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IsSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
+if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
 _invalid_parameter_noinfo();
 }
 int flag;
@@ -610,7 +610,7 @@ InitializeSphereIterator((StdTypes.SphereConstIterator*)iterator, _Ptr, _Pvector
 return iterator;
 }
 internal static unsafe bool IsSphereIteratorEqual(StdTypes.SphereConstIterator* iterator, StdTypes.SphereConstIterator* _Right) {
-if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IsSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
+if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
 _invalid_parameter_noinfo();
 }
 int flag;
@@ -669,7 +669,7 @@ AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
 return iterator;
 }
 internal static unsafe int GetIntersectionIteratorDistance(StdTypes.IntersectionConstIterator* iterator, StdTypes.IntersectionConstIterator* _Right) {
-if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IsSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
+if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
 _invalid_parameter_noinfo();
 }
 // The byte gap is divided by the 28-byte intersection size. For example, 56 bytes gives 2.
@@ -677,7 +677,7 @@ int result = (*(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4)) / 28;
 return result;
 }
 internal static unsafe bool IsIntersectionIteratorEqual(StdTypes.IntersectionConstIterator* iterator, StdTypes.IntersectionConstIterator* _Right) {
-if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IsSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
+if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
 _invalid_parameter_noinfo();
 }
 int flag;
@@ -701,7 +701,7 @@ AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
 return iterator;
 }
 internal static unsafe int GetTriangleRefIteratorDistance(StdTypes.TriangleRefConstIterator* iterator, StdTypes.TriangleRefConstIterator* _Right) {
-if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IsSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
+if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
 _invalid_parameter_noinfo();
 }
 int result = *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;

@@ -218,8 +218,8 @@ internal partial class Module1
 
     internal static unsafe libmaths.GeLineSegment3* InitSegment(libmaths.GeLineSegment3* segment, libmaths.GeVector3* start, libmaths.GeVector3* direction)
     {
-        InitVector3((libmaths.GeVector3*)segment, start);
-        InitVector3((libmaths.GeVector3*)((byte*)segment + 16), direction);
+        CopyVector((libmaths.GeVector3*)segment, start);
+        CopyVector((libmaths.GeVector3*)((byte*)segment + 16), direction);
         return segment;
     }
 
@@ -404,7 +404,7 @@ internal partial class Module1
         StdTypes.UIntConstIterator* right = _Right;
         // Both iterators must be bound to the same container, and the first must have one at all.
         // Only then are their raw pointers compared.
-        if (!HasContainer((StdTypes._Iterator_base_aux*)left) || !IsSameContainer((StdTypes._Iterator_base_aux*)left, (StdTypes._Iterator_base_aux*)right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)left) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)left, (StdTypes._Iterator_base_aux*)right))
         {
             _invalid_parameter_noinfo();
         }
@@ -455,7 +455,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyUIntVectorRange(StdTypes.UIntVector* vector, uint* _First, uint* _Last)
     {
-        DestroyUInts(_First, _Last, (StdTypes.NativeOperandI*)((byte*)vector + 8));
+        DestroyUInts(_First, _Last, (StdTypes.NativeOperandI*)((byte*)vector + 8), default(StdTypes._Scalar_ptr_iterator_tag));
     }
 
     internal static unsafe StdTypes.UIntIterator* UIntVectorEnd(StdTypes.UIntVector* vector, StdTypes.UIntIterator* result)
@@ -466,7 +466,7 @@ internal partial class Module1
 
     internal static unsafe StdTypes.UIntIteratorCore* InitUIntIteratorCore(StdTypes.UIntIteratorCore* iterator)
     {
-        InitIteratorBaseAux((StdTypes._Iterator_base_aux*)iterator);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)iterator);
         return iterator;
     }
 
@@ -586,7 +586,7 @@ internal partial class Module1
     {
         StdTypes.BitmapNameConstIterator* left = iterator;
         StdTypes.BitmapNameConstIterator* right = _Right;
-        if (!HasContainer((StdTypes._Iterator_base_aux*)left) || !IsSameContainer((StdTypes._Iterator_base_aux*)left, (StdTypes._Iterator_base_aux*)right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)left) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)left, (StdTypes._Iterator_base_aux*)right))
         {
             _invalid_parameter_noinfo();
         }
@@ -629,7 +629,7 @@ internal partial class Module1
     {
         StdTypes.BitmapNameConstIterator* left = iterator;
         StdTypes.BitmapNameConstIterator* right = _Right;
-        if (!HasContainer((StdTypes._Iterator_base_aux*)left) || !IsSameContainer((StdTypes._Iterator_base_aux*)left, (StdTypes._Iterator_base_aux*)right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)left) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)left, (StdTypes._Iterator_base_aux*)right))
         {
             _invalid_parameter_noinfo();
         }
@@ -647,7 +647,7 @@ internal partial class Module1
 
     internal static unsafe StdTypes.BitmapNameIteratorCore* InitBitmapNameIteratorCore(StdTypes.BitmapNameIteratorCore* iterator)
     {
-        InitIteratorBaseAux((StdTypes._Iterator_base_aux*)iterator);
+        InitIteratorBase((StdTypes._Iterator_base_aux*)iterator);
         return iterator;
     }
 
@@ -666,7 +666,7 @@ internal partial class Module1
         // The target address is checked against the container's end and start pointers before it
         // is stored, so the iterator may land on any element or one past the last, but never
         // outside that range. Element size is 1024 bytes per step.
-        if ((uint)(*(int*)((byte*)iterator + 4) + _Off * 1024) > (uint)(*(int*)((byte*)GetContainer((StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((byte*)iterator + 4) + _Off * 1024) < (uint)(*(int*)((byte*)GetContainer((StdTypes._Iterator_base_aux*)iterator) + 12)))
+        if ((uint)(*(int*)((byte*)iterator + 4) + _Off * 1024) > (uint)(*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((byte*)iterator + 4) + _Off * 1024) < (uint)(*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 12)))
         {
             _invalid_parameter_noinfo();
         }
@@ -717,7 +717,7 @@ internal partial class Module1
 
     internal static unsafe void ConstructBitmapName(StdTypes.StreamDescriptor* allocator, libcore.BitmapName* _Ptr, libcore.BitmapName* _Val)
     {
-        ConstructBitmapNameAt(_Ptr, _Val);
+        CopyFixedWideNameBlock(_Ptr, _Val);
     }
 
     internal static unsafe void SetBitmapNameIteratorPointer(StdTypes.BitmapNameIterator* iterator, libcore.BitmapName* _Base)
@@ -782,11 +782,11 @@ internal partial class Module1
 
     internal static unsafe GeParticle* InitParticle(GeParticle* particle)
     {
-        InitVector3((libmaths.GeVector3*)particle);
-        InitVector3((libmaths.GeVector3*)((byte*)particle + 16));
+        ClearVector3((libmaths.GeVector3*)particle);
+        ClearVector3((libmaths.GeVector3*)((byte*)particle + 16));
         ClearRgba((libimage.ColorRgba*)((byte*)particle + 32));
         ClearRgba((libimage.ColorRgba*)((byte*)particle + 44));
-        InitUVRectangle((GeUVRectangle*)((byte*)particle + 52));
+        ResetUVRectangle((GeUVRectangle*)((byte*)particle + 52));
         return particle;
     }
 

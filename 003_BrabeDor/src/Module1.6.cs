@@ -164,7 +164,7 @@ internal partial class Module1 {
         ScaleFactor = (float)(2d * BaseScale);
     }
     internal static unsafe GeUVCoordinate* NormalizeUVCoordinate(GeUVCoordinate* self) {
-        InitVector2((GeVector2*)(self));
+        ZeroVector2((GeVector2*)(self));
         return self;
     }
     internal static unsafe cFrameModels* ResetFrameModels(cFrameModels* self) {
@@ -186,7 +186,7 @@ internal partial class Module1 {
     /// Resets the name and then zeroes the seven floats that follow it at offsets 1024 to 1048.
     /// </summary>
     internal static unsafe cFrameModels.sFrame* ResetFrame(cFrameModels.sFrame* self) {
-        InitBitmapName((BitmapName*)(self));
+        ClearBitmapName((BitmapName*)(self));
         *(float*)((nint)(self) + 1024) = 0f;
         *(float*)((nint)(self) + 1028) = 0f;
         *(float*)((nint)(self) + 1032) = 0f;
@@ -454,7 +454,7 @@ internal partial class Module1 {
             _invalid_parameter_noinfo();
         }
         if ((uint)(*(int*)((nint)(self) + 4)) >=
-            (uint)(*(int*)((nint)(GetContainer((StdTypes._Iterator_base_aux*)(self)))
+            (uint)(*(int*)((nint)(GetIteratorContainer((StdTypes._Iterator_base_aux*)(self)))
                            + 16))) {
             _invalid_parameter_noinfo();
         }
@@ -470,7 +470,7 @@ internal partial class Module1 {
             _invalid_parameter_noinfo();
         }
         if ((uint)(*(int*)((nint)(self) + 4)) >=
-            (uint)(*(int*)((nint)(GetContainer((StdTypes._Iterator_base_aux*)(self)))
+            (uint)(*(int*)((nint)(GetIteratorContainer((StdTypes._Iterator_base_aux*)(self)))
                            + 16))) {
             _invalid_parameter_noinfo();
         }
@@ -486,7 +486,7 @@ internal partial class Module1 {
     internal static unsafe bool IsSameIterator(StdTypes.CheckedFurnitureIterator* self,
                                                StdTypes.CheckedFurnitureIterator* _Right) {
         if (!HasContainer((StdTypes._Iterator_base_aux*)(self)) ||
-            !SameContainer((StdTypes._Iterator_base_aux*)(self),
+            !IteratorBaseEquals((StdTypes._Iterator_base_aux*)(self),
                            (StdTypes._Iterator_base_aux*)(_Right))) {
             _invalid_parameter_noinfo();
         }
@@ -545,7 +545,7 @@ internal partial class Module1 {
             _invalid_parameter_noinfo();
         }
         int* current = (int*)((nint)(self) + 4);
-        nint container = (nint)(GetContainer((StdTypes._Iterator_base_aux*)(self)));
+        nint container = (nint)(GetIteratorContainer((StdTypes._Iterator_base_aux*)(self)));
         // The offset is counted in elements. For example, _Off = -2 moves back 4168 bytes.
         uint target = (uint)(*current + _Off * 2084);
         if (target > (uint)(*(int*)(container + 16)) ||

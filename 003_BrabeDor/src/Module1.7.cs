@@ -20,7 +20,7 @@ internal partial class Module1
 		{
 			// When the request is above GetMeshCapacity, ihr is called instead of allocating, and
 			// the words stay zero.
-			if (GetMeshCapacity(meshes) < _Capacity)
+			if (GetMeshCapacity((StdTypes.MeshVector*)meshes) < _Capacity)
 			{
 				ihr();
 			}
@@ -815,9 +815,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SetMatrixZAxis(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *axis)
 	{
-		*ComputeElementAddress(matrix, 2, 0) = gtg(axis);
-		*ComputeElementAddress(matrix, 2, 1) = gth(axis);
-		*ComputeElementAddress(matrix, 2, 2) = gti(axis);
+		*ComputeElementAddress(matrix, 2, 0) = GetVector3X(axis);
+		*ComputeElementAddress(matrix, 2, 1) = GetVector3Y(axis);
+		*ComputeElementAddress(matrix, 2, 2) = GetVector3Z(axis);
 	}
 
 	/// <summary>
@@ -825,9 +825,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SetMatrixYAxis(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *axis)
 	{
-		*ComputeElementAddress(matrix, 1, 0) = gtg(axis);
-		*ComputeElementAddress(matrix, 1, 1) = gth(axis);
-		*ComputeElementAddress(matrix, 1, 2) = gti(axis);
+		*ComputeElementAddress(matrix, 1, 0) = GetVector3X(axis);
+		*ComputeElementAddress(matrix, 1, 1) = GetVector3Y(axis);
+		*ComputeElementAddress(matrix, 1, 2) = GetVector3Z(axis);
 	}
 
 	/// <summary>
@@ -835,9 +835,9 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void SetMatrixXAxis(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *axis)
 	{
-		*ComputeElementAddress(matrix, 0, 0) = gtg(axis);
-		*ComputeElementAddress(matrix, 0, 1) = gth(axis);
-		*ComputeElementAddress(matrix, 0, 2) = gti(axis);
+		*ComputeElementAddress(matrix, 0, 0) = GetVector3X(axis);
+		*ComputeElementAddress(matrix, 0, 1) = GetVector3Y(axis);
+		*ComputeElementAddress(matrix, 0, 2) = GetVector3Z(axis);
 	}
 
 	internal static unsafe GeNode* GetRendererNode(GeMeshRenderer *renderer)
@@ -1162,18 +1162,18 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe CaGalleryLayout.CaModel* InitializeModel(CaGalleryLayout.CaModel *model)
 	{
-		gba((libcore.BitmapName*)model);
-		gba((libcore.BitmapName*)((nint)model + 1024));
-		gba((libcore.BitmapName*)((nint)model + 2048));
-		gba((libcore.BitmapName*)((nint)model + 3072));
+		ClearBitmapName((libcore.BitmapName*)model);
+		ClearBitmapName((libcore.BitmapName*)((nint)model + 1024));
+		ClearBitmapName((libcore.BitmapName*)((nint)model + 2048));
+		ClearBitmapName((libcore.BitmapName*)((nint)model + 3072));
 		*(int*)((nint)model + 4096) = -1;
 		*(sbyte*)((nint)model + 4100) = 0;
 		*(sbyte*)((nint)model + 4101) = 0;
 		*(sbyte*)((nint)model + 4102) = 0;
-		gbc((libcore.ObjectName*)((nint)model + 4103));
+		ClearObjectName((libcore.ObjectName*)((nint)model + 4103));
 		*(int*)((nint)model + 4128) = 0;
 		ZeroVectorLite((libmaths.GeVector3Lite*)((nint)model + 4132));
-		gba((libcore.BitmapName*)((nint)model + 4144));
+		ClearBitmapName((libcore.BitmapName*)((nint)model + 4144));
 		*(int*)((nint)model + 5168) = 33;
 		*(float*)((nint)model + 5172) = 1f;
 		return model;

@@ -17,7 +17,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static char* GetModelText(CaGalleryLayout.CaModel* model) {
-        return gsm((libcore.BitmapName*)model);
+        return GetBitmapNameText((libcore.BitmapName*)model);
     }
 
     internal unsafe static CaGalleryModel* GetModelEntity(CaGalleryLayout.CaModel* model) {
@@ -33,17 +33,17 @@ internal partial class Module1 {
     }
 
     internal unsafe static char* GetModelLabel(CaGalleryLayout.CaModel* model) {
-        return gsm((libcore.BitmapName*)((byte*)model + 3072));
+        return GetBitmapNameText((libcore.BitmapName*)((byte*)model + 3072));
     }
 
     /// <summary>
     /// The index at +2048 starts at -1, meaning no model is linked yet.
     /// </summary>
     internal unsafe static CaGalleryLayout.CaLinkModel* InitLinkModel(CaGalleryLayout.CaLinkModel* linkModel) {
-        gba((libcore.BitmapName*)linkModel);
-        gba((libcore.BitmapName*)((byte*)linkModel + 1024));
+        ClearBitmapName((libcore.BitmapName*)linkModel);
+        ClearBitmapName((libcore.BitmapName*)((byte*)linkModel + 1024));
         *(int*)((byte*)linkModel + 2048) = -1;
-        gbc((libcore.ObjectName*)((byte*)linkModel + 2052));
+        ClearObjectName((libcore.ObjectName*)((byte*)linkModel + 2052));
         return linkModel;
     }
 
@@ -128,13 +128,13 @@ internal partial class Module1 {
     /// enabled byte (+2056) and the selected byte (+2057) start cleared.
     /// </summary>
     internal unsafe static CaGalleryLayout.CaRoomObject* InitRoomObject(CaGalleryLayout.CaRoomObject* roomObject) {
-        gba((libcore.BitmapName*)roomObject);
-        gba((libcore.BitmapName*)((byte*)roomObject + 1024));
+        ClearBitmapName((libcore.BitmapName*)roomObject);
+        ClearBitmapName((libcore.BitmapName*)((byte*)roomObject + 1024));
         *(int*)((byte*)roomObject + 2048) = -1;
         *(int*)((byte*)roomObject + 2052) = -1;
         *((byte*)roomObject + 2056) = 0;
         *((byte*)roomObject + 2057) = 0;
-        gbc((libcore.ObjectName*)((byte*)roomObject + 2058));
+        ClearObjectName((libcore.ObjectName*)((byte*)roomObject + 2058));
         return roomObject;
     }
 
@@ -168,7 +168,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static char* GetRoomObjectText(CaGalleryLayout.CaRoomObject* roomObject) {
-        return gsm((libcore.BitmapName*)roomObject);
+        return GetBitmapNameText((libcore.BitmapName*)roomObject);
     }
 
     /// <summary>
@@ -226,7 +226,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static void SetLayoutStartPosition(CaGalleryLayout* layout, libmaths.GeVector3Lite* startPosition) {
-        gnj((libmaths.GeVector3Lite*)((byte*)layout + 1192), startPosition);
+        AssignVectorLite((libmaths.GeVector3Lite*)((byte*)layout + 1192), startPosition);
     }
 
     internal unsafe static void SetLayoutStartAngle(CaGalleryLayout* layout, float startAngle) {
@@ -276,7 +276,7 @@ internal partial class Module1 {
         *(int*)playList = 0;
         *(int*)((byte*)playList + 4) = 0;
         *(int*)((byte*)playList + 8) = 0;
-        gba((libcore.BitmapName*)((byte*)playList + 12));
+        ClearBitmapName((libcore.BitmapName*)((byte*)playList + 12));
         return playList;
     }
 
@@ -285,8 +285,8 @@ internal partial class Module1 {
     }
 
     internal unsafe static void RenderLayoutObjectIfNamed(CaGalleryLayoutObject* layoutObject) {
-        // The object is rendered only when jle reports false for the wide string at +9740.
-        if (!jle((libcore.GeWideString*)((byte*)layoutObject + 9740)))
+        // The object is rendered only when IsWideStringEmpty reports false for the wide string at +9740.
+        if (!IsWideStringEmpty((libcore.GeWideString*)((byte*)layoutObject + 9740)))
             hgi(gpRenderer, 1, (GeEntity*)layoutObject, 0, 0);
     }
 
@@ -300,7 +300,7 @@ internal partial class Module1 {
     /// </summary>
     internal unsafe static void CollectLayoutNames(CaGalleryLayoutObject* layoutObject, StdTypes.EntryVector* names, bool optionalGeometry, bool append) {
         if (!append) {
-            ium(names);
+            FreeEntryStorage(names);
         }
         StdTypes.el* models = (StdTypes.el*)((byte*)layoutObject + 56);
         for (uint i = 0; i < GetModelCount(models); i++) {
@@ -339,8 +339,8 @@ internal partial class Module1 {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelEntity(model) != null && GetRendererOfEntity((GeEntity*)GetModelEntity(model)) != null) {
                 GeMesh* mesh = GetMeshOfRenderer(GetRendererOfEntity((GeEntity*)GetModelEntity(model)));
-                for (int j = 0; j < jld(mesh); j++) {
-                    NewLight(jlb(mesh, j));
+                for (int j = 0; j < GetMeshLightCount(mesh); j++) {
+                    NewLight(GetMeshLight(mesh, j));
                 }
             }
         }
@@ -484,7 +484,7 @@ internal partial class Module1 {
 
     /// <summary>
     /// Returns false for a missing room, an unflagged model or a model with no entity. Otherwise
-    /// the result is the negation of jlj on the entity's control. Only the first model for the room
+    /// the result is the negation of IsEntityFlag3Set on the entity's control. Only the first model for the room
     /// counts.
     /// </summary>
     internal unsafe static bool IsRoomEntityVisible(CaGalleryLayout* layout, int RoomID) {
@@ -496,7 +496,7 @@ internal partial class Module1 {
                     return false;
                 if (GetModelEntity(model) == null)
                     return false;
-                return !jlj(GetEntityControl((GeEntity*)GetModelEntity(model)));
+                return !IsEntityFlag3Set(GetEntityControl((GeEntity*)GetModelEntity(model)));
             }
         }
         return false;
@@ -726,16 +726,16 @@ internal partial class Module1 {
     }
 
     internal unsafe static CaLayoutDescriptor* GetDescriptorData(StdTypes.LayoutIterator* iterator) {
-        return iyp((StdTypes.CheckedLayoutIterator*)iterator);
+        return LayoutIteratorDeref((StdTypes.CheckedLayoutIterator*)iterator);
     }
 
     internal unsafe static StdTypes.LayoutIterator* ReinitDescriptor(StdTypes.LayoutIterator* iterator) {
-        iyq((StdTypes.CheckedLayoutIterator*)iterator);
+        LayoutIteratorNext((StdTypes.CheckedLayoutIterator*)iterator);
         return iterator;
     }
 
     internal unsafe static bool IsDescriptorDifferent(StdTypes.CheckedLayoutIterator* iterator, StdTypes.CheckedLayoutIterator* _Right) {
-        return !iyr(iterator, _Right);
+        return !LayoutIteratorEquals(iterator, _Right);
     }
 
     internal unsafe static void ReleaseFkBuffer(StdTypes.fk* buffer) {

@@ -481,7 +481,7 @@ internal partial class Module1
     {
         // An iterator with no container cannot be bounds-checked, so that case is reported before
         // any range test.
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
@@ -489,7 +489,7 @@ internal partial class Module1
         // Addresses are compared unsigned, so buffers above the 2 GB line still order correctly.
         // The position must lie strictly below the container's +16 pointer, so the
         // one-past-the-last position is reported rather than read.
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -506,11 +506,11 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaRoomObject** RoomObjectIteratorDeref(StdTypes.RoomObjectVectorIterator* iterator)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -526,11 +526,11 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaVisibility** VisibilityIteratorDeref(StdTypes.VisibilityVectorIterator* iterator)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -546,11 +546,11 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaLink** LinkIteratorDeref(StdTypes.LinkVectorIterator* iterator)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -566,11 +566,11 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaLinkModel** LinkModelIteratorDeref(StdTypes.LinkModelVectorIterator* iterator)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -586,11 +586,11 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaModel** ModelIteratorDeref(StdTypes.ModelVectorIterator* iterator)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -696,13 +696,13 @@ internal partial class Module1
 
     internal unsafe static CaLayoutDescriptor* LayoutIteratorDeref(StdTypes.CheckedLayoutIterator* iterator)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
         // The rule is the same as for the pointer iterators: the position must be strictly below
         // the container's +16 pointer.
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -717,11 +717,11 @@ internal partial class Module1
     /// </summary>
     internal unsafe static StdTypes.CheckedLayoutIterator* LayoutIteratorNext(StdTypes.CheckedLayoutIterator* iterator)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
         }
-        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)IteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
+        if ((uint)*(int*)((byte*)iterator + 4) >= (uint)*(int*)((byte*)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16))
         {
             _invalid_parameter_noinfo();
         }
@@ -738,7 +738,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal unsafe static bool LayoutIteratorEquals(StdTypes.CheckedLayoutIterator* iterator, StdTypes.CheckedLayoutIterator* _Right)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1015,7 +1015,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        IteratorAdopt((StdTypes._Iterator_base_aux*)iterator, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
         *(int*)((byte*)iterator + 4) = (int)_Ptr;
         return iterator;
     }
@@ -1027,7 +1027,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int CustomObjectIteratorDistance(StdTypes.CustomObjectVectorIterator* iterator, StdTypes.CustomObjectVectorIterator* _Right)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1044,14 +1044,14 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        IteratorAdopt((StdTypes._Iterator_base_aux*)iterator, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
         *(int*)((byte*)iterator + 4) = (int)_Ptr;
         return iterator;
     }
 
     internal unsafe static int RoomObjectIteratorDistance(StdTypes.RoomObjectVectorIterator* iterator, StdTypes.RoomObjectVectorIterator* _Right)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
@@ -1068,14 +1068,14 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        IteratorAdopt((StdTypes._Iterator_base_aux*)iterator, _Pvector);
+        AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
         *(int*)((byte*)iterator + 4) = (int)_Ptr;
         return iterator;
     }
 
     internal unsafe static int VisibilityIteratorDistance(StdTypes.VisibilityVectorIterator* iterator, StdTypes.VisibilityVectorIterator* _Right)
     {
-        if (!IteratorHasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorSameContainer((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
+        if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }

@@ -29,7 +29,7 @@ internal unsafe partial class Module1
 		CopyVector3((libmaths.GeVector3Lite*)((byte*)a + 1104), (libmaths.GeVector3Lite*)((byte*)rhs + 1104));
 		*(float*)((byte*)a + 1116) = *(float*)((byte*)rhs + 1116);
 		*(float*)((byte*)a + 1120) = *(float*)((byte*)rhs + 1120);
-		gad((BrabeDor.CaParentObject*)((byte*)a + 1124), (BrabeDor.CaParentObject*)((byte*)rhs + 1124));
+		InitParentObject((BrabeDor.CaParentObject*)((byte*)a + 1124), (BrabeDor.CaParentObject*)((byte*)rhs + 1124));
 		return a;
 	}
 	internal static bool EqualsName(libcore.ObjectName* a, sbyte* pSubClass)
@@ -197,18 +197,18 @@ internal unsafe partial class Module1
 	}
 	internal static bool IsLightDescriptorLess(CaLightDescriptor* a, CaLightDescriptor* rhs)
 	{
-		bool b = gsq((libcore.GeWideString*)a, gso((libcore.GeWideString*)rhs)) < 0;
+		bool b = gsq((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 		return b;
 	}
 	internal static CaGalleryLayoutPropertiesV3* CopyGalleryLayout(CaGalleryLayoutPropertiesV3* a, char* pGalleryName)
 	{
 		gbi((CaGalleryLayoutPropertiesV2*)a, pGalleryName);
-		gba((libcore.BitmapName*)((byte*)a + 1236));
+		ClearBitmapName((libcore.BitmapName*)((byte*)a + 1236));
 		return a;
 	}
 	internal static bool IsLayoutDescriptorLess(CaLayoutDescriptor* a, CaLayoutDescriptor* rhs)
 	{
-		bool b = gsq((libcore.GeWideString*)a, gso((libcore.GeWideString*)rhs)) < 0;
+		bool b = gsq((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 		return b;
 	}
 	internal static BrabeDor.CaGalleryFurniturePropertiesV3* GetFurnitureProperties(BrabeDor.CaGalleryFurniture* a)
@@ -218,7 +218,7 @@ internal unsafe partial class Module1
 	}
 	internal static bool IsFurnitureDescriptorLess(BrabeDor.CaFurnitureDescriptor* a, BrabeDor.CaFurnitureDescriptor* rhs)
 	{
-		bool b = gsq((libcore.GeWideString*)a, gso((libcore.GeWideString*)rhs)) < 0;
+		bool b = gsq((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 		return b;
 	}
 	internal static bool IsEntityClass(GeApplicationEntity* a, sbyte* pClass)
@@ -289,7 +289,7 @@ internal unsafe partial class Module1
 
 	internal static void* DestroyTextureSwapList(BrabeDor.CaUndoableTextureSwapList* _First1, uint flags)
 	{
-		ksf(_First1);
+		ReleaseUndoableTextureSwaps(_First1);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)_First1);
@@ -332,7 +332,7 @@ internal unsafe partial class Module1
 		System.Drawing.Bitmap bmpOutput = null;
 		int i;
 		System.Drawing.Imaging.BitmapData bmpData = null;
-		bmpOutput = new System.Drawing.Bitmap(grm(bitmap), grn(bitmap), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+		bmpOutput = new System.Drawing.Bitmap(GetBitmapWidth(bitmap), GetBitmapHeight(bitmap), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 		System.Drawing.Rectangle rect = new System.Drawing.Rectangle(0, 0, bmpOutput.Width, bmpOutput.Height);
 		bmpData = bmpOutput.LockBits(rect, System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 		System.IntPtr ptr = bmpData.Scan0;
@@ -340,7 +340,7 @@ internal unsafe partial class Module1
 		uint stride = (uint)bmpData.Stride;
 		for (i = 0; i < bmpOutput.Height; i += 1)
 		{
-			memcpy((void*)pPixel, (void*)((byte*)grk(bitmap) + grm(bitmap) * grl(bitmap) * i), (uint)(grm(bitmap) * grl(bitmap)));
+			memcpy((void*)pPixel, (void*)((byte*)GetBitmapData(bitmap) + GetBitmapWidth(bitmap) * GetBytesPerPixel(bitmap) * i), (uint)(GetBitmapWidth(bitmap) * GetBytesPerPixel(bitmap)));
 			pPixel = pPixel + (int)stride;
 		}
 		bmpOutput.UnlockBits(bmpData);

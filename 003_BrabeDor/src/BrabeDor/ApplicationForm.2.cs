@@ -198,7 +198,7 @@ namespace BrabeDor
                 if (aviLock != null) { aviLock.Dispose(); }
                 // 1048576000 divided by the frame size at 3 bytes per pixel. For example, 640x480
                 // gives 921600 bytes per frame, so 1048576000 / 921600 = 1137 frames.
-                var framesPerMegabyte = 1048576000 / (Module1.GetGeBitmapWidth(pBitmap) * Module1.GetGeBitmapHeight(pBitmap) * 3);
+                var framesPerMegabyte = 1048576000 / (Module1.GetBitmapWidth(pBitmap) * Module1.GetBitmapHeight(pBitmap) * 3);
                 // The counter is compared before it is incremented. With a limit of 1137, the
                 // rollover happens when the counter already holds 1137. The current section is
                 // closed and a new one opened, so the video is split into sections.
@@ -463,7 +463,7 @@ namespace BrabeDor
             container = Module1.CreateHorizontalItemContainer();
             button.Items.Add(container);;
             // The movie button needs licence level 1 or above.
-            AddDropButton(container, 3101, "IAB-307", "IAB-308", "movie32", eShortcut.None).Enabled = (Module1.GetLicenceLevel() >= 1);
+            AddDropButton(container, 3101, "IAB-307", "IAB-308", "movie32", eShortcut.None).Enabled = (Module1.GetEditionLevel() >= 1);
             panel[1] = button;
 
             button = Module1.CreateRibbonBar(Module1.GetLocalizedText("IAB-139"), i++, false);
@@ -503,7 +503,7 @@ namespace BrabeDor
             container = Module1.CreateVerticalItemContainer();
             button.Items.Add(container); ;
             // At licence levels below 2, this second container stays empty.
-            if (Module1.GetLicenceLevel() >= 2)
+            if (Module1.GetEditionLevel() >= 2)
                 AddCheckBox(container, 3108, "IAB-507", "IAB-508", (*(Int32*)((Byte*)Module1.TheGalleryPreferences() + 31008) != 0));
             panel[1] = button;
 

@@ -140,7 +140,7 @@ namespace BrabeDor
 			{
 				// The queued string is a managed copy made here, so the native folder name need
 				// not outlive this call.
-				m_ArtworkQueue.Enqueue( new String( Module1.gsm( folder ) ) );
+				m_ArtworkQueue.Enqueue( new String( Module1.GetBitmapNameText( folder ) ) );
 			}
 
 			// Start the background worker off
@@ -480,7 +480,7 @@ namespace BrabeDor
 		{
 			// File drops onto this list need both the nnx level of at least 2, matching the demo
 			// gating in SetupContextMenus, and a supported file.
-			if ( e.Data.GetDataPresent( System.Windows.Forms.DataFormats.FileDrop, false ) && Module1.nnx( ) >= 2 )
+			if ( e.Data.GetDataPresent( System.Windows.Forms.DataFormats.FileDrop, false ) && Module1.GetEditionLevel( ) >= 2 )
 			{
 				e.Effect = Module1.ContainsSupportedFile( (string[])e.Data.GetData( System.Windows.Forms.DataFormats.FileDrop ) ) ?
 									 System.Windows.Forms.DragDropEffects.Copy : System.Windows.Forms.DragDropEffects.None;
@@ -500,7 +500,7 @@ namespace BrabeDor
 		// Drag drop register for dragging new locations onto the viewing window
 		protected void DoLocationsDragOver( System.Object sender, System.Windows.Forms.DragEventArgs e )
 		{
-			if ( e.Data.GetDataPresent( System.Windows.Forms.DataFormats.FileDrop, false ) && Module1.nnx( ) >= 2 )
+			if ( e.Data.GetDataPresent( System.Windows.Forms.DataFormats.FileDrop, false ) && Module1.GetEditionLevel( ) >= 2 )
 			{
 				e.Effect = Module1.ContainsSupportedFile( (string[])e.Data.GetData( System.Windows.Forms.DataFormats.FileDrop ) ) ?
 									 System.Windows.Forms.DragDropEffects.Copy : System.Windows.Forms.DragDropEffects.None;
@@ -510,7 +510,7 @@ namespace BrabeDor
 		// Drag drop register for dragging new furniture onto the viewing window
 		protected void DoFurnitureDragOver( System.Object sender, System.Windows.Forms.DragEventArgs e )
 		{
-			if ( e.Data.GetDataPresent( System.Windows.Forms.DataFormats.FileDrop, false ) && Module1.nnx( ) >= 2 )
+			if ( e.Data.GetDataPresent( System.Windows.Forms.DataFormats.FileDrop, false ) && Module1.GetEditionLevel( ) >= 2 )
 			{
 				e.Effect = Module1.ContainsSupportedFile( (string[])e.Data.GetData( System.Windows.Forms.DataFormats.FileDrop ) ) ?
 									 System.Windows.Forms.DragDropEffects.Copy : System.Windows.Forms.DragDropEffects.None;
@@ -773,7 +773,7 @@ namespace BrabeDor
 			m_PackageLightToolStripMenuItem.Text = Module1.GetLocalizedText( "IAB-466" );
 
 			// Check for a demo mode and disable other features if in force
-			if ( Module1.nnx( ) < 2 )
+			if ( Module1.GetEditionLevel( ) < 2 )
 			{
 				m_AddNewLocation.Enabled = false;
 				m_AddNewLocationToolStripMenuItem.Enabled = false;
@@ -788,7 +788,7 @@ namespace BrabeDor
 		{
 			// The new location is opened only if ntn succeeds. The name is kept so the dialog's
 			// work, gdu, can read it.
-			if ( Module1.ntn( Module1.nrr( ), false, false ) )
+			if ( Module1.QuerySaveChanges( Module1.GetUndoRedo( ), false, false ) )
 			{
 				m_NewLocationName = name;
 

@@ -28,7 +28,7 @@ namespace BrabeDor
         m_Description.Text = Module1.GetLocalizedText("IAB-22");
 
         // Customisation stays disabled when nnx returns less than 3.
-        if (Module1.nnx() < 3)
+        if (Module1.GetEditionLevel() < 3)
           m_Customise.Enabled = false;
       }
       catch

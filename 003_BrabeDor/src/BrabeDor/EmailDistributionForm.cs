@@ -73,7 +73,7 @@ namespace BrabeDor
 
                 // Editions below 3 keep the button visible but disabled, so viewer customisation
                 // cannot be opened.
-                if (Module1.GetEdition() < 3)
+                if (Module1.GetEditionLevel() < 3)
                 {
                     m_Customise.Enabled = false;
                 }

@@ -48,16 +48,16 @@ namespace BrabeDor
             m_ToolTip.SetToolTip(m_UploadCheck, Module1.GetLocalizedText("IAB-320"));
 
             m_Description.Text = Module1.GetLocalizedText("IAB-19");
-            m_URL.Text = new string(Module1.GetCharPointer((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 11264)));
-            m_httpDownload.Text = new string(Module1.GetCharPointer((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 12288)));
+            m_URL.Text = new string(Module1.GetBitmapNameText((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 11264)));
+            m_httpDownload.Text = new string(Module1.GetBitmapNameText((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 12288)));
             // The items must already be added here, or an out-of-range stored index throws.
             // Setting the index raises OnServerTypeChanged, which overwrites the port.
             m_Type.SelectedIndex = *(int*)((byte*)Module1.TheGalleryPreferences() + 15360 + 15756);
             // Must follow the server type line so the saved port replaces the 21/22 default. The
             // control only accepts 1 to 65535.
             m_Port.Value = *(int*)((byte*)Module1.TheGalleryPreferences() + 15360 + 15760);
-            m_UserName.Text = new string(Module1.GetCharPointer((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 13312)));
-            m_Password.Text = new string(Module1.GetCharPointer((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 14336)));
+            m_UserName.Text = new string(Module1.GetBitmapNameText((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 13312)));
+            m_Password.Text = new string(Module1.GetBitmapNameText((libcore.BitmapName*)((byte*)Module1.TheGalleryPreferences() + 14336)));
 
             // Any non-zero stored value counts as checked.
             m_UploadCheck.Checked = *(int*)((byte*)Module1.TheGalleryPreferences() + 15360) != 0;

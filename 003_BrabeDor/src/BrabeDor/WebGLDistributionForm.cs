@@ -109,12 +109,12 @@ namespace BrabeDor
 
             // Below level 2, all connection fields are read-only. Below level 3, only
             // customisation is blocked.
-            if (Module1.nnx() < 2)
+            if (Module1.GetEditionLevel() < 2)
             {
                m_Properties.Enabled = false;
             }
 
-            if (Module1.nnx() < 3)
+            if (Module1.GetEditionLevel() < 3)
             {
                m_Customise.Enabled = false;
             }
