@@ -1,0 +1,239 @@
+// Stand-in for the DevComponents DotNetBar controls (buttons, panels, bars, the ribbon and the navigation
+// pane) as plain Windows Forms controls. Bars show their items through the items' own controls.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    public class ButtonX : Button
+    {
+        private eImagePosition m_ImagePosition;
+
+        public bool FocusCuesEnabled { get; set; } = true;
+
+        protected override bool ShowFocusCues => FocusCuesEnabled && base.ShowFocusCues;
+
+        public eImagePosition ImagePosition
+        {
+            get => m_ImagePosition;
+            set
+            {
+                m_ImagePosition = value;
+                TextImageRelation = value == eImagePosition.Top ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+            }
+        }
+    }
+
+    /// <summary>A button that lets the user pick a colour and shows it in a swatch.</summary>
+    public class ColorPickerButton : ButtonX
+    {
+        private Color m_SelectedColor;
+
+        public eButtonColor ColorTable { get; set; }
+        public bool DisplayThemeColors { get; set; }
+        public Rectangle SelectedColorImageRectangle { get; set; }
+        public eDotNetBarStyle Style { get; set; }
+
+        public Color SelectedColor
+        {
+            get => m_SelectedColor;
+            set
+            {
+                if (m_SelectedColor == value) return;
+                m_SelectedColor = value;
+                Invalidate();
+                SelectedColorChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler SelectedColorChanged;
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            using (var dialog = new ColorDialog { Color = m_SelectedColor })
+            {
+                if (dialog.ShowDialog(FindForm()) == DialogResult.OK)
+                    SelectedColor = dialog.Color;
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (!m_SelectedColor.IsEmpty && !SelectedColorImageRectangle.IsEmpty)
+            {
+                using (var brush = new SolidBrush(m_SelectedColor))
+                    e.Graphics.FillRectangle(brush, SelectedColorImageRectangle);
+            }
+        }
+    }
+
+    /// <summary>A panel that draws its border and its text as its style says.</summary>
+    public class PanelEx : Panel
+    {
+        public Color CanvasColor { get; set; }
+        public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public PanelStyle Style { get; } = new PanelStyle();
+
+        public PanelEx() { ResizeRedraw = true; }
+
+        [Browsable(true)]
+        public override string Text
+        {
+            get => base.Text;
+            set { base.Text = value; Invalidate(); }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Style.Border == eBorderType.SingleLine)
+                e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, Width - 1, Height - 1);
+            if (!string.IsNullOrEmpty(Text))
+            {
+                using (var format = new StringFormat { Alignment = Style.Alignment, LineAlignment = StringAlignment.Center })
+                using (var brush = new SolidBrush(ForeColor))
+                    e.Graphics.DrawString(Text, Font, brush, ClientRectangle, format);
+            }
+        }
+    }
+
+    /// <summary>A tool or status bar: its items' controls in a row.</summary>
+    public class Bar : FlowLayoutPanel, ISupportInitialize
+    {
+        private bool m_Initialising;
+
+        public Bar()
+        {
+            WrapContents = false;
+            Items = new SubItemsCollection(ShowItems);
+        }
+
+        public bool AntiAlias { get; set; }
+        public eBarType BarType { get; set; }
+        public bool Stretch { get; set; }
+        public eDotNetBarStyle Style { get; set; }
+        public SubItemsCollection Items { get; }
+
+        public void BeginInit() { m_Initialising = true; }
+
+        public void EndInit()
+        {
+            m_Initialising = false;
+            ShowItems();
+        }
+
+        private void ShowItems()
+        {
+            if (!m_Initialising)
+                BaseItem.ShowItems(this, Items);
+        }
+    }
+
+    /// <summary>A group of items on a ribbon panel, with its title drawn underneath.</summary>
+    public class RibbonBar : FlowLayoutPanel
+    {
+        private const int TitleHeight = 16;
+        private eOrientation m_LayoutOrientation;
+
+        public RibbonBar()
+        {
+            AutoSize = true;
+            WrapContents = false;
+            Padding = new Padding(2, 2, 2, TitleHeight);
+            Items = new SubItemsCollection(RecalcLayout);
+        }
+
+        public SubItemsCollection Items { get; }
+        public bool AutoOverflowEnabled { get; set; }
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public ElementStyle BackgroundMouseOverStyle { get; } = new ElementStyle();
+        public ElementStyle TitleStyle { get; } = new ElementStyle();
+        public ElementStyle TitleStyleMouseOver { get; } = new ElementStyle();
+        public bool ContainerControlProcessDialogKey { get; set; }
+        public bool DialogLauncherVisible { get; set; }
+        public string LicenseKey { get; set; }
+        public eDotNetBarStyle Style { get; set; }
+        public eVerticalItemsAlignment VerticalItemAlignment { get; set; }
+
+        public eOrientation LayoutOrientation
+        {
+            get => m_LayoutOrientation;
+            set
+            {
+                m_LayoutOrientation = value;
+                FlowDirection = value == eOrientation.Vertical ? FlowDirection.TopDown : FlowDirection.LeftToRight;
+            }
+        }
+
+        [Browsable(true)]
+        public override string Text
+        {
+            get => base.Text;
+            set { base.Text = value; Invalidate(); }
+        }
+
+        /// <summary>Shows the current items again and lays them out.</summary>
+        public void RecalcLayout()
+        {
+            BaseItem.ShowItems(this, Items);
+            PerformLayout();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var title = new Rectangle(0, Height - TitleHeight, Width, TitleHeight);
+            TextRenderer.DrawText(e.Graphics, Text, Font, title, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+        }
+    }
+
+    public class RibbonPanel : Panel
+    {
+    }
+
+    /// <summary>The ribbon: its panels are child controls; the quick access items sit in a strip at the top.</summary>
+    public class RibbonControl : Control
+    {
+        private readonly FlowLayoutPanel m_QuickToolbar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, WrapContents = false };
+
+        public RibbonControl()
+        {
+            QuickToolbarItems = new SubItemsCollection(() => BaseItem.ShowItems(m_QuickToolbar, QuickToolbarItems));
+            Controls.Add(m_QuickToolbar);
+        }
+
+        public SubItemsCollection QuickToolbarItems { get; }
+        public RibbonTabItem SelectedRibbonTabItem { get; set; }
+
+        public void RecalcLayout() { PerformLayout(); }
+    }
+
+    public class ExpandedChangeEventArgs : EventArgs
+    {
+    }
+
+    /// <summary>The side pane: a title panel over the pane's contents.</summary>
+    public class NavigationPane : Control
+    {
+        public NavigationPane()
+        {
+            TitlePanel = new PanelEx { Dock = DockStyle.Top, Height = 24 };
+            TitlePanel.Style.Border = eBorderType.SingleLine;
+            Controls.Add(TitlePanel);
+        }
+
+        public PanelEx TitlePanel { get; }
+    }
+
+    public class NavigationPanePanel : PanelEx
+    {
+    }
+
+    public class SuperTooltip : Component
+    {
+    }
+}
