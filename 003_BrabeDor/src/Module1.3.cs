@@ -228,7 +228,7 @@ internal partial class Module1
     {
         // The filter has the form "description|*.ext", where ext is the given extension, which is
         // also passed as the default extension.
-        return Module1.ShowFileDialog(GetLocalizedText("IAB-083"), GetLocalizedText("IAB-514") + "|*." + new string(Module1.GetWideStringChars((GeWideString*)extension)), Module1.GetWideStringChars((GeWideString*)extension), (BitmapName*)folderName, (BitmapName*)fileName, window);
+        return Module1.ShowFileDialog(GetLocalizedText("IAB-083"), GetLocalizedText("IAB-514") + "|*." + new string(Module1.GetWideStringData((GeWideString*)extension)), Module1.GetWideStringData((GeWideString*)extension), (BitmapName*)folderName, (BitmapName*)fileName, window);
     }
 
     internal static unsafe int CompareWideStringsNoCase(FixedWideString* text, char* other)
@@ -240,7 +240,7 @@ internal partial class Module1
     {
         // Copies the last length characters, clamped to the source length. For example, "gallery"
         // with length 3 starts at 4 and gives "ery".
-        uint sourceLength = (uint)Module1.GetFixedWideStringLength((FixedWideString*)source);
+        uint sourceLength = (uint)Module1.GetWideLength((FixedWideString*)source);
         if (length > sourceLength)
             length = sourceLength;
         Module1.CopySubstring((FixedWideString*)source, (FixedWideString*)destination, sourceLength - length, length);
@@ -762,7 +762,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AreStringsEqual(GeString* text, GeString* rhs)
     {
-        return Module1.CompareString((GeString*)text, (sbyte*)Module1.GetStringText((GeString*)rhs)) == 0;
+        return Module1.CompareString((GeString*)text, (sbyte*)Module1.GetStringChars((GeString*)rhs)) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -797,7 +797,7 @@ internal partial class Module1
         *(int*)lights = *(int*)lights & -2;
         *(int*)lights = *(int*)lights & -3;
         *(int*)((nint)lights + 4) = -1;
-        Module1.InitializeVector3((GeVector3*)((nint)lights + 8));
+        Module1.ClearVector3((GeVector3*)((nint)lights + 8));
         return (GeActiveLights*)lights;
     }
 

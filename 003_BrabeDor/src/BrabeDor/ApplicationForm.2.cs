@@ -609,7 +609,7 @@ namespace BrabeDor
         /// prefix plus the id, which the FindRibbonItemByName and FindSubItemByName lookups depend
         /// on. Tag holds the id for click routing.
         /// </summary>
-        private ButtonItem AddButton(ItemContainer control, uint id, string name, string tip, string imageName, eShortcut key)
+        private ButtonItem AddButton(BaseItem control, uint id, string name, string tip, string imageName, eShortcut key)
         {
             ButtonItem b = null;
             b = new ButtonItem();

@@ -33,7 +33,7 @@ namespace BrabeDor
         private PanelEx panelEx1;
         private CircularProgressItem m_ProgressBar;
 
-        public FinaliseLightingForm()
+        public unsafe FinaliseLightingForm()
         {
             // If any setup step throws, the finally block disposes the partly built form instead
             // of leaking its components.

@@ -53,7 +53,7 @@ namespace BrabeDor
       private Label m_PortLabel;
       private bool m_IncludeTour;
 
-      public WebGLDistributionForm()
+      public unsafe WebGLDistributionForm()
       {
          bool initialised = false;
          string[] serverTypes = null;
@@ -95,17 +95,17 @@ namespace BrabeDor
 
             m_Description.Text = Module1.GetLocalizedText("IAB-533");
 
-            m_URL.Text = new string(Module1.TheGalleryPreferences().WebGLURL);
+            m_URL.Text = new string(Module1.TheGalleryPreferences()->WebGLURL);
             // This must run before the saved port is loaded. Setting the index fires
             // OnServerTypeChanged, which would replace the saved port with the default for the
             // type.
-            m_Type.SelectedIndex = Module1.TheGalleryPreferences().WebGLURLType;
+            m_Type.SelectedIndex = Module1.TheGalleryPreferences()->WebGLURLType;
             // The saved port must fall within the 1 to 65535 range set on the IntegerInput.
-            m_Port.Value = Module1.TheGalleryPreferences().WebGLPort;
-            m_UserName.Text = new string(Module1.TheGalleryPreferences().WebGLUserName);
-            m_Password.Text = new string(Module1.TheGalleryPreferences().WebGLPassword);
+            m_Port.Value = Module1.TheGalleryPreferences()->WebGLPort;
+            m_UserName.Text = new string(Module1.TheGalleryPreferences()->WebGLUserName);
+            m_Password.Text = new string(Module1.TheGalleryPreferences()->WebGLPassword);
             // Any nonzero stored value counts as checked.
-            m_UploadCheck.Checked = Module1.TheGalleryPreferences().WebGLUploadCheck != 0 ? true : false;
+            m_UploadCheck.Checked = Module1.TheGalleryPreferences()->WebGLUploadCheck != 0 ? true : false;
 
             // Below level 2, all connection fields are read-only. Below level 3, only
             // customisation is blocked.
