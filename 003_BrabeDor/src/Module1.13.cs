@@ -291,7 +291,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ClearGalleriaSelection(cGalleria* me)
     {
-        while (GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)) > 0U)
+        while (GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)) > 0U)
         {
             kof(me, *(GeApplicationEntity**)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), 0U));
         }
@@ -318,10 +318,10 @@ internal partial class Module1
     {
         if (index == -1)
         {
-            index = (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
+            index = (int)GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
         }
         GeApplicationEntity* result;
-        if (index >= 0 && index < (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)))
+        if (index >= 0 && index < (int)GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)))
         {
             result = *(GeApplicationEntity**)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), (uint)index);
         }
@@ -340,10 +340,10 @@ internal partial class Module1
     {
         if (index == -1)
         {
-            index = (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
+            index = (int)GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)) - 1;
         }
         int result;
-        if (index >= 0 && index < (int)GetSelectionCount((StdTypes.SelectionVector*)((nint)me + 168)))
+        if (index >= 0 && index < (int)GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)))
         {
             result = *(int*)((nint)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), (uint)index) + 4);
         }
@@ -368,7 +368,7 @@ internal partial class Module1
 
     internal unsafe static cGalleria.GeSelectedObject* GetSelectionElementAt(StdTypes.SelectionVector* me, uint _Pos)
     {
-        if (_Pos >= GetSelectionCount(me))
+        if (_Pos >= GetMonitorVectorSize(me))
         {
             _invalid_parameter_noinfo();
         }

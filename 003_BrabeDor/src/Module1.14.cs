@@ -699,7 +699,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            if (GetSphereListSize(a) < _Capacity)
+            if (GetSphereCapacity(a) < _Capacity)
             {
                 ReportSphereLengthError();
             }

@@ -1209,7 +1209,7 @@ unsafe partial class Module1
         }
         else
         {
-            if (GetTextureListSize(list) < _Capacity)
+            if (CapacityVo(list) < _Capacity)
             {
                 ltn();
             }

@@ -719,7 +719,7 @@ internal static unsafe bool ReserveVectorD(StdTypes.zd* self, uint _Capacity) {
   if (_Capacity==0) {
     reserved = false;
   } else {
-    if ((uint)(GetVectorCountD(self))<_Capacity) {
+    if ((uint)(mpz(self))<_Capacity) {
       mqc();
     } else {
       *(int*)((nint)self+12) = mqf((StdTypes.NativeRefForwarderThree*)((nint)self+8), _Capacity);
