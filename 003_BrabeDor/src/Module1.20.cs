@@ -164,10 +164,10 @@ internal unsafe partial class Module1
 
 	internal static void SetPointLightAngle(CaGalleryPointLight* _this, float angle)
 	{
-		*(float*)((nint)GetPointLightState(_this) + 1244) = angle;
+		*(float*)((nint)GetPointLightProperties(_this) + 1244) = angle;
 		// Setting the angle alone does not move the light. The aim is recomputed using the value
 		// kept next to the angle, so both must be valid before this call.
-		UpdatePointLightAim(_this, *(float*)((nint)GetPointLightState(_this) + 1248));
+		ApplyPointLightSize(_this, *(float*)((nint)GetPointLightProperties(_this) + 1248));
 	}
 
 	internal static void CopySpotLightProperties(CaGallerySpotLight* _this, CaGallerySpotLightPropertiesV4* pProperties)
@@ -182,10 +182,10 @@ internal unsafe partial class Module1
 
 	internal static void SetSpotLightAngle(CaGallerySpotLight* _this, float angle)
 	{
-		*(float*)((nint)GetSpotLightState(_this) + 1268) = angle;
+		*(float*)((nint)GetSpotLightProperties(_this) + 1268) = angle;
 		// As with point lights, the angle is stored first and the aim is rebuilt using the
 		// neighbouring state value.
-		UpdateSpotLightAim(_this, *(float*)((nint)GetSpotLightState(_this) + 1272));
+		ApplySpotLightSize(_this, *(float*)((nint)GetSpotLightProperties(_this) + 1272));
 	}
 
 	internal static void ClearUndoStack(CaUndoRedo* _this)
