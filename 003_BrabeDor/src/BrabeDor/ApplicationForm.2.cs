@@ -388,7 +388,7 @@ namespace BrabeDor
 
             // Images are loaded from a file-based resource set on a relative path. This must be
             // created before any Add*Button call, because those calls read images from it.
-            m_RibbonResources = System.Resources.ResourceManager.CreateFileBasedResourceManager("BrabeDor.Custom.RibbonBar", "Data Root\\System\\Resource Files", null);
+            m_RibbonResources = System.Resources.ResourceManager.CreateFileBasedResourceManager("BrabeDor.Custom.RibbonBar", System.IO.Path.Combine("Data Root", "System", "Resource Files"), null);
 
 
 
