@@ -1,0 +1,392 @@
+// The Builder's own functions that its forms call and nothing defines: the program's preferences
+// block, undo/redo stack and recent-file list, the library lists of lights and furnishings and
+// their renaming, the viewing window, movie frames, the maths constants, error reporting, and the
+// licence and edition functions. The licence check stays in force: the edition level is the demo
+// level unless the licence library reports a valid licence.
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using BrabeDor;
+using libcore;
+using LogicNP.CryptoLicensing;
+
+internal unsafe partial class Module1
+{
+    internal const float M_PI = (float)Math.PI;
+    internal const float M_2PI = (float)(2.0 * Math.PI);
+
+    /// <summary>The edition level without a valid licence: no add-new, drops, upload fields or customisation.</summary>
+    internal const int DemoEditionLevel = 0;
+    /// <summary>The highest edition level the code tests for (viewer customisation).</summary>
+    internal const int FullEditionLevel = 3;
+
+    /// <summary>Entries kept in the recent-file list; the oldest falls off the end.</summary>
+    internal const int LRUListSize = 10;
+
+    /// <summary>The install root's library folders; each entry (a folder or a file) is one item, named as on disk.</summary>
+    internal static readonly string LocationsFolder = Path.Combine("Data Root", "Locations");
+    internal static readonly string FurnitureFolder = Path.Combine("Data Root", "Furniture");
+    internal static readonly string LightsFolder = Path.Combine("Data Root", "Lights");
+    internal static readonly string LRUListFile = Path.Combine("Data Root", "System", "Recent Files.txt");
+
+    private static CaGalleryPreferences* galleryPreferences;
+    private static CaUndoRedo* undoRedo;
+    /// <summary>Set by nnw once the licence check has failed: the demo restrictions then stay for the session.</summary>
+    private static bool licenceNobbled;
+    /// <summary>The location gdu last opened.</summary>
+    internal static string currentLocationName;
+
+    /// <summary>
+    /// The program's one preferences block, made on first use in the engine's low arena and filled
+    /// with the values a first start shows: the designers' movie settings, FTP on port 21, the
+    /// start-up dialog on, the first style, and the user's pictures folder as the artwork folder.
+    /// </summary>
+    internal static CaGalleryPreferences* TheGalleryPreferences()
+    {
+        if (galleryPreferences == null) {
+            CaGalleryPreferences* prefs = (CaGalleryPreferences*)core_malloc((uint)sizeof(CaGalleryPreferences), 1);
+            prefs->MovieWidth = 400;
+            prefs->MovieHeight = 300;
+            prefs->MovieFPS = 30;
+            prefs->MovieKeyFrames = 1;
+            prefs->MovieDataRate = 2000 * 1024;
+            prefs->WebGLPort = 21;
+            *(int*)((byte*)prefs + 31120) = 21;
+            SetPreferenceFlag(prefs, true);
+            string pictures = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+            SetNameText(GetArtworkFolder(prefs), pictures.Length > 0 ? pictures : Directory.GetCurrentDirectory());
+            galleryPreferences = prefs;
+        }
+        return galleryPreferences;
+    }
+
+    /// <summary>The artwork folder: the name after the thumbnail settings (at 29892).</summary>
+    internal static BitmapName* GetArtworkFolder(CaGalleryPreferences* prefs)
+    {
+        return (BitmapName*)((byte*)prefs + 29892);
+    }
+
+    /// <summary>Writes text into a 512-character name, cut to fit, always terminated.</summary>
+    internal static void SetNameText(BitmapName* name, string text)
+    {
+        char* chars = (char*)name;
+        int length = Math.Min(text.Length, 511);
+        for (int i = 0; i < length; i++) {
+            chars[i] = text[i];
+        }
+        chars[length] = '\0';
+    }
+
+    /// <summary>
+    /// The program's undo/redo stack: an empty action vector, current, saved and group-start
+    /// indices of -1 (nothing done, nothing to save), no group open.
+    /// </summary>
+    internal static CaUndoRedo* GetUndoRedo()
+    {
+        if (undoRedo == null) {
+            CaUndoRedo* stack = (CaUndoRedo*)core_malloc(40, 1);
+            *(int*)((byte*)stack + 24) = -1;
+            *(int*)((byte*)stack + 28) = -1;
+            *(int*)((byte*)stack + 32) = -1;
+            undoRedo = stack;
+        }
+        return undoRedo;
+    }
+
+    /// <summary>
+    /// Asks before unsaved changes are dropped: true when there are none or the user goes on,
+    /// false when the user cancels. Both callers pass false for the two flags, which change nothing here.
+    /// </summary>
+    internal static bool QuerySaveChanges(CaUndoRedo* undo, bool first, bool second)
+    {
+        if (!IsUndoStackDirty(undo)) {
+            return true;
+        }
+        return MessageBox.Show(ApplicationForm.Get(), GetLocalizedText("MSG-001"), GetLocalizedText("IAB-082"),
+            MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+    }
+
+    /// <summary>
+    /// The recent-file list: a vector of 1024-byte names (begin, end and capacity in 32-bit slots
+    /// at 12, 16 and 20) with room for LRUListSize names, read from the recent-file file.
+    /// </summary>
+    internal static CaGalleryLRUList* LoadLRUList()
+    {
+        CaGalleryLRUList* list = (CaGalleryLRUList*)core_malloc(24, 1);
+        int names = core_malloc(LRUListSize * 1024, 1);
+        *(int*)((byte*)list + 12) = names;
+        *(int*)((byte*)list + 16) = names;
+        *(int*)((byte*)list + 20) = names + LRUListSize * 1024;
+        if (File.Exists(LRUListFile)) {
+            string[] lines = File.ReadAllLines(LRUListFile);
+            for (int i = Math.Min(lines.Length, LRUListSize) - 1; i >= 0; i--) {
+                if (lines[i].Length > 0) {
+                    AddLRUName(list, lines[i]);
+                }
+            }
+        }
+        return list;
+    }
+
+    /// <summary>Puts the file first in the list; an entry for the same file (any case) moves up.</summary>
+    internal static void AddFileToLRUList(CaGalleryLRUList* list, BitmapName* fileName)
+    {
+        AddLRUName(list, new string((char*)fileName));
+    }
+
+    private static void AddLRUName(CaGalleryLRUList* list, string name)
+    {
+        byte* begin = (byte*)*(int*)((byte*)list + 12);
+        int count = (*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) >> 10;
+        int found = count;
+        for (int i = 0; i < count; i++) {
+            if (string.Compare(new string((char*)(begin + i * 1024)), name, StringComparison.OrdinalIgnoreCase) == 0) {
+                found = i;
+            }
+        }
+        int last = Math.Min(found, LRUListSize - 1);
+        Buffer.MemoryCopy(begin, begin + 1024, (LRUListSize - 1) * 1024, last * 1024);
+        SetNameText((BitmapName*)begin, name);
+        if (found == count && count < LRUListSize) {
+            *(int*)((byte*)list + 16) += 1024;
+        }
+    }
+
+    /// <summary>Writes the list to the recent-file file, newest first, one file a line.</summary>
+    internal static void SaveLRUList(CaGalleryLRUList* list)
+    {
+        byte* begin = (byte*)*(int*)((byte*)list + 12);
+        int count = (*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) >> 10;
+        string[] lines = new string[count];
+        for (int i = 0; i < count; i++) {
+            lines[i] = new string((char*)(begin + i * 1024));
+        }
+        Directory.CreateDirectory(Path.GetDirectoryName(LRUListFile));
+        File.WriteAllLines(LRUListFile, lines);
+    }
+
+    /// <summary>Fills a navigation list with a library folder's entries, tagged with their kind.</summary>
+    private static void FillLibraryList(ListView list, string folder, string tag, int selected)
+    {
+        list.BeginUpdate();
+        list.Items.Clear();
+        if (Directory.Exists(folder)) {
+            string[] entries = Directory.GetFileSystemEntries(folder);
+            Array.Sort(entries, StringComparer.OrdinalIgnoreCase);
+            foreach (string entry in entries) {
+                string name = Path.GetFileName(entry);
+                ListViewItem item = list.Items.Add(name, name, 0);
+                item.Tag = tag;
+            }
+        }
+        if (selected >= 0 && selected < list.Items.Count) {
+            list.Items[selected].Selected = true;
+        }
+        list.EndUpdate();
+    }
+
+    /// <summary>Lists the light library; selected is the index of the item to select, -1 for none.</summary>
+    internal static void FillLightsList(ListView list, int selected, ImageList images, ImageList smallImages)
+    {
+        list.LargeImageList = images;
+        list.SmallImageList = smallImages;
+        FillLibraryList(list, LightsFolder, "Light", selected);
+    }
+
+    internal static void FillFurnishingsList(ListView list, ImageList images, ImageList smallImages)
+    {
+        list.LargeImageList = images;
+        list.SmallImageList = smallImages;
+        FillLibraryList(list, FurnitureFolder, "Furniture", -1);
+    }
+
+    /// <summary>
+    /// Renames a library entry on disk; gives the new name, or null when the name is empty or not a
+    /// valid file name, the entry is missing or the new name is taken.
+    /// </summary>
+    private static string RenameLibraryEntry(string folder, string oldName, string newName)
+    {
+        newName = newName.Trim();
+        if (newName.Length == 0 || newName.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0) {
+            return null;
+        }
+        string from = Path.Combine(folder, oldName);
+        string to = Path.Combine(folder, newName);
+        try {
+            if (Directory.Exists(from)) {
+                Directory.Move(from, to);
+            } else {
+                File.Move(from, to);
+            }
+        } catch (IOException) {
+            return null;
+        }
+        if (currentLocationName == oldName && folder == LocationsFolder) {
+            currentLocationName = newName;
+        }
+        return newName;
+    }
+
+    internal static string RenameLocation(string oldName, string newName)
+    {
+        return RenameLibraryEntry(LocationsFolder, oldName, newName);
+    }
+
+    /// <summary>Renames a furnishing.</summary>
+    internal static string icq(string oldName, string newName)
+    {
+        return RenameLibraryEntry(FurnitureFolder, oldName, newName);
+    }
+
+    internal static string RenameLight(string oldName, string newName)
+    {
+        return RenameLibraryEntry(LightsFolder, oldName, newName);
+    }
+
+    /// <summary>Relights the open location: its light maps are rebuilt under a progress dialog.</summary>
+    internal static void SetLocationLighting(string name)
+    {
+        if (name == currentLocationName) {
+            ReloadLightMaps();
+        }
+    }
+
+    /// <summary>
+    /// The work of the new-location dialog (ApplicationForm.OpenNewLocation): the location the form
+    /// holds becomes the open one, if it is in the library.
+    /// </summary>
+    internal static bool gdu(ProcessForm processForm)
+    {
+        string name = ApplicationForm.Get().NewLocationName();
+        if (name == null || !(Directory.Exists(Path.Combine(LocationsFolder, name)) || File.Exists(Path.Combine(LocationsFolder, name)))) {
+            return false;
+        }
+        currentLocationName = name;
+        return true;
+    }
+
+    /// <summary>
+    /// The work of the IAB-56 and IAB-58 progress dialogs (ShowIabProcessDialog,
+    /// ShowSecondProcessDialog): nothing in the code says what they ran, so they report not done.
+    /// </summary>
+    internal static bool gxy(ProcessForm processForm)
+    {
+        return false;
+    }
+
+    internal static bool gyb(ProcessForm processForm)
+    {
+        return false;
+    }
+
+    /// <summary>Has the viewing window drawn again.</summary>
+    internal static void RefreshViewingWindow()
+    {
+        ApplicationForm form = ApplicationForm.Get();
+        if (form != null) {
+            form.ViewWindow().Invalidate();
+        }
+    }
+
+    /// <summary>
+    /// Paints the viewing window: the renderer stand-in draws no scene, so the window shows a plain
+    /// black frame.
+    /// </summary>
+    internal static void nwh()
+    {
+        ApplicationForm form = ApplicationForm.Get();
+        if (form != null) {
+            using (Graphics graphics = form.ViewWindow().CreateGraphics()) {
+                graphics.Clear(Color.Black);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Converts a bitmap in place to the movie frame layout: bitsPerPixel bits a pixel, each
+    /// channel of the source (0xAARRGGBB words, or 0xRRGGBB in 24 bits) placed under its mask.
+    /// </summary>
+    internal static void SetUpGeBitmapForMovieMaking(libimage.GeBitmap* bitmap, libimage.GeBitmap.GeConversionQuality quality, libimage.GeBitmap.GePixelFormat format, int bitsPerPixel, uint redMask, uint greenMask, uint blueMask, uint alphaMask)
+    {
+        int from = GetBytesPerPixel(bitmap), to = bitsPerPixel >> 3;
+        byte* pixels = GetBitmapData(bitmap);
+        int count = GetBitmapWidth(bitmap) * GetBitmapHeight(bitmap);
+        for (int i = 0; i < count; i++) {
+            byte* source = pixels + i * from;
+            uint argb = source[0] | (uint)source[1] << 8 | (uint)source[2] << 16 | (from > 3 ? (uint)source[3] << 24 : 0xFF000000u);
+            uint packed = PlaceUnderMask(argb >> 16 & 0xFF, redMask) | PlaceUnderMask(argb >> 8 & 0xFF, greenMask) |
+                PlaceUnderMask(argb & 0xFF, blueMask) | PlaceUnderMask(argb >> 24, alphaMask);
+            byte* target = pixels + i * to;
+            for (int b = 0; b < to; b++) {
+                target[b] = (byte)(packed >> (8 * b));
+            }
+        }
+        *(int*)((byte*)bitmap + 68) = bitsPerPixel;
+    }
+
+    private static uint PlaceUnderMask(uint channel, uint mask)
+    {
+        if (mask == 0) {
+            return 0;
+        }
+        int shift = 0;
+        while ((mask >> shift & 1) == 0) {
+            shift++;
+        }
+        return channel << shift & mask;
+    }
+
+    /// <summary>Nearest whole number, halves away from zero.</summary>
+    internal static int Round(float value)
+    {
+        return (int)Math.Round(value, MidpointRounding.AwayFromZero);
+    }
+
+    /// <summary>Tells the user of an error that stopped the named part of the program.</summary>
+    internal static void FatalError(string where, Exception ex)
+    {
+        MessageBox.Show(ex.Message, where, MessageBoxButtons.OK, MessageBoxIcon.Error);
+    }
+
+    /// <summary>
+    /// True for a valid licence with no limit on its usage days. CreateLicense calls it before the
+    /// licence service is set; GetRemainingUsageDays and GetLicensedDaysIfActive test it.
+    /// </summary>
+    internal static bool nnv(CryptoLicense license)
+    {
+        return license.Status == LicenseStatus.Valid && license.RemainingUsageDays < 0;
+    }
+
+    /// <summary>Authorises, and when the licence is not valid nobbles the program to its demo level for the session.</summary>
+    internal static void nnw(bool licenceValid)
+    {
+        if (!licenceValid) {
+            licenceNobbled = true;
+        }
+    }
+
+    /// <summary>Takes the licence state found at start-up (ApplicationForm.Form_Load).</summary>
+    internal static void UpdateLicenceState(bool licenceValid)
+    {
+        nnw(licenceValid);
+    }
+
+    /// <summary>
+    /// The edition level (also called nnx, GetEdition and GetLicenceLevel): the demo level unless the
+    /// licence is valid and has not been nobbled; then the level its user data names after '#'.
+    /// </summary>
+    internal static int GetEditionLevel()
+    {
+        if (licenceNobbled || !IsLicenseValid()) {
+            return DemoEditionLevel;
+        }
+        string userData = CreateLicense().UserData;
+        int separator = userData.IndexOf('#');
+        int level;
+        if (separator < 0 || !int.TryParse(userData.Substring(separator + 1), out level)) {
+            return DemoEditionLevel;
+        }
+        return Math.Max(DemoEditionLevel, Math.Min(FullEditionLevel, level));
+    }
+}
