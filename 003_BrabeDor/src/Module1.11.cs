@@ -376,7 +376,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static GeSpotLightProperties* InitSpotLightProperties(GeSpotLightProperties* target, GeEntityProperties* properties) {
-        gaw((GeEntityProperties*)target, properties);
+        CopyEntityProperties((GeEntityProperties*)target, properties);
         ClearColourHdr((ColorHdr*)((int)target + 0x34));
         ClearColourHdr((ColorHdr*)((int)target + 0x44));
         ClearColourHdr((ColorHdr*)((int)target + 0x54));
@@ -411,7 +411,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static GePointLightProperties* InitPointLightProperties(GePointLightProperties* target, GeEntityProperties* properties) {
-        gaw((GeEntityProperties*)target, properties);
+        CopyEntityProperties((GeEntityProperties*)target, properties);
         ClearColourHdr((ColorHdr*)((int)target + 0x34));
         ClearColourHdr((ColorHdr*)((int)target + 0x44));
         ClearColourHdr((ColorHdr*)((int)target + 0x54));
@@ -544,7 +544,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void UpdateArtworkMatrix(CaGalleryArtwork* artwork) {
-        nhg((BrabeDor.CaParentObject*)((int)gnp(artwork) + 0x3144), GetRendererOfEntity((GeEntity*)artwork));
+        AttachParentObject((BrabeDor.CaParentObject*)((int)gnp(artwork) + 0x3144), GetRendererOfEntity((GeEntity*)artwork));
         mgf(GetRendererNode(GetRendererOfEntity((GeEntity*)artwork)), (libmaths.GeMatrix44*)((int)gnp(artwork) + 0x3160), true);
     }
 
@@ -631,7 +631,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void WriteJsonString(BrabeDor.JSONWriter* writer, char* pString, bool includeQuotes) {
-        jyf(writer, oaj(pString, true), includeQuotes);
+        jyf(writer, WideToAnsi(pString, true), includeQuotes);
     }
 
     internal static int GetSplitMipLevel(GeSplitMipBitmapTexture* texture, int index) {

@@ -567,7 +567,7 @@ unsafe partial class Module1
             {
                 // Flag 3 is handed to the node's release routine. Going by DisposeJsonTexture, bit
                 // 0 appears to request freeing the memory itself.
-                hwc(node, 3u);
+                DeleteOctreeNode(node, 3u);
             }
             *(int*)((byte*)octree + 48) = 0;
         }

@@ -443,7 +443,7 @@ internal partial class Module1
 
 	internal static unsafe libcore.GeString* AssignCoreString(libcore.GeString* Os, libcore.GeString* v0)
 	{
-		nyx((StdTypes.StdStringBase*)Os, (StdTypes.StdStringBase*)v0);
+		AssignStdString((StdTypes.StdStringBase*)Os, (StdTypes.StdStringBase*)v0);
 		return Os;
 	}
 

@@ -236,7 +236,7 @@ internal partial class Module1 {
     /// scale acts on the attached renderer.
     /// </summary>
     internal static unsafe void AttachFurnitureToParent(CaGalleryFurniture* self) {
-        AttachToParent((CaParentObject*)((nint)(GetFurnitureProperties(self)) + 1192),
+        AttachParentObject((CaParentObject*)((nint)(GetFurnitureProperties(self)) + 1192),
                        GetRendererOfEntity((GeEntity*)(self)));
         ApplyFurnitureScale(self,
                             *(float*)((nint)(GetFurnitureProperties(self)) + 1188));
