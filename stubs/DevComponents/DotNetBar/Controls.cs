@@ -210,6 +210,14 @@ namespace DevComponents.DotNetBar
         public RibbonTabItem SelectedRibbonTabItem { get; set; }
 
         public void RecalcLayout() { PerformLayout(); }
+
+        /// <summary>Keeps the strip docked before the panels, so a filling panel sits below it.</summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control != m_QuickToolbar)
+                m_QuickToolbar.SendToBack();
+        }
     }
 
     public class ExpandedChangeEventArgs : EventArgs

@@ -237,7 +237,9 @@ namespace DevComponents.DotNetBar
         protected override Control CreateHost()
         {
             var box = new CheckBox { AutoSize = true };
-            box.CheckStateChanged += (s, e) => CheckState = box.CheckState;
+            EventHandler changed = (s, e) => CheckState = box.CheckState;
+            box.CheckedChanged += changed;      // Mono raises only this one when Checked is set
+            box.CheckStateChanged += changed;
             return box;
         }
 
