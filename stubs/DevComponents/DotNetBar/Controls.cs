@@ -211,6 +211,17 @@ namespace DevComponents.DotNetBar
 
         public void RecalcLayout() { PerformLayout(); }
 
+        /// <summary>The button for a shortcut, looked for in the quick access items and the panels' bars.</summary>
+        internal ButtonItem FindShortcut(eShortcut key)
+        {
+            ButtonItem found = BaseItem.FindShortcut(QuickToolbarItems, key);
+            foreach (Control panel in Controls)
+                foreach (Control bar in panel.Controls)
+                    if (found == null && bar is RibbonBar ribbonBar)
+                        found = BaseItem.FindShortcut(ribbonBar.Items, key);
+            return found;
+        }
+
         /// <summary>Keeps the strip docked before the panels, so a filling panel sits below it.</summary>
         protected override void OnControlAdded(ControlEventArgs e)
         {

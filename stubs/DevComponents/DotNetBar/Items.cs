@@ -33,6 +33,8 @@ namespace DevComponents.DotNetBar
     public class ShortcutsCollection : CollectionBase
     {
         public int Add(eShortcut shortcut) => List.Add(shortcut);
+
+        internal bool Contains(eShortcut shortcut) => List.Contains(shortcut);
     }
 
     public interface ICommandSource
@@ -116,6 +118,20 @@ namespace DevComponents.DotNetBar
         protected virtual void SyncHost(Control host) { host.Text = m_Text; }
 
         protected virtual void SubItemsChanged() { }
+
+        /// <summary>The first enabled button among the items and their sub-items with the shortcut.</summary>
+        internal static ButtonItem FindShortcut(IList items, eShortcut key)
+        {
+            foreach (BaseItem item in items)
+            {
+                if (item.Enabled && item is ButtonItem button && button.Shortcuts.Contains(key))
+                    return button;
+                ButtonItem found = FindShortcut(item.SubItems, key);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
 
         /// <summary>Puts the controls of the items into a parent, in order.</summary>
         internal static void ShowItems(Control parent, IList items)
