@@ -1,0 +1,24 @@
+using System;
+using System.Windows.Forms;
+
+namespace BrabeDor
+{
+    public partial class ArtworkDetailsForm
+    {
+        public ArtworkDetailsForm()
+        {
+            InitializeComponent();
+            DevComponents.DotNetBar.RibbonPredefinedColorSchemes.ApplyOffice2007ColorTable(this);
+            m_OKButton.Text = Module1.GetLocalizedText("IAB-7");
+            m_CancelButton.Text = Module1.GetLocalizedText("IAB-8");
+            m_ToolTip.SetToolTip(m_OKButton, Module1.GetLocalizedText("IAB-10"));
+            m_ToolTip.SetToolTip(m_CancelButton, Module1.GetLocalizedText("IAB-11"));
+        }
+
+        private void m_OKButton_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+    }
+}
