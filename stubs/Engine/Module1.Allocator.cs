@@ -221,4 +221,9 @@ internal unsafe partial class Module1
     internal static void FreeTextureBlock(StdTypes.vw* allocator, BrabeDor.JSONTexture** _Ptr, uint count) => ArenaFree(_Ptr);
     internal static void DeallocateSphereBuffer(StdTypes.IntAllocator* allocator, GeCollisionSphere** _Ptr, uint count) => ArenaFree(_Ptr);
     internal static void FreeBuffer(int pointer) => ArenaFree((void*)pointer);
+
+    /// <summary>operator new[] and delete[], called by their three-letter names.</summary>
+    internal static void* nyu(uint size) => ArenaAllocate(size);
+
+    internal static void nxa(int pointer) => ArenaFree((void*)pointer);
 }

@@ -147,6 +147,8 @@ internal unsafe partial class Module1
     internal static void DestroySpherePointers(cGalleryCollision.GeCollisionSphere** first, cGalleryCollision.GeCollisionSphere** last, StdTypes.IntAllocator* allocator) { }
     internal static void DestroyTriangleRefs(cGalleryCollision.cCollisionTriangle** first, cGalleryCollision.cCollisionTriangle** last, StdTypes.TriangleRefAllocator* allocator) { }
     internal static void DestroyVector3(libmaths.GeVector3* vector) { }
+    internal static void DestroyBlock(StdTypes.StreamDescriptor* allocator, libcore.BitmapName* block) { }
+    internal static void DeallocateRangeVo(StdTypes.vo* list, BrabeDor.JSONTexture** first, BrabeDor.JSONTexture** last) { }
 
     // uninitialized_fill_n and fill_n
     internal static void IntUninitializedFillN(int* first, uint count, int* value, StdTypes.StreamHandle* allocator) => FillSlots(first, count, value);
@@ -391,4 +393,241 @@ internal unsafe partial class Module1
         }
         return GetStdStringData(text) + index;
     }
+
+    // ---- the same internals under the three-letter names the code calls them by ----
+
+    /// <summary>A vector's constructor: a new auxiliary object owned by it, no storage.</summary>
+    private static void ConstructVector(void* vector)
+    {
+        int aux = (int)AllocateElements(1, 4);
+        *(int*)aux = (int)vector;
+        *(int*)vector = aux;
+        *(int*)((byte*)vector + 12) = 0;
+        *(int*)((byte*)vector + 16) = 0;
+        *(int*)((byte*)vector + 20) = 0;
+    }
+
+    /// <summary>A vector's destructor for plain elements: frees its storage and auxiliary object.</summary>
+    private static void DestroyVector(void* vector)
+    {
+        delete((void*)*(int*)((byte*)vector + 12));
+        *(int*)((byte*)vector + 12) = 0;
+        *(int*)((byte*)vector + 16) = 0;
+        *(int*)((byte*)vector + 20) = 0;
+        ReleaseAux(vector);
+    }
+
+    internal static void isc(StdTypes.ek* vector) => ConstructVector(vector);
+    internal static void isd(StdTypes.ek* vector) => DestroyVector(vector);
+
+    /// <summary>clear() of a vector of plain elements.</summary>
+    internal static void hwa(StdTypes.ef* vector) => *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
+    internal static void ged(StdTypes.BlockVector* vector) => *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
+
+    internal static void kiw(StdTypes.EntityVectorStorage* self) => ReleaseAux(self);
+    internal static void knh(StdTypes.nq* self) => ReleaseAux(self);
+    internal static void lkq(StdTypes.ns* self) => ReleaseAux(self);
+    internal static void lqj(StdTypes.wv* self) => ReleaseAux(self);
+    internal static void lqs(StdTypes.wx* self) => ReleaseAux(self);
+    internal static void lsj(StdTypes.xp* self) => ReleaseAux(self);
+    internal static void lsu(StdTypes.xr* self) => ReleaseAux(self);
+    internal static void lri(StdTypes.xf* self) => ReleaseAux(self);
+    internal static void lry(StdTypes.xn* self) => ReleaseAux(self);
+    internal static void mod(StdTypes.zq* self) => ReleaseAux(self);
+    internal static void moo(StdTypes.zs* self) => ReleaseAux(self);
+    internal static void mpa(StdTypes.zu* self) => ReleaseAux(self);
+    internal static void niq(StdTypes.abz* self) => ReleaseAux(self);
+    internal static void npk(StdTypes.aey* self) => ReleaseAux(self);
+    internal static void ihw(StdTypes.np* self) => ReleaseAux(self);
+    internal static void iio(StdTypes.nm* self) => ReleaseAux(self);
+    internal static void iji(StdTypes.ni* self) => ReleaseAux(self);
+    internal static void ikc(StdTypes.nl* self) => ReleaseAux(self);
+    internal static void ike(StdTypes.nk* self) => ReleaseAux(self);
+    internal static void ikg(StdTypes.nj* self) => ReleaseAux(self);
+    internal static void ivh(StdTypes.gu* self) => ReleaseAux(self);
+    internal static void ivu(StdTypes.gv* self) => ReleaseAux(self);
+    internal static void iwe(StdTypes.gw* self) => ReleaseAux(self);
+    internal static void iwo(StdTypes.gx* self) => ReleaseAux(self);
+    internal static void iwy(StdTypes.gy* self) => ReleaseAux(self);
+    internal static void ixi(StdTypes.gz* self) => ReleaseAux(self);
+    internal static void ixs(StdTypes.ha* self) => ReleaseAux(self);
+    internal static void iyn(StdTypes.rs* self) => ReleaseAux(self);
+    internal static void ReleaseActionStorageBase(ActionStorageBase* self) => ReleaseAux(self);
+    internal static void DisposeIntersectionStorage(StdTypes.IntersectionVectorStorage* self) => ReleaseAux(self);
+    internal static void DisposeSphereStorage(StdTypes.SphereVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyMeshMaterialList(StdTypes.MeshMaterialListBase* self) => ReleaseAux(self);
+    internal static void DestroyMeshTextureList(StdTypes.MeshTextureListBase* self) => ReleaseAux(self);
+
+    internal static void jzj() => LengthError();
+    internal static void kjg() => LengthError();
+    internal static void knl() => LengthError();
+    internal static void gou() => LengthError();
+    internal static void ltn() => LengthError();
+    internal static void mpm() => LengthError();
+    internal static void mpu() => LengthError();
+    internal static void mqc() => LengthError();
+    internal static void nio() => LengthError();
+    internal static void npq() => LengthError();
+    internal static void ihr() => LengthError();
+    internal static void iij() => LengthError();
+    internal static void ijd() => LengthError();
+    internal static void ijx() => LengthError();
+
+    internal static uint got(StdTypes.jo* vector) => uint.MaxValue / 4;
+    internal static uint GetSphereCapacity(StdTypes.IntVectorBase* vector) => uint.MaxValue / 4;
+    internal static uint mqu(StdTypes.NativeRefForwarderOne* allocator) => uint.MaxValue / 4;
+    internal static uint mqv(StdTypes.NativeRefForwarderTwo* allocator) => uint.MaxValue / 4;
+    internal static uint mpz(StdTypes.zd* vector) => uint.MaxValue / 20;
+
+    internal static GeApplicationEntity** kko(uint count, int hint) => (GeApplicationEntity**)AllocateElements(count, 4);
+    internal static BrabeDor.CaTextureSwap** knm(uint count, int hint) => (BrabeDor.CaTextureSwap**)AllocateElements(count, 4);
+    internal static void* gox(StdTypes.NativeOperandJ* allocator, uint count) => AllocateElements(count, 4);
+    internal static int mpx(StdTypes.NativeRefForwarderTwo* allocator, uint count) => (int)AllocateElements(count, 4);
+    internal static sShadowMapTriangle** msc(uint count, int hint) => (sShadowMapTriangle**)AllocateElements(count, 4);
+    internal static GeScene** nnb(uint count, GeScene** hint) => (GeScene**)AllocateElements(count, 4);
+    internal static cGalleria.GeSelectedObject* kqc(uint count, int hint) => (cGalleria.GeSelectedObject*)AllocateElements(count, 12);
+    internal static int mqf(StdTypes.NativeRefForwarderThree* allocator, uint count) => (int)AllocateElements(count, 20);
+    internal static GeRenderEffect.GeParameter* jzm(uint count, int hint) => (GeRenderEffect.GeParameter*)AllocateElements(count, 40);
+    internal static GeNodeAnimation* ijy(uint count, int hint) => (GeNodeAnimation*)AllocateElements(count, 56);
+    internal static libdcc.GeCamera* ije(uint count, int hint) => (libdcc.GeCamera*)AllocateElements(count, 68);
+    internal static libdcc.GeLight* iik(uint count, int hint) => (libdcc.GeLight*)AllocateElements(count, 180);
+    internal static Thumbnails.CaThumbnail* nqm(uint count, Thumbnails.CaThumbnail* hint) => (Thumbnails.CaThumbnail*)AllocateElements(count, 1056);
+    internal static CaFileRedirection* njm(uint count, CaFileRedirection* hint) => (CaFileRedirection*)AllocateElements(count, 2048);
+
+    internal static void gpr(StdTypes.NativeOperandJ* allocator, int pointer, uint count) => delete((void*)pointer);
+    internal static void mpw(StdTypes.NativeRefForwarderTwo* allocator, int pointer, uint count) => delete((void*)pointer);
+    internal static void mqe(StdTypes.NativeRefForwarderThree* allocator, int pointer, uint count) => delete((void*)pointer);
+    internal static void LayoutVectorFreeBuffer(StdTypes.NativeRecordHandle* allocator, CaLayoutDescriptor* buffer, uint count) => delete(buffer);
+
+    internal static void kkf(GeApplicationEntity** first, GeApplicationEntity** last, StdTypes.EntityAllocator* allocator) { }
+    internal static void gpq(StdTypes.jo* vector, int first, int last) { }
+    internal static void mps(StdTypes.zc* vector, int first, int last) { }
+    internal static void mqa(StdTypes.zd* vector, int first, int last) { }
+    internal static void mrx(sShadowMapTriangle** first, sShadowMapTriangle** last, StdTypes.NativeRefForwarderOne* allocator) { }
+    internal static void ihy(libdcc.GeMesh** first, libdcc.GeMesh** last, StdTypes.ContainerTypeMs* allocator) => DestroyMeshRange(first, last, allocator, default(StdTypes._Scalar_ptr_iterator_tag));
+    internal static void iis(libdcc.GeLight* first, libdcc.GeLight* last, StdTypes.ContainerTypeMg* allocator) => DestroyLightRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void ijm(libdcc.GeCamera* first, libdcc.GeCamera* last, StdTypes.ContainerTypeLq* allocator) => DestroyCameraRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void ikk(GeAnimationKey* first, GeAnimationKey* last, StdTypes.ContainerTypeLu* allocator) => DestroyAnimationKeyRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void iku(GeNodeAnimationKeys* first, GeNodeAnimationKeys* last, StdTypes.ContainerTypeLy* allocator) => DestroyNodeAnimationKeysRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void ile(GeNodeAnimation* first, GeNodeAnimation* last, StdTypes.ContainerTypeMc* allocator) => DestroyNodeAnimationRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+
+    internal static void kke(BrabeDor.CaTextureSwap** first, uint count, BrabeDor.CaTextureSwap** value, StdTypes.Allocator* allocator) => FillSlots(first, count, value);
+    internal static void klv(BrabeDor.CaTextureSwap** first, uint count, BrabeDor.CaTextureSwap** value) => FillSlots(first, count, value);
+    internal static void kkg(GeApplicationEntity** first, uint count, GeApplicationEntity** value, StdTypes.EntityAllocator* allocator) => FillSlots(first, count, value);
+    internal static void klw(GeApplicationEntity** first, uint count, GeApplicationEntity** value) => FillSlots(first, count, value);
+    internal static void lyy(BrabeDor.JSONTexture** first, uint count, BrabeDor.JSONTexture** value, StdTypes.vw* allocator) => FillSlots(first, count, value);
+    internal static void mro(uint* first, uint count, uint* value, StdTypes.NativeOperandI* allocator) => FillSlots(first, count, value);
+    internal static void mrp(sShadowMapTriangle** first, uint count, sShadowMapTriangle** value, StdTypes.NativeRefForwarderOne* allocator) => FillSlots(first, count, value);
+    internal static void mrr(StdTypes.za** first, uint count, StdTypes.za** value, StdTypes.NativeRefForwarderTwo* allocator) => FillSlots(first, count, value);
+    internal static void nmw(GeScene** first, uint count, GeScene** value, StdTypes.ia* allocator) => FillSlots(first, count, value);
+    internal static void nnk(GeScene** first, uint count, GeScene** value) => FillSlots(first, count, value);
+    internal static void kpy(cGalleria.GeSelectedObject* first, uint count, cGalleria.GeSelectedObject* value, StdTypes.SelectionAllocator* allocator) => FillElements(first, count, value, 12);
+    internal static void kqr(cGalleria.GeSelectedObject* dest, cGalleria.GeSelectedObject* source) => Buffer.MemoryCopy(source, dest, 12, 12);
+    internal static void mrt(GeRenderer* first, uint count, GeRenderer* value, StdTypes.NativeRefForwarderThree* allocator) => FillElements(first, count, value, 20);
+    internal static void nqg(Thumbnails.CaThumbnail* first, uint count, Thumbnails.CaThumbnail* value, StdTypes.NativeRefForwarderFive* allocator) => FillElements(first, count, value, 1056);
+    internal static void njl(CaFileRedirection* first, uint count, CaFileRedirection* value, StdTypes.NativeRefForwarderFour* allocator) => FillElements(first, count, value, 2048);
+
+    internal static BrabeDor.CaTextureSwap** klg(BrabeDor.CaTextureSwap** first, BrabeDor.CaTextureSwap** last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements(first, last, dest);
+    internal static BrabeDor.CaTextureSwap** kmk(BrabeDor.CaTextureSwap** first, BrabeDor.CaTextureSwap** last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements(first, last, dest);
+    internal static BrabeDor.CaTextureSwap** kmf(StdTypes.TextureRange first, StdTypes.TextureRange last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
+    internal static GeApplicationEntity** klk(GeApplicationEntity** first, GeApplicationEntity** last, GeApplicationEntity** dest, StdTypes.EntityAllocator* allocator) => (GeApplicationEntity**)CopyElements(first, last, dest);
+    internal static GeApplicationEntity** kml(GeApplicationEntity** first, GeApplicationEntity** last, GeApplicationEntity** dest, StdTypes.EntityAllocator* allocator) => (GeApplicationEntity**)CopyElements(first, last, dest);
+    internal static cGalleria.GeSelectedObject* kqi(cGalleria.GeSelectedObject* first, cGalleria.GeSelectedObject* last, cGalleria.GeSelectedObject* dest, StdTypes.SelectionAllocator* allocator) => (cGalleria.GeSelectedObject*)CopyElements(first, last, dest);
+    internal static cGalleria.GeSelectedObject* kqt(cGalleria.GeSelectedObject* first, cGalleria.GeSelectedObject* last, cGalleria.GeSelectedObject* dest, StdTypes.SelectionAllocator* allocator) => (cGalleria.GeSelectedObject*)CopyElements(first, last, dest);
+    internal static GeReplaceTexture* kvr(GeReplaceTexture* first, GeReplaceTexture* last, GeReplaceTexture* dest) => (GeReplaceTexture*)CopyElements(first, last, dest);
+    internal static GeReplaceTexture* kvs(StdTypes.ReplaceTextureList* list, GeReplaceTexture* first, GeReplaceTexture* last, GeReplaceTexture* dest) => (GeReplaceTexture*)CopyElements(first, last, dest);
+    internal static CaFileRedirection* njr(StdTypes.abr first, StdTypes.abr last, CaFileRedirection* dest, StdTypes.NativeRefForwarderFour* allocator) => (CaFileRedirection*)CopyElements((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
+    internal static CaFileRedirection* njx(CaFileRedirection* first, CaFileRedirection* last, CaFileRedirection* dest, StdTypes.NativeRefForwarderFour* allocator) => (CaFileRedirection*)CopyElements(first, last, dest);
+    internal static CaFileRedirection* nkk(CaFileRedirection* first, CaFileRedirection* last, CaFileRedirection* dest, StdTypes.NativeRefForwarderFour* allocator) => (CaFileRedirection*)CopyElements(first, last, dest);
+    internal static GeScene** nne(GeScene** first, GeScene** last, GeScene** dest, StdTypes.ia* allocator) => (GeScene**)CopyElements(first, last, dest);
+    internal static libcore.ObjectName* CopyEntries(libcore.ObjectName* first, libcore.ObjectName* last, libcore.ObjectName* dest, StdTypes.NativeOperandH* allocator) => (libcore.ObjectName*)CopyElements(first, last, dest);
+    internal static GeScene** nnp(GeScene** first, GeScene** last, GeScene** dest, StdTypes.ia* allocator) => (GeScene**)CopyElements(first, last, dest);
+
+    /// <summary>vector&lt;GeReplaceTexture&gt;::_Buy: fresh storage for count 24-byte elements.</summary>
+    internal static bool ksx(StdTypes.ReplaceTextureList* list, uint count)
+    {
+        *(int*)((byte*)list + 12) = 0;
+        *(int*)((byte*)list + 16) = 0;
+        *(int*)((byte*)list + 20) = 0;
+        if (count == 0) {
+            return false;
+        }
+        if (count > uint.MaxValue / 24) {
+            LengthError();
+        }
+        int buffer = (int)AllocateElements(count, 24);
+        *(int*)((byte*)list + 12) = buffer;
+        *(int*)((byte*)list + 16) = buffer;
+        *(int*)((byte*)list + 20) = buffer + (int)count * 24;
+        return true;
+    }
+
+    // render-effect parameters (40 bytes): a std::string name at +0, the value type at +28, and an
+    // owned buffer of 4-byte values at +32 with its capacity at +36, which a copy duplicates.
+    private static void CopyParameter(GeRenderEffect.GeParameter* dest, GeRenderEffect.GeParameter* source)
+    {
+        InitString(dest, 1);
+        AssignStringText(dest, source, 1);
+        *(int*)((byte*)dest + 28) = *(int*)((byte*)source + 28);
+        int values = *(int*)((byte*)source + 32), capacity = *(int*)((byte*)source + 36);
+        *(int*)((byte*)dest + 32) = values == 0 ? 0 : (int)AllocateElements((uint)capacity, 4);
+        *(int*)((byte*)dest + 36) = values == 0 ? 0 : capacity;
+        if (values != 0) {
+            Buffer.MemoryCopy((void*)values, (void*)*(int*)((byte*)dest + 32), capacity * 4L, capacity * 4L);
+        }
+    }
+
+    private static GeRenderEffect.GeParameter* CopyParameters(void* first, void* last, GeRenderEffect.GeParameter* dest)
+    {
+        for (byte* p = (byte*)first; p != (byte*)last; p += 40, dest++) {
+            CopyParameter(dest, (GeRenderEffect.GeParameter*)p);
+        }
+        return dest;
+    }
+
+    internal static void jzs(GeRenderEffect.GeParameter* dest, GeRenderEffect.GeParameter* source) => CopyParameter(dest, source);
+
+    internal static void jzq(GeRenderEffect.GeParameter* first, uint count, GeRenderEffect.GeParameter* value, StdTypes.NativeOperandK* allocator)
+    {
+        for (uint i = 0; i < count; i++) {
+            CopyParameter((GeRenderEffect.GeParameter*)((byte*)first + i * 40), value);
+        }
+    }
+
+    internal static GeRenderEffect.GeParameter* jzv(GeRenderEffect.GeParameter* first, GeRenderEffect.GeParameter* last, GeRenderEffect.GeParameter* dest, StdTypes.NativeOperandK* allocator) => CopyParameters(first, last, dest);
+    internal static GeRenderEffect.GeParameter* jxw(StdTypes.be first, StdTypes.be last, GeRenderEffect.GeParameter* dest, StdTypes.NativeOperandK* allocator) => CopyParameters((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
+
+    // vector iterators at a position, and the position an iterator holds
+    internal static void kaq(StdTypes.be* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
+    internal static void kum(StdTypes.ub* iterator, GeReplaceTexture* ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void mqj(StdTypes.zr* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
+    internal static void mqn(StdTypes.zt* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
+    internal static void mqh(StdTypes.yx* iterator, sShadowMapTriangle** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void iyd(StdTypes.em* iterator, CaGalleryLayout.CaModel** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void iyb(StdTypes.eo* iterator, CaGalleryLayout.CaLinkModel** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ixz(StdTypes.eq* iterator, CaGalleryLayout.CaLink** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ixx(StdTypes.es* iterator, CaGalleryLayout.CaVisibility** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ixv(StdTypes.eu* iterator, CaGalleryLayout.CaRoomObject** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ixt(StdTypes.ew* iterator, CaGalleryLayout.CaCustomObject** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static CaGalleryLayout.CaCustomObject** ixu(StdTypes.dh* iterator) => (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaRoomObject** ixw(StdTypes.di* iterator) => (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaVisibility** ixy(StdTypes.dj* iterator) => (CaGalleryLayout.CaVisibility**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaLink** iya(StdTypes.dk* iterator) => (CaGalleryLayout.CaLink**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaLinkModel** iyc(StdTypes.dl* iterator) => (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaModel** iye(StdTypes.dm* iterator) => (CaGalleryLayout.CaModel**)*(int*)((byte*)iterator + 4);
+
+    // strings
+    internal static void nyx(StdTypes.StdStringBase* text, StdTypes.StdStringBase* source) => AssignStringText(text, source, 1);
+
+    /// <summary>A checked wstring operator[]: an index past the length is invalid.</summary>
+    internal static char* oix(StdTypes.WideCharPointer* text, uint index)
+    {
+        if (index > *(uint*)((byte*)text + 20)) {
+            _invalid_parameter_noinfo();
+        }
+        return GetWideStdStringData(text) + index;
+    }
+
+    /// <summary>wstring::compare with a terminated text: the sign orders the two.</summary>
+    internal static int gsq(libcore.GeWideString* text, char* other) => wcscmp(GetWideStdStringData((StdTypes.WideCharPointer*)text), other);
 }

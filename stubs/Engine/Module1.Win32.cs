@@ -288,4 +288,11 @@ internal unsafe partial class Module1
             return InvalidFilePointer;
         }
     }
+
+    /// <summary>GetFileSize of a file handle (files stay below 4 GB); 0xFFFFFFFF for no open file.</summary>
+    internal static uint nyv(int handle)
+    {
+        var stream = GetHandleObject(handle) as FileStream;
+        return stream == null ? InvalidFilePointer : (uint)stream.Length;
+    }
 }
