@@ -4,6 +4,7 @@
 // licence and edition functions. The licence check stays in force: the edition level is the demo
 // level unless the licence library reports a valid licence.
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -278,6 +279,53 @@ internal unsafe partial class Module1
     internal static bool gyb(ProcessForm processForm)
     {
         return false;
+    }
+
+    /// <summary>
+    /// Writes a distribution of the open gallery into a folder: the open location's library entry
+    /// and the viewer settings. False when no location is open.
+    /// </summary>
+    internal static bool CreateDistribution(string folder)
+    {
+        if (currentLocationName == null) {
+            return false;
+        }
+        Directory.CreateDirectory(folder);
+        CopyEntry(Path.Combine(LocationsFolder, currentLocationName), Path.Combine(folder, currentLocationName));
+        if (File.Exists(ViewerCustomisationForm.ViewerSettingsFile)) {
+            CopyEntry(ViewerCustomisationForm.ViewerSettingsFile, Path.Combine(folder, Path.GetFileName(ViewerCustomisationForm.ViewerSettingsFile)));
+        }
+        return true;
+    }
+
+    private static void CopyEntry(string source, string target)
+    {
+        if (!Directory.Exists(source)) {
+            File.Copy(source, target, true);
+            return;
+        }
+        Directory.CreateDirectory(target);
+        foreach (string entry in Directory.GetFileSystemEntries(source)) {
+            CopyEntry(entry, Path.Combine(target, Path.GetFileName(entry)));
+        }
+    }
+
+    /// <summary>
+    /// Uploads a distribution folder with the Uploader found beside the Builder: host and target
+    /// folder from the URL, the server type as listed (0 FTP, 1 SFTP), the log beside the folder.
+    /// True when the Uploader ends with 0.
+    /// </summary>
+    internal static bool UploadDistribution(string folder, string url, string userName, string password, int port, int serverType)
+    {
+        folder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar);
+        string[] arguments = { GetUrlHostPart(url), userName, password, GetUrlPathPart(url), port.ToString(), serverType.ToString(), folder, folder + ".upload.log" };
+        var start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploader.exe"),
+            "\"" + string.Join("\" \"", Array.ConvertAll(arguments, a => a.Replace("\"", "\\\""))) + "\"");
+        start.UseShellExecute = false;
+        using (Process uploader = Process.Start(start)) {
+            uploader.WaitForExit();
+            return uploader.ExitCode == 0;
+        }
     }
 
     /// <summary>Has the viewing window drawn again.</summary>
