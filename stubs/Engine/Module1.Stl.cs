@@ -617,8 +617,6 @@ internal unsafe partial class Module1
     internal static CaGalleryLayout.CaModel** iye(StdTypes.dm* iterator) => (CaGalleryLayout.CaModel**)*(int*)((byte*)iterator + 4);
 
     // strings
-    internal static void nyx(StdTypes.StdStringBase* text, StdTypes.StdStringBase* source) => AssignStringText(text, source, 1);
-
     /// <summary>A checked wstring operator[]: an index past the length is invalid.</summary>
     internal static char* oix(StdTypes.WideCharPointer* text, uint index)
     {

@@ -46,6 +46,10 @@ internal unsafe partial class Module1
         return new string(path).Replace('\\', Path.DirectorySeparatorChar);
     }
 
+    /// <summary>
+    /// The kernel32 constructors of the objects a lock mechanism waits on (+8/+12 mutexes, +16/+20
+    /// events): the code receives its handles from the engine, which creates them with these.
+    /// </summary>
     internal static void* CreateMutexW(void* attributes, int initialOwner, char* name)
     {
         var mutex = new Win32Mutex();
