@@ -396,8 +396,12 @@ internal unsafe partial class Module1
 
     // ---- the same internals under the three-letter names the code calls them by ----
 
-    /// <summary>A vector's constructor: a new auxiliary object owned by it, no storage.</summary>
-    private static void ConstructVector(void* vector)
+    /// <summary>
+    /// A vector's constructor: a new auxiliary object owned by it, no storage. Checked iterators
+    /// find their container only through it, so the engine stand-in builds the containers inside
+    /// the objects it hands out with this.
+    /// </summary>
+    internal static void ConstructVector(void* vector)
     {
         int aux = (int)AllocateElements(1, 4);
         *(int*)aux = (int)vector;
@@ -408,7 +412,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A vector's destructor for plain elements: frees its storage and auxiliary object.</summary>
-    private static void DestroyVector(void* vector)
+    internal static void DestroyVector(void* vector)
     {
         delete((void*)*(int*)((byte*)vector + 12));
         *(int*)((byte*)vector + 12) = 0;
