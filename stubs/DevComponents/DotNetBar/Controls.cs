@@ -1,6 +1,8 @@
 // Stand-in for the DevComponents DotNetBar controls (buttons, panels, bars, the ribbon and the navigation
 // pane) as plain Windows Forms controls. Bars show their items through the items' own controls.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -156,6 +158,9 @@ namespace DevComponents.DotNetBar
         public bool ContainerControlProcessDialogKey { get; set; }
         public bool DialogLauncherVisible { get; set; }
         public string LicenseKey { get; set; }
+
+        /// <summary>Raised by a click on the dialog launcher, the corner of the title when DialogLauncherVisible.</summary>
+        public event EventHandler LaunchDialog;
         public eDotNetBarStyle Style { get; set; }
         public eVerticalItemsAlignment VerticalItemAlignment { get; set; }
 
@@ -183,11 +188,22 @@ namespace DevComponents.DotNetBar
             PerformLayout();
         }
 
+        private Rectangle Launcher => new Rectangle(Width - TitleHeight, Height - TitleHeight, TitleHeight, TitleHeight);
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
             var title = new Rectangle(0, Height - TitleHeight, Width, TitleHeight);
             TextRenderer.DrawText(e.Graphics, Text, Font, title, ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            if (DialogLauncherVisible)
+                ControlPaint.DrawBorder3D(e.Graphics, Rectangle.Inflate(Launcher, -3, -3));
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (DialogLauncherVisible && Launcher.Contains(e.Location))
+                LaunchDialog?.Invoke(this, EventArgs.Empty);
         }
     }
 
@@ -195,21 +211,65 @@ namespace DevComponents.DotNetBar
     {
     }
 
-    /// <summary>The ribbon: its panels are child controls; the quick access items sit in a strip at the top.</summary>
+    /// <summary>
+    /// The ribbon: its panels are child controls, one shown at a time for the selected tab; the quick access
+    /// items and the tab headers sit in a strip at the top.
+    /// </summary>
     public class RibbonControl : Control
     {
-        private readonly FlowLayoutPanel m_QuickToolbar = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, WrapContents = false };
+        private readonly FlowLayoutPanel m_Strip = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, WrapContents = false };
+        private RibbonTabItem m_Selected;
 
         public RibbonControl()
         {
-            QuickToolbarItems = new SubItemsCollection(() => BaseItem.ShowItems(m_QuickToolbar, QuickToolbarItems));
-            Controls.Add(m_QuickToolbar);
+            QuickToolbarItems = new SubItemsCollection(ShowStrip);
+            Items = new SubItemsCollection(ItemsChanged);
+            Controls.Add(m_Strip);
         }
 
         public SubItemsCollection QuickToolbarItems { get; }
-        public RibbonTabItem SelectedRibbonTabItem { get; set; }
+        /// <summary>The tabs.</summary>
+        public SubItemsCollection Items { get; }
+        public List<RibbonTabItemGroup> TabGroups { get; } = new List<RibbonTabItemGroup>();
+
+        public RibbonTabItem SelectedRibbonTabItem
+        {
+            get => m_Selected;
+            set { m_Selected = value; ShowSelectedPanel(); }
+        }
 
         public void RecalcLayout() { PerformLayout(); }
+
+        internal void ShowSelectedPanel()
+        {
+            foreach (BaseItem item in Items)
+            {
+                if (item is RibbonTabItem tab && tab.Panel != null)
+                    tab.Panel.Visible = tab == m_Selected;
+            }
+        }
+
+        private void ItemsChanged()
+        {
+            foreach (BaseItem item in Items)
+            {
+                if (item is RibbonTabItem tab)
+                {
+                    tab.Owner = this;
+                    if (tab.Checked && m_Selected == null)
+                        m_Selected = tab;
+                }
+            }
+            ShowSelectedPanel();
+            ShowStrip();
+        }
+
+        private void ShowStrip()
+        {
+            var items = new ArrayList(QuickToolbarItems);
+            items.AddRange(Items);
+            BaseItem.ShowItems(m_Strip, items);
+        }
 
         /// <summary>The button for a shortcut, looked for in the quick access items and the panels' bars.</summary>
         internal ButtonItem FindShortcut(eShortcut key)
@@ -226,8 +286,8 @@ namespace DevComponents.DotNetBar
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
-            if (e.Control != m_QuickToolbar)
-                m_QuickToolbar.SendToBack();
+            if (e.Control != m_Strip)
+                m_Strip.SendToBack();
         }
     }
 
@@ -235,21 +295,76 @@ namespace DevComponents.DotNetBar
     {
     }
 
-    /// <summary>The side pane: a title panel over the pane's contents.</summary>
+    public delegate void ExpandedChangeEventHandler(object sender, ExpandedChangeEventArgs e);
+
+    /// <summary>
+    /// The side pane: a title panel, the pane panels and a column of buttons. Checking a button shows the
+    /// panel whose ParentItem it is and puts the button's text in the title. The pane does not collapse.
+    /// </summary>
     public class NavigationPane : Control
     {
+        private readonly FlowLayoutPanel m_Buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.TopDown, WrapContents = false };
+
         public NavigationPane()
         {
             TitlePanel = new PanelEx { Dock = DockStyle.Top, Height = 24 };
             TitlePanel.Style.Border = eBorderType.SingleLine;
+            Items = new SubItemsCollection(ItemsChanged);
             Controls.Add(TitlePanel);
+            Controls.Add(m_Buttons);
         }
 
         public PanelEx TitlePanel { get; }
+        public SubItemsCollection Items { get; }
+
+        public event ExpandedChangeEventHandler ExpandedChanged;
+
+        private void ItemsChanged()
+        {
+            foreach (BaseItem item in Items)
+            {
+                if (item is ButtonItem button)
+                {
+                    button.CheckedHook = Select;
+                    button.Click -= DoButtonClick;
+                    button.Click += DoButtonClick;
+                }
+            }
+            BaseItem.ShowItems(m_Buttons, Items);
+        }
+
+        private void DoButtonClick(object sender, EventArgs e) { ((ButtonItem)sender).Checked = true; }
+
+        private void Select(ButtonItem selected)
+        {
+            foreach (BaseItem item in Items)
+            {
+                if (item is ButtonItem button && button != selected)
+                    button.Checked = false;
+            }
+            foreach (Control control in Controls)
+            {
+                if (control is NavigationPanePanel panel)
+                    panel.Visible = panel.ParentItem == selected;
+            }
+            TitlePanel.Text = selected.Text;
+        }
+
+        /// <summary>Keeps the title and the buttons docked before the panels, so a filling panel sits between them.</summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control != TitlePanel && e.Control != m_Buttons)
+            {
+                TitlePanel.SendToBack();
+                m_Buttons.SendToBack();
+            }
+        }
     }
 
     public class NavigationPanePanel : PanelEx
     {
+        public BaseItem ParentItem { get; set; }
     }
 
     public class SuperTooltip : Component

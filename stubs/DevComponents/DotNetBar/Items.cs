@@ -83,7 +83,7 @@ namespace DevComponents.DotNetBar
 
         public event EventHandler Click;
 
-        internal void RaiseClick() => Click?.Invoke(this, EventArgs.Empty);
+        internal virtual void RaiseClick() => Click?.Invoke(this, EventArgs.Empty);
 
         protected virtual void OnTextChanged(EventArgs e) { }
 
@@ -156,6 +156,30 @@ namespace DevComponents.DotNetBar
         public bool SplitButton { get; set; }
         public ShortcutsCollection Shortcuts { get; } = new ShortcutsCollection();
         public object CommandParameter { get; set; }
+        public Command Command { get; set; }
+        public string OptionGroup { get; set; }
+
+        /// <summary>Told when the button becomes checked (a navigation pane selects the button's panel).</summary>
+        internal Action<ButtonItem> CheckedHook;
+        private bool m_Checked;
+
+        public bool Checked
+        {
+            get => m_Checked;
+            set
+            {
+                m_Checked = value;
+                if (value)
+                    CheckedHook?.Invoke(this);
+            }
+        }
+
+        /// <summary>A click also executes the button's command, with the button as sender.</summary>
+        internal override void RaiseClick()
+        {
+            base.RaiseClick();
+            Command?.Execute(this);
+        }
 
         public Image Image
         {
@@ -184,10 +208,10 @@ namespace DevComponents.DotNetBar
             button.TextImageRelation = m_ImagePosition == eImagePosition.Top ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
         }
 
-        /// <summary>A button with sub-items drops them down as a menu; any other button reports a click.</summary>
+        /// <summary>A button that expands on click drops its sub-items down as a menu; any other reports a click.</summary>
         private void DoClick(Control button)
         {
-            if (SubItems.Count == 0)
+            if (!AutoExpandOnClick || SubItems.Count == 0)
             {
                 RaiseClick();
                 return;
@@ -417,8 +441,39 @@ namespace DevComponents.DotNetBar
         }
     }
 
+    /// <summary>A ribbon tab: its header selects it, and the ribbon then shows its Panel alone.</summary>
     public class RibbonTabItem : BaseItem
     {
+        private bool m_Checked;
+        private RibbonPanel m_Panel;
+
+        internal RibbonControl Owner;
+
+        public RibbonTabItemGroup Group { get; set; }
+
+        public RibbonPanel Panel
+        {
+            get => m_Panel;
+            set { m_Panel = value; Owner?.ShowSelectedPanel(); }
+        }
+
+        public bool Checked
+        {
+            get => m_Checked;
+            set
+            {
+                m_Checked = value;
+                if (value && Owner != null)
+                    Owner.SelectedRibbonTabItem = this;
+            }
+        }
+
+        protected override Control CreateHost()
+        {
+            var header = new Button { AutoSize = true, FlatStyle = FlatStyle.Flat };
+            header.Click += (s, e) => Checked = true;
+            return header;
+        }
     }
 
     public class QatCustomizeItem : BaseItem
@@ -427,9 +482,13 @@ namespace DevComponents.DotNetBar
 
     public class RibbonTabItemGroup : Component
     {
+        public string GroupTitle { get; set; }
     }
 
     public class Command : Component
     {
+        public event EventHandler Executed;
+
+        internal void Execute(object sender) => Executed?.Invoke(sender, EventArgs.Empty);
     }
 }
