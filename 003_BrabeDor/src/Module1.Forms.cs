@@ -187,18 +187,21 @@ internal unsafe partial class Module1
         list.EndUpdate();
     }
 
-    /// <summary>Lists the light library; selected is the index of the item to select, -1 for none.</summary>
+    /// <summary>
+    /// Lists the light library; selected is the index of the item to select, -1 for none. The list
+    /// shows the small images when the preferences' small-icon flag for lights (31110) is set, as
+    /// ApplicationForm.DoFormClosing stores it.
+    /// </summary>
     internal static void FillLightsList(ListView list, int selected, ImageList images, ImageList smallImages)
     {
-        list.LargeImageList = images;
-        list.SmallImageList = smallImages;
+        list.LargeImageList = *((sbyte*)TheGalleryPreferences() + 31110) != 0 ? smallImages : images;
         FillLibraryList(list, LightsFolder, "Light", selected);
     }
 
+    /// <summary>Lists the furniture library, with the small images when the flag at 31109 is set.</summary>
     internal static void FillFurnishingsList(ListView list, ImageList images, ImageList smallImages)
     {
-        list.LargeImageList = images;
-        list.SmallImageList = smallImages;
+        list.LargeImageList = *((sbyte*)TheGalleryPreferences() + 31109) != 0 ? smallImages : images;
         FillLibraryList(list, FurnitureFolder, "Furniture", -1);
     }
 
