@@ -317,7 +317,8 @@ namespace DevComponents.DotNetBar
         public PanelEx TitlePanel { get; }
         public SubItemsCollection Items { get; }
 
-        public event ExpandedChangeEventHandler ExpandedChanged;
+        /// <summary>The pane never collapses, so this is never raised.</summary>
+        public event ExpandedChangeEventHandler ExpandedChanged { add { } remove { } }
 
         private void ItemsChanged()
         {
