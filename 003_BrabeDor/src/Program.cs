@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+[assembly: InternalsVisibleTo( "Builder.Tests" )]
+
+namespace BrabeDor
+{
+	/// <summary>
+	/// The Builder's start: the install root, the engine's start-up state, the start-up dialog and the
+	/// main window.
+	/// </summary>
+	internal static class Program
+	{
+		[STAThread]
+		private static void Main( )
+		{
+			Application.EnableVisualStyles( );
+			Application.SetCompatibleTextRenderingDefault( false );
+			Application.ThreadException += ( sender, e ) => Module1.FatalError( Application.ProductName, e.Exception );
+
+			ApplicationForm form = Start( );
+			if ( form != null )
+			{
+				Application.Run( form );
+			}
+		}
+
+		/// <summary>
+		/// Everything before the message loop: the current directory becomes the install root (the
+		/// program's folder, which holds "Data Root"), the engine's preferences, undo stack and maths
+		/// constants are set up, and the start-up dialog runs if its preference flag says so. Gives the
+		/// main window, or null when the user leaves from the start-up dialog.
+		/// </summary>
+		internal static unsafe ApplicationForm Start( )
+		{
+			Directory.SetCurrentDirectory( Path.GetDirectoryName( typeof( Program ).Assembly.Location ) );
+
+			Module1.InitDegreesToRadians( );
+			Module1.GetUndoRedo( );
+			if ( Module1.GetPreferenceFlag( Module1.TheGalleryPreferences( ) ) )
+			{
+				using ( IntroDialog intro = new IntroDialog( ) )
+				{
+					if ( intro.ShowDialog( ) == DialogResult.Cancel )
+					{
+						return null;
+					}
+				}
+			}
+			return new ApplicationForm( );
+		}
+	}
+}
