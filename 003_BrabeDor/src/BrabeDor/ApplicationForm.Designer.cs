@@ -318,7 +318,9 @@ namespace BrabeDor
 			this.m_ViewingWindow.KeyDown += new System.Windows.Forms.KeyEventHandler( this.DoIgnoreNavigationKeys );
 			this.m_ViewingWindow.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler( this.DoPreviewKeyDown );
 			// 
-			// m_NavigationPane: one panel and one button per list
+			// m_NavigationPane: one panel and one button per list. The lists' tool buttons (add new, icon
+			// sizes, artwork folder, surface shapes) repeat their context menus' commands and are not placed
+			// on the pane: a navigation button with sub-items would open them instead of its list.
 			// 
 			this.m_NavigationPane.Controls.Add( this.navigationPanePanel1 );
 			this.m_NavigationPane.Controls.Add( this.navigationPanePanel2 );
@@ -356,25 +358,14 @@ namespace BrabeDor
 			this.m_LocationsButton.Checked = true;
 			this.m_LocationsButton.Name = "m_LocationsButton";
 			this.m_LocationsButton.OptionGroup = "navBar";
-			this.m_LocationsButton.SubItems.AddRange( new DevComponents.DotNetBar.BaseItem[] {
-				this.m_AddNewLocation, this.m_GalleriesViewSmallIconsButton, this.m_GalleriesViewLargeIconsButton } );
 			this.m_FurnishingsButton.Name = "m_FurnishingsButton";
 			this.m_FurnishingsButton.OptionGroup = "navBar";
-			this.m_FurnishingsButton.SubItems.AddRange( new DevComponents.DotNetBar.BaseItem[] {
-				this.m_AddNewFurniture, this.m_FurnitureViewSmallIconsButton, this.m_FurnitureViewLargeIconsButton } );
 			this.m_LightsButton.Name = "m_LightsButton";
 			this.m_LightsButton.OptionGroup = "navBar";
-			this.m_LightsButton.SubItems.AddRange( new DevComponents.DotNetBar.BaseItem[] {
-				this.m_AddNewLight, this.m_LightsViewSmallIconsButton, this.m_LightsViewLargeIconsButton } );
 			this.m_SurfacesButton.Name = "m_SurfacesButton";
 			this.m_SurfacesButton.OptionGroup = "navBar";
-			this.m_SurfacesButton.SubItems.AddRange( new DevComponents.DotNetBar.BaseItem[] {
-				this.m_AddNewPattern, this.m_AddNewTexture, this.m_AddNewDetail, this.m_AddNewShape, this.m_ShapeFromColourChannel,
-				this.m_ShapeFromAlphaChannel, this.m_SurfacesViewSmallIconsButton, this.m_SurfacesViewLargeIconsButton } );
 			this.m_ArtworkButton.Name = "m_ArtworkButton";
 			this.m_ArtworkButton.OptionGroup = "navBar";
-			this.m_ArtworkButton.SubItems.AddRange( new DevComponents.DotNetBar.BaseItem[] {
-				this.m_ChangeArtworkFolder, this.m_ArtworkViewSmallIconsButton, this.m_ArtworkViewLargeIconsButton } );
 			this.m_AddNewLocation.Name = "m_AddNewLocation";
 			this.m_AddNewFurniture.Name = "m_AddNewFurniture";
 			this.m_AddNewLight.Name = "m_AddNewLight";

@@ -33,8 +33,7 @@ namespace BrabeDor
 		{
 			m_pInstance = this;
 
-			InitializeComponent( );
-
+			// Made before the controls: their first layout (CalculateSubwindows) already stores a licence slot
 			m_LicenceValid = new bool[ 5 ];
 			m_DelegateList = new ArrayList( );
 			m_ArtworkQueue = new Queue( );
@@ -43,6 +42,8 @@ namespace BrabeDor
 			m_ImageManagerArtworkFileNames = new List< string >( );
 			m_DragDropCursor = Cursors.Hand;
 			m_LastPropertiesType = PropertiesType.Gallery;
+
+			InitializeComponent( );
 
 			// The lists open in the icon size they were closed in (DoFormClosing stores it)
 			byte* prefs = (byte*)Module1.TheGalleryPreferences( );
