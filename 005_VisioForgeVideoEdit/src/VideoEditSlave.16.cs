@@ -36,32 +36,32 @@ namespace VisioForge.VideoEdit
 
             if (dsAudioOutputPin3 != null)
             {
-                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 0, dsAudioOutputPin3);
+                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 2, dsAudioOutputPin3);
             }
 
             if (dsAudioOutputPin4 != null)
             {
-                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 0, dsAudioOutputPin4);
+                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 3, dsAudioOutputPin4);
             }
 
             if (dsAudioOutputPin5 != null)
             {
-                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 0, dsAudioOutputPin5);
+                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 4, dsAudioOutputPin5);
             }
 
             if (dsAudioOutputPin6 != null)
             {
-                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 0, dsAudioOutputPin6);
+                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 5, dsAudioOutputPin6);
             }
 
             if (dsAudioOutputPin7 != null)
             {
-                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 0, dsAudioOutputPin7);
+                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 6, dsAudioOutputPin7);
             }
 
             if (dsAudioOutputPin8 != null)
             {
-                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 0, dsAudioOutputPin8);
+                dsAVIEnc.ConnectAudioInX(dsFilterGraph, 7, dsAudioOutputPin8);
             }
 
             // Build runs only after every available audio pin has been connected.

@@ -78,7 +78,7 @@ namespace VisioForge.VideoEdit
 					IAMTimelineObj dsSource;
 					dsTimeline.CreateEmptyNode(out dsSource, TimelineMajorType.Source);
 					SetTimelineObjStartStop(dsSource, startTime, stopTime);
-					dsSource.SetSubObjectGUID(GetTypeFromTypeHandle(ResolveTypeHandle(16777356)).GUID);
+					dsSource.SetSubObjectGUID(GetTypeFromTypeHandle(MetadataHandles.GetTypeHandle(16777356)).GUID);
 					IPropertySetter pPS = (IPropertySetter)new PropertySetter();
 					dexterParam.Name = FeatureGate.StringTable.GetString(6992);
 					dexterParam.dispID = 0;
@@ -104,7 +104,7 @@ namespace VisioForge.VideoEdit
 
 					dsTimeline.CreateEmptyNode(out dsEffectObj, TimelineMajorType.Effect);
 					dsEffectObj.SetStartStop(startTime, stopTime);
-					SetTimelineObjectSubGuid(dsEffectObj, Type.GetTypeFromHandle(ResolveTypeHandle(16777353)).GUID);
+					SetTimelineObjectSubGuid(dsEffectObj, Type.GetTypeFromHandle(MetadataHandles.GetTypeHandle(16777353)).GUID);
 					pPS = (IPropertySetter)new PropertySetter();
 					dexterParam.Name = FeatureGate.StringTable.GetString(7006);
 					dexterParam.dispID = 0;
@@ -162,7 +162,7 @@ namespace VisioForge.VideoEdit
 					pPS = null;
 
 					dsTimeline.CreateEmptyNode(out transObj, TimelineMajorType.Transition);
-					SetTimelineObjectSubGuid(transObj, GetTypeFromTypeHandle(ResolveTypeHandle(16777358)).GUID);
+					SetTimelineObjectSubGuid(transObj, GetTypeFromTypeHandle(MetadataHandles.GetTypeHandle(16777358)).GUID);
 					SetTimelineObjStartStop(transObj, startTime, stopTime);
 					pPS = (IPropertySetter)new PropertySetter();
 					dexterParam.Name = FeatureGate.StringTable.GetString(7020);
@@ -232,7 +232,7 @@ namespace VisioForge.VideoEdit
 
 					dsTimeline.CreateEmptyNode(out dsEffectObj, TimelineMajorType.Effect);
 					dsEffectObj.SetStartStop(startTime, stopTime);
-					dsEffectObj.SetSubObjectGUID(Type.GetTypeFromHandle(ResolveTypeHandle(16777353)).GUID);
+					dsEffectObj.SetSubObjectGUID(Type.GetTypeFromHandle(MetadataHandles.GetTypeHandle(16777353)).GUID);
 					dsPropSet = (IPropertySetter)new PropertySetter();
 					dexterParam.Name = FeatureGate.StringTable.GetString(7052);
 					dexterParam.dispID = 0;
@@ -283,7 +283,7 @@ namespace VisioForge.VideoEdit
 					dsPropSet = null;
 
 					dsTimeline.CreateEmptyNode(out transObj, TimelineMajorType.Transition);
-					transObj.SetSubObjectGUID(GetTypeFromTypeHandle(ResolveTypeHandle(16777358)).GUID);
+					transObj.SetSubObjectGUID(GetTypeFromTypeHandle(MetadataHandles.GetTypeHandle(16777358)).GUID);
 					transObj.SetStartStop(startTime, stopTime);
 					dsPropSet = (IPropertySetter)new PropertySetter();
 					dexterParam.Name = FeatureGate.StringTable.GetString(7066);

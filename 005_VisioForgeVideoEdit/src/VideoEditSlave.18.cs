@@ -183,7 +183,7 @@ namespace VisioForge.VideoEdit
                     // enabled.
                     for (int i = 0; i < this.FEffectList.Count; i++)
                     {
-                        this.dsVideoEffects.EffectsIntf.effect += this.FEffectList[i].smp;
+                        this.dsVideoEffects.EffectsIntf.add_effect(this.FEffectList[i].smp);
                     }
                 }
             }

@@ -345,7 +345,7 @@ namespace VisioForge.VideoEdit
                     // this branch does not keep an extra reference.
                     if (dsVideoGroupComp != null)
                     {
-                        Marshal.ReleaseComObject(dsVideoGroupComp);
+                        ReleaseComObject(dsVideoGroupComp);
                         dsVideoGroupComp = null;
                     }
 
@@ -370,7 +370,7 @@ namespace VisioForge.VideoEdit
                     IAMTimelineObj colorSourceObj;
                     dsTimeline.CreateEmptyNode(out colorSourceObj, TimelineMajorType.Source);
                     colorSourceObj.SetStartStop(startTime, stopTime);
-                    colorSourceObj.SetSubObjectGUID(GetTypeFromTypeHandle(ResolveTypeHandle(16777356)).GUID);
+                    colorSourceObj.SetSubObjectGUID(GetTypeFromTypeHandle(Runtime.Metadata.MetadataHandles.GetTypeHandle(16777356)).GUID);
 
                     IPropertySetter propertySetter = new PropertySetter() as IPropertySetter;
                     DexterParam dexParam = new DexterParam();
@@ -392,9 +392,9 @@ namespace VisioForge.VideoEdit
                     }
                     // The local references are dropped once the source has been handed to the
                     // track.
-                    Marshal.ReleaseComObject(colorSourceObj);
+                    ReleaseComObject(colorSourceObj);
                     colorSourceObj = null;
-                    Marshal.ReleaseComObject(colorTrackObj);
+                    ReleaseComObject(colorTrackObj);
 
                     FVideoPresent = true;
                 }
@@ -435,11 +435,11 @@ namespace VisioForge.VideoEdit
             dsWMEnc.WMVInternalProfilesNames = FWMVInternalProfiles;
             dsWMEnc.WMV8Profiles = FWMV8Profiles;
             // Audio input is enabled only when an audio pin exists and audio is present.
-            dsWMEnc.AudioInputPresent = (dsAudioOutputPin1 != null) && FAudioPresent;
+            dsWMEnc.AudioPresent = (dsAudioOutputPin1 != null) && FAudioPresent;
             // This output is audio only, so the encoder's video input is turned off.
             SetWmvEncoderVideoPresent(dsWMEnc, false);
             ((DSSimpleBaseFilter)dsWMEnc).OnError += errorHandler;
-            if (dsWMEnc.Init(dsFilterGraph))
+            if (dsWMEnc.CreateFilter(dsFilterGraph))
             {
                 ApplyWmvEncoderParameters(dsWMEnc);
                 dsWMEnc.ConnectAudioIn(dsFilterGraph, dsAudioOutputPin1);
@@ -466,7 +466,7 @@ namespace VisioForge.VideoEdit
             }
 
             // Clearing the field after release stops the pin from being released twice.
-            Marshal.ReleaseComObject(dsAudioOutputPin1);
+            ReleaseComObject(dsAudioOutputPin1);
             dsAudioOutputPin1 = null;
         }
     }

@@ -39,7 +39,7 @@ namespace VisioForge.VideoEdit
                 stream.FileBeginTime = fileBeginTime;
                 stream.FileEndTime = fileEndTime;
                 stream.TimelineInsertTime = timelineInsertTime;
-                stream.StreamType = VFVideoEditStreamType.AddAudio;
+                stream.StreamType = VFVideoEditStreamType.Audio;
                 stream.ConnectedVideoFile = connectedVideoFile;
                 stream.StreamNumber = streamNumber;
                 stream.Rate = rate;
@@ -63,7 +63,7 @@ namespace VisioForge.VideoEdit
             {
                 stream = new VFStream();
                 stream.Filename = filename;
-                stream.StreamType = VFVideoEditStreamType.AddImage;
+                stream.StreamType = VFVideoEditStreamType.Image;
                 // The image clip always starts at 0 and ends at duration. For example, a duration
                 // of 5000 gives a span from 0 to 5000.
                 stream.FileBeginTime = 0;
@@ -101,7 +101,7 @@ namespace VisioForge.VideoEdit
                 stream.FileBeginTime = fileBeginTime;
                 stream.FileEndTime = fileEndTime;
                 stream.TimelineInsertTime = timelineInsertTime;
-                stream.StreamType = VFVideoEditStreamType.AddVideo;
+                stream.StreamType = VFVideoEditStreamType.Video;
                 stream.Stretch = stretchMode;
                 stream.Rate = rate;
                 // Video clips always target audio stream 0.

@@ -45,7 +45,7 @@ namespace VisioForge.VideoEdit
             else
                 FUseEventWatcher = false;
 
-            Status = VFVideoEditStatus.vcsEditing;
+            Status = VFVideoEditStatus.Processing;
 
             dsTimeline = (IAMTimeline) new AMTimeline();
             dsTimeline.CreateEmptyNode(out dsVideoGroupObj, TimelineMajorType.Group);
@@ -73,13 +73,13 @@ namespace VisioForge.VideoEdit
             {
                 VFVideoEditStreamType sliceType = GetStreamType(slice);
 
-                if (sliceType == VFVideoEditStreamType.vsVideo || slice.StreamType == VFVideoEditStreamType.vsPicture)
+                if (sliceType == VFVideoEditStreamType.Video || slice.StreamType == VFVideoEditStreamType.Image)
                 {
                     file = (string)GetStreamFilename(slice);
                     break;
                 }
 
-                if (sliceType == VFVideoEditStreamType.vsText)
+                if (sliceType == VFVideoEditStreamType.Text)
                 {
                     file = FeatureGate.StringTable.ehvtq2H0N(7368);
                     VideoWidth = GetStreamWidth(slice);
@@ -260,7 +260,7 @@ namespace VisioForge.VideoEdit
             // found. Audio inside video inputs is not detected by this loop.
             for (int f = 0; f < FInputStreams.Count && !FAudioOnlyPresent; f++)
             {
-                if (FInputStreams[f].StreamType != VFVideoEditStreamType.vsAudio)
+                if (FInputStreams[f].StreamType != VFVideoEditStreamType.Audio)
                     continue;
 
                 var dsFileSourceDet = (IMediaDet)new MediaDet();

@@ -44,7 +44,7 @@ namespace VisioForge.VideoEdit
 				// Outside processing, every tick reports the current position, so the value can
 				// move backward after a seek. During processing, only increases are reported, so
 				// subscribers see a value that never decreases.
-				if (this.Mode != VFVideoEditMode.Processing)
+				if (this.Mode != VFVideoEditMode.vemConvert)
 				{
 					FProgress = value;
 					progressHandler(this, new ProgressEventArgs(FProgress));
@@ -111,7 +111,7 @@ namespace VisioForge.VideoEdit
 				else
 				{
 					// The error is reported, but the parameters below are still applied.
-					OnErrorSS(GetConnectAudioSampleGrabberError());
+					OnErrorSS((string)GetConnectAudioSampleGrabberError());
 				}
 
 				dsAudioSampleGrabberMain.ApplyParameters();
@@ -244,7 +244,7 @@ namespace VisioForge.VideoEdit
 
 			try
 			{
-				if (this.Output_Format == VFVideoEditOutputFormat.RGB32 && Mode == VFVideoEditMode.Processing && this.progressHandler != null)
+				if (this.Output_Format == VFVideoEditOutputFormat.RGB32 && Mode == VFVideoEditMode.vemConvert && this.progressHandler != null)
 				{
 					// StartTime is divided by the duration, so 50,000,000 of 200,000,000 gives 25.
 					int value = (int)(((double)e.StartTime / (double)FDuration) * 100);
@@ -346,7 +346,7 @@ namespace VisioForge.VideoEdit
 
 				// Frames go to the WPF map only with the WPF renderer while working. e.BufferLen
 				// bytes are written, so WPFMap must hold at least that many.
-				if (Video_Renderer == VFVideoRenderer.WPF && Status == VFVideoEditStatus.Work)
+				if (Video_Renderer == VFVideoRenderer.WPF && Status == VFVideoEditStatus.Processing)
 				{
 					if (WPFMap != IntPtr.Zero)
 					{

@@ -257,7 +257,7 @@ namespace VisioForge.VideoEdit
                 FAudioFades = new List<VFAudioFade>();
 
                 // The status must be set before RefreshLists runs, which is below.
-                Status = VFVideoEditStatus.STATUS_NONE;
+                Status = VFVideoEditStatus.Free;
 
                 #region Other
 
@@ -347,7 +347,7 @@ namespace VisioForge.VideoEdit
             // called.
             VFAudioFade fade = new VFAudioFade();
 
-            fade.StreamIndex = streamIndex;
+            fade.Track = streamIndex;
             fade.StartTime = startTime;
             fade.StopTime = stopTime;
 

@@ -69,13 +69,13 @@ namespace VisioForge.VideoEdit
                 element.Filename = String.Empty;
                 element.Rate = 1;
 
-                element.StreamType = VFVideoEditStreamType.Video;
+                element.StreamType = VFVideoEditStreamType.Color;
                 SetStreamTargetAudioStream(element, 0);
 
-                element.VideoResize_Width = videoWidth;
-                element.VideoResize_Height = videoHeight;
+                element.Width = videoWidth;
+                element.Height = videoHeight;
 
-                element.BlankColor = color;
+                element.Color = color;
 
                 element.Stretch = VFVideoEditStretchMode.ToData;
 
@@ -376,7 +376,7 @@ namespace VisioForge.VideoEdit
                 {
                     this.dsDVEventID = 1;
                 }
-                else if (this.Mode == VFVideoEditMode.Normal)
+                else if (this.Mode == VFVideoEditMode.vemConvert)
                 {
                     if (test1 == 0)
                     {
@@ -404,7 +404,7 @@ namespace VisioForge.VideoEdit
 
                 if (this.dsDVEventID > 0)
                 {
-                    if ((this.Output_Format == VFVideoEditOutputFormat.WM_ASF) || (this.Output_Format == VFVideoEditOutputFormat.WM_Audio) || (this.Output_Format == VFVideoEditOutputFormat.WM_HighQual_Video) || (this.Output_Format == VFVideoEditOutputFormat.WM_PC_Video))
+                    if ((this.Output_Format == VFVideoEditOutputFormat.WMV) || (this.Output_Format == VFVideoEditOutputFormat.WMA))
                     {
                         MessageBox.Show("Demo version, unlimited video length enabled");
                     }
@@ -412,7 +412,7 @@ namespace VisioForge.VideoEdit
 
                 this.Status = VFVideoEditStatus.Processing;
 
-                if (this.Mode == VFVideoEditMode.Normal)
+                if (this.Mode == VFVideoEditMode.vemConvert)
                 {
                     try
                     {
@@ -689,15 +689,15 @@ namespace VisioForge.VideoEdit
                 // The defaults are a black border of zero width, no replication, unit scale, and
                 // -1 for the fade-out percentage.
                 element.BorderColor = Color.Black;
-                SetTransitionValue1(element, 0);
+                SetBorderSoftness(element, 0);
                 element.BorderWidth = 0;
-                SetTransitionValue2(element, 0);
-                SetTransitionValue3(element, 0);
+                SetOffsetX(element, 0);
+                SetOffsetY(element, 0);
                 element.ReplicateX = 0;
                 element.ReplicateY = 0;
                 element.ScaleX = 1.0;
                 element.ScaleY = 1.0;
-                SetTransitionValue4(element, -1);
+                SetFadeInPercent(element, -1);
                 // FadeOutPerc and the fourth transition value both start at -1, unlike the other
                 // numeric settings, which start at 0.
                 element.FadeOutPerc = -1;

@@ -44,7 +44,7 @@ namespace VisioForge.VideoEdit
                         // An existing entry goes to the filter through effect_settings, while a
                         // new one goes through effect +=. Swapping these would add a duplicate or
                         // update an entry the filter doesn't have.
-                        if ((this.Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                        if ((this.Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                                 this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
@@ -62,7 +62,7 @@ namespace VisioForge.VideoEdit
                     effect = new VFVideoEffect();
                     // DefaultEffect fills the fields this method doesn't set. It must run before
                     // the assignments below, or it could overwrite them.
-                    this.DefaultEffect(ref effect);
+                    DefaultEffect(ref effect);
                     effect.smp.ID = id;
                     effect.smp.Enabled = enabled;
                     effect.smp.StartTime = startTime;
@@ -75,10 +75,10 @@ namespace VisioForge.VideoEdit
                     // available.
                     this.FEffectList.Add(effect);
 
-                    if ((this.Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                    if ((this.Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                     {
                         if (this.dsVideoEffects.IntfAvailable)
-                            this.dsVideoEffects.EffectsIntf.effect += effect.smp;
+                            this.dsVideoEffects.EffectsIntf.add_effect(effect.smp);
                     }
                 }
             }
@@ -119,7 +119,7 @@ namespace VisioForge.VideoEdit
                         effect.smp.DenoiseAdaptiveThreshold = threshold;
                         effect.smp.DenoiseAdaptiveBlurMode = blurMode;
 
-                        if ((Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                        if ((Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                                 dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
@@ -135,7 +135,7 @@ namespace VisioForge.VideoEdit
                 if (!Result)
                 {
                     effect = new VFVideoEffect();
-                    this.DefaultEffect(ref effect);
+                    DefaultEffect(ref effect);
                     effect.smp.ID = id;
                     effect.smp.Enabled = enabled;
                     effect.smp.StartTime = startTime;
@@ -146,10 +146,10 @@ namespace VisioForge.VideoEdit
 
                     this.FEffectList.Add(effect);
 
-                    if ((Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                    if ((Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                     {
                         if (this.dsVideoEffects.IntfAvailable)
-                            dsVideoEffects.EffectsIntf.effect += effect.smp;
+                            dsVideoEffects.EffectsIntf.add_effect(effect.smp);
                     }
                 }
             }
@@ -197,7 +197,7 @@ namespace VisioForge.VideoEdit
                         effect.smp.DenoiseCAST.GaussianThresholdUV = 6;
                         effect.smp.DenoiseCAST.HistoryWeight = 192;
 
-                        if ((Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                        if ((Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                                 this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
@@ -213,7 +213,7 @@ namespace VisioForge.VideoEdit
                 if (!Result)
                 {
                     effect = new VFVideoEffect();
-                    this.DefaultEffect(ref effect);
+                    DefaultEffect(ref effect);
                     effect.smp.ID = id;
                     effect.smp.Enabled = enabled;
                     effect.smp.StartTime = startTime;
@@ -232,10 +232,10 @@ namespace VisioForge.VideoEdit
 
                     this.FEffectList.Add(effect);
 
-                    if ((Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                    if ((Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                     {
                         if (this.dsVideoEffects.IntfAvailable)
-                            dsVideoEffects.EffectsIntf.effect += effect.smp;
+                            dsVideoEffects.EffectsIntf.add_effect(effect.smp);
                     }
                 }
             }
@@ -283,7 +283,7 @@ namespace VisioForge.VideoEdit
                         effect.smp.DenoiseCAST.GaussianThresholdUV = gaussianThresholdUv;
                         effect.smp.DenoiseCAST.HistoryWeight = historyWeight;
 
-                        if ((Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                        if ((Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                                 this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
@@ -301,7 +301,7 @@ namespace VisioForge.VideoEdit
                     effect = new VFVideoEffect();
                     // No StartTime or StopTime is set after DefaultEffect here. Use
                     // Video_Effects_Denoise_CAST to give the effect a time range.
-                    this.DefaultEffect(ref effect);
+                    DefaultEffect(ref effect);
                     effect.smp.ID = id;
                     effect.smp.Enabled = enabled;
                     effect.smp.Type = TVfEffectType.vfetDenoiseCAST;
@@ -318,10 +318,10 @@ namespace VisioForge.VideoEdit
 
                     this.FEffectList.Add(effect);
 
-                    if ((Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                    if ((Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                     {
                         if (this.dsVideoEffects.IntfAvailable)
-                            this.dsVideoEffects.EffectsIntf.effect += effect.smp;
+                            this.dsVideoEffects.EffectsIntf.add_effect(effect.smp);
                     }
                 }
 
@@ -376,7 +376,7 @@ namespace VisioForge.VideoEdit
                         effect.smp.GraphicalLogo.ColorKey = 0;
                         effect.smp.GraphicalLogo.UseColorKey = false;
 
-                        if ((this.Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                        if ((this.Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                                 this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
@@ -388,7 +388,7 @@ namespace VisioForge.VideoEdit
                 if (!Result)
                 {
                     effect = new VFVideoEffect();
-                    this.DefaultEffect(ref effect);
+                    DefaultEffect(ref effect);
                     effect.smp.ID = id;
                     effect.smp.Enabled = enabled;
                     effect.smp.StartTime = startTime;
@@ -406,10 +406,10 @@ namespace VisioForge.VideoEdit
                     // lists in step when changing either.
                     this.FEffectList.Add(effect);
 
-                    if ((this.Status == VFVideoEditStatus.vfstStopped) && (this.dsVideoEffects != null))
+                    if ((this.Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                     {
                         if (this.dsVideoEffects.IntfAvailable)
-                            this.dsVideoEffects.EffectsIntf.effect += effect.smp;
+                            this.dsVideoEffects.EffectsIntf.add_effect(effect.smp);
                     }
                 }
             }

@@ -39,7 +39,7 @@ namespace VisioForge.VideoEdit
                         // The live filter gets the new settings only when status is vfvpsNone and
                         // both the filter and its interface are available; otherwise only the list
                         // entry is written.
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && this.dsVideoEffects != null)
+                        if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null)
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                             {
@@ -98,7 +98,7 @@ namespace VisioForge.VideoEdit
                         // 0xFFFF0000, is stored as -65536.
                         tmp.smp.TextLogo.BGShapeColor = color.ToArgb();
 
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && (this.dsVideoEffects != null))
+                        if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null))
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                             {
@@ -153,7 +153,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.TextLogo.Antialiasing = (int)antialiasing;
                         tmp.smp.TextLogo.DrawQuality = (int)drawMode;
 
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && this.dsVideoEffects != null)
+                        if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null)
                         {
                             if (this.dsVideoEffects.IntfAvailable)
                             {
@@ -189,7 +189,7 @@ namespace VisioForge.VideoEdit
                         // The value is stored unchanged, without clamping to any range.
                         tmp.smp.TextLogo.Transp = transparency;
 
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && (this.dsVideoEffects != null)
+                        if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null)
                             && this.dsVideoEffects.IntfAvailable)
                         {
                             this.dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
@@ -224,7 +224,7 @@ namespace VisioForge.VideoEdit
                         // kept.
                         tmp.smp.Enabled = enabled;
 
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && (this.dsVideoEffects != null)
+                        if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null)
                             && this.dsVideoEffects.IntfAvailable)
                         {
                             this.dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
@@ -270,7 +270,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.StopTime = stopTime;
                         tmp.smp.Enabled = enabled;
 
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+                        if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
                         {
                             this.dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
                         }
@@ -285,7 +285,7 @@ namespace VisioForge.VideoEdit
                 {
                     tmp2 = new VFVideoEffect();
                     // The fields set after this call override whatever defaults it supplies.
-                    this.DefaultEffect(ref tmp2);
+                    DefaultEffect(ref tmp2);
                     tmp2.smp.ID = id;
                     tmp2.smp.Type = (int)effect;
                     tmp2.smp.AmountI = (int)amount;
@@ -302,9 +302,9 @@ namespace VisioForge.VideoEdit
                     // New effects go to the live filter through IVFEffects45.effect, while
                     // existing ones are replaced through effect_settings. The cast throws if
                     // EffectsIntf does not implement that interface.
-                    if (this.Status == VFVideoEditStatus.vfvpsNone && (this.dsVideoEffects != null) && this.dsVideoEffects.IntfAvailable)
+                    if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null) && this.dsVideoEffects.IntfAvailable)
                     {
-                        ((IVFEffects45)this.dsVideoEffects.EffectsIntf).effect += tmp2.smp;
+                        ((IVFEffects45)this.dsVideoEffects.EffectsIntf).add_effect(tmp2.smp);
                     }
                 }
             }
@@ -353,7 +353,7 @@ namespace VisioForge.VideoEdit
                             tmp.smp.Type = (int)VFVideoEffectType.FilterBlue;
                         }
 
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && (this.dsVideoEffects != null)
+                        if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null)
                             && this.dsVideoEffects.IntfAvailable)
                         {
                             this.dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
@@ -366,7 +366,7 @@ namespace VisioForge.VideoEdit
                 if (!found)
                 {
                     tmp2 = new VFVideoEffect();
-                    this.DefaultEffect(ref tmp2);
+                    DefaultEffect(ref tmp2);
                     tmp2.smp.ID = id;
                     tmp2.smp.MinI = min;
                     tmp2.smp.MaxI = max;
@@ -385,11 +385,11 @@ namespace VisioForge.VideoEdit
 
                     this.FEffectList.Add(tmp2);
 
-                    if (this.Status == VFVideoEditStatus.vfvpsNone && this.dsVideoEffects != null)
+                    if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null)
                     {
                         if (this.dsVideoEffects.IntfAvailable)
                         {
-                            ((IVFEffects45)this.dsVideoEffects.EffectsIntf).effect += tmp2.smp;
+                            ((IVFEffects45)this.dsVideoEffects.EffectsIntf).add_effect(tmp2.smp);
                         }
                     }
                 }
@@ -437,7 +437,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.MinI = min;
                         tmp.smp.MaxI = max;
 
-                        if (this.Status == VFVideoEditStatus.vfvpsNone && (this.dsVideoEffects != null)
+                        if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null)
                             && this.dsVideoEffects.IntfAvailable)
                         {
                             this.dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
@@ -450,7 +450,7 @@ namespace VisioForge.VideoEdit
                 if (!found)
                 {
                     tmp2 = new VFVideoEffect();
-                    this.DefaultEffect(ref tmp2);
+                    DefaultEffect(ref tmp2);
                     tmp2.smp.ID = id;
                     tmp2.smp.StartTime = startTime;
                     tmp2.smp.StopTime = stopTime;
@@ -469,9 +469,9 @@ namespace VisioForge.VideoEdit
 
                     this.FEffectList.Add(tmp2);
 
-                    if (this.Status == VFVideoEditStatus.vfvpsNone && (this.dsVideoEffects != null) && this.dsVideoEffects.IntfAvailable)
+                    if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null) && this.dsVideoEffects.IntfAvailable)
                     {
-                        ((IVFEffects45)this.dsVideoEffects.EffectsIntf).effect += tmp2.smp;
+                        ((IVFEffects45)this.dsVideoEffects.EffectsIntf).add_effect(tmp2.smp);
                     }
                 }
             }

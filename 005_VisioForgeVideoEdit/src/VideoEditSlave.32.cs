@@ -53,7 +53,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.MinI = min;
                         tmp.smp.MaxI = max;
 
-                        if (Status == VFVideoEditStatus.Opened && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
+                        if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
                         {
                             dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
                         }
@@ -86,9 +86,9 @@ namespace VisioForge.VideoEdit
 
                     FEffectList.Add(fx);
 
-                    if (Status == VFVideoEditStatus.Opened && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
+                    if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
                     {
-                        dsVideoEffects.EffectsIntf.effect += fx.smp;
+                        dsVideoEffects.EffectsIntf.add_effect(fx.smp);
                     }
                 }
             } 
@@ -129,7 +129,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.ScaleD = scale;
                         tmp.smp.TurbulenceI = turbulence;
 
-                        if (Status == VFVideoEditStatus.Opened && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
+                        if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
                         {
                             dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
                         }
@@ -150,9 +150,9 @@ namespace VisioForge.VideoEdit
                     fx.smp.TurbulenceI = turbulence;
                     FEffectList.Add(fx);
 
-                    if (Status == VFVideoEditStatus.Opened && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
+                    if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
                     {
-                        dsVideoEffects.EffectsIntf.effect += fx.smp;
+                        dsVideoEffects.EffectsIntf.add_effect(fx.smp);
                     }
                 }
             }
@@ -190,7 +190,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.Type = EFFECT.EFFECT_VIDEO_SHAKEDOWN;
                         tmp.smp.FactorI = factor;
 
-                        if (Status == VFVideoEditStatus.Opened && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
+                        if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
                         {
                             dsVideoEffects.EffectsIntf.effect_settings = tmp.smp;
                         }
@@ -211,9 +211,9 @@ namespace VisioForge.VideoEdit
 
                     FEffectList.Add(fx);
 
-                    if (Status == VFVideoEditStatus.Opened && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
+                    if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
                     {
-                        dsVideoEffects.EffectsIntf.effect += fx.smp;
+                        dsVideoEffects.EffectsIntf.add_effect(fx.smp);
                     }
                 }
             }
@@ -243,7 +243,7 @@ namespace VisioForge.VideoEdit
                         fx.smp.TextLogo.DateMode = enabled;
                         fx.smp.TextLogo.DateMask = mask;
 
-                        if (Status == VFVideoEditStatus.Opened && dsVideoEffects != null && dsVideoEffects.IntfAvailable == true)
+                        if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable == true)
                         {
                             dsVideoEffects.EffectsIntf.effect_settings = fx.smp;
                         }

@@ -581,7 +581,7 @@ namespace VisioForge.VideoEdit
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetResizeFilterMode(object resize, VFResizeFilterMode value)
         {
-            ((DSResize) resize).FilterMode = value;
+            ((DSResize) resize).ResizeMode = value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

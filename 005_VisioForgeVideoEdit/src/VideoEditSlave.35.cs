@@ -202,7 +202,7 @@ namespace VisioForge.VideoEdit
         /// </summary>
         internal static void DecreaseEffect(object effects, int value)
         {
-            ((IVFEffects45)effects).effect -= value;
+            ((IVFEffects45)effects).remove_effect(value);
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace VisioForge.VideoEdit
 
         internal static void AddEffect(object effects, VFVideoEffectSimple effect)
         {
-            ((IVFEffects45)effects).effect += effect;
+            ((IVFEffects45)effects).add_effect(effect);
         }
 
         internal static object GetDeinterlaceTriangleResource()

@@ -26,8 +26,8 @@ namespace VisioForge.VideoEdit
             descriptions = new List<string>();
             foreach (DSWMV8Profile Profile in FWMV8Profiles)
             {
-                names.Add(Profile.profile_name);
-                descriptions.Add(Profile.profile_description);
+                names.Add(Profile.Name);
+                descriptions.Add(Profile.Description);
             }
         }
 
@@ -491,7 +491,7 @@ namespace VisioForge.VideoEdit
             ((VFDSPFilter)filter).Enabled = value;
         }
 
-        internal static void SetEqualizerFFTSize(object filter, DCFFTSize value)
+        internal static void SetEqualizerFFTSize(object filter, VFFFTSize value)
         {
             ((VFDSPFilter)filter).Equalizer_FFTSize = value;
         }

@@ -208,7 +208,7 @@ namespace VisioForge.VideoEdit
 			{
 				// The filter is only told while stopped. The local list is still updated in any
 				// state, so the list and the filter can differ until the list is pushed again.
-				if (this.Status == VFVideoEditStatus.Stopped && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+				if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 				{
 					this.dsVideoEffects.EffectsIntf.remove(id);
 				}
@@ -359,7 +359,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.DeintBlend.BlendThresh2 = threshold2;
 					effect.smp.DeintBlend.BlendConstants1 = constants1;
 					effect.smp.DeintBlend.BlendConstants2 = constants2;
-					if (this.Status == VFVideoEditStatus.Stopped && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+					if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 					{
 						// An existing effect goes to the filter through effect_settings. A new one
 						// goes through "effect +=", because the filter does not have it yet.
@@ -389,9 +389,9 @@ namespace VisioForge.VideoEdit
 				// throws, the list keeps the entry.
 				this.FEffectList.Add(newEffect);
 
-				if (this.Status == VFVideoEditStatus.Stopped && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+				if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 				{
-					this.dsVideoEffects.EffectsIntf.effect += newEffect.smp;
+					this.dsVideoEffects.EffectsIntf.add_effect(newEffect.smp);
 				}
 			}
 			catch (Exception ex)
@@ -430,7 +430,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.StopTime = stopTime;
 					effect.smp.Type = 35;
 					effect.smp.DeintCAVTThreshold = threshold;
-					if (this.Status == VFVideoEditStatus.Stopped && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+					if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 					{
 						this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
 					}
@@ -453,9 +453,9 @@ namespace VisioForge.VideoEdit
 				newEffect.smp.DeintCAVTThreshold = threshold;
 				this.FEffectList.Add(newEffect);
 
-				if (this.Status == VFVideoEditStatus.Stopped && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+				if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 				{
-					this.dsVideoEffects.EffectsIntf.effect += newEffect.smp;
+					this.dsVideoEffects.EffectsIntf.add_effect(newEffect.smp);
 				}
 			}
 			catch (Exception ex)
@@ -493,7 +493,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.StartTime = startTime;
 					effect.smp.StopTime = stopTime;
 					effect.smp.Type = 32;
-					if (this.Status == VFVideoEditStatus.Stopped && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+					if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 					{
 						this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
 					}
@@ -515,9 +515,9 @@ namespace VisioForge.VideoEdit
 				newEffect.smp.Type = 32;
 				this.FEffectList.Add(newEffect);
 
-				if (this.Status == VFVideoEditStatus.Stopped && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
+				if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 				{
-					this.dsVideoEffects.EffectsIntf.effect += newEffect.smp;
+					this.dsVideoEffects.EffectsIntf.add_effect(newEffect.smp);
 				}
 			}
 			catch (Exception ex)

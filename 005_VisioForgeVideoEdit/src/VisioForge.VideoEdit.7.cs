@@ -30,19 +30,19 @@ namespace VisioForge.VideoEdit
 				this.Clear();
 				if (this.dsRenderEngine != null)
 				{
-					Marshal.ReleaseComObject(this.dsRenderEngine);
+					ReleaseComObject(this.dsRenderEngine);
 					// Clearing the field together with the null check above keeps a repeated
 					// completion from releasing the engine twice.
 					this.dsRenderEngine = null;
 				}
-				this.Status = Types.VFVideoEditStatus.Stopped;
+				this.Status = Types.VFVideoEditStatus.Free;
 				if (FHost != null)
 				{
 					this.FHost.Invalidate();
 				}
-				if (this.Video_Renderer == Types.VFVideoRenderer.WPF && this.ae != null)
+				if (this.Video_Renderer == Types.VFVideoRenderer.WPF && this.plainEventHandlerSix != null)
 				{
-					this.ae(this, new EventArgs());
+					this.plainEventHandlerSix(this, new EventArgs());
 				}
 				this.InvokeOnStop(new EventArgs());
 			}
@@ -123,12 +123,12 @@ namespace VisioForge.VideoEdit
 					num = renderEngine.SetResizerGUID(Video_Custom_Resizer_CLSID);
 					if (num != 0)
 					{
-						OnErrorSS(GetCustomResizerFilterClsidError());
+						OnErrorSS((string)GetCustomResizerFilterClsidError());
 					}
 				}
 				else
 				{
-					OnErrorSS(GetRenderEngine2InterfaceError());
+					OnErrorSS((string)GetRenderEngine2InterfaceError());
 				}
 			}
 

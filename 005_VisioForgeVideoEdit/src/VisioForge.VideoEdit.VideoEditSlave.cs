@@ -159,7 +159,7 @@ namespace VisioForge.VideoEdit
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetWmvEncoderFilename(object encoder, object value)
         {
-            ((DSWMVEncoder)encoder).Filename = (string)value;
+            ((DSWMVEncoder)encoder).Output_Filename = (string)value;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -185,7 +185,7 @@ public sealed partial class VideoEditSlave : IDisposable
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	internal static void SetPitchScaleFftSize(object filter, DCFFTSize value)
+	internal static void SetPitchScaleFftSize(object filter, VFFFTSize value)
 	{
 		((VFDSPFilter)filter).PitchScale_FFTSize = value;
 	}
