@@ -20,6 +20,9 @@ internal unsafe partial class Module1
     internal static void SetLightAngle(GeActionLightAngle* action, float angle) => SetSceneValue((ObjectName*)((byte*)action + 36), "angle", FloatsText(&angle, 1));
     internal static void SetLightScale(GeActionLightScale* action, float scale) => SetSceneValue((ObjectName*)((byte*)action + 36), "scale", FloatsText(&scale, 1));
 
+    internal static void SetArtworkWidth(GeActionArtworkWidth* action, float width) => SetSceneValue((ObjectName*)((byte*)action + 36), "width", FloatsText(&width, 1));
+    internal static void SetArtworkHeight(GeActionArtworkHeight* action, float height) => SetSceneValue((ObjectName*)((byte*)action + 36), "height", FloatsText(&height, 1));
+
     /// <summary>Carries the action out again: its redo.</summary>
     internal static void InvokeAction(GeAction* action) { }
 
@@ -45,6 +48,13 @@ internal unsafe partial class Module1
     internal static void SetLightEffectPosition(cLightEffect* effect, GeVector3Lite* position) { }
     internal static void hzf(cGalleryEnvironment* environment, char* relatedName, bool overrideRelated) { }
 
+    /// <summary>A parent link's copy: the parent's name (24 bytes) and the matrix at 28.</summary>
+    internal static CaParentObject* InitParentObject(CaParentObject* target, CaParentObject* source)
+    {
+        Buffer.MemoryCopy(source, target, 92, 92);
+        return target;
+    }
+
     /// <summary>The artwork's property block (the 32-bit slot at 56).</summary>
     internal static CaGalleryArtworkPropertiesV3* gnp(CaGalleryArtwork* artwork) => (CaGalleryArtworkPropertiesV3*)*(uint*)((byte*)artwork + 56);
 
@@ -58,8 +68,8 @@ internal unsafe partial class Module1
     internal static void AssignArtworkProperties(CaGalleryArtworkPropertiesV3* target, CaGalleryArtworkPropertiesV3* source) => Buffer.MemoryCopy(source, target, 0x31a0, 0x31a0);
 
     /// <summary>Light properties: the point light's 128 bytes, the spot light's 152 (their light models follow).</summary>
-    internal static void jti(GePointLightProperties* target, GePointLightProperties* source) => Buffer.MemoryCopy(source, target, 128, 128);
-    internal static void jtn(GeSpotLightProperties* target, GeSpotLightProperties* source) => Buffer.MemoryCopy(source, target, 152, 152);
+    internal static void jti(GePointLightProperties* target, GePointLightProperties* source) => InitPointLightProperties(target, source);
+    internal static void jtn(GeSpotLightProperties* target, GeSpotLightProperties* source) => InitSpotLightProperties(target, source);
 
     /// <summary>A light model with no file or name, no rotation (w = 1 at 1060), size 1, and no parent.</summary>
     internal static void InitLightModel(CaLightModelV4* model)

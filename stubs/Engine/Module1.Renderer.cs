@@ -136,6 +136,58 @@ internal unsafe partial class Module1
 
     internal static void DestructBitmap(GeBitmap* bitmap) => FreeBitmap(bitmap);
 
+    /// <summary>
+    /// Reads an image file into an engine bitmap: 32 bits a pixel (bytes blue, green, red, alpha),
+    /// rows top down, its pixels (at 4) in the low arena, width at 8, height at 12, format code 0
+    /// at 16, bits a pixel at 68. False, with the bitmap untouched, when the file is no image.
+    /// </summary>
+    internal static bool LoadBitmapFromFile(GeBitmap* bitmap, char* fileName, bool flag)
+    {
+        try {
+            using (FileStream file = File.OpenRead(new string(fileName))) {
+                return LoadBitmap(bitmap, file);
+            }
+        } catch (IOException) {
+            return false;
+        } catch (UnauthorizedAccessException) {
+            return false;
+        }
+    }
+
+    /// <summary>The same from an image file's fileSize bytes in memory; the format is read from the data.</summary>
+    internal static bool LoadBitmap(GeBitmap* bitmap, sbyte* file, uint fileSize, GeBitmap.GeFileFormat fileFormat, bool flag)
+    {
+        using (UnmanagedMemoryStream data = new UnmanagedMemoryStream((byte*)file, fileSize)) {
+            return LoadBitmap(bitmap, data);
+        }
+    }
+
+    private static bool LoadBitmap(GeBitmap* bitmap, Stream data)
+    {
+        System.Drawing.Bitmap image;
+        try {
+            image = new System.Drawing.Bitmap(data);
+        } catch (ArgumentException) {
+            return false;
+        }
+        using (image) {
+            int width = image.Width, height = image.Height;
+            System.Drawing.Imaging.BitmapData lockData = image.LockBits(new System.Drawing.Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            byte* pixels = (byte*)ArenaAllocate((uint)(width * height * 4));
+            for (int y = 0; y < height; y++) {
+                Buffer.MemoryCopy((byte*)lockData.Scan0 + y * lockData.Stride, pixels + y * width * 4, width * 4, width * 4);
+            }
+            image.UnlockBits(lockData);
+            FreeBitmap(bitmap);
+            *(int*)((byte*)bitmap + 4) = (int)pixels;
+            *(int*)((byte*)bitmap + 8) = width;
+            *(int*)((byte*)bitmap + 12) = height;
+            *(int*)((byte*)bitmap + 16) = 0;
+            *(int*)((byte*)bitmap + 68) = 32;
+            return true;
+        }
+    }
+
     // Render targets
     internal static void* gco() => gpRenderer;
     internal static void* kcx(GeRenderTarget* target, int level) => null;

@@ -196,6 +196,50 @@ internal unsafe partial class Module1
     /// <summary>The property record's common part: 52 bytes (the name at 4).</summary>
     internal static void CopyEntityProperties(GeEntityProperties* target, GeEntityProperties* source) => Buffer.MemoryCopy(source, target, 52, 52);
 
+    // Light property records: the entity part (52 bytes), ambient, diffuse and specular colours
+    // (16 bytes each) at 0x34, 0x44, 0x54, the position at 0x64 and the range (near, far) at 0x70;
+    // a point light's control word at 0x78 (128 bytes in all); a spot light's direction at 0x78,
+    // cone (inner, outer, falloff) at 0x84 and control word at 0x90 (152 bytes).
+    private static void InitLightProperties(void* target, GeEntityProperties* state, ColorRgbaHdr* ambient, ColorRgbaHdr* diffuse, ColorRgbaHdr* specular, GeVector3Lite* position, GeLightRange* range)
+    {
+        CopyEntityProperties((GeEntityProperties*)target, state);
+        Buffer.MemoryCopy(ambient, (byte*)target + 0x34, 16, 16);
+        Buffer.MemoryCopy(diffuse, (byte*)target + 0x44, 16, 16);
+        Buffer.MemoryCopy(specular, (byte*)target + 0x54, 16, 16);
+        Buffer.MemoryCopy(position, (byte*)target + 0x64, 12, 12);
+        Buffer.MemoryCopy(range, (byte*)target + 0x70, 8, 8);
+    }
+
+    internal static GePointLightProperties* InitPointLightProperties(GePointLightProperties* target, GeEntityProperties* state, GeLightControl* control, ColorRgbaHdr* ambient, ColorRgbaHdr* diffuse, ColorRgbaHdr* specular, GeVector3Lite* position, GeLightRange* range)
+    {
+        InitLightProperties(target, state, ambient, diffuse, specular, position, range);
+        *(int*)((byte*)target + 0x78) = *(int*)control;
+        return target;
+    }
+
+    internal static GeSpotLightProperties* InitSpotLightProperties(GeSpotLightProperties* target, GeEntityProperties* state, GeLightControl* control, ColorRgbaHdr* ambient, ColorRgbaHdr* diffuse, ColorRgbaHdr* specular, GeVector3Lite* position, GeVector3Lite* direction, GeLightRange* range, float innerRadius, float outerRadius, float falloff)
+    {
+        InitLightProperties(target, state, ambient, diffuse, specular, position, range);
+        Buffer.MemoryCopy(direction, (byte*)target + 0x78, 12, 12);
+        *(float*)((byte*)target + 0x84) = innerRadius;
+        *(float*)((byte*)target + 0x88) = outerRadius;
+        *(float*)((byte*)target + 0x8c) = falloff;
+        *(int*)((byte*)target + 0x90) = *(int*)control;
+        return target;
+    }
+
+    internal static GePointLightProperties* InitPointLightProperties(GePointLightProperties* target, GePointLightProperties* source)
+    {
+        Buffer.MemoryCopy(source, target, 128, 128);
+        return target;
+    }
+
+    internal static GeSpotLightProperties* InitSpotLightProperties(GeSpotLightProperties* target, GeSpotLightProperties* source)
+    {
+        Buffer.MemoryCopy(source, target, 152, 152);
+        return target;
+    }
+
     // The scene graph: the active scene, its manager and camera, and nodes' matrices.
     private static void* activeScene;
     private static GeCamera* sceneCamera;
