@@ -398,11 +398,11 @@ namespace VisioForge.VideoEdit
 
                                 // Fade values are divided by 100, so 100 gives a Level of 1. Jump
                                 // sets the start level at the effect's start.
-                                pDblist[0].v = FAudioFades[i].StartValue / 100;
+                                pDblist[0].v = FAudioFades[i].StartValue / 100.0;
                                 pDblist[0].rt = 0;
                                 pDblist[0].dwInterp = Dexterf.Jump;
 
-                                pDblist[1].v = FAudioFades[i].StopValue / 100;
+                                pDblist[1].v = FAudioFades[i].StopValue / 100.0;
 
                                 // This time is relative to the effect start. A fade from 2000 to
                                 // 5000 ms reaches its stop level after 30,000,000 units,

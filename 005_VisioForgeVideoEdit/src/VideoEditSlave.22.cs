@@ -8,9 +8,10 @@ namespace VisioForge.VideoEdit {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Clear() {
             try {
-                // Reset before anything that can throw, so the duration reads zero even if
-                // teardown stops early.
+                // Reset before anything that can throw, so the duration and status read zero and
+                // free even if teardown stops early.
                 FDuration = 0L;
+                Status = Types.VFVideoEditStatus.Free;
                 // Runs before any object below is released.
                 RemoveHandlers();
                 try {

@@ -63,7 +63,7 @@ namespace VisioForge.VideoEdit
         {
             try
             {
-                // A blank segment has an empty file name and uses BlankColor as its picture. Its
+                // A blank segment has an empty file name and uses Color as its picture. Its
                 // source runs from 0 to duration, so duration sets its length.
                 var element = new VFStream();
                 element.Filename = String.Empty;

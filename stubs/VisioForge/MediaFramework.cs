@@ -101,7 +101,7 @@ namespace VisioForge.MediaFramework.Classes
             Writer.FileName = Filename;
             if (!Writer.Init(graph)) return false;
             int n = 0;
-            foreach (DsPin p in F.Pins)
+            foreach (DsPin p in F.Pins.ToArray())
             {
                 if (p.Direction != PinDirection.Input || p.ConnectedTo == null) continue;
                 var o = F.AddPin(PinDirection.Output, p.MajorType);
