@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DirectShowLib.DES;
+using VisioForge.Types;
+using VisioForge.VideoEdit;
+using Xunit;
+
+namespace VideoEdit.Tests
+{
+    /// <summary>The jobs of VideoEditSlave, each run from its public surface on the stand-ins. What
+    /// the editor built is read back from its private graph and timeline fields.</summary>
+    public class JobTests : IDisposable
+    {
+        private readonly string dir = Media.Dir();
+        private readonly Form form = new Form();
+        private readonly VisioForge.VideoEdit.WinForms.VideoEdit control = new VisioForge.VideoEdit.WinForms.VideoEdit();
+        private readonly List<string> events = new List<string>();
+        private VideoEditSlave Edit { get { return control.Slave; } }
+
+        public JobTests()
+        {
+            form.Controls.Add(control);
+            form.Show();
+            control.OnStart += (s, e) => events.Add("start");
+            control.OnStop += (s, e) => events.Add("stop");
+            control.OnError += (s, e) => events.Add("error " + e.Message);
+        }
+
+        public void Dispose() { form.Close(); form.Dispose(); }
+
+        internal static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private AMTimeline Timeline { get { return (AMTimeline)Field<IAMTimeline>(Edit, "dsTimeline"); } }
+
+        private string Avi(string name, int frames = 20) { return Media.Avi(dir, name, 32, 24, 10, frames, Color.Red); }
+
+        private void StartAndWait()
+        {
+            Edit.Output_Filename = Path.Combine(dir, "out.avi");
+            Edit.Start();
+        }
+
+        private bool Stopped(int ms = 10000) { return Media.Pump(() => events.Contains("stop"), ms); }
+
+        [Fact]
+        public void InputListPlacesVideoImageAndBlankOnTheTimeline()
+        {
+            string image = Path.Combine(dir, "still.bmp");
+            using (var bmp = new Bitmap(32, 24)) bmp.Save(image);
+            Edit.Input_AddVideoFile(Avi("a.avi"), 1000, 3000, -1, VFVideoEditStretchMode.smStretch, 1);
+            Edit.Input_AddImageFile(image, 1500, -1, VFVideoEditStretchMode.ToData);
+            Edit.Input_AddVideoBlank(500, 3500, 32, 24, Color.Yellow);
+            StartAndWait();
+
+            Assert.Equal(4000, Edit.Duration());
+            var video = Timeline.Groups[0];
+            var sources = video.Children.SelectMany(t => t.Children).OrderBy(s => s.Start).ToList();
+            Assert.Equal(3, sources.Count);
+            Assert.Equal(new long[] { 0, 20000000, 10000000, 30000000 }, new[] { sources[0].Start, sources[0].Stop, sources[0].MediaStart, sources[0].MediaStop });
+            Assert.Equal(ResizeFlags.Stretch, sources[0].StretchMode);
+            Assert.Equal(new long[] { 20000000, 35000000 }, new[] { sources[1].Start, sources[1].Stop });
+            Assert.Equal(0, sources[1].DefaultFps);
+            Assert.Equal(new long[] { 35000000, 40000000 }, new[] { sources[2].Start, sources[2].Stop });
+            Assert.Equal(typeof(ColorSource).GUID, sources[2].SubObject);
+            Assert.Equal(4278190080L + Color.Yellow.ToArgb(), sources[2].Properties.Props[0].Value[0].v);
+            Assert.True(Stopped());
+            Assert.Equal(new[] { "start", "stop" }, events);
+
+            Edit.Input_Clear_List();
+            events.Clear();
+            Edit.Start();
+            Assert.Equal(new[] { "error Input files not found" }, events);
+        }
+    
+        /// <summary>Closes the trial message box that Start shows for the Windows Media formats.</summary>
+        private string CloseMessageBoxDuring(Action action)
+        {
+            string text = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f != form) { text = f.Text; f.Close(); }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return text;
+        }
+
+        [Fact]
+        public void WindowsMediaBranchesBuildTheEncoderFromTheSettings()
+        {
+            Edit.Input_AddVideoFile(Avi("a.avi"));
+            Edit.Input_AddAudioFile(Media.Wav(dir, "a.wav", 8000, 1), string.Empty);
+            Edit.Output_Format = VFVideoEditOutputFormat.WMV;
+            Edit.WMV_Mode = VFWMVMode.WMV_MODE_CUSTOM;
+            Edit.WMV_Custom_Video_Bitrate = 500000;
+            Edit.WMV_Custom_Audio_Mode = VFWMVStreamMode.WMVST_CBR;
+            // At the trial level Start shows the demo message box for the Windows Media formats.
+            Assert.NotNull(CloseMessageBoxDuring(StartAndWait));
+            var enc = Field<VisioForge.MediaFramework.Classes.DSWMVEncoder>(Edit, "dsWMEnc");
+            Assert.Equal(new object[] { VFWMVMode.WMV_MODE_CUSTOM, 500000, VFWMVStreamMode.WMVST_CBR, Edit.Output_Filename, true, true },
+                new object[] { enc.WMV_Mode, enc.WMV_Custom_Video_Bitrate, enc.WMV_Custom_Audio_Mode, enc.Output_Filename, enc.VideoPresent, enc.AudioPresent });
+            Assert.True(Stopped());
+            Assert.True(File.Exists(Edit.Output_Filename));
+
+            // Audio only: the WMA branch builds the same encoder without its video input.
+            Edit.Input_Clear_List();
+            Edit.Input_AddAudioFile(Media.Wav(dir, "b.wav", 8000, 1), string.Empty);
+            Edit.Output_Format = VFVideoEditOutputFormat.WMA;
+            events.Clear();
+            CloseMessageBoxDuring(StartAndWait);
+            enc = Field<VisioForge.MediaFramework.Classes.DSWMVEncoder>(Edit, "dsWMEnc");
+            Assert.False(enc.VideoPresent);
+            Assert.True(enc.AudioPresent);
+            Assert.True(Stopped());
+            Assert.Equal(new[] { "start", "stop" }, events);
+        }
+
+        [Fact]
+        public void WindowsMediaProfileListsComeFromTheHostAndTheCustomProfileSaves()
+        {
+            // This host provides no Windows Media codecs or system profiles.
+            Assert.Empty(Edit.WMV_Custom_Video_Codecs());
+            Assert.Empty(Edit.WMV_Custom_Audio_Codecs());
+            Assert.Empty(Edit.WMV_Internal_Profiles());
+            List<string> names, descriptions;
+            Edit.WMV_V8_Profiles(out names, out descriptions);
+            Assert.Empty(names);
+            string file = Path.Combine(dir, "custom.prx");
+            Edit.WMV_Custom_Profile_Save_To_File(file);
+            Assert.StartsWith("<profile", File.ReadAllText(file));
+        }
+    }
+}
