@@ -140,5 +140,47 @@ namespace VideoEdit.Tests
             Edit.WMV_Custom_Profile_Save_To_File(file);
             Assert.StartsWith("<profile", File.ReadAllText(file));
         }
+    
+        [Fact]
+        public void TransitionsFadesAndPictureInPictureLandOnTheTrackThatHoldsThem()
+        {
+            Edit.Input_AddVideoFile(Avi("a.avi", 40));
+            Edit.Video_Transition_Add(1000, 2000, 101);
+            Edit.Video_Transition_Add_PIP(500, 1500, 10, 12, 16, 8);
+            Edit.Video_Transition_Add_FadeOut(3000, 4000, Color.White, -1, -1);
+            Edit.Video_Transition_Add(3500, 4500, 102);
+            StartAndWait();
+
+            // The last transition crosses the end of the only track, so it is reported and skipped.
+            Assert.Equal(new[] { "error Problem with adding transitions: Timeline object is null", "error Unable to add transition, id 102", "start" }, events);
+            var tracks = Timeline.Groups[0].Children;
+            Assert.Equal(2, tracks.Count);
+            var video = tracks.Single(t => t.Children.Any(c => c.MediaName != null));
+            var byType = video.Transitions.ToDictionary(t => t.SubObject);
+            var wipe = byType[typeof(DxtJpeg).GUID];
+            Assert.Equal(new long[] { 10000000, 20000000 }, new[] { wipe.Start, wipe.Stop });
+            Assert.Equal(101, wipe.Properties.Props[0].Value[0].v);
+            Assert.True(wipe.SwapInputs);
+            var pip = byType[typeof(DxtCompositor).GUID];
+            Assert.Equal(new long[] { 5000000, 15000000 }, new[] { pip.Start, pip.Stop });
+            Assert.Equal(new object[] { 16, 8, 10, 12 }, pip.Properties.Props.Select(p => p.Value[0].v).ToArray());
+            // The fade: a colour track above, an alpha ramp from 255 to 0 on the video track and a key transition.
+            var fade = byType[typeof(DxtKey).GUID];
+            Assert.Equal(new long[] { 30000000, 40000000 }, new[] { fade.Start, fade.Stop });
+            var alpha = video.Effects.Single();
+            Assert.Equal(typeof(DxtAlphaSetter).GUID, alpha.SubObject);
+            Assert.Equal(new object[] { 255, 0 }, alpha.Properties.Props[0].Value.Select(v => v.v).ToArray());
+            var colour = tracks.Single(t => t != video).Children.Single();
+            Assert.Equal(typeof(ColorSource).GUID, colour.SubObject);
+            Assert.True(Stopped());
+
+            // A completed run drops its transitions; Clear drops the ones added since.
+            Edit.Video_Transition_Add(1000, 2000, 101);
+            Edit.Video_Transition_Clear();
+            events.Clear();
+            StartAndWait();
+            Assert.Empty(Timeline.Groups[0].Children.Single().Transitions);
+            Assert.True(Stopped());
+        }
     }
 }
