@@ -41,7 +41,7 @@ namespace BrabeDor
             using (var client = new SmtpClient())
             using (var message = new MailMessage())
             {
-                if (client.Host == null)
+                if (string.IsNullOrEmpty(client.Host))
                     client.Host = "localhost";
                 message.From = new MailAddress(Environment.UserName + "@" + Environment.MachineName);
                 message.To.Add(properties.m_Recipients.Replace(';', ','));
