@@ -42,7 +42,7 @@ namespace VisioForge.VideoEdit
                         effect.smp.DeintTriangleWeight = weight;
 
                         // An existing entry goes to the filter through effect_settings, while a
-                        // new one goes through effect +=. Swapping these would add a duplicate or
+                        // new one goes through add_effect. Swapping these would add a duplicate or
                         // update an entry the filter doesn't have.
                         if ((this.Status == VFVideoEditStatus.Processing) && (this.dsVideoEffects != null))
                         {

@@ -299,7 +299,7 @@ namespace VisioForge.VideoEdit
                     // error is only reported in debug mode.
                     this.FEffectList.Add(tmp2);
 
-                    // New effects go to the live filter through IVFEffects45.effect, while
+                    // New effects go to the live filter through IVFEffects45.add_effect, while
                     // existing ones are replaced through effect_settings. The cast throws if
                     // EffectsIntf does not implement that interface.
                     if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null) && this.dsVideoEffects.IntfAvailable)

@@ -197,8 +197,8 @@ namespace VisioForge.VideoEdit
         }
 
         /// <summary>
-        /// Uses the interface's -= operator with an int, so what gets removed depends on how the
-        /// effects implementation defines effect.
+        /// Calls the interface's remove_effect with an int, so what gets removed depends on how the
+        /// effects implementation defines it.
         /// </summary>
         internal static void DecreaseEffect(object effects, int value)
         {

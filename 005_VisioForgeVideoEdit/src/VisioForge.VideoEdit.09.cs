@@ -362,7 +362,7 @@ namespace VisioForge.VideoEdit
 					if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 					{
 						// An existing effect goes to the filter through effect_settings. A new one
-						// goes through "effect +=", because the filter does not have it yet.
+						// goes through "add_effect", because the filter does not have it yet.
 						this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
 					}
 

@@ -182,5 +182,31 @@ namespace VideoEdit.Tests
             Assert.Empty(Timeline.Groups[0].Children.Single().Transitions);
             Assert.True(Stopped());
         }
+    
+        [Fact]
+        public void VideoEffectsAreKeptByIdAndReachTheLiveFilterDuringARun()
+        {
+            Edit.Input_AddVideoFile(Avi("a.avi", 80));
+            Edit.Video_Effects_Enabled = true;
+            Edit.Video_Effects_Text_Logo(1, 0, 1000, true, "hello", 5, 6, true, "Arial", 12, false, false, false, false, Color.Red, Color.Black);
+            Edit.Video_Effects_Deinterlace_Triangle(2, 0, 2000, true, 7);
+            StartAndWait();
+            var live = Field<VisioForge.MediaFramework.Classes.DSVideoEffectsPro>(Edit, "dsVideoEffects").EffectsIntf.Effects;
+            Assert.Equal(new[] { 1, 2 }, live.Select(e => e.ID));
+            Assert.Equal("hello", live[0].TextLogo.Text);
+            Assert.Equal(new[] { VisioForge.Types.TVfEffectType.vfetTextLogo, VisioForge.Types.TVfEffectType.vfetDeinterlaceTriangle }, live.Select(e => e.Type));
+
+            // While running: an update by id replaces the live entry, a new id is added, a removal and a clear pass on.
+            Edit.Video_Effects_Deinterlace_Triangle(2, 0, 2000, true, 9);
+            Edit.Video_Effects_Filter_Red(3, 0, 1000, true, 10, 200, false);
+            Assert.Equal(new[] { 1, 2, 3 }, live.Select(e => e.ID));
+            Assert.Equal(9, live[1].DeintTriangleWeight);
+            Assert.Equal((int)VFVideoEffectType.FilterRed, live[2].Type);
+            Edit.Video_Effects_Remove(1);
+            Assert.Equal(new[] { 2, 3 }, live.Select(e => e.ID));
+            Edit.Video_Effects_Clear();
+            Assert.Empty(live);
+            Edit.Stop();
+        }
     }
 }
