@@ -208,5 +208,61 @@ namespace VideoEdit.Tests
             Assert.Empty(live);
             Edit.Stop();
         }
+    
+        private VisioForge.MediaFramework.Classes.DSAudioEffects Chain(int stream) { return Field<VisioForge.MediaFramework.Classes.DSAudioEffects>(Edit, "dsAudioEffects" + (stream + 1)); }
+
+        [Fact]
+        public void AudioEffectSettersReachTheirStreamAndTheChainsJoinTheGraph()
+        {
+            Edit.Input_AddVideoFile(Avi("a.avi"));
+            Edit.Input_AddAudioFile(Media.Wav(dir, "s0.wav", 8000, 1), -1, -1, -1, string.Empty, 0, 0, 1);
+            Edit.Input_AddAudioFile(Media.Wav(dir, "s1.wav", 8000, 1), -1, -1, -1, string.Empty, 0, 1, 1);
+            Edit.Audio_Effects_Enabled = true;
+            Edit.Audio_Effects_Add(1, VFAudioEffectType.Amplify, true, 0, 500);
+            Edit.Audio_Effects_Add(-1, VFAudioEffectType.TrueBass, false, 0, 1000);
+            Edit.Audio_Effects_Amplify(1, 0, 150, true);
+            Edit.Audio_Effects_TrueBass(-1, 1, 200, true, 30);
+            Edit.Audio_Effects_TrueBass(-1, 0, 300, false, 40);
+
+            Assert.Equal(new[] { 1, 2, 1, 1, 1, 1, 1, 1 }, Enumerable.Range(0, 8).Select(Edit.Audio_Effects_Count));
+            Assert.Equal(new object[] { DCFilterType.Amplify, 150, true, 500L }, new object[] { Chain(1).Filters_Get(0).FilterType, Chain(1).Filters_Get(0).Amplify_Volume, Chain(1).Filters_Get(0).Amplify_Separate, Chain(1).Filters_Get(0).StopTime });
+            Assert.Equal(200, Chain(1).Filters_Get(1).TrueBass_Frequency);
+            // For -1 the setter reaches the filter with that id on every stream that has one.
+            Assert.Equal(new[] { 300, 300 }, new[] { Chain(0).Filters_Get(0).TrueBass_Frequency, Chain(7).Filters_Get(0).TrueBass_Frequency });
+            Assert.Equal(300, Chain(1).Filters_Get(0).TrueBass_Frequency);
+
+            StartAndWait();
+            // The two audio streams run through their chains; the others have no stream and stay out.
+            var pins = Enumerable.Range(0, 8).Select(i => (DirectShowLib.DsFilter)Chain(i).Filter).Select(f => f != null && f.Pins[0].ConnectedTo != null);
+            Assert.Equal(new[] { true, true, false, false, false, false, false, false }, pins);
+            Assert.True(Stopped());
+            Edit.Audio_Effects_Clear(1);
+            Assert.Equal(0, Edit.Audio_Effects_Count(1));
+        }
+
+        [Fact]
+        public void AudioFadesBecomeLevelEnvelopesOnTheirStream()
+        {
+            Edit.Input_AddAudioFile(Media.Wav(dir, "s0.wav", 8000, 1), -1, -1, -1, string.Empty, 0, 0, 1);
+            Edit.Input_AddAudioFile(Media.Wav(dir, "s1.wav", 8000, 1), -1, -1, -1, string.Empty, 0, 1, 1);
+            Edit.Audio_Fades_Add(1, 100, 600, 0, 50);
+            Edit.Output_Format = VFVideoEditOutputFormat.ACM;
+            StartAndWait();
+            // Group 0 is the (empty) video group; the audio streams follow.
+            var groups = Timeline.Groups;
+            Assert.Empty(groups[1].Children.Single().Effects);
+            var level = groups[2].Children.Single().Effects.Single();
+            Assert.Equal(CatID.AudMixers.GUID, level.SubObject);
+            Assert.Equal(new long[] { 1000000, 6000000 }, new[] { level.Start, level.Stop });
+            var values = level.Properties.Props.Single().Value;
+            Assert.Equal(new object[] { 0.0, 0.5, 5000000L }, new object[] { values[0].v, values[1].v, values[1].rt });
+            Assert.True(Stopped());
+
+            Edit.Audio_Fades_Clear();
+            events.Clear();
+            StartAndWait();
+            Assert.Empty(Timeline.Groups[2].Children.Single().Effects);
+            Assert.True(Stopped());
+        }
     }
 }
