@@ -264,5 +264,31 @@ namespace VideoEdit.Tests
             Assert.Empty(Timeline.Groups[2].Children.Single().Effects);
             Assert.True(Stopped());
         }
+    
+        [Fact]
+        public void PreviewPlaysInTheHostWindowAndSeeksPausesAndResumes()
+        {
+            var progress = new List<int>();
+            control.OnProgress += (s, e) => progress.Add(e.Progress);
+            Edit.Input_AddVideoFile(Avi("a.avi"));
+            Edit.Mode = VFVideoEditMode.vemPreview;
+            Edit.Screen_Stretch = true;
+            Edit.Video_Renderer = VFVideoRenderer.EVR;
+            Edit.Start();
+            var screen = Edit.dsMainScreen;
+            Assert.Equal(new object[] { true, control.Handle, control.Width, VFVideoRenderer.EVR }, new object[] { screen.Stretch, screen.ScreenHandle, screen.Width, screen.Renderer });
+            Assert.Equal(2000, Edit.Duration());
+
+            Edit.Position_Set(1500);
+            Edit.Pause();
+            int paused = Edit.Position_Get();
+            Assert.InRange(paused, 1500, 1600);
+            Media.Pump(() => false, 600);
+            Assert.Equal(paused, Edit.Position_Get());
+            Assert.DoesNotContain("stop", events);
+            Edit.Resume();
+            Assert.True(Stopped(3000));
+            Assert.Contains(progress, p => p >= 75);
+        }
     }
 }
