@@ -233,8 +233,8 @@ namespace VisioForge.MediaFramework.DS
         }
         public static IBaseFilter AddFilterFromClsid(IFilterGraph2 graph, Guid clsid, string name)
         {
-            var f = new DsFilter(name, clsid);
-            f.AddPin(PinDirection.Input, Guid.Empty);
+            var f = clsid == typeof(VideoMixingRenderer9).GUID ? new VideoMixingRenderer9(name) : new DsFilter(name, clsid);
+            if (f.Pins.Count == 0) f.AddPin(PinDirection.Input, Guid.Empty);
             return graph.AddFilter(f, name) == 0 ? f : null;
         }
         public static void RemoveAllFilters(IFilterGraph2 graph) { var g = graph as FilterGraph; if (g != null) { g.Filters.Clear(); g.Connections.Clear(); } }

@@ -290,5 +290,45 @@ namespace VideoEdit.Tests
             Assert.True(Stopped(3000));
             Assert.Contains(progress, p => p >= 75);
         }
+    
+        [Fact]
+        public void QueriesListWhatTheHostRegistered()
+        {
+            DirectShowLib.DsDevice.Register(DirectShowLib.FilterCategory.VideoCompressorCategory, "Query Video Codec");
+            DirectShowLib.DsDevice.Register(DirectShowLib.FilterCategory.VideoCompressorCategory, "Query VCM Codec");
+            DirectShowLib.DsDevice.Register(DirectShowLib.FilterCategory.AudioCompressorCategory, "Query Audio Codec");
+            DirectShowLib.DsDevice.Register(DirectShowLib.FilterCategory.AudioCompressorCategory, "Query VC/acm Codec");
+            DirectShowLib.DsDevice.Register(DirectShowLib.FilterCategory.LegacyAmFilterCategory, "Matroska Muxer");
+            DirectShowLib.DsDevice.Register(DirectShowLib.FilterCategory.LegacyAmFilterCategory, "Query DVR-MS Filter");
+            DirectShowLib.DsDevice.Register(DirectShowLib.FilterCategory.AudioRendererCategory, "Query Speakers");
+            Edit.RefreshLists(true, true);
+
+            // Codec and filter lists leave out the names the editor filters away.
+            Assert.Contains("Query Video Codec", Edit.Video_Codecs());
+            Assert.DoesNotContain("Query VCM Codec", Edit.Video_Codecs());
+            Assert.Contains("Query Audio Codec", Edit.Audio_Codecs());
+            Assert.DoesNotContain("Query VC/acm Codec", Edit.Audio_Codecs());
+            Assert.Contains("Matroska Muxer", Edit.DirectShow_Filters());
+            Assert.DoesNotContain("Query DVR-MS Filter", Edit.DirectShow_Filters());
+            Assert.Contains("Query Speakers", VideoEditSlave.Audio_OutputDevices());
+            Assert.True(Edit.Filter_Exists_Matroska_Muxer());
+            Assert.False(Edit.Filter_Exists_OGG_Muxer());
+
+            // No filter is trusted, so every registered filter is a problem filter.
+            Edit.DirectShow_Filters_ProblemFilters_Fill();
+            Assert.Contains("Query DVR-MS Filter", Edit.DirectShow_Filters_ProblemFilters());
+            Assert.True(Edit.DirectShow_Filter_Merit_Set("Matroska Muxer", 0x600000));
+            Assert.Equal(0x600000u, Edit.DirectShow_Filter_Merit_Get("Matroska Muxer"));
+
+            // Deinterlace modes are those the VMR-9 renderer reports, only with that renderer.
+            DirectShowLib.VideoMixingRenderer9.DriverModes.Add(0x2);
+            Edit.Video_Renderer = VFVideoRenderer.EVR;
+            Edit.Video_Renderer_Deinterlace_Modes_Fill();
+            Assert.Empty(Edit.Video_Renderer_Deinterlace_Modes());
+            Edit.Video_Renderer = VFVideoRenderer.VMR9;
+            Edit.Video_Renderer_Deinterlace_Modes_Fill();
+            Assert.Equal(new[] { "BOBVerticalStretch" }, Edit.Video_Renderer_Deinterlace_Modes());
+            DirectShowLib.VideoMixingRenderer9.DriverModes.Clear();
+        }
     }
 }
