@@ -183,6 +183,7 @@ namespace DirectShowLib.DES
             }
             long d; Timeline.GetDuration(out d);
             Graph.Duration = d;
+            Graph.Timeline = Timeline;
             return 0;
         }
         public int GetFilterGraph(out IGraphBuilder graph) { graph = Graph; return Graph == null ? 1 : 0; }

@@ -11,6 +11,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using DirectShowLib;
+using DirectShowLib.DES;
+using VisioForge.MediaFramework.DS;
 using VisioForge.MediaFramework.AudioEffects;
 using VisioForge.MediaFramework.VisioForge;
 using VisioForge.Types;
@@ -470,17 +472,83 @@ namespace VisioForge.MediaFramework.Classes
         public event EventHandler<MotionDetectionInternalEventArgs> OnMotionEvent;
         public DSVideoEffectsPro() { InTypes = new[] { MediaType.Video }; OutTypes = new[] { MediaType.Video }; }
         public override bool InitIntf() { if (Filter == null) return false; EffectsIntf = EffectsIntf ?? new EffectList(); return true; }
-        public override void Clear() { base.Clear(); EffectsIntf = null; }
+        public override void Clear() { base.Clear(); EffectsIntf = null; if (frameTimer != null) frameTimer.Dispose(); }
         public void ChromaSet(bool effects, bool motion, bool chroma, bool buffer24, bool buffer32) { EffectsEnabled = effects; MotionEnabled = motion; ChromaEnabled = chroma; }
         public void SetEnabled(bool effects, bool motion, bool chroma, bool buffer24, bool buffer32) { ChromaSet(effects, motion, chroma, buffer24, buffer32); }
         public void Chroma_Update() { }
         public void Motion_Update() { }
 
-        /// <summary>Passes one video frame to the frame subscribers, as the filter does per sample.</summary>
-        public void DeliverFrame(VideoFrameBufferEventArgs2 e)
+        private Timer frameTimer;
+
+        public override bool Init(IFilterGraph2 graph)
         {
-            var h = e.PixelFormat == PixelFormat.Format32bppRgb ? OnBufferEvent32 : OnBufferEvent24;
-            if (h != null) h(this, e);
+            if (!base.Init(graph)) return false;
+            F.Running = StartFrames;
+            return true;
+        }
+
+        /// <summary>While the graph runs, passes each frame of the timeline's video group to the frame
+        /// subscribers as a bottom-up 24-bit buffer, one per frame time at the group's rate.</summary>
+        private void StartFrames()
+        {
+            FilterGraph g = F.Graph;
+            if (g == null || g.Timeline == null || g.Timeline.Groups.Count == 0 || g.Timeline.Groups[0].MediaType == null) return;
+            TimelineNode group = g.Timeline.Groups[0];
+            var vih = (VideoInfoHeader)Marshal.PtrToStructure(group.MediaType.formatPtr, typeof(VideoInfoHeader));
+            int w = vih.BmiHeader.Width, h = Math.Abs(vih.BmiHeader.Height);
+            long frameTime = (long)(10000000 / (group.Fps > 0 ? group.Fps : 25)), last = -1;
+            if (w <= 0 || h <= 0) return;
+            if (frameTimer != null) frameTimer.Dispose();
+            frameTimer = new Timer { Interval = Math.Max(10, (int)(frameTime / 10000 / g.Speed)) };
+            frameTimer.Tick += (s, e) =>
+            {
+                FilterState state; long pos;
+                g.GetState(0, out state); g.GetCurrentPosition(out pos);
+                if (Filter == null || state == FilterState.Stopped || pos >= g.Duration) { ((Timer)s).Dispose(); return; }
+                if (state != FilterState.Running || pos / frameTime == last) return;
+                last = pos / frameTime;
+                DeliverFrame(group, last * frameTime, w, h);
+            };
+            frameTimer.Start();
+        }
+
+        /// <summary>Draws the sources the video group shows at time t, lowest track first, and passes the frame on.</summary>
+        private void DeliverFrame(TimelineNode group, long t, int w, int h)
+        {
+            using (var frame = new Bitmap(w, h, PixelFormat.Format24bppRgb))
+            {
+                using (Graphics gr = Graphics.FromImage(frame))
+                {
+                    gr.Clear(Color.Black);
+                    foreach (TimelineNode track in group.Children)
+                        foreach (TimelineNode src in track.Children)
+                        {
+                            if (t < src.Start || t >= src.Stop) continue;
+                            if (src.SubObject == typeof(ColorSource).GUID && src.Properties != null)
+                            {
+                                using (var b = new SolidBrush(Color.FromArgb(unchecked((int)Convert.ToInt64(src.Properties.Props[0].Value[0].v)))))
+                                    gr.FillRectangle(b, 0, 0, w, h);
+                                continue;
+                            }
+                            long media = src.MediaStart + (src.Stop > src.Start ? (t - src.Start) * (src.MediaStop - src.MediaStart) / (src.Stop - src.Start) : 0);
+                            Image image = null;
+                            try { image = DSHelper.GetFrameFromFile(src.MediaName, media) ?? Image.FromFile(src.MediaName); }
+                            catch (Exception) { }
+                            if (image != null) using (image) gr.DrawImage(image, 0, 0, w, h);
+                        }
+                }
+                int len = ((w * 3 + 3) / 4) * 4 * h;
+                IntPtr buffer = Marshal.AllocHGlobal(len);
+                try
+                {
+                    Bitmap b = frame;
+                    ImageHelper.BitmapToIntPtr(ref b, w, h, PixelFormat.Format24bppRgb, buffer, len);
+                    var args = new VideoFrameBufferEventArgs2 { Buffer = buffer, BufferLen = len, Width = w, Height = h, PixelFormat = PixelFormat.Format24bppRgb, StartTime = t };
+                    var handler = OnBufferEvent24;
+                    if (handler != null) handler(this, args);
+                }
+                finally { Marshal.FreeHGlobal(buffer); }
+            }
         }
 
         /// <summary>The live effect list, by effect id.</summary>

@@ -330,5 +330,24 @@ namespace VideoEdit.Tests
             Assert.Equal(new[] { "BOBVerticalStretch" }, Edit.Video_Renderer_Deinterlace_Modes());
             DirectShowLib.VideoMixingRenderer9.DriverModes.Clear();
         }
+    
+        [Fact]
+        public void FramesArePassedOnAndMarkedAtTheTrialLevel()
+        {
+            int frames = 0;
+            Edit.OnVideoFrameBuffer += (s, e) => frames++;
+            Edit.Input_AddVideoFile(Media.Avi(dir, "blue.avi", 160, 64, 10, 20, Color.Blue));
+            StartAndWait();
+            Assert.True(Stopped());
+            Assert.InRange(frames, 2, 50); // 2 s at the group rate of 25 fps, as the clock allows
+
+            // No key was set: the trial mark is drawn at (120, 30) into every frame.
+            Bitmap frame = Edit.Frame_GetCurrent();
+            Assert.Equal(new Size(160, 64), frame.Size);
+            Assert.Equal(Color.Blue.ToArgb(), frame.GetPixel(10, 10).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), frame.GetPixel(124, 34).ToArgb());
+            Edit.Frame_CopyToClipboard();
+            Assert.True(Clipboard.ContainsImage());
+        }
     }
 }
