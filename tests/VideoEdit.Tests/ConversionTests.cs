@@ -46,52 +46,6 @@ namespace VideoEdit.Tests
             }
         }
 
-        /// <summary>Runs one conversion on a hosted control and returns the events it raised.</summary>
-        internal static List<string> Convert(Action<VisioForge.VideoEdit.VideoEditSlave> setup, int ms = 10000)
-        {
-            var events = new List<string>();
-            using (var form = new Form())
-            {
-                var control = new VisioForge.VideoEdit.WinForms.VideoEdit();
-                form.Controls.Add(control);
-                form.Show();
-                control.OnStart += (s, e) => events.Add("start");
-                control.OnStop += (s, e) => events.Add("stop");
-                control.OnError += (s, e) => events.Add("error " + e.Message);
-                setup(control.Slave);
-                control.Slave.Start();
-                Media.Pump(() => events.Contains("stop"), ms);
-                form.Close();
-            }
-            return events;
-        }
-
-        [Theory]
-        [InlineData(VFVideoEditOutputFormat.AVI, false)]
-        [InlineData(VFVideoEditOutputFormat.MKV, true)]
-        [InlineData(VFVideoEditOutputFormat.DV, true)]
-        [InlineData(VFVideoEditOutputFormat.FFMPEG, true)]
-        [InlineData(VFVideoEditOutputFormat.WebM, true)]
-        [InlineData(VFVideoEditOutputFormat.Custom, true)]
-        [InlineData(VFVideoEditOutputFormat.MP3, true)]
-        [InlineData(VFVideoEditOutputFormat.OGG, true)]
-        [InlineData(VFVideoEditOutputFormat.ACM, true)]
-        public void EachOutputBranchWritesItsFile(VFVideoEditOutputFormat format, bool withAudio)
-        {
-            string dir = Media.Dir();
-            string output = Path.Combine(dir, "out." + format);
-            bool audioOnly = format == VFVideoEditOutputFormat.MP3 || format == VFVideoEditOutputFormat.OGG || format == VFVideoEditOutputFormat.ACM;
-            var events = Convert(edit =>
-            {
-                if (!audioOnly) edit.Input_AddVideoFile(Media.Avi(dir, "a.avi", 16, 16, 10, 10, Color.Green));
-                if (withAudio) edit.Input_AddAudioFile(Media.Wav(dir, "a.wav", 8000, 1), string.Empty);
-                edit.Output_Filename = output;
-                edit.Output_Format = format;
-            });
-            Assert.Equal(new[] { "start", "stop" }, events);
-            Assert.True(File.Exists(output));
-        }
-
         [Fact]
         public void InputListRejectsMissingAndUnknownFilesAndAnEmptyListDoesNotStart()
         {

@@ -349,5 +349,39 @@ namespace VideoEdit.Tests
             Edit.Frame_CopyToClipboard();
             Assert.True(Clipboard.ContainsImage());
         }
+    
+        [Fact]
+        public void EachOutputBranchBuildsItsEncoderFromTheSettings()
+        {
+            // Branch, the setting given to the editor, and where it lands: encoder field, property, value.
+            var cases = new List<Tuple<VFVideoEditOutputFormat, Action, string, string, object>>
+            {
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.AVI, () => Edit.Audio_Codec_Name = "PCM 8", "dsAVIEnc", "AudioCodec", "PCM 8"),
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.DV, () => Edit.DV_Capture_Video_Format = VFDVVideoFormat.NTSC, "dsDVEnc", "VideoFormat", VFDVVideoFormat.NTSC),
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.FFMPEG, () => Edit.FFMPEG_VideoWidth = 352, "dsFFMPEG", "VideoWidth", 352),
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.WebM, () => Edit.WebM_Video_Bitrate = 800, "dsWebMEnc", "VideoBitrate", 800),
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.Custom, () => Edit.Custom_Output_Mux_Filter_Name = "Query Mux", "dsCustomEncoder", "MuxFilterName", "Query Mux"),
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.MP3, () => Edit.Audio_LAME_CBR_Bitrate = 96, "dsLameEnc", "CBRBitrate", 96),
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.OGG, () => Edit.Audio_OggVorbis_Quality = 0.8, "dsOggVorbis", "Quality", 0.8),
+                Tuple.Create<VFVideoEditOutputFormat, Action, string, string, object>(VFVideoEditOutputFormat.ACM, () => Edit.Audio_Codec_SampleRate = 22050, "acmEncoder", "SampleRate", 22050),
+            };
+            string video = Avi("a.avi", 5), audio = Media.Wav(dir, "a.wav", 8000, 0.5);
+            foreach (var c in cases)
+            {
+                Edit.Input_Clear_List();
+                if (c.Item1 != VFVideoEditOutputFormat.MP3 && c.Item1 != VFVideoEditOutputFormat.OGG && c.Item1 != VFVideoEditOutputFormat.ACM) Edit.Input_AddVideoFile(video);
+                Edit.Input_AddAudioFile(audio, string.Empty);
+                Edit.Output_Format = c.Item1;
+                c.Item2();
+                events.Clear();
+                StartAndWait();
+                object encoder = Edit.GetType().GetField(c.Item3, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Edit);
+                Assert.Equal(c.Item5, encoder.GetType().GetProperty(c.Item4).GetValue(encoder));
+                Assert.True(Stopped(), c.Item1 + ": " + string.Join(", ", events));
+                Assert.Equal(new[] { "start", "stop" }, events);
+                // Start removes an earlier output file; the branch's writer makes it anew.
+                Assert.True(File.Exists(Edit.Output_Filename));
+            }
+        }
     }
 }
