@@ -346,11 +346,11 @@ namespace VisioForge.VideoEdit
                         {
                             // Type is replaced unconditionally, so an ID first used for another
                             // effect becomes a blue filter here.
-                            tmp.smp.Type = (int)VFVideoEffectType.FilterBlue2;
+                            tmp.smp.Type = TVfEffectType.vfetFilterBlue2;
                         }
                         else
                         {
-                            tmp.smp.Type = (int)VFVideoEffectType.FilterBlue;
+                            tmp.smp.Type = TVfEffectType.vfetFilterBlue;
                         }
 
                         if (this.Status == VFVideoEditStatus.Processing && (this.dsVideoEffects != null)
@@ -376,11 +376,11 @@ namespace VisioForge.VideoEdit
 
                     if (secondMode)
                     {
-                        tmp2.smp.Type = (int)VFVideoEffectType.FilterBlue2;
+                        tmp2.smp.Type = TVfEffectType.vfetFilterBlue2;
                     }
                     else
                     {
-                        tmp2.smp.Type = (int)VFVideoEffectType.FilterBlue;
+                        tmp2.smp.Type = TVfEffectType.vfetFilterBlue;
                     }
 
                     this.FEffectList.Add(tmp2);
@@ -427,11 +427,11 @@ namespace VisioForge.VideoEdit
                         {
                             // Type is replaced unconditionally, so an ID first used for another
                             // effect becomes a red filter here.
-                            tmp.smp.Type = (int)VFVideoEffectType.FilterRed2;
+                            tmp.smp.Type = TVfEffectType.vfetFilterRed2;
                         }
                         else
                         {
-                            tmp.smp.Type = (int)VFVideoEffectType.FilterRed;
+                            tmp.smp.Type = TVfEffectType.vfetFilterRed;
                         }
 
                         tmp.smp.MinI = min;
@@ -457,11 +457,11 @@ namespace VisioForge.VideoEdit
                     tmp2.smp.Enabled = enabled;
                     if (secondMode)
                     {
-                        tmp2.smp.Type = (int)VFVideoEffectType.FilterRed2;
+                        tmp2.smp.Type = TVfEffectType.vfetFilterRed2;
                     }
                     else
                     {
-                        tmp2.smp.Type = (int)VFVideoEffectType.FilterRed;
+                        tmp2.smp.Type = TVfEffectType.vfetFilterRed;
                     }
 
                     tmp2.smp.MinI = min;

@@ -41,11 +41,11 @@ namespace VisioForge.VideoEdit
                         // below makes the same choice and must stay in step.
                         if (secondMode)
                         {
-                            tmp.smp.Type = VisioForge.Types.EFFECT.EFFECT_VIDEO_FILTER_GREEN4;
+                            tmp.smp.Type = TVfEffectType.vfetFilterGreen4;
                         }
                         else
                         {
-                            tmp.smp.Type = VisioForge.Types.EFFECT.EFFECT_VIDEO_FILTER_GREEN;
+                            tmp.smp.Type = TVfEffectType.vfetFilterGreen;
                         }
 
                         tmp.smp.StopTime = stopTime;
@@ -72,11 +72,11 @@ namespace VisioForge.VideoEdit
 
                     if (secondMode)
                     {
-                        fx.smp.Type = VisioForge.Types.EFFECT.EFFECT_VIDEO_FILTER_GREEN4;
+                        fx.smp.Type = TVfEffectType.vfetFilterGreen4;
                     }
                     else
                     {
-                        fx.smp.Type = VisioForge.Types.EFFECT.EFFECT_VIDEO_FILTER_GREEN;
+                        fx.smp.Type = TVfEffectType.vfetFilterGreen;
                     }
                     fx.smp.StartTime = startTime;
                     fx.smp.StopTime = stopTime;
@@ -123,7 +123,7 @@ namespace VisioForge.VideoEdit
                         find = true;
                         tmp.smp.ID = id;
                         tmp.smp.StartTime = startTime;
-                        tmp.smp.Type = EFFECT.EFFECT_VIDEO_MARBLE;
+                        tmp.smp.Type = TVfEffectType.vfetMarble;
                         tmp.smp.StopTime = stopTime;
                         tmp.smp.Enabled = enabled;
                         tmp.smp.ScaleD = scale;
@@ -142,7 +142,7 @@ namespace VisioForge.VideoEdit
                     fx = new VFVideoEffect();
                     DefaultEffect(ref fx);
                     fx.smp.ID = id;
-                    fx.smp.Type = EFFECT.EFFECT_VIDEO_MARBLE;
+                    fx.smp.Type = TVfEffectType.vfetMarble;
                     fx.smp.StartTime = startTime;
                     fx.smp.StopTime = stopTime;
                     fx.smp.Enabled = enabled;
@@ -187,7 +187,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.StartTime = startTime;
                         tmp.smp.StopTime = stopTime;
                         tmp.smp.Enabled = enabled;
-                        tmp.smp.Type = EFFECT.EFFECT_VIDEO_SHAKEDOWN;
+                        tmp.smp.Type = TVfEffectType.vfetShakeDown;
                         tmp.smp.FactorI = factor;
 
                         if (Status == VFVideoEditStatus.Processing && dsVideoEffects != null && dsVideoEffects.IntfAvailable)
@@ -206,7 +206,7 @@ namespace VisioForge.VideoEdit
                     fx.smp.StartTime = startTime;
                     fx.smp.StopTime = stopTime;
                     fx.smp.Enabled = enabled;
-                    fx.smp.Type = EFFECT.EFFECT_VIDEO_SHAKEDOWN;
+                    fx.smp.Type = TVfEffectType.vfetShakeDown;
                     fx.smp.FactorI = factor;
 
                     FEffectList.Add(fx);

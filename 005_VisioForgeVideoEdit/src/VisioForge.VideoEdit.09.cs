@@ -354,7 +354,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.StartTime = startTime;
 					effect.smp.StopTime = stopTime;
 					// This Type value must match the one used on the add path below.
-					effect.smp.Type = 33;
+					effect.smp.Type = TVfEffectType.vfetDeinterlaceBlend;
 					effect.smp.DeintBlend.BlendThresh1 = threshold1;
 					effect.smp.DeintBlend.BlendThresh2 = threshold2;
 					effect.smp.DeintBlend.BlendConstants1 = constants1;
@@ -380,7 +380,7 @@ namespace VisioForge.VideoEdit
 				newEffect.smp.Enabled = enabled;
 				newEffect.smp.StartTime = startTime;
 				newEffect.smp.StopTime = stopTime;
-				newEffect.smp.Type = 33;
+				newEffect.smp.Type = TVfEffectType.vfetDeinterlaceBlend;
 				newEffect.smp.DeintBlend.BlendThresh1 = threshold1;
 				newEffect.smp.DeintBlend.BlendThresh2 = threshold2;
 				newEffect.smp.DeintBlend.BlendConstants1 = constants1;
@@ -428,7 +428,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.Enabled = enabled;
 					effect.smp.StartTime = startTime;
 					effect.smp.StopTime = stopTime;
-					effect.smp.Type = 35;
+					effect.smp.Type = TVfEffectType.vfetDeinterlaceCAVT;
 					effect.smp.DeintCAVTThreshold = threshold;
 					if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 					{
@@ -449,7 +449,7 @@ namespace VisioForge.VideoEdit
 				newEffect.smp.Enabled = enabled;
 				newEffect.smp.StartTime = startTime;
 				newEffect.smp.StopTime = stopTime;
-				newEffect.smp.Type = 35;
+				newEffect.smp.Type = TVfEffectType.vfetDeinterlaceCAVT;
 				newEffect.smp.DeintCAVTThreshold = threshold;
 				this.FEffectList.Add(newEffect);
 
@@ -492,7 +492,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.Enabled = enabled;
 					effect.smp.StartTime = startTime;
 					effect.smp.StopTime = stopTime;
-					effect.smp.Type = 32;
+					effect.smp.Type = TVfEffectType.vfetDenoiseMosquito;
 					if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 					{
 						this.dsVideoEffects.EffectsIntf.effect_settings = effect.smp;
@@ -512,7 +512,7 @@ namespace VisioForge.VideoEdit
 				newEffect.smp.Enabled = enabled;
 				newEffect.smp.StartTime = startTime;
 				newEffect.smp.StopTime = stopTime;
-				newEffect.smp.Type = 32;
+				newEffect.smp.Type = TVfEffectType.vfetDenoiseMosquito;
 				this.FEffectList.Add(newEffect);
 
 				if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)

@@ -57,8 +57,8 @@ namespace VisioForge.VideoEdit
 						Item.smp.Enabled = enabled;
 						Item.smp.StartTime = startTime;
 						Item.smp.StopTime = stopTime;
-						// Type 1 marks the entry as a picture logo; both text logo methods set 0.
-						Item.smp.Type = 1;
+						// vfetGraphicalLogo marks the entry as a picture logo; both text logo methods set vfetTextLogo.
+						Item.smp.Type = TVfEffectType.vfetGraphicalLogo;
 
 						// The unchecked cast wraps negative coordinates, so an x of -1 is stored
 						// as 4294967295.
@@ -106,7 +106,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.Enabled = enabled;
 					effect.smp.StartTime = startTime;
 					effect.smp.StopTime = stopTime;
-					effect.smp.Type = 1;
+					effect.smp.Type = TVfEffectType.vfetGraphicalLogo;
 					effect.smp.GraphicalLogo.X = (uint)x;
 					effect.smp.GraphicalLogo.Y = (uint)y;
 
@@ -193,7 +193,7 @@ namespace VisioForge.VideoEdit
 						Item.smp.Enabled = enabled;
 						Item.smp.StartTime = startTime;
 						Item.smp.StopTime = stopTime;
-						Item.smp.Type = 0;
+						Item.smp.Type = TVfEffectType.vfetTextLogo;
 
 						// Text logo coordinates are stored as signed ints and are not wrapped like
 						// the picture logo's uint fields.
@@ -232,7 +232,7 @@ namespace VisioForge.VideoEdit
 					effect.smp.Enabled = enabled;
 					effect.smp.StartTime = startTime;
 					effect.smp.StopTime = stopTime;
-					effect.smp.Type = 0;
+					effect.smp.Type = TVfEffectType.vfetTextLogo;
 
 					effect.smp.TextLogo.Text = text;
 					effect.smp.TextLogo.X = x;
@@ -305,7 +305,7 @@ namespace VisioForge.VideoEdit
 							Item.smp.Enabled = enabled;
 							Item.smp.StartTime = startTime;
 							Item.smp.StopTime = stopTime;
-							Item.smp.Type = 0;
+							Item.smp.Type = TVfEffectType.vfetTextLogo;
 
 							Item.smp.TextLogo.Text = text;
 							Item.smp.TextLogo.X = x;
@@ -343,7 +343,7 @@ namespace VisioForge.VideoEdit
 						effect.smp.Enabled = enabled;
 						effect.smp.StartTime = startTime;
 						effect.smp.StopTime = stopTime;
-						effect.smp.Type = 0;
+						effect.smp.Type = TVfEffectType.vfetTextLogo;
 
 						effect.smp.TextLogo.Text = text;
 						effect.smp.TextLogo.X = x;

@@ -1,16 +1,7 @@
-// Stand-in for VisioForge.MediaFramework, the DirectShow filter and encoder wrappers of the video SDK
-// that VideoEditSlave is built on (outside code not available here). Each wrapper puts a filter
-// with its pins into the DirectShow stand-in's graph and keeps the settings the code gives it; file
-// writers create their output file when the graph runs. No media is encoded.
-using System;
+// Stand-in for VFDSPFilter of VisioForge.MediaFramework.AudioEffects (the video SDK that
+// VideoEditSlave is built on, outside code not available here): one audio DSP filter of an effect
+// chain, holding the settings the editor's Audio_Effects_* setters give it.
 using System.Collections.Generic;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
-using System.Runtime.InteropServices;
-using System.Text;
-using System.Windows.Forms;
-using DirectShowLib;
 using VisioForge.Types;
 
 namespace VisioForge.MediaFramework.AudioEffects

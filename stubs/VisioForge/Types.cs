@@ -43,17 +43,15 @@ namespace VisioForge.Types
     public enum VFTextRotationMode { None, Rm90, Rm180, Rm270 }
     public enum VFTextShapeType { Rectangle, Ellipse }
 
-    /// <summary>Effect type codes; the effect records carry them as ints.</summary>
-    public enum VFVideoEffectType { FilterRed = 2, FilterRed2 = 3, FilterBlue = 6, FilterBlue2 = 7 }
-    public static class EFFECT
-    {
-        public const int EFFECT_VIDEO_FILTER_GREEN = 4, EFFECT_VIDEO_FILTER_GREEN4 = 5, EFFECT_VIDEO_MARBLE = 8, EFFECT_VIDEO_SHAKEDOWN = 9;
-    }
+    /// <summary>The colour filters Video_Effect_Ex takes; their values are the effect type codes.</summary>
+    public enum VFVideoEffectType { FilterRed = TVfEffectType.vfetFilterRed, FilterRed2 = TVfEffectType.vfetFilterRed2, FilterBlue = TVfEffectType.vfetFilterBlue, FilterBlue2 = TVfEffectType.vfetFilterBlue2 }
     public static class TVfLogoStretchingMode { public const int vflsmNone = 0, vflsmStretchImage = 1; }
+    /// <summary>Effect type codes; the effect records carry them as ints.</summary>
     public static class TVfEffectType
     {
-        public const int vfetTextLogo = 0, vfetGraphicalLogo = 1, vfetDenoiseAdaptive = 30, vfetDenoiseCAST = 31, vfetDenoiseMosquito = 32,
-            vfetDeinterlaceBlend = 33, vfetDeinterlaceTriangle = 34, vfetDeinterlaceCAVT = 35;
+        public const int vfetTextLogo = 0, vfetGraphicalLogo = 1, vfetFilterRed = 2, vfetFilterRed2 = 3, vfetFilterGreen = 4, vfetFilterGreen4 = 5,
+            vfetFilterBlue = 6, vfetFilterBlue2 = 7, vfetMarble = 8, vfetShakeDown = 9, vfetDenoiseAdaptive = 30, vfetDenoiseCAST = 31,
+            vfetDenoiseMosquito = 32, vfetDeinterlaceBlend = 33, vfetDeinterlaceTriangle = 34, vfetDeinterlaceCAVT = 35;
     }
 
     public struct VFTextLogo
