@@ -630,7 +630,8 @@ namespace VisioForge.MediaFramework.Classes
     {
         private readonly List<VFDSPFilter> filters = new List<VFDSPFilter>();
         public DSAudioEffects() { InTypes = new[] { MediaType.Audio }; OutTypes = new[] { MediaType.Audio }; }
-        public List<string> EqualizerPresets { get { return new List<string>(Enum.GetNames(typeof(VFAudioEffectType))); } }
+        /// <summary>The equalizer presets the filter has (none here); Equalizer_Preset keeps the name it is given.</summary>
+        public List<string> EqualizerPresets { get { return new List<string>(); } }
         public void Filters_Add(VFDSPFilter filter) { filters.Add(filter); }
         public void Filters_Clear() { filters.Clear(); }
         public int Filters_Count() { return filters.Count; }
