@@ -12,11 +12,11 @@ using Xunit;
 
 public unsafe class StartTests
 {
-    /// <summary>Every item on the ribbon's panels and in its quick access bar.</summary>
+    /// <summary>Every item on the ribbon's panels.</summary>
     private static List<BaseItem> RibbonItems(ApplicationForm form)
     {
         RibbonControl ribbon = form.Controls.OfType<RibbonControl>().Single();
-        var items = new List<BaseItem>(ribbon.QuickToolbarItems.Cast<BaseItem>());
+        var items = new List<BaseItem>();
         foreach (RibbonPanel panel in ribbon.Controls.OfType<RibbonPanel>())
             foreach (RibbonBar bar in panel.Controls)
                 foreach (BaseItem container in bar.Items)
@@ -35,9 +35,11 @@ public unsafe class StartTests
         List<BaseItem> items = RibbonItems(form);
         var ids = items.Where(i => i.Tag != null).Select(i => Convert.ToUInt32(i.Tag)).ToList();
         Assert.Superset(new HashSet<uint> { 3001, 3002, 3104, 3107, 3026, 3027, 3028, 3071, 3008, 3009, 3110, 3003, 3007, 3006,
-                                            3101, 3013, 3014, 3015, 3034, 3031, 3036, 3040, 3038, 3042, 3043, 3044, 3074, 3057, 3058 },
+                                            3101, 3013, 3014, 3015, 3034, 3031, 3036, 3040, 3038, 3042, 3043, 3044 },
                         new HashSet<uint>(ids));
         Assert.All(items.Where(i => i.Tag != null), i => Assert.False(string.IsNullOrEmpty(i.Text)));
+        Assert.Superset(new HashSet<uint> { 3074, 3057, 3058 }, new HashSet<uint>(form.Controls.OfType<RibbonControl>().Single()
+            .QuickToolbarItems.Cast<BaseItem>().Where(i => i.Tag != null).Select(i => Convert.ToUInt32(i.Tag))));
 
         BaseItem exit = form.Controls.OfType<RibbonControl>().Single().Items.OfType<Office2007StartButton>().Single()
             .SubItems[0].SubItems[1].SubItems.Cast<BaseItem>().Single(i => Convert.ToInt32(i.Tag) == 3077);
