@@ -412,7 +412,7 @@ namespace VisioForge.MediaFramework.Classes
 
     public class DSInfTee : DSBaseFilter
     {
-        /// <summary>One input and, as a tee hands out a new output for each one taken, two outputs here.</summary>
+        /// <summary>One input and three outputs (a tee adds an output for each one connected; the editor takes 1 and 2).</summary>
         public DSInfTee() { InTypes = new[] { MediaType.Video }; OutTypes = new[] { MediaType.Video, MediaType.Video, MediaType.Video }; }
     }
 
