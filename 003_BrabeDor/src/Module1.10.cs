@@ -37,15 +37,15 @@ internal partial class Module1
     {
         // The new read position is accepted only if it does not lie beyond the pointer stored at
         // offset 52. Positions past that pointer are ignored without any signal.
-        if (!(pPosition > *(sbyte**)((byte*)a + 52)))
+        if (!(pPosition > (sbyte*)*(int*)((byte*)a + 52)))
         {
-            *(sbyte**)((byte*)a + 56) = pPosition;
+            *(int*)((byte*)a + 56) = (int)pPosition;
         }
     }
 
     internal static unsafe sbyte* GetFilePosition(libcore.GeASCIIFile* a)
     {
-        return *(sbyte**)((byte*)a + 56);
+        return (sbyte*)*(int*)((byte*)a + 56);
     }
 
     internal static unsafe void SetEntityFlag3(GeEntityControl* a)

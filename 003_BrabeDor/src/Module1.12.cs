@@ -40,9 +40,9 @@ internal unsafe partial class Module1
 		*pObject = null;
 		objects = TheGallerySceneObjects();
 		for (position = (uint)dgw; position < GetElementCount(objects); position = position + 1) {
-			if (pObjectClass != null && !IsEntityClass(*GetElementAt(objects, position), pObjectClass))
+			if (pObjectClass != null && !IsEntityClass((GeApplicationEntity*)*(int*)GetElementAt(objects, position), pObjectClass))
 				continue;
-			if (pObjectSubClass != null && !IsEntityOfClass(*GetElementAt(objects, position), pObjectSubClass))
+			if (pObjectSubClass != null && !IsEntityOfClass((GeApplicationEntity*)*(int*)GetElementAt(objects, position), pObjectSubClass))
 				continue;
 			// The counter advances on every filtered match. Only the match whose count equals
 			// Index is returned.
@@ -53,7 +53,7 @@ internal unsafe partial class Module1
 				// The scan remembers the slot after the hit so the next sequential Fast call
 				// continues from there.
 				dgw = (int)position + 1;
-				*pObject = *GetElementAt(objects, position);
+				*pObject = (GeApplicationEntity*)*(int*)GetElementAt(objects, position);
 				return true;
 			}
 		}
@@ -73,8 +73,8 @@ internal unsafe partial class Module1
 		uint position;
 		StdTypes.EntityPointerVector* objects = TheGallerySceneObjects();
 		for (position = 0; position < GetElementCount(objects); position = position + 1) {
-			if (AreHandlesEqual(gny(GetEntityOwner(*GetElementAt(objects, position))), objectName))
-				return *GetElementAt(objects, position);
+			if (AreHandlesEqual(gny(GetEntityOwner((GeApplicationEntity*)*(int*)GetElementAt(objects, position))), objectName))
+				return (GeApplicationEntity*)*(int*)GetElementAt(objects, position);
 		}
 		return null;
 	}
@@ -127,13 +127,13 @@ internal unsafe partial class Module1
 		uint position;
 		StdTypes.EntityPointerVector* objects = TheGallerySceneObjects();
 		for (position = 0; position < GetElementCount(objects); position = position + 1) {
-			if (pObjectClass != null && !IsEntityClass(*GetElementAt(objects, position), pObjectClass))
+			if (pObjectClass != null && !IsEntityClass((GeApplicationEntity*)*(int*)GetElementAt(objects, position), pObjectClass))
 				continue;
-			if (pObjectSubClass != null && !IsEntityOfClass(*GetElementAt(objects, position), pObjectSubClass))
+			if (pObjectSubClass != null && !IsEntityOfClass((GeApplicationEntity*)*(int*)GetElementAt(objects, position), pObjectSubClass))
 				continue;
 			// Removing an entity can shift the later elements of the list, so continuing the scan
 			// from the current index could skip an entity.
-			khn(gallery, *GetElementAt(objects, position));
+			khn(gallery, (GeApplicationEntity*)*(int*)GetElementAt(objects, position));
 			// The loop increment wraps uint.MaxValue to 0, which restarts the scan from the
 			// beginning after each removal. The loop ends only after a full pass finds no match.
 			position = uint.MaxValue;
@@ -151,8 +151,8 @@ internal unsafe partial class Module1
 		for (position = 0; position < GetElementCount(objects); position = position + 1) {
 			// The name sits 4 bytes into the entity's property record. Only the first entity with
 			// a matching name is passed to khn, and its result is returned.
-			if (AreHandlesEqual((libcore.ObjectName*)((nint)GetEntityProperties(*GetElementAt(objects, position)) + 4), ObjectName))
-				return khn(gallery, *GetElementAt(objects, position));
+			if (AreHandlesEqual((libcore.ObjectName*)((nint)GetEntityProperties((GeApplicationEntity*)*(int*)GetElementAt(objects, position)) + 4), ObjectName))
+				return khn(gallery, (GeApplicationEntity*)*(int*)GetElementAt(objects, position));
 		}
 		return false;
 	}

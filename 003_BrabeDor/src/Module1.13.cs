@@ -927,26 +927,26 @@ internal partial class Module1
             }
             else if (GetReplaceTextureCount(_Right) <= GetReplaceTextureCount(result))
             {
-                GeReplaceTexture* start = kvr(*(GeReplaceTexture**)((nint)_Right + 12), *(GeReplaceTexture**)((nint)_Right + 16), *(GeReplaceTexture**)((nint)result + 12));
-                DestroyReplaceTextureList(result, start, *(GeReplaceTexture**)((nint)result + 16));
+                GeReplaceTexture* start = kvr((GeReplaceTexture*)*(int*)((nint)_Right + 12), (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 12));
+                DestroyReplaceTextureList(result, start, (GeReplaceTexture*)*(int*)((nint)result + 16));
                 *(int*)((nint)result + 16) = *(int*)((nint)result + 12) + (int)GetReplaceTextureCount(_Right) * 24;
             }
             else if (GetReplaceTextureCount(_Right) <= GetReplaceTextureCapacity(result))
             {
                 GeReplaceTexture* ptr = (GeReplaceTexture*)(*(int*)((nint)_Right + 12) + (int)(GetReplaceTextureCount(result) * 24U));
-                kvr(*(GeReplaceTexture**)((nint)_Right + 12), ptr, *(GeReplaceTexture**)((nint)result + 12));
-                *(GeReplaceTexture**)((nint)result + 16) = kvs(result, ptr, *(GeReplaceTexture**)((nint)_Right + 16), *(GeReplaceTexture**)((nint)result + 16));
+                kvr((GeReplaceTexture*)*(int*)((nint)_Right + 12), ptr, (GeReplaceTexture*)*(int*)((nint)result + 12));
+                *(int*)((nint)result + 16) = (int)kvs(result, ptr, (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 16));
             }
             else
             {
                 if (*(int*)((nint)result + 12) != 0)
                 {
-                    DestroyReplaceTextureList(result, *(GeReplaceTexture**)((nint)result + 12), *(GeReplaceTexture**)((nint)result + 16));
-                    DeallocateReplaceTextures((StdTypes.ReplaceTextureAllocator*)((nint)result + 8), *(GeReplaceTexture**)((nint)result + 12), (uint)((*(int*)((nint)result + 20) - *(int*)((nint)result + 12)) / 24));
+                    DestroyReplaceTextureList(result, (GeReplaceTexture*)*(int*)((nint)result + 12), (GeReplaceTexture*)*(int*)((nint)result + 16));
+                    DeallocateReplaceTextures((StdTypes.ReplaceTextureAllocator*)((nint)result + 8), (GeReplaceTexture*)*(int*)((nint)result + 12), (uint)((*(int*)((nint)result + 20) - *(int*)((nint)result + 12)) / 24));
                 }
                 if (ksx(result, GetReplaceTextureCount(_Right)))
                 {
-                    *(GeReplaceTexture**)((nint)result + 16) = kvs(result, *(GeReplaceTexture**)((nint)_Right + 12), *(GeReplaceTexture**)((nint)_Right + 16), *(GeReplaceTexture**)((nint)result + 12));
+                    *(int*)((nint)result + 16) = (int)kvs(result, (GeReplaceTexture*)*(int*)((nint)_Right + 12), (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 12));
                 }
             }
         }
@@ -999,7 +999,7 @@ internal partial class Module1
 
     internal unsafe static StdTypes.ub* GetReplaceTextureBegin(StdTypes.ReplaceTextureList* me, StdTypes.ub* result)
     {
-        kum(result, *(GeReplaceTexture**)((nint)me + 12), (StdTypes._Container_base_aux*)me);
+        kum(result, (GeReplaceTexture*)*(int*)((nint)me + 12), (StdTypes._Container_base_aux*)me);
         return result;
     }
 }

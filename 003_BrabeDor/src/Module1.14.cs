@@ -24,9 +24,9 @@ internal unsafe partial class Module1
     {
         if (_Left != _Right)
         {
-            var     _Tmp = *_Left;
-            *_Left  = *_Right;
-            *_Right = _Tmp;
+            var     _Tmp = *(int*) _Left;
+            *(int*) _Left  = *(int*) _Right;
+            *(int*) _Right = _Tmp;
         }
     }
 
@@ -35,7 +35,7 @@ internal unsafe partial class Module1
         // The outer pointers are swapped first, so the owner swap then receives each container's
         // new auxiliary object and repoints it at its new owner.
         SwapAuxContPointers((StdTypes._Aux_cont**) a, (StdTypes._Aux_cont**) _Right);
-        SwapAuxContainerOwners(*(StdTypes._Aux_cont**) a, *(StdTypes._Aux_cont**) _Right);
+        SwapAuxContainerOwners((StdTypes._Aux_cont*) *(int*) a, (StdTypes._Aux_cont*) *(int*) _Right);
     }
 
     /// <summary>
@@ -235,15 +235,15 @@ internal unsafe partial class Module1
 
     internal static void ClearReplaceTextureList(StdTypes.ReplaceTextureList* a)
     {
-        if (*(GeReplaceTexture**) ((byte*) a + 12) != null)
+        if (*(int*) ((byte*) a + 12) != 0)
         {
-            DestroyReplaceTextureList(a, *(GeReplaceTexture**) ((byte*) a + 12), *(GeReplaceTexture**) ((byte*) a + 16));
-            DeallocateReplaceTextures((StdTypes.ReplaceTextureAllocator*) ((byte*) a + 8), *(GeReplaceTexture**) ((byte*) a + 12), (uint) ((*(byte**) ((byte*) a + 20) - *(byte**) ((byte*) a + 12)) / 24));
+            DestroyReplaceTextureList(a, (GeReplaceTexture*) *(int*) ((byte*) a + 12), (GeReplaceTexture*) *(int*) ((byte*) a + 16));
+            DeallocateReplaceTextures((StdTypes.ReplaceTextureAllocator*) ((byte*) a + 8), (GeReplaceTexture*) *(int*) ((byte*) a + 12), (uint) ((*(int*) ((byte*) a + 20) - *(int*) ((byte*) a + 12)) / 24));
         }
 
-        *(void**) ((byte*) a + 12) = null;
-        *(void**) ((byte*) a + 16) = null;
-        *(void**) ((byte*) a + 20) = null;
+        *(int*) ((byte*) a + 12) = 0;
+        *(int*) ((byte*) a + 16) = 0;
+        *(int*) ((byte*) a + 20) = 0;
     }
 
     internal static void ClearObjectReplaceTextureList(BrabeDor.CaObjectReplaceTexture* a)

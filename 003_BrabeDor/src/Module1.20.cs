@@ -338,13 +338,13 @@ internal unsafe partial class Module1
 		// The action at the current index is the one an undo would reverse. Redo describes the
 		// next one, at index + 1. Both return null when nothing can be undone or redone.
 		uint index = (uint)*(int*)((nint)_this + 24);
-		return CanUndo(_this) ? string.Concat(string.Concat(GetLocalizedText("IAB-151"), " "), GetActionName(*GetElementAt((ActionVector*)_this, index))) : null;
+		return CanUndo(_this) ? string.Concat(string.Concat(GetLocalizedText("IAB-151"), " "), GetActionName((GeAction*)*(int*)GetElementAt((ActionVector*)_this, index))) : null;
 	}
 
 	internal static string GetRedoDescription(CaUndoRedo* _this)
 	{
 		uint index = (uint)(*(int*)((nint)_this + 24) + 1);
-		return CanRedo(_this) ? string.Concat(string.Concat(GetLocalizedText("IAB-152"), " "), GetActionName(*GetElementAt((ActionVector*)_this, index))) : null;
+		return CanRedo(_this) ? string.Concat(string.Concat(GetLocalizedText("IAB-152"), " "), GetActionName((GeAction*)*(int*)GetElementAt((ActionVector*)_this, index))) : null;
 	}
 
 	internal static void BeginUndoGroup(CaUndoRedo* _this)
@@ -364,10 +364,10 @@ internal unsafe partial class Module1
 			// changed.
 			for (uint index = (uint)(*(int*)((nint)_this + 32) + 1); index <= (uint)*(int*)((nint)_this + 24); index++)
 			{
-				GeAction* action = *GetElementAt((ActionVector*)_this, index);
+				GeAction* action = (GeAction*)*(int*)GetElementAt((ActionVector*)_this, index);
 				// Every member takes the name of the newest action, so undo and redo show a single
 				// description for the whole group.
-				SetActionName(action, GetActionName(*GetElementAt((ActionVector*)_this, (uint)*(int*)((nint)_this + 24))));
+				SetActionName(action, GetActionName((GeAction*)*(int*)GetElementAt((ActionVector*)_this, (uint)*(int*)((nint)_this + 24))));
 				// Only the first member is marked as a start and only the last as an end. A
 				// single-action group gets both flags.
 				SetActionStartEdit(action, (int)index == *(int*)((nint)_this + 32) + 1);

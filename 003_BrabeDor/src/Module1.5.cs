@@ -573,7 +573,7 @@ internal partial class Module1
         }
         // The index is checked against the count first. The element address is then start + index
         // × 1024, so index 2 lies 2048 bytes past the start.
-        return (libcore.BitmapName*)((byte*)*(libcore.BitmapName**)((byte*)vector + 12) + _Pos * 1024);
+        return (libcore.BitmapName*)((byte*)*(int*)((byte*)vector + 12) + _Pos * 1024);
     }
 
     internal static unsafe sbyte* GetObjectNameChars(libcore.ObjectName* name)

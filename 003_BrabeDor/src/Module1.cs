@@ -14,7 +14,7 @@ internal unsafe partial class Module1
 	}
 	internal static GeEntity* GetEntityOwner(GeApplicationEntity* a)
 	{
-		GeEntity* pEntity = *(GeEntity**)((byte*)a + 56);
+		GeEntity* pEntity = (GeEntity*)*(int*)((byte*)a + 56);
 		return pEntity;
 	}
 	internal static CaLightModelV4* CopyLightModel(CaLightModelV4* a, CaLightModelV4* rhs)
@@ -48,7 +48,7 @@ internal unsafe partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		GeApplicationEntity** pBlock = (GeApplicationEntity**)(*(byte**)((byte*)a + 12) + _Pos * 4u);
+		GeApplicationEntity** pBlock = (GeApplicationEntity**)((byte*)*(int*)((byte*)a + 12) + _Pos * 4u);
 		return pBlock;
 	}
 	internal static int CompareName(libcore.ObjectName* a, sbyte* v0)
@@ -238,7 +238,7 @@ internal unsafe partial class Module1
 	}
 	internal static GeEntityProperties* GetEntityProperties(GeApplicationEntity* a)
 	{
-		GeEntityProperties* pProperties = *(GeEntityProperties**)((byte*)a + 52);
+		GeEntityProperties* pProperties = (GeEntityProperties*)*(int*)((byte*)a + 52);
 		return pProperties;
 	}
 	internal static LogicNP.CryptoLicensing.CryptoLicense CreateLicense()
