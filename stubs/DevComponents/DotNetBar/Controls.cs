@@ -271,10 +271,11 @@ namespace DevComponents.DotNetBar
             BaseItem.ShowItems(m_Strip, items);
         }
 
-        /// <summary>The button for a shortcut, looked for in the quick access items and the panels' bars.</summary>
+        /// <summary>The button for a shortcut, looked for in the quick access items, the tabs' items (with the
+        /// application menu) and the panels' bars.</summary>
         internal ButtonItem FindShortcut(eShortcut key)
         {
-            ButtonItem found = BaseItem.FindShortcut(QuickToolbarItems, key);
+            ButtonItem found = BaseItem.FindShortcut(QuickToolbarItems, key) ?? BaseItem.FindShortcut(Items, key);
             foreach (Control panel in Controls)
                 foreach (Control bar in panel.Controls)
                     if (found == null && bar is RibbonBar ribbonBar)

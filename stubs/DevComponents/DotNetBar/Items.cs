@@ -217,14 +217,36 @@ namespace DevComponents.DotNetBar
                 return;
             }
             var menu = new ContextMenuStrip();
-            foreach (BaseItem sub in SubItems)
-            {
-                var entry = new ToolStripMenuItem(sub.Text, (sub as ButtonItem)?.Image) { Enabled = sub.Enabled, ToolTipText = sub.Tooltip };
-                BaseItem target = sub;
-                entry.Click += (s, e) => target.RaiseClick();
-                menu.Items.Add(entry);
-            }
+            AddMenuEntries(menu.Items, SubItems);
             menu.Show(button, new Point(0, button.Height));
+        }
+
+        /// <summary>
+        /// Menu entries for items: containers give their items in place, labels a caption, buttons with
+        /// sub-items a sub-menu; BeginGroup puts a separator first.
+        /// </summary>
+        private static void AddMenuEntries(ToolStripItemCollection entries, IList items)
+        {
+            foreach (BaseItem sub in items)
+            {
+                if (sub is ItemContainer)
+                {
+                    AddMenuEntries(entries, sub.SubItems);
+                    continue;
+                }
+                if (sub is LabelItem)
+                {
+                    entries.Add(new ToolStripLabel(sub.Text));
+                    continue;
+                }
+                var button = sub as ButtonItem;
+                if (button != null && button.BeginGroup && entries.Count > 0)
+                    entries.Add(new ToolStripSeparator());
+                var entry = new ToolStripMenuItem(sub.Text, button?.Image) { Enabled = sub.Enabled, ToolTipText = sub.Tooltip };
+                AddMenuEntries(entry.DropDownItems, sub.SubItems);
+                entry.Click += (s, e) => sub.RaiseClick();
+                entries.Add(entry);
+            }
         }
     }
 
