@@ -244,8 +244,12 @@ namespace DevComponents.DotNetBar
         {
             foreach (BaseItem item in Items)
             {
-                if (item is RibbonTabItem tab && tab.Panel != null)
-                    tab.Panel.Visible = tab == m_Selected;
+                if (item is RibbonTabItem tab)
+                {
+                    tab.SetSelected(tab == m_Selected);
+                    if (tab.Panel != null)
+                        tab.Panel.Visible = tab == m_Selected;
+                }
             }
         }
 

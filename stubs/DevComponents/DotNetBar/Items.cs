@@ -490,11 +490,24 @@ namespace DevComponents.DotNetBar
             }
         }
 
+        /// <summary>Set by the ribbon when the selected tab changes.</summary>
+        internal void SetSelected(bool selected)
+        {
+            m_Checked = selected;
+            UpdateHost();
+        }
+
         protected override Control CreateHost()
         {
             var header = new Button { AutoSize = true, FlatStyle = FlatStyle.Flat };
             header.Click += (s, e) => Checked = true;
             return header;
+        }
+
+        protected override void SyncHost(Control host)
+        {
+            base.SyncHost(host);
+            host.BackColor = m_Checked ? SystemColors.Window : SystemColors.Control;
         }
     }
 
