@@ -190,6 +190,14 @@ namespace DevComponents.DotNetBar
 
         private Rectangle Launcher => new Rectangle(Width - TitleHeight, Height - TitleHeight, TitleHeight, TitleHeight);
 
+        /// <summary>Wide enough for the title and the launcher, even with few or no items.</summary>
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size size = base.GetPreferredSize(proposedSize);
+            int title = TextRenderer.MeasureText(Text ?? "", Font).Width + (DialogLauncherVisible ? 2 * TitleHeight : 8);
+            return new Size(Math.Max(size.Width, title), size.Height);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
