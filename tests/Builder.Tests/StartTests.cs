@@ -38,8 +38,9 @@ public unsafe class StartTests
                                             3101, 3013, 3014, 3015, 3034, 3031, 3036, 3040, 3038, 3042, 3043, 3044 },
                         new HashSet<uint>(ids));
         Assert.All(items.Where(i => i.Tag != null), i => Assert.False(string.IsNullOrEmpty(i.Text)));
-        Assert.Superset(new HashSet<uint> { 3074, 3057, 3058 }, new HashSet<uint>(form.Controls.OfType<RibbonControl>().Single()
-            .QuickToolbarItems.Cast<BaseItem>().Where(i => i.Tag != null).Select(i => Convert.ToUInt32(i.Tag))));
+        List<BaseItem> quick = form.Controls.OfType<RibbonControl>().Single().QuickToolbarItems.Cast<BaseItem>().Where(i => i.Tag != null).ToList();
+        Assert.Superset(new HashSet<uint> { 3074, 3057, 3058 }, new HashSet<uint>(quick.Select(i => Convert.ToUInt32(i.Tag))));
+        Assert.All(quick, i => Assert.False(string.IsNullOrEmpty(i.Text)));
 
         BaseItem exit = form.Controls.OfType<RibbonControl>().Single().Items.OfType<Office2007StartButton>().Single()
             .SubItems[0].SubItems[1].SubItems.Cast<BaseItem>().Single(i => Convert.ToInt32(i.Tag) == 3077);

@@ -511,9 +511,9 @@ namespace BrabeDor
 
             // Quick toolbar buttons reuse ids 3074, 3057 and 3058. SetupUndoInterface finds them
             // by these ids, so the ids must not change.
-            m_RibbonControl.QuickToolbarItems.Add(AddImageButton(3074, Module1.GetLocalizedText("IAB-082"), "", "save16", eShortcut.CtrlS));
-            m_RibbonControl.QuickToolbarItems.Add(AddImageButton(3057, Module1.GetLocalizedText("IAB-151"), "", "arrow_undo16", eShortcut.CtrlZ));
-            m_RibbonControl.QuickToolbarItems.Add(AddImageButton(3058, Module1.GetLocalizedText("IAB-152"), "", "arrow_redo16", eShortcut.CtrlY));
+            m_RibbonControl.QuickToolbarItems.Add(AddImageButton(3074, "IAB-082", "", "save16", eShortcut.CtrlS));
+            m_RibbonControl.QuickToolbarItems.Add(AddImageButton(3057, "IAB-151", "", "arrow_undo16", eShortcut.CtrlZ));
+            m_RibbonControl.QuickToolbarItems.Add(AddImageButton(3058, "IAB-152", "", "arrow_redo16", eShortcut.CtrlY));
 
 
             SetupPropertiesTab(PropertiesType.Gallery, false);
