@@ -1,7 +1,7 @@
 // Stand-in for the native engine's scene: the gallery scene's objects, the scene graph's nodes and
 // camera, entities and lights, that the Builder's native code calls. The scene is kept as plain
 // data: named objects (class, subclass, their property record, and named values such as a
-// transform, scale or angle) in a managed list, saved and loaded as a plain text file. For the
+// transform, scale or angle) in a managed list. For the
 // program's code the stand-in hands out native records in the low arena in the 32-bit layout it
 // reads: an application entity holds its class name at 0 and subclass at 24 (24-byte names), its
 // property record at 52 (the object's name at 4 of it) and its object at 56 (32-bit slots); the
@@ -11,7 +11,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Text;
 using BrabeDor;
 using libcore;
@@ -147,50 +146,6 @@ internal unsafe partial class Module1
             parts[i] = values[i].ToString("R", CultureInfo.InvariantCulture);
         }
         return string.Join(" ", parts);
-    }
-
-    /// <summary>
-    /// Writes the scene as plain text, one object a line: class, subclass, the property record in
-    /// hexadecimal, then key=value pairs, separated by tabs.
-    /// </summary>
-    internal static void SaveScene(string path)
-    {
-        using (StreamWriter writer = new StreamWriter(path, false, Encoding.UTF8)) {
-            foreach (SceneObject o in sceneObjects) {
-                byte* record = (byte*)*(uint*)((byte*)o.Entity + 52);
-                StringBuilder line = new StringBuilder(o.Class).Append('\t').Append(o.SubClass).Append('\t');
-                for (int i = 0; i < o.Properties.Length; i++) {
-                    line.Append(record[i].ToString("x2"));
-                }
-                foreach (KeyValuePair<string, string> value in o.Values) {
-                    line.Append('\t').Append(value.Key).Append('=').Append(value.Value);
-                }
-                writer.WriteLine(line);
-            }
-        }
-    }
-
-    /// <summary>Replaces the scene with the one in a file SaveScene wrote.</summary>
-    internal static void LoadScene(string path)
-    {
-        while (sceneObjects.Count > 0) {
-            khn(null, sceneObjects[0].Entity);
-        }
-        foreach (string line in File.ReadAllLines(path)) {
-            string[] fields = line.Split('\t');
-            if (fields.Length < 3) {
-                continue;
-            }
-            byte[] record = new byte[fields[2].Length / 2];
-            for (int i = 0; i < record.Length; i++) {
-                record[i] = byte.Parse(fields[2].Substring(i * 2, 2), NumberStyles.HexNumber);
-            }
-            SceneObject o = AddSceneObject(fields[0], fields[1], record);
-            for (int i = 3; i < fields.Length; i++) {
-                int split = fields[i].IndexOf('=');
-                o.Values[fields[i].Substring(0, split)] = fields[i].Substring(split + 1);
-            }
-        }
     }
 
     /// <summary>The property record's common part: 52 bytes (the name at 4).</summary>

@@ -46,25 +46,6 @@ internal unsafe partial class Module1
         return new string(path).Replace('\\', Path.DirectorySeparatorChar);
     }
 
-    /// <summary>
-    /// The kernel32 constructors of the objects a lock mechanism waits on (+8/+12 mutexes, +16/+20
-    /// events): the code receives its handles from the engine, which creates them with these.
-    /// </summary>
-    internal static void* CreateMutexW(void* attributes, int initialOwner, char* name)
-    {
-        var mutex = new Win32Mutex();
-        if (initialOwner != 0) {
-            mutex.Owner = Thread.CurrentThread.ManagedThreadId;
-            mutex.Count = 1;
-        }
-        return (void*)AddHandle(mutex);
-    }
-
-    internal static void* CreateEventW(void* attributes, int manualReset, int initialState, char* name)
-    {
-        return (void*)AddHandle(new Win32Event { ManualReset = manualReset != 0, Signalled = initialState != 0 });
-    }
-
     internal static int CloseHandle(void* handle)
     {
         object value = GetHandleObject((int)handle);
