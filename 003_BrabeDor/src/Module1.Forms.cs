@@ -168,7 +168,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Fills a navigation list with a library folder's entries, tagged with their kind.</summary>
-    private static void FillLibraryList(ListView list, string folder, string tag, int selected)
+    internal static void FillLibraryList(ListView list, string folder, string tag, int selected)
     {
         list.BeginUpdate();
         list.Items.Clear();

@@ -303,19 +303,7 @@ namespace BrabeDor
 		/// </summary>
 		private void FillLocationsList( ListView list )
 		{
-			list.BeginUpdate( );
-			list.Items.Clear( );
-			if ( Directory.Exists( Module1.LocationsFolder ) )
-			{
-				string[] entries = Directory.GetFileSystemEntries( Module1.LocationsFolder );
-				Array.Sort( entries, StringComparer.OrdinalIgnoreCase );
-				foreach ( string entry in entries )
-				{
-					string name = Path.GetFileName( entry );
-					list.Items.Add( name, name, 0 ).Tag = "Location";
-				}
-			}
-			list.EndUpdate( );
+			Module1.FillLibraryList( list, Module1.LocationsFolder, "Location", -1 );
 		}
 
 		/// <summary>
