@@ -375,7 +375,7 @@ namespace VideoEdit.Tests
                 c.Item2();
                 events.Clear();
                 StartAndWait();
-                object encoder = Edit.GetType().GetField(c.Item3, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Edit);
+                object encoder = Field<object>(Edit, c.Item3);
                 Assert.Equal(c.Item5, encoder.GetType().GetProperty(c.Item4).GetValue(encoder));
                 Assert.True(Stopped(), c.Item1 + ": " + string.Join(", ", events));
                 Assert.Equal(new[] { "start", "stop" }, events);
