@@ -4,6 +4,7 @@
 // licence and edition functions. The licence check stays in force: the edition level is the demo
 // level unless the licence library reports a valid licence.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -154,17 +155,21 @@ internal unsafe partial class Module1
         }
     }
 
+    /// <summary>The files of the list, newest first: the names between the vector's begin and end slots.</summary>
+    internal static List<string> GetLRUFiles(CaGalleryLRUList* list)
+    {
+        List<string> files = new List<string>();
+        for (byte* name = (byte*)*(int*)((byte*)list + 12); name < (byte*)*(int*)((byte*)list + 16); name += 1024) {
+            files.Add(new string((char*)name));
+        }
+        return files;
+    }
+
     /// <summary>Writes the list to the recent-file file, newest first, one file a line.</summary>
     internal static void SaveLRUList(CaGalleryLRUList* list)
     {
-        byte* begin = (byte*)*(int*)((byte*)list + 12);
-        int count = (*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) >> 10;
-        string[] lines = new string[count];
-        for (int i = 0; i < count; i++) {
-            lines[i] = new string((char*)(begin + i * 1024));
-        }
         Directory.CreateDirectory(Path.GetDirectoryName(LRUListFile));
-        File.WriteAllLines(LRUListFile, lines);
+        File.WriteAllLines(LRUListFile, GetLRUFiles(list));
     }
 
     /// <summary>Fills a navigation list with a library folder's entries, tagged with their kind.</summary>

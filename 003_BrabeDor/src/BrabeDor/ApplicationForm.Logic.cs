@@ -233,7 +233,7 @@ namespace BrabeDor
 			m_LRUFilesContainer.SubItems.Clear( );
 			m_LRUFilesContainer.SubItems.Add( m_RecentGalleriesLabel );
 
-			foreach ( string file in GetLRUFiles( m_pLRUList ) )
+			foreach ( string file in Module1.GetLRUFiles( m_pLRUList ) )
 			{
 				ButtonItem button = new ButtonItem( );
 				button.Name = m_ControlPrefix + "LRU" + m_LRUFilesContainer.SubItems.Count;
@@ -241,22 +241,6 @@ namespace BrabeDor
 				button.Tooltip = file;
 				m_LRUFilesContainer.SubItems.Add( button );
 			}
-		}
-
-		/// <summary>
-		/// The files of the recent-file list: 1024-byte names between the vector's begin and end slots.
-		/// </summary>
-		internal static unsafe List< string > GetLRUFiles( CaGalleryLRUList* list )
-		{
-			List< string > files = new List< string >( );
-			byte* begin = (byte*)*(int*)( (byte*)list + 12 );
-			byte* end = (byte*)*(int*)( (byte*)list + 16 );
-
-			for ( byte* name = begin; name < end; name += 1024 )
-			{
-				files.Add( new string( (char*)name ) );
-			}
-			return files;
 		}
 
 		#endregion

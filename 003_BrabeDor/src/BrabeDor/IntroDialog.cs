@@ -26,7 +26,7 @@ namespace BrabeDor
 			m_ExitButton.Text = Module1.GetLocalizedText( "IAB-085" );
 			m_ShowDialogOnStartup.Checked = Module1.GetPreferenceFlag( Module1.TheGalleryPreferences( ) );
 
-			List< string > files = ApplicationForm.GetLRUFiles( Module1.LoadLRUList( ) );
+			List< string > files = Module1.GetLRUFiles( Module1.LoadLRUList( ) );
 			m_RecentGallery.Enabled = files.Count > 0;
 			if ( files.Count > 0 )
 			{
