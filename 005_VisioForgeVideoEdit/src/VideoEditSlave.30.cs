@@ -9,7 +9,7 @@ namespace VisioForge.VideoEdit
     {
         /// <summary>
         /// Adds a triangle deinterlace effect under this id, or rewrites the first entry that
-        /// already uses it. The filter is updated only when editing is stopped and its interface is
+        /// already uses it. The filter is updated only while processing and its interface is
         /// available. Otherwise only the effect list changes.
         /// </summary>
         public void Video_Effects_Deinterlace_Triangle(int id, int startTime, int stopTime, bool enabled, byte weight)
@@ -71,7 +71,7 @@ namespace VisioForge.VideoEdit
                     effect.smp.DeintTriangleWeight = weight;
 
                     // The list keeps the effect even when the filter isn't reached. This covers a
-                    // status other than stopped, a missing filter, or an interface that isn't
+                    // status other than Processing, a missing filter, or an interface that isn't
                     // available.
                     this.FEffectList.Add(effect);
 

@@ -36,7 +36,7 @@ namespace VisioForge.VideoEdit
                         tmp.smp.TextLogo.RotationMode = (int)rotationMode;
                         tmp.smp.TextLogo.FlipMode = (int)flipMode;
 
-                        // The live filter gets the new settings only when status is vfvpsNone and
+                        // The live filter gets the new settings only when status is Processing and
                         // both the filter and its interface are available; otherwise only the list
                         // entry is written.
                         if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null)

@@ -206,7 +206,7 @@ namespace VisioForge.VideoEdit
 
 			try
 			{
-				// The filter is only told while stopped. The local list is still updated in any
+				// The filter is only told while processing. The local list is still updated in any
 				// state, so the list and the filter can differ until the list is pushed again.
 				if (this.Status == VFVideoEditStatus.Processing && this.dsVideoEffects != null && this.dsVideoEffects.IntfAvailable)
 				{
