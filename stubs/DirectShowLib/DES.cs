@@ -73,7 +73,7 @@ namespace DirectShowLib.DES
         public PropertySetter Properties;
         public AMMediaType MediaType;
         public double Fps, DefaultFps = -1;
-        public bool Preview = true, SwapInputs;
+        public bool SwapInputs;
         public string MediaName;
         public ResizeFlags StretchMode;
         public readonly List<TimelineNode> Children = new List<TimelineNode>();
@@ -86,7 +86,7 @@ namespace DirectShowLib.DES
         public int SetPropertySetter(IPropertySetter setter) { Properties = setter as PropertySetter; return 0; }
         public int SetMediaType(AMMediaType mt) { if (Type != TimelineMajorType.Group) return 1; MediaType = mt; return 0; }
         public int SetOutputFPS(double fps) { Fps = fps; return 0; }
-        public int SetPreviewMode(bool preview) { Preview = preview; return 0; }
+        public int SetPreviewMode(bool preview) { return 0; }
         public int VTrackInsBefore(IAMTimelineObj track, int priority)
         {
             var t = track as TimelineNode;
@@ -162,11 +162,9 @@ namespace DirectShowLib.DES
     {
         public AMTimeline Timeline;
         public FilterGraph Graph;
-        public ConnectFDynamic ReconnectLevel;
-        public Guid Resizer;
         private readonly List<DsPin> groupPins = new List<DsPin>();
-        public int SetDynamicReconnectLevel(ConnectFDynamic level) { ReconnectLevel = level; return 0; }
-        public int SetResizerGUID(Guid resizer) { Resizer = resizer; return 0; }
+        public int SetDynamicReconnectLevel(ConnectFDynamic level) { return 0; }
+        public int SetResizerGUID(Guid resizer) { return 0; }
         public int ScrapIt() { Graph = null; groupPins.Clear(); return 0; }
         public int SetTimelineObject(IAMTimeline timeline) { Timeline = timeline as AMTimeline; return Timeline == null ? unchecked((int)0x80070057) : 0; }
         public int ConnectFrontEnd()

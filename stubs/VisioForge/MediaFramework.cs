@@ -31,7 +31,6 @@ namespace VisioForge.MediaFramework.Classes
     public class DSBaseFilter : DSSimpleBaseFilter
     {
         public IBaseFilter Filter;
-        protected IFilterGraph2 Graph;
         /// <summary>Major types of the input pins and of the output pins this filter gets.</summary>
         protected Guid[] InTypes = new Guid[0], OutTypes = new Guid[0];
         protected DsFilter F { get { return Filter as DsFilter; } }
@@ -39,7 +38,6 @@ namespace VisioForge.MediaFramework.Classes
         public virtual bool Init(IFilterGraph2 graph)
         {
             if (graph == null) return false;
-            Graph = graph;
             var f = new DsFilter(Name ?? GetType().Name, GetType().GUID);
             foreach (Guid t in InTypes) f.AddPin(PinDirection.Input, t);
             foreach (Guid t in OutTypes) f.AddPin(PinDirection.Output, t);
@@ -63,7 +61,7 @@ namespace VisioForge.MediaFramework.Classes
         }
         public int GetOut(out IPin pin) { return GetOutPin(0, out pin); }
         public int GetOutPin(int index, out IPin pin) { pin = Pin(PinDirection.Output, index); return pin == null ? unchecked((int)0x80040216) : 0; }
-        public virtual void Clear() { Filter = null; Graph = null; }
+        public virtual void Clear() { Filter = null; }
         public virtual bool InitIntf() { return Filter != null; }
     }
 
@@ -466,14 +464,13 @@ namespace VisioForge.MediaFramework.Classes
         public int MotionFrameInterval { get; set; }
         public int MotionMatrixHeight { get; set; }
         public int MotionMatrixWidth { get; set; }
-        public bool EffectsEnabled, ChromaEnabled;
         public event EventHandler<VideoFrameBufferEventArgs2> OnBufferEvent24;
         public event EventHandler<VideoFrameBufferEventArgs2> OnBufferEvent32;
         public event EventHandler<MotionDetectionInternalEventArgs> OnMotionEvent;
         public DSVideoEffectsPro() { InTypes = new[] { MediaType.Video }; OutTypes = new[] { MediaType.Video }; }
         public override bool InitIntf() { if (Filter == null) return false; EffectsIntf = EffectsIntf ?? new EffectList(); return true; }
         public override void Clear() { base.Clear(); EffectsIntf = null; if (frameTimer != null) frameTimer.Dispose(); }
-        public void ChromaSet(bool effects, bool motion, bool chroma, bool buffer24, bool buffer32) { EffectsEnabled = effects; MotionEnabled = motion; ChromaEnabled = chroma; }
+        public void ChromaSet(bool effects, bool motion, bool chroma, bool buffer24, bool buffer32) { MotionEnabled = motion; }
         public void SetEnabled(bool effects, bool motion, bool chroma, bool buffer24, bool buffer32) { ChromaSet(effects, motion, chroma, buffer24, buffer32); }
         public void Chroma_Update() { }
         public void Motion_Update() { }
@@ -589,8 +586,7 @@ namespace VisioForge.MediaFramework.Classes
     /// <summary>The video window of the renderer.</summary>
     public class DSVideoWindow
     {
-        public readonly List<int> Messages = new List<int>();
-        public void NotifyOwnerMessage(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam) { Messages.Add(msg); }
+        public void NotifyOwnerMessage(IntPtr hwnd, int msg, IntPtr wParam, IntPtr lParam) { }
     }
 
     /// <summary>The preview screen: the video renderer and its window settings.</summary>

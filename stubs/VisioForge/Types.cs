@@ -45,7 +45,7 @@ namespace VisioForge.Types
 
     /// <summary>The colour filters Video_Effect_Ex takes; their values are the effect type codes.</summary>
     public enum VFVideoEffectType { FilterRed = TVfEffectType.vfetFilterRed, FilterRed2 = TVfEffectType.vfetFilterRed2, FilterBlue = TVfEffectType.vfetFilterBlue, FilterBlue2 = TVfEffectType.vfetFilterBlue2 }
-    public static class TVfLogoStretchingMode { public const int vflsmNone = 0, vflsmStretchImage = 1; }
+    public static class TVfLogoStretchingMode { public const int vflsmStretchImage = 1; }
     /// <summary>Effect type codes; the effect records carry them as ints.</summary>
     public static class TVfEffectType
     {
