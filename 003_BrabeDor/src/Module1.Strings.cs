@@ -10,22 +10,6 @@ using libcore;
 
 internal unsafe partial class Module1
 {
-    /// <summary>Gives a std::string or std::wstring the length characters at chars.</summary>
-    private static void AssignStringChars(void* text, void* chars, uint length, int charSize)
-    {
-        if (length > *(uint*)((byte*)text + 24)) {
-            ReleaseStringText(text, charSize);
-            uint capacity = Math.Max(length, (uint)(16 / charSize));
-            *(int*)((byte*)text + 4) = (int)AllocateElements(capacity + 1, (uint)charSize);
-            *(uint*)((byte*)text + 24) = capacity;
-        }
-        byte* dest = (byte*)StringChars(text, charSize);
-        Buffer.MemoryCopy(chars, dest, length * charSize, length * charSize);
-        *(dest + length * charSize) = 0;
-        *(dest + length * charSize + charSize - 1) = 0;
-        *(uint*)((byte*)text + 20) = length;
-    }
-
     internal static void AssignWideCharPointer(StdTypes.WideCharPointer* text, char* chars) => AssignStringChars(text, chars, wcslen(chars), 2);
 
     /// <summary>Empties the wstring; its storage stays.</summary>

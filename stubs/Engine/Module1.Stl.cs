@@ -352,21 +352,28 @@ internal unsafe partial class Module1
         InitString(text, charSize);
     }
 
+    /// <summary>Gives a std::string or std::wstring the length characters at chars.</summary>
+    private static void AssignStringChars(void* text, void* chars, uint length, int charSize)
+    {
+        if (length > *(uint*)((byte*)text + 24)) {
+            ReleaseStringText(text, charSize);
+            uint capacity = Math.Max(length, (uint)(16 / charSize));
+            *(int*)((byte*)text + 4) = (int)AllocateElements(capacity + 1, (uint)charSize);
+            *(uint*)((byte*)text + 24) = capacity;
+        }
+        byte* dest = (byte*)StringChars(text, charSize);
+        Buffer.MemoryCopy(chars, dest, length * charSize, length * charSize);
+        *(dest + length * charSize) = 0;
+        *(dest + length * charSize + charSize - 1) = 0;
+        *(uint*)((byte*)text + 20) = length;
+    }
+
     /// <summary>Gives dest the characters of source.</summary>
     private static void AssignStringText(void* dest, void* source, int charSize)
     {
-        if (dest == source) {
-            return;
+        if (dest != source) {
+            AssignStringChars(dest, StringChars(source, charSize), *(uint*)((byte*)source + 20), charSize);
         }
-        uint length = *(uint*)((byte*)source + 20);
-        if (length > *(uint*)((byte*)dest + 24)) {
-            ReleaseStringText(dest, charSize);
-            uint capacity = Math.Max(length, (uint)(16 / charSize));
-            *(int*)((byte*)dest + 4) = (int)AllocateElements(capacity + 1, (uint)charSize);
-            *(uint*)((byte*)dest + 24) = capacity;
-        }
-        Buffer.MemoryCopy(StringChars(source, charSize), StringChars(dest, charSize), (length + 1) * charSize, (length + 1) * charSize);
-        *(uint*)((byte*)dest + 20) = length;
     }
 
     internal static void InitStdStringBase(StdTypes.StdStringBase* text) => InitString(text, 1);
