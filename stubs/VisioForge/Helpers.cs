@@ -279,7 +279,6 @@ namespace VisioForge.MediaInfo
 }
 
 namespace VisioForge.MediaFramework.DMO { internal static class Namespace { } }
-namespace VisioForge.MediaFramework.AudioEffects { internal static class Namespace { } }
 namespace VisioForge.MediaFramework.VideoEffects { internal static class Namespace { } }
 namespace VisioForge.MediaFramework.VideoEffects.Template { internal static class Namespace { } }
 namespace VisioForge.MediaFramework.VideoEffects.Parametric { internal static class Namespace { } }
