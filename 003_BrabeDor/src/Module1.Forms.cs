@@ -393,11 +393,8 @@ internal unsafe partial class Module1
         return channel << shift & mask;
     }
 
-    /// <summary>Nearest whole number, halves away from zero.</summary>
-    internal static int Round(float value)
-    {
-        return (int)Math.Round(value, MidpointRounding.AwayFromZero);
-    }
+    /// <summary>Nearest whole number, halves away from zero (RoundToInt under the name LightRangeForm calls).</summary>
+    internal static int Round(float value) => RoundToInt(value);
 
     /// <summary>Tells the user of an error that stopped the named part of the program.</summary>
     internal static void FatalError(string where, Exception ex)
