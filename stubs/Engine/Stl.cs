@@ -22,7 +22,5 @@ public struct AlphaMapTree
     public struct iterator { }
 }
 public struct AlphaMapTreeIterator { }
-public struct NameLess { }
 public struct NativeRefItem { }
-public struct ThreadIdVector { }
 public struct ThumbnailIteratorBase { }
