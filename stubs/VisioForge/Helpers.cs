@@ -76,7 +76,6 @@ namespace VisioForge.MediaFramework.Classes
             {
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
-                    g.Clear(Color.Transparent);
                     g.FillRectangle(Brushes.White, 0, 0, 96, 24);
                     g.DrawRectangle(Pens.Red, 1, 1, 93, 21);
                     g.DrawString("TRIAL", SystemFonts.DefaultFont, Brushes.Red, 4, 4);
