@@ -551,17 +551,16 @@ namespace VisioForge.MediaFramework.Classes
         /// <summary>The live effect list, by effect id.</summary>
         private class EffectList : IVFEffects45
         {
-            public readonly List<VFVideoEffectSimple> Items = new List<VFVideoEffectSimple>();
-            public List<VFVideoEffectSimple> Effects { get { return Items; } }
-            public void add_effect(VFVideoEffectSimple e) { Items.Add(e); }
+            public List<VFVideoEffectSimple> Effects { get; } = new List<VFVideoEffectSimple>();
+            public void add_effect(VFVideoEffectSimple e) { Effects.Add(e); }
             public void remove_effect(int id) { remove(id); }
             public VFVideoEffectSimple effect_settings
             {
-                set { int i = Items.FindIndex(x => x.ID == value.ID); if (i >= 0) Items[i] = value; else Items.Add(value); }
+                set { int i = Effects.FindIndex(x => x.ID == value.ID); if (i >= 0) Effects[i] = value; else Effects.Add(value); }
             }
-            public void remove(int id) { Items.RemoveAll(x => x.ID == id); }
-            public void clear() { Items.Clear(); }
-            public void clear_effects() { Items.Clear(); }
+            public void remove(int id) { Effects.RemoveAll(x => x.ID == id); }
+            public void clear() { Effects.Clear(); }
+            public void clear_effects() { Effects.Clear(); }
         }
     }
 
