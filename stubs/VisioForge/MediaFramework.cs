@@ -45,12 +45,7 @@ namespace VisioForge.MediaFramework.Classes
             return graph.AddFilter(f, f.Name) == 0;
         }
 
-        private DsPin Pin(PinDirection dir, int index)
-        {
-            if (F == null) return null;
-            foreach (DsPin p in F.Pins) if (p.Direction == dir && index-- == 0) return p;
-            return null;
-        }
+        private DsPin Pin(PinDirection dir, int index) { IPin pin; DSHelper.GetPin(Filter, dir, index + 1, out pin); return (DsPin)pin; }
 
         public int ConnectIn(IFilterGraph2 graph, IPin pin) { return ConnectInX(graph, 0, pin); }
         public int ConnectInX(IFilterGraph2 graph, int index, IPin pin)
