@@ -196,7 +196,7 @@ namespace DirectShowLib.DES
     [Guid("65bd0711-24d2-4ff7-9324-ed2e5d3abafa")]
     public class MediaDet : IMediaDet
     {
-        private class Stream { public Guid Major, Sub; public double Length, Fps; public byte[] Format; public bool IsVideo; }
+        private class Stream { public Guid Major, Sub; public double Length, Fps; public byte[] Format; }
         private readonly List<Stream> streams = new List<Stream>();
         private int current;
 
@@ -249,14 +249,13 @@ namespace DirectShowLib.DES
                 {
                     string type = Tag(b, p + 8);
                     int scale = BitConverter.ToInt32(b, p + 28), rate = BitConverter.ToInt32(b, p + 32), length = BitConverter.ToInt32(b, p + 40);
-                    s.IsVideo = type == "vids";
-                    s.Major = s.IsVideo ? MediaType.Video : type == "auds" ? MediaType.Audio : Guid.Empty;
-                    if (rate > 0) { s.Length = (double)length * scale / rate; s.Fps = s.IsVideo && scale > 0 ? (double)rate / scale : 0; }
+                    s.Major = type == "vids" ? MediaType.Video : type == "auds" ? MediaType.Audio : Guid.Empty;
+                    if (rate > 0) { s.Length = (double)length * scale / rate; s.Fps = s.Major == MediaType.Video && scale > 0 ? (double)rate / scale : 0; }
                 }
                 else if (id == "strf" && s != null)
                 {
                     s.Format = new byte[size]; Array.Copy(b, p + 8, s.Format, 0, size);
-                    if (s.IsVideo) { short bits = BitConverter.ToInt16(s.Format, 14); s.Sub = bits == 32 ? MediaSubType.RGB32 : bits == 24 ? MediaSubType.RGB24 : bits == 16 ? MediaSubType.RGB565 : MediaSubType.RGB8; }
+                    if (s.Major == MediaType.Video) { short bits = BitConverter.ToInt16(s.Format, 14); s.Sub = bits == 32 ? MediaSubType.RGB32 : bits == 24 ? MediaSubType.RGB24 : bits == 16 ? MediaSubType.RGB565 : MediaSubType.RGB8; }
                     else if (s.Major == MediaType.Audio) s.Sub = MediaSubType.PCM;
                 }
                 else if (id == "movi") return;
@@ -278,7 +277,7 @@ namespace DirectShowLib.DES
             Stream s = streams[current];
             mt.majorType = s.Major; mt.subType = s.Sub;
             byte[] format = s.Format ?? new byte[0];
-            if (s.IsVideo)
+            if (s.Major == MediaType.Video)
             {
                 int off = Marshal.OffsetOf(typeof(VideoInfoHeader), "BmiHeader").ToInt32();
                 var vih = new byte[Marshal.SizeOf(typeof(VideoInfoHeader))];
