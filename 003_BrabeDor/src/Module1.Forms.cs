@@ -69,15 +69,12 @@ internal unsafe partial class Module1
         return (BitmapName*)((byte*)prefs + 29892);
     }
 
-    /// <summary>Writes text into a 512-character name, cut to fit, always terminated.</summary>
+    /// <summary>Writes text into a 512-character name (SetBitmapName), cut to fit, always terminated.</summary>
     internal static void SetNameText(BitmapName* name, string text)
     {
-        char* chars = (char*)name;
-        int length = Math.Min(text.Length, 511);
-        for (int i = 0; i < length; i++) {
-            chars[i] = text[i];
+        fixed (char* chars = text) {
+            SetBitmapName(name, chars);
         }
-        chars[length] = '\0';
     }
 
     /// <summary>
