@@ -35,7 +35,7 @@ namespace InternetComms
 			if ((m_DisconnectOnNumErrors > 0) && (m_NumErrors >= m_DisconnectOnNumErrors) && (IsConnected() == true))
 			{
 				m_Operations.Clear();
-				AddOperation(new DisconnectOperation());
+				Disconnect();
 			}
 			if (m_Operations.Count == 0)
 				return;
