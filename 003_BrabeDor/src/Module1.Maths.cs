@@ -87,31 +87,30 @@ internal unsafe partial class Module1
     /// <summary>A shadow-map vertex with its UV: 36 bytes.</summary>
     internal static void CopyVertex(sShadowMapVertexUV* v, sShadowMapVertexUV* rhs) => Buffer.MemoryCopy(rhs, v, 36, 36);
 
-    /// <summary>p times the matrix as a row vector, with (w = 1) or without the translation row.</summary>
-    private static void TransformRow(float* m, float* source, float* destination, int size, bool translate)
+    /// <summary>p times the 4x4 matrix as a row vector, with (w = 1) or without the translation row.</summary>
+    private static void TransformRow(float* m, float* source, float* destination, bool translate)
     {
-        float* p = stackalloc float[size];
-        for (int i = 0; i < size; i++) {
+        float* p = stackalloc float[3];
+        for (int i = 0; i < 3; i++) {
             p[i] = source[i];
         }
-        int stride = size == 2 ? 3 : 4;
-        for (int column = 0; column < size; column++) {
-            float sum = translate ? m[size * stride + column] : 0f;
-            for (int row = 0; row < size; row++) {
-                sum += p[row] * m[row * stride + column];
+        for (int column = 0; column < 3; column++) {
+            float sum = translate ? m[12 + column] : 0f;
+            for (int row = 0; row < 3; row++) {
+                sum += p[row] * m[row * 4 + column];
             }
             destination[column] = sum;
         }
     }
 
-    internal static void NativeTransformPoint(float* matrix, float* source, float* destination) => TransformRow(matrix, source, destination, 3, true);
-    internal static void NativeTransformDirection(float* matrix, float* source, float* destination) => TransformRow(matrix, source, destination, 3, false);
-    internal static void nzv(GeMatrix44* matrix, float* source, float* destination) => TransformRow((float*)matrix, source, destination, 3, true);
-    internal static void MultiplyMatrixVector3Lite(GeMatrix44* matrix, GeVector3Lite* result, GeVector3Lite* vector) => TransformRow((float*)matrix, (float*)vector, (float*)result, 3, true);
-    internal static void omv(GeMatrix44* matrix, GeVector3* destination, GeVector3* vector) => TransformRow((float*)matrix, (float*)vector, (float*)destination, 3, true);
+    internal static void NativeTransformPoint(float* matrix, float* source, float* destination) => TransformRow(matrix, source, destination, true);
+    internal static void NativeTransformDirection(float* matrix, float* source, float* destination) => TransformRow(matrix, source, destination, false);
+    internal static void nzv(GeMatrix44* matrix, float* source, float* destination) => TransformRow((float*)matrix, source, destination, true);
+    internal static void MultiplyMatrixVector3Lite(GeMatrix44* matrix, GeVector3Lite* result, GeVector3Lite* vector) => TransformRow((float*)matrix, (float*)vector, (float*)result, true);
+    internal static void omv(GeMatrix44* matrix, GeVector3* destination, GeVector3* vector) => TransformRow((float*)matrix, (float*)vector, (float*)destination, true);
 
-    /// <summary>A 2D point times a 3x3 matrix (translation in row 2).</summary>
-    internal static void omz(GeMatrix33* matrix, GeVector2* destination, GeVector2* vector) => TransformRow((float*)matrix, (float*)vector, (float*)destination, 2, true);
+    /// <summary>A 2D point times a 3x3 matrix (translation in row 2): the program's TransformPoint2DRaw.</summary>
+    internal static void omz(GeMatrix33* matrix, GeVector2* destination, GeVector2* vector) => TransformPoint2DRaw(matrix, (float*)vector, (float*)destination);
 
     /// <summary>Every element of matrix times scale, into destination.</summary>
     internal static void imc(GeMatrix44* matrix, GeMatrix44* destination, float scale)
