@@ -26,8 +26,8 @@ internal unsafe partial class Module1
     /// <summary>A string that holds characters.</summary>
     internal static bool oim(StdTypes.StdStringBase* text) => GetStdStringSize(text) != 0;
 
-    /// <summary>True when the fixed wide string holds characters.</summary>
-    internal static bool IsFixedWideStringSet(FixedWideString* text) => *(char*)text != '\0';
+    /// <summary>True when the fixed wide string holds characters: not IsWideStringEmpty.</summary>
+    internal static bool IsFixedWideStringSet(FixedWideString* text) => !IsWideStringEmpty(text);
 
     /// <summary>
     /// Copies length characters of source from start into the fixed wide string dest, cut at the
