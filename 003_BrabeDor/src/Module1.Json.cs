@@ -19,11 +19,11 @@ internal unsafe partial class Module1
     /// <summary>
     /// Reads the next number of an ASCII file: separators (IsPrintableCharacter) are skipped, the
     /// characters up to the next separator are read as a number, as C's atof reads them (the longest
-    /// leading number, 0 when none). The read position (32-bit slot at 56) stops at the end (52).
+    /// leading number, 0 when none). The read position (GetFilePosition) stops at the end (52).
     /// </summary>
     internal static float ReadFloat(GeASCIIFile* file)
     {
-        sbyte* position = (sbyte*)*(uint*)((byte*)file + 56), end = (sbyte*)*(uint*)((byte*)file + 52);
+        sbyte* position = GetFilePosition(file), end = (sbyte*)*(uint*)((byte*)file + 52);
         while (position < end && IsPrintableCharacter(file, *position)) {
             position++;
         }
@@ -31,7 +31,7 @@ internal unsafe partial class Module1
         while (position < end && !IsPrintableCharacter(file, *position)) {
             token.Append((char)*position++);
         }
-        *(uint*)((byte*)file + 56) = (uint)position;
+        SetFilePosition(file, position);
         for (int length = token.Length; length > 0; length--) {
             if (double.TryParse(token.ToString(0, length), NumberStyles.Float, CultureInfo.InvariantCulture, out double value)) {
                 return (float)value;
