@@ -34,6 +34,7 @@ internal unsafe partial class Module1
 
     private static CaGalleryPreferences* galleryPreferences;
     private static CaUndoRedo* undoRedo;
+    private static cGalleria* galleria;
     /// <summary>Set by nnw once the licence check has failed: the demo restrictions then stay for the session.</summary>
     private static bool licenceNobbled;
     /// <summary>The location gdu last opened.</summary>
@@ -61,6 +62,30 @@ internal unsafe partial class Module1
             galleryPreferences = prefs;
         }
         return galleryPreferences;
+    }
+
+    /// <summary>
+    /// The program's gallery object, made once in the low arena large enough for what the code reads
+    /// of it: the selection vector at 168, the gallery's properties record at 200 (reset), the tour
+    /// recording at 57724.
+    /// </summary>
+    internal static cGalleria* TheGalleria()
+    {
+        if (galleria == null) {
+            galleria = (cGalleria*)core_malloc(65536, 1);
+            ResetPropertiesV4((CaGalleryPropertiesV4*)GetGalleryProperties(galleria));
+        }
+        return galleria;
+    }
+
+    /// <summary>
+    /// Marks the gallery changed though no action was pushed (an object placed or deleted): the saved
+    /// index becomes one the current index never takes, until RefreshUndoInterface sets it again.
+    /// </summary>
+    internal static void MarkGalleryChanged()
+    {
+        *(int*)((byte*)GetUndoRedo() + 28) = int.MinValue;
+        ApplicationForm.Get()?.SetupUndoInterface();
     }
 
     /// <summary>The artwork folder: the name after the thumbnail settings (at 29892).</summary>

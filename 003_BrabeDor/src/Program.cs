@@ -39,6 +39,7 @@ namespace BrabeDor
 
 			Module1.InitDegreesToRadians( );
 			Module1.GetUndoRedo( );
+			Module1.TheGalleria( );
 			if ( Module1.GetPreferenceFlag( Module1.TheGalleryPreferences( ) ) )
 			{
 				using ( IntroDialog intro = new IntroDialog( ) )
