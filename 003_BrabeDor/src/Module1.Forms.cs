@@ -23,6 +23,13 @@ internal unsafe partial class Module1
     /// <summary>The highest edition level the code tests for (viewer customisation).</summary>
     internal const int FullEditionLevel = 3;
 
+    /// <summary>
+    /// The gallery's properties record (V5, at 200 of the gallery object): V4's 5560 bytes (V3's 5300
+    /// and the image property at 5300), then what V5 adds, four 64-byte flood lights.
+    /// </summary>
+    internal const int GalleryPropertiesSize = 5816;
+    internal const int FloodLightsOffset = 5560;
+
     /// <summary>Entries kept in the recent-file list; the oldest falls off the end.</summary>
     internal const int LRUListSize = 10;
 
