@@ -37,7 +37,7 @@ public unsafe class StartTests
         Assert.Superset(new HashSet<uint> { 3001, 3002, 3104, 3107, 3026, 3027, 3028, 3071, 3008, 3009, 3110, 3003, 3007, 3006,
                                             3101, 3013, 3014, 3015, 3034, 3031, 3036, 3040, 3038, 3042, 3043, 3044 },
                         new HashSet<uint>(ids));
-        Assert.All(items.Where(i => i.Tag != null), i => Assert.False(string.IsNullOrEmpty(i.Text)));
+        Assert.All(items.Where(i => i.Tag != null), i => Assert.False(string.IsNullOrEmpty((i as CaptionedItem)?.Caption ?? i.Text)));
         List<BaseItem> quick = form.Controls.OfType<RibbonControl>().Single().QuickToolbarItems.Cast<BaseItem>().Where(i => i.Tag != null).ToList();
         Assert.Superset(new HashSet<uint> { 3074, 3057, 3058 }, new HashSet<uint>(quick.Select(i => Convert.ToUInt32(i.Tag))));
         Assert.All(quick, i => Assert.False(string.IsNullOrEmpty(i.Text)));

@@ -106,10 +106,14 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// The Properties tab's edit boxes are read all together by ReadRibbonBar.
+		/// An edit in a Properties tab box is stored at once.
 		/// </summary>
 		private void RibbonTextBoxChanged( object sender, EventArgs e )
 		{
+			if ( m_SettingControls == 0 )
+			{
+				ReadRibbonBar( );
+			}
 		}
 
 		private void RibbonComboBoxChanged( object sender, EventArgs e )
@@ -134,25 +138,45 @@ namespace BrabeDor
 		}
 
 		/// <summary>
+		/// A detail box of the Properties tab: the gallery's (3045-3047) or the selected artwork's
+		/// (3081-3083) title, author and introduction; null when it is not on the tab or no artwork is
+		/// selected. artwork is the owner of the detail, null for the gallery.
+		/// </summary>
+		private unsafe TextBoxItem FindDetailBox( uint id, out GeApplicationEntity* artwork, out int field )
+		{
+			artwork = id >= 3081 ? Module1.SelectedArtwork( ) : null;
+			field = (int)( id - ( id >= 3081 ? 3081 : 3045 ) );
+			return id >= 3081 && artwork == null ? null : FindRibbonItem( id ) as TextBoxItem;
+		}
+
+		/// <summary>
 		/// Shows the current value behind one ribbon control; ids with no control do nothing.
 		/// </summary>
 		private unsafe void UpdateRibbonBarControl( uint id )
 		{
 			CheckBoxItem checkBox = FindRibbonItem( id ) as CheckBoxItem;
 			int offset;
+			GeApplicationEntity* artwork;
+			int field;
+			TextBoxItem textBox = FindDetailBox( id, out artwork, out field );
 
+			m_SettingControls++;
 			if ( checkBox != null && m_CheckBoxPreferences.TryGetValue( id, out offset ) )
 			{
-				m_SettingControls++;
 				checkBox.CheckState = *(int*)( (byte*)Module1.TheGalleryPreferences( ) + offset ) != 0 ? CheckState.Checked : CheckState.Unchecked;
-				m_SettingControls--;
 			}
+			if ( textBox != null )
+			{
+				textBox.Text = Module1.GetDetail( artwork, field );
+			}
+			m_SettingControls--;
 		}
 
 		/// <summary>
-		/// Takes the edits made on the ribbon: the check boxes into the preferences.
+		/// Takes the edits made on the ribbon: the check boxes into the preferences, the detail boxes
+		/// into the gallery and the selected artwork.
 		/// </summary>
-		private void ReadRibbonBar( )
+		private unsafe void ReadRibbonBar( )
 		{
 			foreach ( uint id in m_CheckBoxPreferences.Keys )
 			{
@@ -162,23 +186,52 @@ namespace BrabeDor
 					RibbonCheckBoxChanged( checkBox, null );
 				}
 			}
+			foreach ( uint id in new uint[] { 3045, 3046, 3047, 3081, 3082, 3083 } )
+			{
+				GeApplicationEntity* artwork;
+				int field;
+				TextBoxItem textBox = FindDetailBox( id, out artwork, out field );
+				if ( textBox != null )
+				{
+					Module1.SetDetail( artwork, field, textBox.Text, Module1.IsDetailShown( artwork, field ) );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds a bar of detail boxes (title, author, introduction; ids from id on) to the Properties tab;
+		/// its dialog launcher opens all the details.
+		/// </summary>
+		private void AddDetailsBar( string caption, uint id, EventHandler launcher )
+		{
+			RibbonBar bar = Module1.CreateRibbonBar( Module1.GetLocalizedText( caption ), ribbonPanelProperties.Controls.Count, true );
+			ItemContainer container = Module1.CreateVerticalItemContainer( );
+			AddTextBox( container, id, "IAB-571", "IAB-575", 96 );
+			AddTextBox( container, id + 1, "IAB-572", "IAB-576", 96 );
+			AddTextBox( container, id + 2, "IAB-573", "IAB-577", 96 );
+			bar.Items.Add( container );
+			bar.LaunchDialog += launcher;
+			ribbonPanelProperties.Controls.Add( bar );
 		}
 
 		/// <summary>
 		/// Builds the Properties tab for the kind of object; reload fills the object lists again (a new
 		/// location brings its own lights, furnishings and surfaces).
 		/// </summary>
-		private void SetupPropertiesTab( PropertiesType type, bool reload )
+		private unsafe void SetupPropertiesTab( PropertiesType type, bool reload )
 		{
 			m_SettingControls++;
-			m_LastPropertiesType = type;
+			// An artwork selected in the gallery brings its own bar
+			m_LastPropertiesType = Module1.SelectedArtwork( ) != null ? PropertiesType.Artwork : type;
 			ribbonPanelProperties.Controls.Clear( );
 
 			// The gallery's bar: its dialog launcher opens the gallery details
-			RibbonBar bar = Module1.CreateRibbonBar( Module1.GetLocalizedText( "IAB-148" ), 0, true );
-			bar.Items.Add( Module1.CreateVerticalItemContainer( ) );
-			bar.LaunchDialog += new EventHandler( LaunchGalleryDetails );
-			ribbonPanelProperties.Controls.Add( bar );
+			AddDetailsBar( "IAB-570", 3045, LaunchGalleryDetails );
+			if ( m_LastPropertiesType == PropertiesType.Artwork )
+			{
+				AddDetailsBar( "IAB-213", 3081, LaunchArtworkDetails );
+			}
+			SetupPropertiesInterface( );
 
 			if ( reload )
 			{
@@ -192,9 +245,10 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// Shows the values of the Properties tab again, from any thread.
+		/// Shows the Properties tab again, from any thread: set up anew when the selection has brought or
+		/// taken away an artwork, then the values.
 		/// </summary>
-		public void SetupPropertiesInterface( )
+		public unsafe void SetupPropertiesInterface( )
 		{
 			if ( InvokeRequired )
 			{
@@ -205,6 +259,10 @@ namespace BrabeDor
 			}
 			else
 			{
+				if ( ( Module1.SelectedArtwork( ) != null ? PropertiesType.Artwork : PropertiesType.Gallery ) != m_LastPropertiesType )
+				{
+					SetupPropertiesTab( PropertiesType.Gallery, false );
+				}
 				for ( uint id = 3045; id <= 3047; ++id )
 				{
 					UpdateRibbonBarControl( id );

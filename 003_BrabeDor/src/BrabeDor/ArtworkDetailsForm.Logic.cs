@@ -5,7 +5,10 @@ namespace BrabeDor
 {
     public partial class ArtworkDetailsForm
     {
-        public ArtworkDetailsForm()
+        /// <summary>The artwork whose details the dialog shows: the one selected when it opened.</summary>
+        private unsafe GeApplicationEntity* m_pArtwork;
+
+        public unsafe ArtworkDetailsForm()
         {
             InitializeComponent();
             DevComponents.DotNetBar.RibbonPredefinedColorSchemes.ApplyOffice2007ColorTable(this);
@@ -13,10 +16,13 @@ namespace BrabeDor
             m_CancelButton.Text = Module1.GetLocalizedText("IAB-8");
             m_ToolTip.SetToolTip(m_OKButton, Module1.GetLocalizedText("IAB-10"));
             m_ToolTip.SetToolTip(m_CancelButton, Module1.GetLocalizedText("IAB-11"));
+            m_pArtwork = Module1.SelectedArtwork();
+            Module1.ShowDetails(this, m_pArtwork);
         }
 
-        private void m_OKButton_Click(object sender, EventArgs e)
+        private unsafe void m_OKButton_Click(object sender, EventArgs e)
         {
+            Module1.StoreDetails(this, m_pArtwork);
             DialogResult = DialogResult.OK;
             Close();
         }

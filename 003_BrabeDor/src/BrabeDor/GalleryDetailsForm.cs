@@ -5,7 +5,7 @@ namespace BrabeDor
 {
 	public partial class GalleryDetailsForm
 	{
-		public GalleryDetailsForm( )
+		public unsafe GalleryDetailsForm( )
 		{
 			InitializeComponent( );
 			DevComponents.DotNetBar.RibbonPredefinedColorSchemes.ApplyOffice2007ColorTable( this );
@@ -18,10 +18,14 @@ namespace BrabeDor
 			m_TextFont = Font;
 			m_TextColour = ForeColor;
 			m_ColourButton.SelectedColor = m_TextColour;
+
+			// The gallery's details, from its properties record
+			Module1.ShowDetails( this, null );
 		}
 
-		private void m_OKButton_Click( object sender, EventArgs e )
+		private unsafe void m_OKButton_Click( object sender, EventArgs e )
 		{
+			Module1.StoreDetails( this, null );
 			DialogResult = DialogResult.OK;
 			Close( );
 		}

@@ -5,6 +5,7 @@ namespace BrabeDor
 	/// </summary>
 	public enum PropertiesType
 	{
-		Gallery
+		Gallery,
+		Artwork
 	}
 }
