@@ -65,7 +65,7 @@ internal unsafe partial class Module1
             *(int*)((byte*)prefs + 31120) = 21;
             SetPreferenceFlag(prefs, true);
             string pictures = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
-            SetNameText(GetArtworkFolder(prefs), pictures.Length > 0 ? pictures : Directory.GetCurrentDirectory());
+            SetNameText(GetLastPreferenceName(prefs), pictures.Length > 0 ? pictures : Directory.GetCurrentDirectory());
             galleryPreferences = prefs;
         }
         return galleryPreferences;
@@ -93,12 +93,6 @@ internal unsafe partial class Module1
     {
         *(int*)((byte*)GetUndoRedo() + 28) = int.MinValue;
         ApplicationForm.Get()?.SetupUndoInterface();
-    }
-
-    /// <summary>The artwork folder: the name after the thumbnail settings (at 29892).</summary>
-    internal static BitmapName* GetArtworkFolder(CaGalleryPreferences* prefs)
-    {
-        return (BitmapName*)((byte*)prefs + 29892);
     }
 
     /// <summary>Writes text into a 512-character name (SetBitmapName), cut to fit, always terminated.</summary>
@@ -201,17 +195,32 @@ internal unsafe partial class Module1
         File.WriteAllLines(LRUListFile, GetLRUFiles(list));
     }
 
-    /// <summary>Fills a navigation list with a library folder's entries, tagged with their kind.</summary>
-    internal static void FillLibraryList(ListView list, string folder, string tag, int selected)
+    /// <summary>
+    /// Fills a navigation list with a library folder's entries, tagged with their kind; an entry with
+    /// a kept picture (SetLibraryThumbnail) shows it as its icon in both sizes, the others none.
+    /// </summary>
+    internal static void FillLibraryList(ListView list, string folder, string tag, int selected, ImageList images, ImageList smallImages)
     {
         list.BeginUpdate();
         list.Items.Clear();
+        images.Images.Clear();
+        smallImages.Images.Clear();
         if (Directory.Exists(folder)) {
             string[] entries = Directory.GetFileSystemEntries(folder);
             Array.Sort(entries, StringComparer.OrdinalIgnoreCase);
             foreach (string entry in entries) {
                 string name = Path.GetFileName(entry);
-                ListViewItem item = list.Items.Add(name, name, 0);
+                byte[] picture;
+                delete(ReadThumbnail(folder, name, out picture));
+                int image = -1;
+                if (picture.Length > 0) {
+                    using (Image thumbnail = Image.FromStream(new MemoryStream(picture))) {
+                        image = images.Images.Count;
+                        images.Images.Add(new Bitmap(thumbnail, images.ImageSize));
+                        smallImages.Images.Add(new Bitmap(thumbnail, smallImages.ImageSize));
+                    }
+                }
+                ListViewItem item = list.Items.Add(name, name, image);
                 item.Tag = tag;
             }
         }
@@ -221,22 +230,86 @@ internal unsafe partial class Module1
         list.EndUpdate();
     }
 
-    /// <summary>
-    /// Lists the light library; selected is the index of the item to select, -1 for none. The list
-    /// shows the small images when the preferences' small-icon flag for lights (31110) is set, as
-    /// ApplicationForm.DoFormClosing stores it.
-    /// </summary>
+    /// <summary>Lists the light library; selected is the index of the item to select, -1 for none.</summary>
     internal static void FillLightsList(ListView list, int selected, ImageList images, ImageList smallImages)
     {
-        list.LargeImageList = *((sbyte*)TheGalleryPreferences() + 31110) != 0 ? smallImages : images;
-        FillLibraryList(list, LightsFolder, "Light", selected);
+        FillLibraryList(list, LightsFolder, "Light", selected, images, smallImages);
     }
 
-    /// <summary>Lists the furniture library, with the small images when the flag at 31109 is set.</summary>
+    /// <summary>Lists the furniture library.</summary>
     internal static void FillFurnishingsList(ListView list, ImageList images, ImageList smallImages)
     {
-        list.LargeImageList = *((sbyte*)TheGalleryPreferences() + 31109) != 0 ? smallImages : images;
-        FillLibraryList(list, FurnitureFolder, "Furniture", -1);
+        FillLibraryList(list, FurnitureFolder, "Furniture", -1, images, smallImages);
+    }
+
+    /// <summary>
+    /// The file that keeps a library item's thumbnail: a CaThumbnailHeader (8 bytes), one CaThumbnail
+    /// (the item's name at 0; for a location the camera position, a GeVector3, at 1024 and 1 at 1040
+    /// once one is kept), then the item's picture as PNG once one is kept.
+    /// </summary>
+    private static string ThumbnailFile(string folder, string name)
+    {
+        return Path.Combine("Data Root", "System", "Thumbnails", Path.GetFileName(folder), name + ".thumbnail");
+    }
+
+    /// <summary>
+    /// An item's thumbnail header and record, read into the low arena (a new pair when the item has
+    /// none), and its picture (empty when none is kept). The caller deletes the block.
+    /// </summary>
+    private static byte* ReadThumbnail(string folder, string name, out byte[] picture)
+    {
+        byte* block = (byte*)ArenaAllocate(8 + 1056);
+        string file = ThumbnailFile(folder, name);
+        byte[] bytes = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+        if (bytes.Length >= 8 + 1056 && BitConverter.ToInt32(bytes, 0) == -889275714) {
+            System.Runtime.InteropServices.Marshal.Copy(bytes, 0, (IntPtr)block, 8 + 1056);
+        } else {
+            bytes = new byte[8 + 1056];
+            InitThumbnailHeader((Thumbnails.CaThumbnailHeader*)block);
+            SetNameText((BitmapName*)ResetThumbnail((Thumbnails.CaThumbnail*)(block + 8)), name);
+        }
+        picture = new byte[bytes.Length - 8 - 1056];
+        Array.Copy(bytes, 8 + 1056, picture, 0, picture.Length);
+        return block;
+    }
+
+    /// <summary>Writes an item's thumbnail header, record and picture, and deletes the block.</summary>
+    private static void WriteThumbnail(string folder, string name, byte* block, byte[] picture)
+    {
+        string file = ThumbnailFile(folder, name);
+        byte[] bytes = new byte[8 + 1056 + picture.Length];
+        System.Runtime.InteropServices.Marshal.Copy((IntPtr)block, bytes, 0, 8 + 1056);
+        picture.CopyTo(bytes, 8 + 1056);
+        delete(block);
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllBytes(file, bytes);
+    }
+
+    /// <summary>Keeps a picture (PNG bytes) as a library item's thumbnail.</summary>
+    internal static void SetLibraryThumbnail(string folder, string name, byte[] png)
+    {
+        byte[] picture;
+        WriteThumbnail(folder, name, ReadThumbnail(folder, name, out picture), png);
+    }
+
+    /// <summary>The camera of the active scene's manager, which the viewing window shows.</summary>
+    private static GeCamera* ViewCamera()
+    {
+        return GetManagerCamera(GetSceneManager(GetActiveScene()));
+    }
+
+    /// <summary>Keeps the camera's position for the location if it is the open one; false when it is not.</summary>
+    internal static bool SetLocationPosition(string name)
+    {
+        if (name != currentLocationName) {
+            return false;
+        }
+        byte[] picture;
+        byte* block = ReadThumbnail(LocationsFolder, name, out picture);
+        GetCameraPosition(ViewCamera(), (libmaths.GeVector3*)(block + 8 + 1024));
+        *(int*)(block + 8 + 1040) = 1;
+        WriteThumbnail(LocationsFolder, name, block, picture);
+        return true;
     }
 
     /// <summary>
@@ -260,10 +333,60 @@ internal unsafe partial class Module1
         } catch (IOException) {
             return null;
         }
+        if (File.Exists(ThumbnailFile(folder, oldName))) {
+            File.Move(ThumbnailFile(folder, oldName), ThumbnailFile(folder, newName));
+        }
         if (currentLocationName == oldName && folder == LocationsFolder) {
             currentLocationName = newName;
         }
         return newName;
+    }
+
+    /// <summary>
+    /// Deletes a library entry (a folder with all it holds, or a file) from disk; false when it
+    /// cannot be removed. A deleted location is no longer the open one.
+    /// </summary>
+    internal static bool DeleteLibraryEntry(string folder, string name)
+    {
+        string entry = Path.Combine(folder, name);
+        try {
+            if (Directory.Exists(entry)) {
+                Directory.Delete(entry, true);
+            } else {
+                File.Delete(entry);
+            }
+        } catch (IOException) {
+            return false;
+        } catch (UnauthorizedAccessException) {
+            return false;
+        }
+        File.Delete(ThumbnailFile(folder, name));
+        if (currentLocationName == name && folder == LocationsFolder) {
+            currentLocationName = null;
+        }
+        return true;
+    }
+
+    internal delegate bool PackageFunction(GeWideString* name, BitmapName* packageFileName);
+
+    /// <summary>
+    /// Writes the package of a library entry to a file through the kind's package function
+    /// (CreateLocationPackage, CreateFurniturePackage or CreateLightPackage); false when it fails.
+    /// </summary>
+    internal static bool PackageLibraryEntry(PackageFunction create, string name, string fileName)
+    {
+        GeWideString* entry = (GeWideString*)ArenaAllocate(28);
+        BitmapName* file = (BitmapName*)ArenaAllocate(1024);
+        ConstructWideStdString((StdTypes.WideCharPointer*)entry);
+        fixed (char* chars = name) {
+            AssignWideCharPointer((StdTypes.WideCharPointer*)entry, chars);
+        }
+        SetNameText(file, fileName);
+        bool written = create(entry, file);
+        ReleaseWideStdString((StdTypes.WideCharPointer*)entry);
+        delete(entry);
+        delete(file);
+        return written;
     }
 
     internal static string RenameLocation(string oldName, string newName)
@@ -282,17 +405,25 @@ internal unsafe partial class Module1
         return RenameLibraryEntry(LightsFolder, oldName, newName);
     }
 
-    /// <summary>Relights the open location: its light maps are rebuilt under a progress dialog.</summary>
-    internal static void SetLocationLighting(string name)
+    /// <summary>
+    /// Relights the named location: it is opened first if it is not the open one (as a double click
+    /// opens it), then its light maps are rebuilt under a progress dialog. False when it could not be opened.
+    /// </summary>
+    internal static bool SetLocationLighting(string name)
     {
-        if (name == currentLocationName) {
-            ReloadLightMaps();
+        if (name != currentLocationName) {
+            ApplicationForm.Get().OpenNewLocation(name);
         }
+        if (name != currentLocationName) {
+            return false;
+        }
+        ReloadLightMaps();
+        return true;
     }
 
     /// <summary>
     /// The work of the new-location dialog (ApplicationForm.OpenNewLocation): the location the form
-    /// holds becomes the open one, if it is in the library.
+    /// holds becomes the open one, if it is in the library, and the camera goes to its kept position.
     /// </summary>
     internal static bool gdu(ProcessForm processForm)
     {
@@ -301,6 +432,12 @@ internal unsafe partial class Module1
             return false;
         }
         currentLocationName = name;
+        byte[] picture;
+        byte* block = ReadThumbnail(LocationsFolder, name, out picture);
+        if (*(int*)(block + 8 + 1040) != 0) {
+            SetCameraPosition((cGalleryCamera*)ViewCamera(), (libmaths.GeVector3*)(block + 8 + 1024), false);
+        }
+        delete(block);
         return true;
     }
 

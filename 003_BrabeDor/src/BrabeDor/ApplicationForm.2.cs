@@ -532,7 +532,7 @@ namespace BrabeDor
 
 
             // The artwork list is filled from the folder stored in the preferences.
-            FillArtworkList(Module1.GetArtworkFolder(Module1.TheGalleryPreferences()));
+            FillArtworkList(Module1.GetLastPreferenceName(Module1.TheGalleryPreferences()));
 
 
             AddButton(itemContainer3, 3072, "IAB-080", "IAB-158", "new32", eShortcut.None);

@@ -529,17 +529,17 @@ namespace BrabeDor
 			// A null label means the edit was cancelled, so no rename is attempted.
 			if ( e.Label != null && list.SelectedItems.Count > 0 )
 			{
-				// A null result means the rename failed. The item then keeps its old key and the
-				// edit is cancelled below, so the shown text goes back to the old name.
+				// A null result means the rename failed. The item then keeps its old key and text.
 				name = Module1.RenameLocation( list.SelectedItems[ 0 ].Name, e.Label );
 
 				if ( name != null )
 				{
 					list.SelectedItems[ 0 ].Name = name;
+					list.SelectedItems[ 0 ].Text = name;
 				}
 
-				// Cancel the edit if it failed
-				e.CancelEdit = name == null;
+				// The edit itself is always cancelled: a kept name shows as trimmed, a failed one goes back
+				e.CancelEdit = true;
 			}
 		}
 
@@ -561,10 +561,11 @@ namespace BrabeDor
 				if ( name != null )
 				{
 					list.SelectedItems[ 0 ].Name = name;
+					list.SelectedItems[ 0 ].Text = name;
 				}
 
-				// Cancel the edit if it failed
-				e.CancelEdit = name == null;
+				// The edit itself is always cancelled: a kept name shows as trimmed, a failed one goes back
+				e.CancelEdit = true;
 			}
 		}
 
@@ -584,10 +585,11 @@ namespace BrabeDor
 				if ( name != null )
 				{
 					list.SelectedItems[ 0 ].Name = name;
+					list.SelectedItems[ 0 ].Text = name;
 				}
 
-				// Cancel the edit if it failed
-				e.CancelEdit = name == null;
+				// The edit itself is always cancelled: a kept name shows as trimmed, a failed one goes back
+				e.CancelEdit = true;
 			}
 		}
 
@@ -689,9 +691,10 @@ namespace BrabeDor
 			// Take the first selected item
 			if ( m_LocationsListView.SelectedItems.Count == 1 )
 			{
-				Module1.SetLocationLighting( m_LocationsListView.SelectedItems[ 0 ].Name );
-
-				StatusText( Module1.GetLocalizedText( "IAB-446" ) );
+				if ( Module1.SetLocationLighting( m_LocationsListView.SelectedItems[ 0 ].Name ) )
+				{
+					StatusText( Module1.GetLocalizedText( "IAB-446" ) );
+				}
 			}
 		}
 
@@ -784,7 +787,7 @@ namespace BrabeDor
 			}
 		}
 
-		protected unsafe void OpenNewLocation( string name )
+		internal unsafe void OpenNewLocation( string name )
 		{
 			// The new location is opened only if ntn succeeds. The name is kept so the dialog's
 			// work, gdu, can read it.

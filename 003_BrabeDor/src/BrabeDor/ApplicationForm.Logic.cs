@@ -287,7 +287,151 @@ namespace BrabeDor
 		/// </summary>
 		private void FillLocationsList( ListView list )
 		{
-			Module1.FillLibraryList( list, Module1.LocationsFolder, "Location", -1 );
+			Module1.FillLibraryList( list, Module1.LocationsFolder, "Location", -1, m_LocationsImageList, m_LocationsImageListSmall );
+		}
+
+		/// <summary>
+		/// Deletes the selected library item from disk once the user agrees; true when it is gone.
+		/// </summary>
+		private bool DeleteLibraryItem( ListView list, string folder )
+		{
+			return list.SelectedItems.Count == 1 &&
+				   MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-360" ), list.SelectedItems[ 0 ].Name ), Text,
+									MessageBoxButtons.OKCancel, MessageBoxIcon.Question ) == DialogResult.OK &&
+				   Module1.DeleteLibraryEntry( folder, list.SelectedItems[ 0 ].Name );
+		}
+
+		private void DoDeleteLocation( object sender, EventArgs e )
+		{
+			if ( DeleteLibraryItem( m_LocationsListView, Module1.LocationsFolder ) )
+			{
+				FillLocationsList( m_LocationsListView );
+			}
+		}
+
+		private void DoDeleteFurniture( object sender, EventArgs e )
+		{
+			if ( DeleteLibraryItem( m_FurnishingsListView, Module1.FurnitureFolder ) )
+			{
+				Module1.FillFurnishingsList( m_FurnishingsListView, m_FurnishingsImageList, m_FurnishingsImageListSmall );
+			}
+		}
+
+		private void DoDeleteLight( object sender, EventArgs e )
+		{
+			if ( DeleteLibraryItem( m_LightsListView, Module1.LightsFolder ) )
+			{
+				Module1.FillLightsList( m_LightsListView, -1, m_LightsImageList, m_LightsImageListSmall );
+			}
+		}
+
+		/// <summary>
+		/// Writes the selected library item's package to the file the user names; the status line
+		/// tells whether it was written.
+		/// </summary>
+		private void PackageLibraryItem( ListView list, Module1.PackageFunction create )
+		{
+			if ( list.SelectedItems.Count != 1 )
+			{
+				return;
+			}
+			using ( SaveFileDialog dialog = new SaveFileDialog( ) )
+			{
+				dialog.FileName = list.SelectedItems[ 0 ].Name;
+				if ( dialog.ShowDialog( this ) == DialogResult.OK )
+				{
+					bool written = Module1.PackageLibraryEntry( create, list.SelectedItems[ 0 ].Name, dialog.FileName );
+					StatusText( string.Format( Module1.GetLocalizedText( written ? "MSG-442" : "MSG-443" ), dialog.FileName ) );
+				}
+			}
+		}
+
+		private unsafe void DoPackageLocation( object sender, EventArgs e )
+		{
+			PackageLibraryItem( m_LocationsListView, Module1.CreateLocationPackage );
+		}
+
+		private unsafe void DoPackageFurniture( object sender, EventArgs e )
+		{
+			PackageLibraryItem( m_FurnishingsListView, Module1.CreateFurniturePackage );
+		}
+
+		private unsafe void DoPackageLight( object sender, EventArgs e )
+		{
+			PackageLibraryItem( m_LightsListView, Module1.CreateLightPackage );
+		}
+
+		/// <summary>
+		/// Keeps an image of the current view as the selected library item's thumbnail, and lists the
+		/// library again so it shows as the item's icon.
+		/// </summary>
+		private bool SetLibraryItemThumbnail( ListView list, string folder )
+		{
+			if ( list.SelectedItems.Count != 1 )
+			{
+				return false;
+			}
+			using ( Bitmap view = new Bitmap( m_ViewingWindow.Width, m_ViewingWindow.Height ) )
+			using ( Bitmap thumbnail = MakeThumbnail( view, m_LocationsImageList.ImageSize.Width ) )
+			using ( MemoryStream png = new MemoryStream( ) )
+			{
+				m_ViewingWindow.DrawToBitmap( view, new Rectangle( Point.Empty, view.Size ) );
+				thumbnail.Save( png, System.Drawing.Imaging.ImageFormat.Png );
+				Module1.SetLibraryThumbnail( folder, list.SelectedItems[ 0 ].Name, png.ToArray( ) );
+			}
+			return true;
+		}
+
+		private void DoSetLocationThumbnail( object sender, EventArgs e )
+		{
+			if ( SetLibraryItemThumbnail( m_LocationsListView, Module1.LocationsFolder ) )
+			{
+				FillLocationsList( m_LocationsListView );
+			}
+		}
+
+		private void DoSetFurnitureThumbnail( object sender, EventArgs e )
+		{
+			if ( SetLibraryItemThumbnail( m_FurnishingsListView, Module1.FurnitureFolder ) )
+			{
+				Module1.FillFurnishingsList( m_FurnishingsListView, m_FurnishingsImageList, m_FurnishingsImageListSmall );
+			}
+		}
+
+		private void DoSetLightThumbnail( object sender, EventArgs e )
+		{
+			if ( SetLibraryItemThumbnail( m_LightsListView, Module1.LightsFolder ) )
+			{
+				Module1.FillLightsList( m_LightsListView, -1, m_LightsImageList, m_LightsImageListSmall );
+			}
+		}
+
+		/// <summary>
+		/// Keeps the camera's position for the selected location if it is the open one.
+		/// </summary>
+		private void DoSetLocationPosition( object sender, EventArgs e )
+		{
+			if ( m_LocationsListView.SelectedItems.Count == 1 )
+			{
+				Module1.SetLocationPosition( m_LocationsListView.SelectedItems[ 0 ].Name );
+			}
+		}
+
+		/// <summary>
+		/// Shows the pictures of another folder in the artwork list; the folder is kept in the preferences.
+		/// </summary>
+		private unsafe void DoChangeArtworkFolder( object sender, EventArgs e )
+		{
+			libcore.BitmapName* folder = Module1.GetLastPreferenceName( Module1.TheGalleryPreferences( ) );
+			using ( FolderBrowserDialog dialog = new FolderBrowserDialog( ) )
+			{
+				dialog.SelectedPath = new string( (char*)folder );
+				if ( dialog.ShowDialog( this ) == DialogResult.OK )
+				{
+					Module1.SetNameText( folder, dialog.SelectedPath );
+					FillArtworkList( folder );
+				}
+			}
 		}
 
 		/// <summary>
@@ -303,9 +447,10 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// Adds a shape surface made from an image's colour (brightness) or alpha channel.
+		/// Adds a surface of the kind from a picture the user picks; alpha is null for a picture taken
+		/// as it is, otherwise a shape is made from its alpha (true) or colour (false) channel.
 		/// </summary>
-		private void DoAddNewSurfaceShape( bool alpha )
+		private void AddNewSurface( string kind, object alpha )
 		{
 			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
 			{
@@ -316,12 +461,56 @@ namespace BrabeDor
 				}
 				using ( Lock lk = new Lock( m_SurfacesQueue.SyncRoot ) )
 				{
-					m_SurfacesQueue.Enqueue( new object[] { dialog.FileName, "Shape", alpha } );
+					m_SurfacesQueue.Enqueue( new object[] { dialog.FileName, kind, alpha } );
 				}
 			}
 			if ( !m_SurfacesWorker.IsBusy )
 			{
 				m_SurfacesWorker.RunWorkerAsync( m_SurfacesQueue );
+			}
+		}
+
+		/// <summary>
+		/// Adds a shape surface made from an image's colour (brightness) or alpha channel.
+		/// </summary>
+		private void DoAddNewSurfaceShape( bool alpha )
+		{
+			AddNewSurface( "Shape", alpha );
+		}
+
+		private void DoAddNewPattern( object sender, EventArgs e )
+		{
+			AddNewSurface( "Pattern", null );
+		}
+
+		private void DoAddNewTexture( object sender, EventArgs e )
+		{
+			AddNewSurface( "Texture", null );
+		}
+
+		private void DoAddNewDetail( object sender, EventArgs e )
+		{
+			AddNewSurface( "Detail", null );
+		}
+
+		private void DoAddNewShape( object sender, EventArgs e )
+		{
+			AddNewSurface( "Shape", null );
+		}
+
+		private void DoAddNewSurfaceShapeAlpha( object sender, EventArgs e )
+		{
+			DoAddNewSurfaceShape( true );
+		}
+
+		/// <summary>
+		/// Removes the selected surface from the list.
+		/// </summary>
+		private void DoDeleteSurface( object sender, EventArgs e )
+		{
+			if ( m_SurfacesListView.SelectedItems.Count == 1 )
+			{
+				m_SurfacesListView.SelectedItems[ 0 ].Remove( );
 			}
 		}
 
@@ -404,8 +593,9 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// Adds each queued surface (file, kind, alpha) with its thumbnail; a shape shows the channel it is
-		/// made from as black on white.
+		/// Adds each queued surface (file, kind, alpha) with its thumbnail; a shape made from a channel
+		/// shows that channel as black on white. Pictures are read through a 32-bit copy, which also
+		/// takes indexed ones (GIF, palette PNG).
 		/// </summary>
 		private void DoSurfacesWorkerDoWork( object sender, DoWorkEventArgs e )
 		{
@@ -421,9 +611,10 @@ namespace BrabeDor
 				string file = (string)entry[ 0 ], kind = (string)entry[ 1 ];
 				try
 				{
-					using ( Bitmap image = new Bitmap( file ) )
+					using ( Image source = Image.FromFile( file ) )
+					using ( Bitmap image = new Bitmap( source ) )
 					{
-						if ( kind == "Shape" )
+						if ( entry[ 2 ] != null )
 						{
 							for ( int y = 0; y < image.Height; ++y )
 							{
