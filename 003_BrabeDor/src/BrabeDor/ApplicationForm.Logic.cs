@@ -291,38 +291,51 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// Deletes the selected library item from disk once the user agrees; true when it is gone.
+		/// Lists the library of one of the three library lists again.
 		/// </summary>
-		private bool DeleteLibraryItem( ListView list, string folder )
+		private void RefillLibraryList( ListView list )
 		{
-			return list.SelectedItems.Count == 1 &&
-				   MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-360" ), list.SelectedItems[ 0 ].Name ), Text,
-									MessageBoxButtons.OKCancel, MessageBoxIcon.Question ) == DialogResult.OK &&
-				   Module1.DeleteLibraryEntry( folder, list.SelectedItems[ 0 ].Name );
+			if ( list == m_LocationsListView )
+			{
+				FillLocationsList( list );
+			}
+			else if ( list == m_FurnishingsListView )
+			{
+				Module1.FillFurnishingsList( list, m_FurnishingsImageList, m_FurnishingsImageListSmall );
+			}
+			else
+			{
+				Module1.FillLightsList( list, -1, m_LightsImageList, m_LightsImageListSmall );
+			}
+		}
+
+		/// <summary>
+		/// Deletes the selected library item from disk once the user agrees, and lists the library again.
+		/// </summary>
+		private void DeleteLibraryItem( ListView list, string folder )
+		{
+			if ( list.SelectedItems.Count == 1 &&
+				 MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-360" ), list.SelectedItems[ 0 ].Name ), Text,
+								  MessageBoxButtons.OKCancel, MessageBoxIcon.Question ) == DialogResult.OK &&
+				 Module1.DeleteLibraryEntry( folder, list.SelectedItems[ 0 ].Name ) )
+			{
+				RefillLibraryList( list );
+			}
 		}
 
 		private void DoDeleteLocation( object sender, EventArgs e )
 		{
-			if ( DeleteLibraryItem( m_LocationsListView, Module1.LocationsFolder ) )
-			{
-				FillLocationsList( m_LocationsListView );
-			}
+			DeleteLibraryItem( m_LocationsListView, Module1.LocationsFolder );
 		}
 
 		private void DoDeleteFurniture( object sender, EventArgs e )
 		{
-			if ( DeleteLibraryItem( m_FurnishingsListView, Module1.FurnitureFolder ) )
-			{
-				Module1.FillFurnishingsList( m_FurnishingsListView, m_FurnishingsImageList, m_FurnishingsImageListSmall );
-			}
+			DeleteLibraryItem( m_FurnishingsListView, Module1.FurnitureFolder );
 		}
 
 		private void DoDeleteLight( object sender, EventArgs e )
 		{
-			if ( DeleteLibraryItem( m_LightsListView, Module1.LightsFolder ) )
-			{
-				Module1.FillLightsList( m_LightsListView, -1, m_LightsImageList, m_LightsImageListSmall );
-			}
+			DeleteLibraryItem( m_LightsListView, Module1.LightsFolder );
 		}
 
 		/// <summary>
@@ -365,45 +378,38 @@ namespace BrabeDor
 		/// Keeps an image of the current view as the selected library item's thumbnail, and lists the
 		/// library again so it shows as the item's icon.
 		/// </summary>
-		private bool SetLibraryItemThumbnail( ListView list, string folder )
+		private void SetLibraryItemThumbnail( ListView list, string folder )
 		{
 			if ( list.SelectedItems.Count != 1 )
 			{
-				return false;
+				return;
 			}
 			using ( Bitmap view = new Bitmap( m_ViewingWindow.Width, m_ViewingWindow.Height ) )
-			using ( Bitmap thumbnail = MakeThumbnail( view, m_LocationsImageList.ImageSize.Width ) )
 			using ( MemoryStream png = new MemoryStream( ) )
 			{
 				m_ViewingWindow.DrawToBitmap( view, new Rectangle( Point.Empty, view.Size ) );
-				thumbnail.Save( png, System.Drawing.Imaging.ImageFormat.Png );
+				using ( Bitmap thumbnail = MakeThumbnail( view, m_LocationsImageList.ImageSize.Width ) )
+				{
+					thumbnail.Save( png, System.Drawing.Imaging.ImageFormat.Png );
+				}
 				Module1.SetLibraryThumbnail( folder, list.SelectedItems[ 0 ].Name, png.ToArray( ) );
 			}
-			return true;
+			RefillLibraryList( list );
 		}
 
 		private void DoSetLocationThumbnail( object sender, EventArgs e )
 		{
-			if ( SetLibraryItemThumbnail( m_LocationsListView, Module1.LocationsFolder ) )
-			{
-				FillLocationsList( m_LocationsListView );
-			}
+			SetLibraryItemThumbnail( m_LocationsListView, Module1.LocationsFolder );
 		}
 
 		private void DoSetFurnitureThumbnail( object sender, EventArgs e )
 		{
-			if ( SetLibraryItemThumbnail( m_FurnishingsListView, Module1.FurnitureFolder ) )
-			{
-				Module1.FillFurnishingsList( m_FurnishingsListView, m_FurnishingsImageList, m_FurnishingsImageListSmall );
-			}
+			SetLibraryItemThumbnail( m_FurnishingsListView, Module1.FurnitureFolder );
 		}
 
 		private void DoSetLightThumbnail( object sender, EventArgs e )
 		{
-			if ( SetLibraryItemThumbnail( m_LightsListView, Module1.LightsFolder ) )
-			{
-				Module1.FillLightsList( m_LightsListView, -1, m_LightsImageList, m_LightsImageListSmall );
-			}
+			SetLibraryItemThumbnail( m_LightsListView, Module1.LightsFolder );
 		}
 
 		/// <summary>
