@@ -61,7 +61,7 @@ internal partial class Module1
         // The count is read again on each pass. The loop never shrinks the vector, so this only
         // costs repeated subtraction.
         while (index < GetKeyCount((StdTypes.KeyPointerVector*)self)) {
-            delete(*GetKeyAt((StdTypes.KeyPointerVector*)self, index));
+            delete((void*)*(uint*)GetKeyAt((StdTypes.KeyPointerVector*)self, index));
             index = index + 1u;
         }
         ClearKeyPointers((StdTypes.KeyPointerVector*)self);
