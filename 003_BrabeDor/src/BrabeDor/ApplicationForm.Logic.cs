@@ -70,6 +70,9 @@ namespace BrabeDor
 				case 3009: new InternetDistributionForm( ).ShowDialog( this ); break;
 				case 3110: new WebGLDistributionForm( ).ShowDialog( this ); break;
 				case 3101: new MovieRecordingForm( ).ShowDialog( this ); break;
+				case 3003: DoOpenTour( ); break;
+				case 3006: DoRecordTour( ); break;
+				case 3007: DoPlayTour( ); break;
 				case 3013: new FloodLightForm( ).ShowDialog( this ); break;
 				case 3014: Module1.ReloadLightMaps( ); break;
 				case 3015: new FinaliseLightingForm( ).ShowDialog( this ); break;
