@@ -93,6 +93,8 @@ namespace BrabeDor
 			{
 				Module1.AssignWideCharPointer( (StdTypes.WideCharPointer*)extension, text );
 			}
+			// The dialog starts in the user's folder: one it makes up (Mono's Desktop) may not exist
+			Module1.SetNameText( folder, Environment.GetFolderPath( Environment.SpecialFolder.Personal ) );
 			if ( Module1.ShowExportDialog( Module1.GetTourRecordingBitmapName( recording ), folder, extension, this ) )
 			{
 				Module1.SetNameText( location, Module1.currentLocationName ?? "" );
