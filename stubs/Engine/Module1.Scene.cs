@@ -102,7 +102,7 @@ internal unsafe partial class Module1
 
     private static SceneObject FindSceneObject(void* entityOrObject) => sceneObjects.Find(o => o.Entity == entityOrObject || o.Object == entityOrObject);
 
-    /// <summary>Removes the entity from the scene: false when it is not in it.</summary>
+    /// <summary>Removes the entity from the scene and from the list TheGallerySceneObjects gave: false when it is not in it.</summary>
     internal static bool khn(cGalleria* galleria, GeApplicationEntity* entity)
     {
         SceneObject o = FindSceneObject(entity);
@@ -110,6 +110,7 @@ internal unsafe partial class Module1
             return false;
         }
         sceneObjects.Remove(o);
+        TheGallerySceneObjects();
         ArenaFree((void*)*(uint*)((byte*)o.Entity + 52));
         ArenaFree(o.Object);
         ArenaFree(o.Entity);
