@@ -46,6 +46,8 @@ internal unsafe partial class Module1
     private static bool licenceNobbled;
     /// <summary>The location gdu last opened.</summary>
     internal static string currentLocationName;
+    /// <summary>The gallery file last saved or opened; null for a new gallery.</summary>
+    internal static string currentGalleryFile;
 
     /// <summary>
     /// The program's one preferences block, made on first use in the engine's low arena and filled
@@ -126,16 +128,18 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Asks before unsaved changes are dropped: true when there are none or the user goes on,
-    /// false when the user cancels. Both callers pass false for the two flags, which change nothing here.
+    /// Asks before unsaved changes are dropped: Yes saves them (Save), No drops them. True when there
+    /// are none, they are saved or dropped; false when the user cancels or the save does not happen.
+    /// The callers pass false for the two flags, which change nothing here.
     /// </summary>
     internal static bool QuerySaveChanges(CaUndoRedo* undo, bool first, bool second)
     {
         if (!IsUndoStackDirty(undo)) {
             return true;
         }
-        return MessageBox.Show(ApplicationForm.Get(), GetLocalizedText("MSG-001"), GetLocalizedText("IAB-082"),
-            MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
+        DialogResult answer = MessageBox.Show(ApplicationForm.Get(), GetLocalizedText("MSG-001"), GetLocalizedText("IAB-082"),
+            MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+        return answer == DialogResult.Yes ? SaveGalleryCommand(false) : answer == DialogResult.No;
     }
 
     /// <summary>

@@ -31,7 +31,8 @@ namespace BrabeDor
 		/// Everything before the message loop: the current directory becomes the install root (the
 		/// program's folder, which holds "Data Root"), the engine's preferences, undo stack and maths
 		/// constants are set up, and the start-up dialog runs if its preference flag says so. Gives the
-		/// main window, or null when the user leaves from the start-up dialog.
+		/// main window, which opens the gallery file the start-up dialog chose once it is shown, or null
+		/// when the user leaves from the start-up dialog.
 		/// </summary>
 		internal static unsafe ApplicationForm Start( )
 		{
@@ -40,6 +41,7 @@ namespace BrabeDor
 			Module1.InitDegreesToRadians( );
 			Module1.GetUndoRedo( );
 			Module1.TheGalleria( );
+			string galleryFile = null;
 			if ( Module1.GetPreferenceFlag( Module1.TheGalleryPreferences( ) ) )
 			{
 				using ( IntroDialog intro = new IntroDialog( ) )
@@ -48,9 +50,15 @@ namespace BrabeDor
 					{
 						return null;
 					}
+					galleryFile = intro.GalleryFile( );
 				}
 			}
-			return new ApplicationForm( );
+			ApplicationForm form = new ApplicationForm( );
+			if ( galleryFile != null )
+			{
+				form.Shown += ( sender, e ) => form.OpenGallery( galleryFile );
+			}
+			return form;
 		}
 	}
 }

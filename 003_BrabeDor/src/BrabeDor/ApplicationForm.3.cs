@@ -794,6 +794,8 @@ namespace BrabeDor
 
 				new ProcessForm( Module1.GetLocalizedText( "IAB-361" ), Module1.GetLocalizedText( "IAB-362" ), true, false, false, Module1.gdu ).ShowDialog( this );
 
+				// Changes saved or dropped at the prompt leave nothing unsaved
+				Module1.RefreshUndoInterface( Module1.GetUndoRedo( ) );
 				SetupPropertiesTab( PropertiesType.Gallery, true );
 			}
 		}

@@ -62,7 +62,7 @@ namespace BrabeDor
 		/// <summary>
 		/// Runs the command of a ribbon or menu item; the item's Tag holds the command id.
 		/// </summary>
-		private void RibbonButtonClick( object sender, EventArgs e )
+		private unsafe void RibbonButtonClick( object sender, EventArgs e )
 		{
 			switch ( Convert.ToUInt32( ( (BaseItem)sender ).Tag ) )
 			{
@@ -76,6 +76,16 @@ namespace BrabeDor
 				case 3034: new LightColourForm( ).ShowDialog( this ); break;
 				case 3107: new LicenseCodeForm( ).ShowDialog( this ); UpdateLicenceState( ); break;
 				case 3071: DeleteObject( ); break;
+				case 3072:
+					if ( Module1.QuerySaveChanges( Module1.GetUndoRedo( ), false, false ) )
+					{
+						NewGallery( );
+					}
+					break;
+				case 3073: OpenGallery( null ); break;
+				case 3074: Module1.SaveGalleryCommand( false ); break;
+				case 3075: Module1.SaveGalleryCommand( true ); break;
+				case 3099: DeleteGallery( ); break;
 				case 3031:
 					m_ViewerForm = new ViewerForm( );
 					m_ViewerForm.ShowDialog( this );
@@ -239,7 +249,67 @@ namespace BrabeDor
 				button.Name = m_ControlPrefix + "LRU" + m_LRUFilesContainer.SubItems.Count;
 				button.Text = m_LRUFilesContainer.SubItems.Count + " " + Path.GetFileNameWithoutExtension( file );
 				button.Tooltip = file;
+				button.Click += ( sender, e ) => OpenGallery( file );
 				m_LRUFilesContainer.SubItems.Add( button );
+			}
+		}
+
+		#endregion
+
+		#region Gallery file
+
+		/// <summary>
+		/// A new gallery (Module1.NewGallery), shown with the program's name as its title and the
+		/// gallery's Properties tab.
+		/// </summary>
+		private void NewGallery( )
+		{
+			Module1.NewGallery( );
+			Title( Application.ProductName );
+			SetupPropertiesTab( PropertiesType.Gallery, false );
+		}
+
+		/// <summary>
+		/// Opens a gallery file once unsaved changes are dealt with; with no file given, the user picks
+		/// one. A file that is not a gallery is refused with a message and changes nothing.
+		/// </summary>
+		public unsafe void OpenGallery( string fileName )
+		{
+			if ( !Module1.QuerySaveChanges( Module1.GetUndoRedo( ), false, false ) )
+			{
+				return;
+			}
+			if ( fileName == null )
+			{
+				using ( OpenFileDialog dialog = new OpenFileDialog( ) )
+				{
+					dialog.Title = Module1.GetLocalizedText( "IAB-431" );
+					dialog.Filter = Module1.GetLocalizedText( "IAB-514" ) + "|*." + Module1.GalleryFileExtension;
+					if ( dialog.ShowDialog( this ) != DialogResult.OK )
+					{
+						return;
+					}
+					fileName = dialog.FileName;
+				}
+			}
+			if ( !Module1.LoadGallery( fileName ) )
+			{
+				MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-002" ), fileName ), Module1.GetLocalizedText( "IAB-431" ),
+								 MessageBoxButtons.OK, MessageBoxIcon.Error );
+			}
+		}
+
+		/// <summary>
+		/// Deletes the current gallery file once the user confirms, then starts a new gallery.
+		/// </summary>
+		private void DeleteGallery( )
+		{
+			string fileName = Module1.currentGalleryFile;
+			if ( fileName != null && MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-004" ), fileName ), Module1.GetLocalizedText( "IAB-270" ),
+													  MessageBoxButtons.YesNo, MessageBoxIcon.Warning ) == DialogResult.Yes )
+			{
+				File.Delete( fileName );
+				NewGallery( );
 			}
 		}
 

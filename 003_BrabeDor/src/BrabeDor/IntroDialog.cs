@@ -35,6 +35,8 @@ namespace BrabeDor
 			}
 		}
 
+		public string GalleryFile( ) { return m_GalleryFile; }
+
 		private unsafe void Finish( string galleryFile )
 		{
 			m_GalleryFile = galleryFile;
