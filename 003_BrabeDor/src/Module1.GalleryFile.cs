@@ -1,7 +1,10 @@
-// The Builder's gallery file, which nothing in the first commit reads or writes. A gallery file (GalleryFileExtension) holds the file version, the gallery's properties record (V5),
+// The Builder's gallery file and the undo stack's steps, which nothing in the first commit holds. A
+// gallery file (GalleryFileExtension) holds the file version, the gallery's properties record (V5),
 // the number of scene objects and each object as its file item (the item's size at 0, class at 4,
 // subclass at 28, property record from 52) followed by the named values the scene keeps for it,
-// each a count of UTF-16 characters and the characters.
+// each a count of UTF-16 characters and the characters. Undo and redo move the stack's current
+// index (at 24) over its actions and apply each through its class's Apply*Undo or Apply*Redo; an
+// action's first 32-bit slot (its vtable) holds the index of its class in actionSteps.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -169,5 +172,53 @@ internal unsafe partial class Module1
             return false;
         }
         return fileName != null;
+    }
+
+    private delegate bool ActionStep(GeAction* action);
+
+    /// <summary>Each action class's undo and redo, by the index its vtable slot holds.</summary>
+    private static readonly ActionStep[,] actionSteps = {
+        { a => ApplyLightTransformUndo((GeActionLightTransform*)a), a => ApplyLightTransformRedo((GeActionLightTransform*)a) },
+        { a => ApplyArtworkTransformUndo((GeActionArtworkTransform*)a), a => ApplyArtworkTransformRedo((GeActionArtworkTransform*)a) },
+        { a => ApplyArtworkWidthUndo((GeActionArtworkWidth*)a), a => ApplyArtworkWidthRedo((GeActionArtworkWidth*)a) },
+        { a => ApplyArtworkHeightUndo((GeActionArtworkHeight*)a), a => ApplyArtworkHeightRedo((GeActionArtworkHeight*)a) },
+        { a => ApplyFurnitureTransformUndo((GeActionFurnitureTransform*)a), a => ApplyFurnitureTransformRedo((GeActionFurnitureTransform*)a) },
+        { a => ApplyFurnitureScaleUndo((GeActionFurnitureScale*)a), a => ApplyFurnitureScaleRedo((GeActionFurnitureScale*)a) },
+        { a => ApplyFurnitureAngleUndo((GeActionFurnitureAngle*)a), a => ApplyFurnitureAngleRedo((GeActionFurnitureAngle*)a) },
+        { a => ApplyLightScaleUndo((GeActionLightScale*)a), a => ApplyLightScaleRedo((GeActionLightScale*)a) },
+        { a => ApplyLightAngleUndo((GeActionLightAngle*)a), a => ApplyLightAngleRedo((GeActionLightAngle*)a) },
+    };
+
+    private static GeAction* GetActionAt(CaUndoRedo* undo, int index) => (GeAction*)*(int*)GetElementAt((StdTypes.ActionVector*)undo, (uint)index);
+
+    /// <summary>
+    /// Undo: the action at the current index is undone and the index moves back; an action that
+    /// ends a group takes the group's earlier actions back with it, to the one that starts it.
+    /// </summary>
+    internal static void StepUndo(CaUndoRedo* undo)
+    {
+        bool group = CanUndo(undo) && IsActionEndEdit(GetActionAt(undo, *(int*)((byte*)undo + 24)));
+        while (CanUndo(undo)) {
+            GeAction* action = GetActionAt(undo, (*(int*)((byte*)undo + 24))--);
+            actionSteps[*(int*)action, 0](action);
+            if (!group || IsActionStartEdit(action)) {
+                break;
+            }
+        }
+        ApplicationForm.Get().SetupUndoInterface();
+    }
+
+    /// <summary>Redo: the next action is redone and the index moves on; one that starts a group brings the rest of it, to the one that ends it.</summary>
+    internal static void StepRedo(CaUndoRedo* undo)
+    {
+        bool group = CanRedo(undo) && IsActionStartEdit(GetActionAt(undo, *(int*)((byte*)undo + 24) + 1));
+        while (CanRedo(undo)) {
+            GeAction* action = GetActionAt(undo, ++*(int*)((byte*)undo + 24));
+            actionSteps[*(int*)action, 1](action);
+            if (!group || IsActionEndEdit(action)) {
+                break;
+            }
+        }
+        ApplicationForm.Get().SetupUndoInterface();
     }
 }

@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>
 /// The gallery file through the main window's commands: Save As, New and Open again (by the recent
-/// files), a file that is not a gallery, the save prompt on closing and Delete.
+/// files), a file that is not a gallery, the save prompt on closing, Delete, and Undo/Redo.
 /// </summary>
 public unsafe class GalleryFileTests : IDisposable
 {
@@ -150,5 +150,41 @@ public unsafe class GalleryFileTests : IDisposable
         Command(3099);
         Assert.False(File.Exists(file));
         Assert.Empty(Module1.sceneObjects);
+    }
+
+    /// <summary>An action of a class (its vtable slot), naming an object, with old and new values, pushed on the undo stack.</summary>
+    private static void Push(int actionClass, string name, float oldValue, float newValue, bool start, bool end)
+    {
+        byte* action = (byte*)Module1.ArenaAllocate(68);
+        *(int*)action = actionClass;
+        for (int i = 0; i < name.Length; i++) action[36 + i] = (byte)name[i];
+        *(float*)(action + 60) = oldValue;
+        *(float*)(action + 64) = newValue;
+        action[32] = (byte)(start ? 1 : 0);
+        action[33] = (byte)(end ? 1 : 0);
+        int address = (int)action;
+        Module1.VectorPushBack(Module1.GetUndoRedo(), &address, 4);
+        *(int*)((byte*)Module1.GetUndoRedo() + 24) += 1;
+    }
+
+    [Fact]
+    public void UndoAndRedoStepOverAGroupAsOneAndSingleActionsAlone()
+    {
+        Place("Furniture", "Desk", "scale", "1");
+        Push(5, "Desk", 1, 2, false, false);
+        Push(5, "Desk", 2, 3, true, false);
+        Push(6, "Desk", 0, 90, false, true);
+
+        Command(3057);
+        Assert.Equal(new[] { "0", "2" }, new[] { Module1.FindSceneObject("Desk").Values["angle"], Module1.FindSceneObject("Desk").Values["scale"] });
+        Command(3057);
+        Assert.Equal("1", Module1.FindSceneObject("Desk").Values["scale"]);
+        Assert.False(Module1.CanUndo(Module1.GetUndoRedo()));
+
+        Command(3058);
+        Assert.Equal("2", Module1.FindSceneObject("Desk").Values["scale"]);
+        Command(3058);
+        Assert.Equal(new[] { "90", "3" }, new[] { Module1.FindSceneObject("Desk").Values["angle"], Module1.FindSceneObject("Desk").Values["scale"] });
+        Assert.False(Module1.CanRedo(Module1.GetUndoRedo()));
     }
 }

@@ -86,6 +86,8 @@ namespace BrabeDor
 				case 3074: Module1.SaveGalleryCommand( false ); break;
 				case 3075: Module1.SaveGalleryCommand( true ); break;
 				case 3099: DeleteGallery( ); break;
+				case 3057: Module1.StepUndo( Module1.GetUndoRedo( ) ); break;
+				case 3058: Module1.StepRedo( Module1.GetUndoRedo( ) ); break;
 				case 3031:
 					m_ViewerForm = new ViewerForm( );
 					m_ViewerForm.ShowDialog( this );
