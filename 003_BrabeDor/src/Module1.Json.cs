@@ -147,8 +147,7 @@ internal unsafe partial class Module1
     internal static bool CreatePackage(GeWideString* name, BitmapName* packageFileName, CaPackageType type)
     {
         string entryName = new string(GetWideStdStringData((StdTypes.WideCharPointer*)name));
-        string library = type == CaPackageType.Location ? LocationsFolder : type == CaPackageType.Furniture ? FurnitureFolder : LightsFolder;
-        string entry = Path.Combine(library, entryName);
+        string entry = Path.Combine(LibraryFolder(type), entryName);
         string[] files = Directory.Exists(entry) ? Directory.GetFiles(entry, "*", SearchOption.AllDirectories) : File.Exists(entry) ? new[] { entry } : null;
         if (entryName.Length == 0 || files == null) {
             return false;
@@ -169,6 +168,50 @@ internal unsafe partial class Module1
         } catch (IOException) {
             return false;
         } catch (UnauthorizedAccessException) {
+            return false;
+        }
+    }
+
+    private static string LibraryFolder(CaPackageType type) => type == CaPackageType.Location ? LocationsFolder : type == CaPackageType.Furniture ? FurnitureFolder : LightsFolder;
+
+    /// <summary>A line of a package (UTF-8, up to '\n'); null at the end of the file.</summary>
+    private static string ReadPackageLine(Stream package)
+    {
+        var line = new MemoryStream();
+        int b;
+        while ((b = package.ReadByte()) >= 0 && b != '\n') {
+            line.WriteByte((byte)b);
+        }
+        return b < 0 && line.Length == 0 ? null : Encoding.UTF8.GetString(line.ToArray());
+    }
+
+    /// <summary>
+    /// Unpacks a package that CreatePackage wrote into its library folder: the entry, a folder with
+    /// the package's files or the one file, is written there under its name. False when the file is
+    /// not a package or cannot be read or written.
+    /// </summary>
+    internal static bool OpenPackage(string packageFileName)
+    {
+        try {
+            using (FileStream package = File.OpenRead(packageFileName)) {
+                CaPackageType type;
+                if (ReadPackageLine(package) != PackageHeader || !Enum.TryParse(ReadPackageLine(package), out type)) {
+                    return false;
+                }
+                string entryName = ReadPackageLine(package), entry = Path.Combine(LibraryFolder(type), entryName);
+                for (string line; (line = ReadPackageLine(package)) != null; ) {
+                    string[] parts = line.Split('\t');
+                    byte[] content = new byte[int.Parse(parts[1])];
+                    if (package.Read(content, 0, content.Length) != content.Length) {
+                        return false;
+                    }
+                    string file = parts[0] == entryName ? entry : Path.Combine(entry, parts[0]);
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    File.WriteAllBytes(file, content);
+                }
+            }
+            return true;
+        } catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is FormatException || e is OverflowException || e is IndexOutOfRangeException) {
             return false;
         }
     }

@@ -187,4 +187,36 @@ public unsafe class GalleryFileTests : IDisposable
         Assert.Equal(new[] { "90", "3" }, new[] { Module1.FindSceneObject("Desk").Values["angle"], Module1.FindSceneObject("Desk").Values["scale"] });
         Assert.False(Module1.CanRedo(Module1.GetUndoRedo()));
     }
+
+    [Fact]
+    public void OpenLocationOpensTheLibraryEntryHoldingThePickedFile()
+    {
+        string location = Path.Combine(Module1.LocationsFolder, "Hall " + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(location, "Maps"));
+        File.WriteAllText(Path.Combine(location, "Maps", "floor.txt"), "tiles");
+        Answer(FileName(Path.GetFullPath(Path.Combine(location, "Maps", "floor.txt"))));
+        Command(3105);
+        Assert.Equal(Path.GetFileName(location), Module1.currentLocationName);
+        Directory.Delete(location, true);
+    }
+
+    [Fact]
+    public void OpenPackageUnpacksALocationPackageIntoTheLibraryAndListsIt()
+    {
+        string location = Path.Combine(Module1.LocationsFolder, "Hall " + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(location, "Maps"));
+        File.WriteAllText(Path.Combine(location, "Maps", "floor.txt"), "tiles");
+        libcore.GeWideString* name = Module1.InitWideString((libcore.GeWideString*)Module1.ArenaAllocate(28));
+        fixed (char* text = Path.GetFileName(location)) Module1.AssignWideCharPointer((StdTypes.WideCharPointer*)name, text);
+        libcore.BitmapName* package = (libcore.BitmapName*)Module1.ArenaAllocate(1024);
+        Module1.SetNameText(package, file);
+        Assert.True(Module1.CreateLocationPackage(name, package));
+        Directory.Delete(location, true);
+
+        Answer(FileName(file));
+        Command(3106);
+        Assert.Equal("tiles", File.ReadAllText(Path.Combine(location, "Maps", "floor.txt")));
+        Assert.Contains(Path.GetFileName(location), ((ListView)typeof(ApplicationForm).GetField("m_LocationsListView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Items.Cast<ListViewItem>().Select(i => i.Text));
+        Directory.Delete(location, true);
+    }
 }

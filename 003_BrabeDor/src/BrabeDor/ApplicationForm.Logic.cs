@@ -83,6 +83,8 @@ namespace BrabeDor
 					}
 					break;
 				case 3073: OpenGallery( null ); break;
+				case 3105: OpenLocation( ); break;
+				case 3106: OpenPackage( ); break;
 				case 3074: Module1.SaveGalleryCommand( false ); break;
 				case 3075: Module1.SaveGalleryCommand( true ); break;
 				case 3099: DeleteGallery( ); break;
@@ -299,6 +301,46 @@ namespace BrabeDor
 				MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-002" ), fileName ), Module1.GetLocalizedText( "IAB-431" ),
 								 MessageBoxButtons.OK, MessageBoxIcon.Error );
 			}
+		}
+
+		/// <summary>
+		/// Opens the library location that holds the file picked in the location library's folder.
+		/// </summary>
+		private void OpenLocation( )
+		{
+			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
+			{
+				dialog.Title = Module1.GetLocalizedText( "IAB-432" );
+				dialog.InitialDirectory = Path.GetFullPath( Module1.LocationsFolder );
+				if ( dialog.ShowDialog( this ) == DialogResult.OK && dialog.FileName.StartsWith( dialog.InitialDirectory + Path.DirectorySeparatorChar ) )
+				{
+					OpenNewLocation( dialog.FileName.Substring( dialog.InitialDirectory.Length + 1 ).Split( Path.DirectorySeparatorChar )[ 0 ] );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Unpacks a picked library package into its library and lists the libraries again; a file that
+		/// is not a package is refused with a message.
+		/// </summary>
+		private void OpenPackage( )
+		{
+			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
+			{
+				dialog.Title = Module1.GetLocalizedText( "IAB-433" );
+				if ( dialog.ShowDialog( this ) != DialogResult.OK )
+				{
+					return;
+				}
+				if ( !Module1.OpenPackage( dialog.FileName ) )
+				{
+					MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-005" ), dialog.FileName ), dialog.Title,
+									 MessageBoxButtons.OK, MessageBoxIcon.Error );
+				}
+			}
+			FillLocationsList( m_LocationsListView );
+			Module1.FillLightsList( m_LightsListView, -1, m_LightsImageList, m_LightsImageListSmall );
+			Module1.FillFurnishingsList( m_FurnishingsListView, m_FurnishingsImageList, m_FurnishingsImageListSmall );
 		}
 
 		/// <summary>
