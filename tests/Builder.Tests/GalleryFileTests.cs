@@ -107,6 +107,24 @@ public unsafe class GalleryFileTests : IDisposable
     }
 
     [Fact]
+    public void StartUpDialogsRecentGalleryOpensOnceTheMainWindowShows()
+    {
+        Place("Furniture", "Bench", "scale", "4");
+        Answer(FileName(file));
+        Command(3075);
+        form.Close();
+        Module1.RemoveObjectsByClass(Module1.TheGalleria(), null, null);
+
+        Module1.SetPreferenceFlag(Module1.TheGalleryPreferences(), true);
+        Answer(dialog => { ((Button)dialog.Controls["m_RecentGallery"]).PerformClick(); return true; });
+        form = Program.Start();
+        Assert.Empty(Module1.sceneObjects);
+        form.Show();
+        Application.DoEvents();
+        Assert.Equal("Bench", Module1.sceneObjects.Single().Name);
+    }
+
+    [Fact]
     public void OpeningAFileThatIsNotAGalleryIsRefusedAndChangesNothing()
     {
         Place("Furniture", "Chair", "angle", "1");
