@@ -150,7 +150,8 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Save: the gallery goes to its current file; with none, or for Save As, to the file the export
-    /// dialog gives. False when the user cancels or the file cannot be written (then a message says so).
+    /// dialog gives, starting in the current file's folder (the documents folder for a new gallery).
+    /// False when the user cancels or the file cannot be written (then a message says so).
     /// </summary>
     internal static bool SaveGalleryCommand(bool saveAs)
     {
@@ -161,7 +162,7 @@ internal unsafe partial class Module1
             fixed (char* text = GalleryFileExtension) {
                 AssignWideCharPointer((StdTypes.WideCharPointer*)extension, text);
             }
-            SetNameText((BitmapName*)((byte*)name + 1024), Path.GetDirectoryName(Path.GetFullPath(fileName ?? ".")));
+            SetNameText((BitmapName*)((byte*)name + 1024), fileName == null ? Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments) : Path.GetDirectoryName(Path.GetFullPath(fileName)));
             fileName = ShowExportDialog(name, (BitmapName*)((byte*)name + 1024), extension, ApplicationForm.Get()) ? new string((char*)name) : null;
             ReleaseWideString(extension);
             core_free(extension);
