@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using BrabeDor;
@@ -345,6 +346,68 @@ internal unsafe partial class Module1
         foreach (string entry in Directory.GetFileSystemEntries(source)) {
             CopyEntry(entry, Path.Combine(target, Path.GetFileName(entry)));
         }
+    }
+
+    /// <summary>The file of a WebGL distribution that holds the gallery scene as JSON.</summary>
+    internal const string WebGLSceneFile = "scene.json";
+
+    /// <summary>
+    /// Writes the gallery scene into the distribution folder as JSON through the JSON writer: each
+    /// scene object with its name, class and transform (the identity until one is set), then the
+    /// materials (by effect id) and textures the writer's lists hold. False when the file cannot
+    /// be made.
+    /// </summary>
+    internal static bool WriteWebGLScene(string folder)
+    {
+        JSONWriter* writer = (JSONWriter*)ArenaAllocate(16);
+        fixed (char* fileName = Path.Combine(folder, WebGLSceneFile)) {
+            InitFile((GeFile*)writer, fileName, GeFileAccess.Write, false, GeFileCaching.Normal);
+        }
+        if (!IsFileValid((GeFile*)writer)) {
+            ArenaFree(writer);
+            return false;
+        }
+        float* matrix = (float*)ArenaAllocate(64);
+        StdTypes.EntityPointerVector* objects = TheGallerySceneObjects();
+        WriteJsonText(writer, "{\"objects\":[");
+        for (uint position = 0; position < GetElementCount(objects); position++) {
+            GeApplicationEntity* entity = (GeApplicationEntity*)*(int*)GetElementAt(objects, position);
+            sbyte* name = GetNameChars((ObjectName*)((byte*)GetEntityProperties(entity) + 4));
+            WriteJsonText(writer, position == 0 ? "{\"name\":" : ",{\"name\":");
+            WriteJsonString(writer, ConvertToWideString(name, true), true);
+            WriteJsonText(writer, ",\"class\":");
+            WriteJsonString(writer, ConvertToWideString(GetNameChars(AsEntityObject(entity)), true), true);
+            WriteJsonText(writer, ",\"transform\":");
+            SetIdentity(matrix);
+            if (FindSceneObject(new string(name)).Values.TryGetValue("transform", out string transform)) {
+                string[] values = transform.Split(' ');
+                for (int i = 0; i < 16; i++) {
+                    matrix[i] = float.Parse(values[i], CultureInfo.InvariantCulture);
+                }
+            }
+            WriteMatrix44Object(writer, (libmaths.GeMatrix44*)matrix);
+            WriteJsonText(writer, "}");
+        }
+        StdTypes.vu* materials = (StdTypes.vu*)ArenaAllocate(24);
+        StdTypes.vo* textures = (StdTypes.vo*)ArenaAllocate(24);
+        WriteJsonText(writer, "],\"materials\":[");
+        for (uint i = 0; i < GetMaterialListCount(materials); i++) {
+            WriteJsonText(writer, (i == 0 ? "" : ",") + GetEffectValueOrZero((GeRenderEffect*)GetMaterialListAt(materials, i)));
+            ResetJsonMaterial(GetMaterialListAt(materials, i));
+        }
+        WriteJsonText(writer, "],\"textures\":[");
+        for (uint i = 0; i < GetTextureListCount(textures); i++) {
+            WriteJsonText(writer, i == 0 ? "{}" : ",{}");
+            DisposeJsonTexture((JSONTexture*)*(int*)GetTextureListAt(textures, i), 1);
+        }
+        WriteJsonText(writer, "]}\n");
+        ReleaseTextureList(textures);
+        ReleaseJsonWriter(writer);
+        ArenaFree(materials);
+        ArenaFree(textures);
+        ArenaFree(matrix);
+        ArenaFree(writer);
+        return true;
     }
 
     /// <summary>

@@ -46,7 +46,7 @@ namespace BrabeDor
       private void m_BackgroundTask_DoWork(object sender, DoWorkEventArgs e)
       {
          var p = (WebGLDistributionParams)e.Argument;
-         e.Result = Module1.CreateDistribution(p.m_FileName) &&
+         e.Result = Module1.CreateDistribution(p.m_FileName) && Module1.WriteWebGLScene(p.m_FileName) &&
             (!p.m_UploadCheck || Module1.UploadDistribution(p.m_FileName, p.m_URL, p.m_UserName, p.m_Password, p.m_Port, p.m_Type));
       }
    }
