@@ -413,14 +413,15 @@ internal unsafe partial class Module1
     /// <summary>
     /// Uploads a distribution folder with the Uploader found beside the Builder: host and target
     /// folder from the URL, the server type as listed (0 FTP, 1 SFTP), the log beside the folder.
-    /// True when the Uploader ends with 0.
+    /// Each argument is quoted with its backslashes and quotes escaped, as Mono splits the command
+    /// line (a shell's rules), so it arrives as typed. True when the Uploader ends with 0.
     /// </summary>
     internal static bool UploadDistribution(string folder, string url, string userName, string password, int port, int serverType)
     {
         folder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar);
         string[] arguments = { GetUrlHostPart(url), userName, password, GetUrlPathPart(url), port.ToString(), serverType.ToString(), folder, folder + ".upload.log" };
         var start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploader.exe"),
-            "\"" + string.Join("\" \"", Array.ConvertAll(arguments, a => a.Replace("\"", "\\\""))) + "\"");
+            "\"" + string.Join("\" \"", Array.ConvertAll(arguments, a => a.Replace("\\", "\\\\").Replace("\"", "\\\""))) + "\"");
         start.UseShellExecute = false;
         using (Process uploader = Process.Start(start)) {
             uploader.WaitForExit();
