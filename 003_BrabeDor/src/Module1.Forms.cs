@@ -461,8 +461,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Writes a distribution of the open gallery into a folder: the open location's library entry
-    /// and the viewer settings. False when no location is open.
+    /// Writes a distribution of the open gallery into a folder: the open location's library entry,
+    /// the viewer settings and the gallery file (named after the location). False when no location
+    /// is open or the gallery file cannot be written.
     /// </summary>
     internal static bool CreateDistribution(string folder)
     {
@@ -474,7 +475,7 @@ internal unsafe partial class Module1
         if (File.Exists(ViewerCustomisationForm.ViewerSettingsFile)) {
             CopyEntry(ViewerCustomisationForm.ViewerSettingsFile, Path.Combine(folder, Path.GetFileName(ViewerCustomisationForm.ViewerSettingsFile)));
         }
-        return true;
+        return WriteGallery(Path.Combine(folder, currentLocationName + "." + GalleryFileExtension));
     }
 
     private static void CopyEntry(string source, string target)

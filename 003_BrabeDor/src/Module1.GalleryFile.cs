@@ -41,6 +41,16 @@ internal unsafe partial class Module1
     /// <summary>Writes the gallery to the file; then it is the current file. False when the file cannot be written.</summary>
     internal static bool SaveGallery(string fileName)
     {
+        bool saved = WriteGallery(fileName);
+        if (saved) {
+            SetGalleryFile(fileName);
+        }
+        return saved;
+    }
+
+    /// <summary>Writes the gallery to the file (a copy: the current file stays as it is). False when the file cannot be written.</summary>
+    internal static bool WriteGallery(string fileName)
+    {
         GeFile* file = (GeFile*)core_malloc(16, 1);
         fixed (char* name = fileName) {
             InitFile(file, name, GeFileAccess.Write, false, GeFileCaching.Sequential);
@@ -57,9 +67,6 @@ internal unsafe partial class Module1
         }
         CloseFile(file);
         core_free(file);
-        if (saved) {
-            SetGalleryFile(fileName);
-        }
         return saved;
     }
 

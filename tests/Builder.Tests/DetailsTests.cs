@@ -83,7 +83,13 @@ public unsafe class DetailsTests
             Assert.True(Module1.IsUndoStackDirty(Module1.GetUndoRedo()));
 
             RibbonItem(form, 3046).Text = "Bo Sculptor";
-            // The details travel in the gallery's properties record: the gallery file's Save, New and Open go here
+            // The details travel in the gallery file: saved, cleared by New, back with Open
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + "." + Module1.GalleryFileExtension);
+            Assert.True(Module1.SaveGallery(file));
+            Module1.NewGallery();
+            Assert.Equal("", RibbonItem(form, 3045).Text);
+            Assert.True(Module1.LoadGallery(file));
+            System.IO.File.Delete(file);
             Assert.Equal(new[] { "Spring Show", "Bo Sculptor", "Twelve rooms\r\nof light", "ann@example.org", "http://example.org/spring", "True" }, GalleryDialog(form));
 
             InDialog<GalleryDetailsForm>(form, "LaunchGalleryDetails", c => c("m_Title").Text = "", "m_OKButton");

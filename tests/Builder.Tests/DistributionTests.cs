@@ -59,6 +59,16 @@ public unsafe class DistributionTests
             XElement[] objects = XElement.Load(JsonReaderWriterFactory.CreateJsonReader(json, XmlDictionaryReaderQuotas.Max)).Element("objects").Elements().ToArray();
             Assert.Equal(new[] { "Table Furniture 1 0 0 0 0 1 0 0 0 0 1 0 0 0 0 1", "Lamp Light 1 0 0 0 0 1 0 0 0 0 1 0 2.5 0 0 1" },
                 objects.Select(o => o.Element("name").Value + " " + o.Element("class").Value + " " + string.Join(" ", o.Element("transform").Elements().Select(v => v.Value))));
+
+            // The folder also holds the gallery file, which reads back as the same gallery
+            Module1.SetPreferenceFlag(Module1.TheGalleryPreferences(), false);
+            using (ApplicationForm app = Program.Start())
+            {
+                Module1.sceneObjects.Clear();
+                Assert.True(Module1.LoadGallery(Path.Combine(folder, "Hall." + Module1.GalleryFileExtension)));
+                Assert.Equal(new[] { "Table", "Lamp" }, Module1.sceneObjects.Select(o => o.Name));
+                Assert.Equal("1 0 0 0 0 1 0 0 0 0 1 0 2.5 0 0 1", Module1.FindSceneObject("Lamp").Values["transform"]);
+            }
         }
         finally
         {
