@@ -15,7 +15,7 @@ namespace BrabeDor
         /// </summary>
         private unsafe void m_BackgroundTask_DoWork(object sender, DoWorkEventArgs e)
         {
-            *(int*)((byte*)Module1.TheGalleryPreferences() + 0x74a4) = (int)e.Argument;
+            Module1.SetThumbnailCount(Module1.TheGalleryPreferences(), (int)e.Argument);
             e.Result = Module1.RebuildLightMaps(null);
         }
     }
