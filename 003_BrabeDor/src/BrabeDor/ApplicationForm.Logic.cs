@@ -74,6 +74,9 @@ namespace BrabeDor
 				case 3014: Module1.ReloadLightMaps( ); break;
 				case 3015: new FinaliseLightingForm( ).ShowDialog( this ); break;
 				case 3034: new LightColourForm( ).ShowDialog( this ); break;
+				case 3001:
+				case 3002:
+				case 3104:
 				case 3107: new LicenseCodeForm( ).ShowDialog( this ); UpdateLicenceState( ); break;
 				case 3071: DeleteObject( ); break;
 				case 3031:
