@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using BrabeDor;
 using libcore;
@@ -50,7 +51,8 @@ internal unsafe partial class Module1
     /// <summary>
     /// The program's one preferences block, made on first use in the engine's low arena and filled
     /// with the values a first start shows: the designers' movie settings, FTP on port 21, the
-    /// start-up dialog on, the first style, and the user's pictures folder as the artwork folder.
+    /// start-up dialog on, the first style, and the user's pictures folder as the artwork folder;
+    /// then the block as the preferences file holds it, when there is one (SaveGalleryPreferences).
     /// </summary>
     internal static CaGalleryPreferences* TheGalleryPreferences()
     {
@@ -67,8 +69,30 @@ internal unsafe partial class Module1
             string pictures = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
             SetNameText(GetArtworkFolder(prefs), pictures.Length > 0 ? pictures : Directory.GetCurrentDirectory());
             galleryPreferences = prefs;
+            string file = GalleryPreferencesFile();
+            if (File.Exists(file)) {
+                byte[] block = File.ReadAllBytes(file);
+                Marshal.Copy(block, 0, (IntPtr)prefs, Math.Min(block.Length, sizeof(CaGalleryPreferences)));
+            }
         }
         return galleryPreferences;
+    }
+
+    /// <summary>The preferences file, as GetGalleryPreferencesPath names it.</summary>
+    private static string GalleryPreferencesFile()
+    {
+        BitmapName* path = (BitmapName*)core_malloc(1024, 1);
+        string file = new string((char*)GetGalleryPreferencesPath(path));
+        core_free(path);
+        return file;
+    }
+
+    /// <summary>Writes the preferences block to the preferences file (at close, ApplicationForm.DoFormClosed).</summary>
+    internal static void SaveGalleryPreferences()
+    {
+        byte[] block = new byte[sizeof(CaGalleryPreferences)];
+        Marshal.Copy((IntPtr)TheGalleryPreferences(), block, 0, block.Length);
+        File.WriteAllBytes(GalleryPreferencesFile(), block);
     }
 
     /// <summary>

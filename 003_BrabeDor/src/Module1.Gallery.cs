@@ -168,12 +168,12 @@ internal unsafe partial class Module1
 
     private static BitmapName* preferencesPath;
 
-    /// <summary>The folder the program keeps its settings files in.</summary>
+    /// <summary>The file the preferences block is kept in, in the program's settings folder.</summary>
     internal static BitmapName* GetPreferencesPath(CaGalleryPreferences* preferences)
     {
         if (preferencesPath == null) {
             preferencesPath = (BitmapName*)ArenaAllocate(1024);
-            SetNameText(preferencesPath, Path.GetFullPath(Path.Combine("Data Root", "System")));
+            SetNameText(preferencesPath, Path.GetFullPath(Path.Combine("Data Root", "System", "Preferences.dat")));
         }
         return preferencesPath;
     }

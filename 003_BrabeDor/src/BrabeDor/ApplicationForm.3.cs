@@ -447,6 +447,7 @@ namespace BrabeDor
 
 		protected void DoFormClosed( object sender, FormClosedEventArgs e )
 		{
+			Module1.SaveGalleryPreferences( );
 		}
 
 		protected void DoKeyDown( System.Object sender, System.Windows.Forms.KeyEventArgs e )
