@@ -3,8 +3,8 @@
 // as the Builder's native code calls them. The 3D renderer is not rebuilt: render and submit calls
 // do nothing and release calls have nothing to free. What the code queries is answered from the
 // stand-in's own plain data: the scene camera (sort depth), the materials by id, the texture
-// handles by name, the static lights applied by name and the active file redirection. Nothing is
-// drawn, so ray picking finds no geometry.
+// handles by name, the static lights applied by name, the active file redirection and the display
+// characteristics. Nothing is drawn, so ray picking finds no geometry.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +27,17 @@ internal unsafe partial class Module1
             gpRenderer = (GeRenderManager*)ArenaAllocate(4096);
         }
         return (cApplication*)ArenaAllocate(0x10000);
+    }
+
+    private static GeDisplayCharacteristics* displayCharacteristics;
+
+    /// <summary>The renderer's display characteristics (size, depth, full screen at 12, ...): a zeroed record in the low arena.</summary>
+    internal static GeDisplayCharacteristics* TheDisplayCharacteristics()
+    {
+        if (displayCharacteristics == null) {
+            displayCharacteristics = (GeDisplayCharacteristics*)ArenaAllocate(48);
+        }
+        return displayCharacteristics;
     }
 
     /// <summary>The renderer is ready once it exists.</summary>

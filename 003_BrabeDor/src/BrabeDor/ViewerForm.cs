@@ -1,3 +1,5 @@
+using System.Windows.Forms;
+
 namespace BrabeDor
 {
 	/// <summary>
@@ -5,5 +7,22 @@ namespace BrabeDor
 	/// </summary>
 	public partial class ViewerForm : System.Windows.Forms.Form
 	{
+		/// <summary>
+		/// The gallery's view full screen: the renderer draws into this window (ApplicationForm.ViewWindow)
+		/// as into the viewing window, with its display set to full screen while it is open; Escape closes it.
+		/// </summary>
+		public unsafe ViewerForm( )
+		{
+			Text = Module1.GetLocalizedText( "IAB-145" );
+			FormBorderStyle = FormBorderStyle.None;
+			StartPosition = FormStartPosition.Manual;
+			Bounds = Screen.PrimaryScreen.Bounds;
+			ShowInTaskbar = false;
+			KeyPreview = true;
+			Module1.SetUseFullScreen( Module1.TheDisplayCharacteristics( ), true );
+			Paint += ( sender, e ) => Module1.nwh( );
+			KeyDown += ( sender, e ) => { if ( e.KeyCode == Keys.Escape ) Close( ); };
+			FormClosed += ( sender, e ) => Module1.SetUseFullScreen( Module1.TheDisplayCharacteristics( ), false );
+		}
 	}
 }
