@@ -157,7 +157,7 @@ internal unsafe partial class Module1
 		// The stored property block is overwritten first. The range and colour are then pushed
 		// separately into the live light, so the light's behaviour changes only through those two
 		// calls.
-		AssignPointLightProperties(*(CaGalleryPointLightPropertiesV4**)((nint)_this + 140), pProperties);
+		AssignPointLightProperties((CaGalleryPointLightPropertiesV4*)*(uint*)((nint)_this + 140), pProperties);
 		SetPointLightRange((GePointLight*)_this, (GeLightRange*)((nint)pProperties + 112));
 		SetLightColor((GeLight*)((nint)_this + 56), (ColorHdr*)((nint)pProperties + 68));
 	}
@@ -174,7 +174,7 @@ internal unsafe partial class Module1
 	{
 		// Spot lights copy the cone as well as the range and colour. A new property field has to
 		// be both assigned here and pushed to the light to take effect.
-		AssignSpotLightProperties(*(CaGallerySpotLightPropertiesV4**)((nint)_this + 164), pProperties);
+		AssignSpotLightProperties((CaGallerySpotLightPropertiesV4*)*(uint*)((nint)_this + 164), pProperties);
 		SetSpotLightRange((GeSpotLight*)_this, (GeLightRange*)((nint)pProperties + 112));
 		SetSpotLightCone((GeSpotLight*)_this, (GeLightCone*)((nint)pProperties + 132));
 		SetLightColor((GeLight*)((nint)_this + 56), (ColorHdr*)((nint)pProperties + 68));

@@ -9,6 +9,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using BrabeDor;
 using libcore;
@@ -107,6 +108,35 @@ internal unsafe partial class Module1
             ResetPropertiesV4((CaGalleryPropertiesV4*)GetGalleryProperties(galleria));
         }
         return galleria;
+    }
+
+    /// <summary>The object selected last in the gallery when it is a light (class Light), else null.</summary>
+    internal static GeApplicationEntity* GetSelectedLight()
+    {
+        GeApplicationEntity* entity = GetSelectedEntityAt(TheGalleria(), -1);
+        fixed (byte* light = Encoding.ASCII.GetBytes("Light\0")) {
+            return entity != null && IsEntityClass(entity, (sbyte*)light) ? entity : null;
+        }
+    }
+
+    /// <summary>
+    /// Sets a light's colour: the diffuse colour of its property record (a ColorHdr at 68), pushed into
+    /// the live light by CopySpotLightProperties for a light of subclass Spot, else CopyPointLightProperties.
+    /// </summary>
+    internal static void SetLightColour(GeApplicationEntity* light, float red, float green, float blue)
+    {
+        GeEntityProperties* properties = GetEntityProperties(light);
+        ColorHdr* colour = (ColorHdr*)((byte*)properties + 68);
+        SetColourRed(colour, red);
+        SetColourGreen(colour, green);
+        SetColourBlue(colour, blue);
+        fixed (byte* spot = Encoding.ASCII.GetBytes("Spot\0")) {
+            if (IsEntityOfClass(light, (sbyte*)spot)) {
+                CopySpotLightProperties((CaGallerySpotLight*)GetEntityOwner(light), (CaGallerySpotLightPropertiesV4*)properties);
+            } else {
+                CopyPointLightProperties((CaGalleryPointLight*)GetEntityOwner(light), (CaGalleryPointLightPropertiesV4*)properties);
+            }
+        }
     }
 
     /// <summary>

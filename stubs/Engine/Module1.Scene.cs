@@ -6,8 +6,10 @@
 // reads: an application entity holds its class name at 0 and subclass at 24 (24-byte names), its
 // property record at 52 (the object's name at 4 of it) and its object at 56 (32-bit slots); the
 // object (a GeEntity) its control word at 12, its renderer at 24 (none) and its property record at
-// 56; a node its local matrix at 0, its world matrix at 64 and its parent at 192; a camera its node
-// at 60. The scene's own bookkeeping (lights, static layouts, entity updates) has no further state.
+// 56, and again at 140 and 164, where a point and a spot light (CaGalleryPointLight,
+// CaGallerySpotLight) hold theirs; a node its local matrix at 0, its world matrix at 64 and its
+// parent at 192; a camera its node at 60. The scene's own bookkeeping (lights, static layouts,
+// entity updates) has no further state.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -87,12 +89,14 @@ internal unsafe partial class Module1
             properties[i] = record[i];
         }
         o.Entity = (GeApplicationEntity*)ArenaAllocate(64);
-        o.Object = (GeEntity*)ArenaAllocate(64);
+        o.Object = (GeEntity*)ArenaAllocate(168);
         SetObjectName((ObjectName*)o.Entity, objectClass);
         SetObjectName((ObjectName*)((byte*)o.Entity + 24), subClass);
         *(uint*)((byte*)o.Entity + 52) = (uint)properties;
         *(uint*)((byte*)o.Entity + 56) = (uint)o.Object;
         *(uint*)((byte*)o.Object + 56) = (uint)properties;
+        *(uint*)((byte*)o.Object + 140) = (uint)properties;
+        *(uint*)((byte*)o.Object + 164) = (uint)properties;
         sceneObjects.Add(o);
         return o;
     }

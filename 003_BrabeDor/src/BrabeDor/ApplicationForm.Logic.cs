@@ -27,6 +27,9 @@ namespace BrabeDor
 			{ 3042, 31000 }, { 3043, 30920 }, { 3044, 31004 }, { 3108, 31008 }
 		};
 
+		/// <summary>The light colour (red, green, blue) the light colour dialog last opened with or picked.</summary>
+		private float[] m_LightColour = { 1, 1, 1 };
+
 		private static readonly string[] m_ImageExtensions = { ".bmp", ".gif", ".jpg", ".jpeg", ".png", ".tif", ".tiff" };
 
 		public unsafe ApplicationForm( )
@@ -73,7 +76,7 @@ namespace BrabeDor
 				case 3013: new FloodLightForm( ).ShowDialog( this ); break;
 				case 3014: Module1.ReloadLightMaps( ); break;
 				case 3015: new FinaliseLightingForm( ).ShowDialog( this ); break;
-				case 3034: new LightColourForm( ).ShowDialog( this ); break;
+				case 3034: SetLightColour( ); break;
 				case 3001:
 				case 3002:
 				case 3104:
@@ -90,6 +93,31 @@ namespace BrabeDor
 					MessageBox.Show( this, Application.ProductName + " " + Application.ProductVersion, m_MenuAbout.Text );
 					break;
 				case 3077: Close( ); break;
+			}
+		}
+
+		/// <summary>
+		/// Light colour: the dialog opens with the selected light's colour and OK gives the light the
+		/// pick; with no light selected it opens with the colour it last showed or picked and keeps the new pick.
+		/// </summary>
+		private unsafe void SetLightColour( )
+		{
+			GeApplicationEntity* light = Module1.GetSelectedLight( );
+			if ( light != null )
+			{
+				ColorHdr* colour = (ColorHdr*)( (byte*)Module1.GetEntityProperties( light ) + 68 );
+				m_LightColour = new[] { Module1.GetColourRed( colour ), Module1.GetColourGreen( colour ), Module1.GetColourBlue( colour ) };
+			}
+			using ( LightColourForm form = new LightColourForm( m_LightColour[ 0 ], m_LightColour[ 1 ], m_LightColour[ 2 ] ) )
+			{
+				if ( form.ShowDialog( this ) == DialogResult.OK )
+				{
+					m_LightColour = form.Colour( );
+					if ( light != null )
+					{
+						Module1.SetLightColour( light, m_LightColour[ 0 ], m_LightColour[ 1 ], m_LightColour[ 2 ] );
+					}
+				}
 			}
 		}
 

@@ -6,13 +6,16 @@ namespace BrabeDor
     public partial class LightColourForm
     {
         /// <summary>
-        /// Builds the hue/lightness pad (hue across, lightness down, full saturation), starts at
-        /// mid lightness with full saturation and power 0, and shows that colour.
+        /// Builds the hue/lightness pad (hue across, lightness down, full saturation) and opens with a
+        /// colour (red, green, blue): its power is the quarter step that brings a channel above 1 down
+        /// to 1 (0 when none is above), its hue, lightness and saturation those of the colour so scaled.
         /// </summary>
-        public LightColourForm()
+        public LightColourForm(float red, float green, float blue)
         {
             InitializeComponent();
             DevComponents.DotNetBar.RibbonPredefinedColorSchemes.ApplyOffice2007ColorTable(this);
+            Text = Module1.GetLocalizedText("IAB-156");
+            m_Description.Text = Module1.GetLocalizedText("IAB-157");
             m_OKButton.Text = Module1.GetLocalizedText("IAB-7");
             m_CancelButton.Text = Module1.GetLocalizedText("IAB-8");
             m_ToolTip.SetToolTip(m_OKButton, Module1.GetLocalizedText("IAB-10"));
@@ -24,13 +27,35 @@ namespace BrabeDor
                     m_HueBitmap.SetPixel(x, y, HslColour((float)x / width, (float)y / height, 1));
                 }
             }
-            m_Lightness = 0.5f;
-            m_Saturation = 1;
-            m_Power.Value = 0;
+            float max = Math.Max(red, Math.Max(green, blue));
+            m_Power.Value = max > 1 ? Math.Min((int)Math.Ceiling(4 * Math.Log(max, 2)), m_Power.Maximum) : 0;
+            float scale = (float)Math.Pow(2, Power());
+            red = Math.Min(red / scale, 1);
+            green = Math.Min(green / scale, 1);
+            blue = Math.Min(blue / scale, 1);
+            max = Math.Max(red, Math.Max(green, blue));
+            float chroma = max - Math.Min(red, Math.Min(green, blue));
+            m_Lightness = max - chroma / 2;
+            m_Saturation = chroma == 0 ? 0 : Module1.ClampFloat(chroma / (1 - Math.Abs(2 * m_Lightness - 1)), 0, 1);
+            m_Hue = chroma == 0 ? 0 : (max == red ? (green - blue) / chroma + 6 : max == green ? (blue - red) / chroma + 2 : (red - green) / chroma + 4) % 6 / 6;
             PowerChanged(null, null);
             DrawHueBitmap();
             FillSaturationBitmap(m_Hue, m_Lightness);
             FillSelectedBitmap(m_Hue, m_Lightness, m_Saturation);
+        }
+
+        public float Hue() => m_Hue;
+        public float Lightness() => m_Lightness;
+        public float Saturation() => m_Saturation;
+        /// <summary>The power, -2.5 to 2.5 in quarter steps.</summary>
+        public float Power() => m_Power.Value * 0.25f;
+
+        /// <summary>The colour picked (red, green, blue): that of the hue, lightness and saturation, times two to the power.</summary>
+        public float[] Colour()
+        {
+            Color colour = HslColour(m_Hue, m_Lightness, m_Saturation);
+            float scale = (float)Math.Pow(2, Power()) / 255;
+            return new[] { colour.R * scale, colour.G * scale, colour.B * scale };
         }
 
         /// <summary>
