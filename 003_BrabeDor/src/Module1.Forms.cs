@@ -110,6 +110,16 @@ internal unsafe partial class Module1
         return galleria;
     }
 
+    /// <summary>
+    /// Flood light index (0 to 3) in the gallery's properties record, 64 bytes: ints at 0, 4, 8 and 12
+    /// (enabled, directional, penetrating, sun source), the colour's red, green and blue at 16, 20 and
+    /// 24, and the inclination and azimuth in radians at 28 and 32.
+    /// </summary>
+    internal static byte* GetFloodLight(int index)
+    {
+        return (byte*)GetGalleryProperties(TheGalleria()) + FloodLightsOffset + index * 64;
+    }
+
     /// <summary>The object selected last in the gallery when it is a light (class Light), else null.</summary>
     internal static GeApplicationEntity* GetSelectedLight()
     {
