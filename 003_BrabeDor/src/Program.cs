@@ -31,7 +31,8 @@ namespace BrabeDor
 		/// Everything before the message loop: the current directory becomes the install root (the
 		/// program's folder, which holds "Data Root"), the engine's preferences, undo stack and maths
 		/// constants are set up, and the start-up dialog runs if its preference flag says so. Gives the
-		/// main window, or null when the user leaves from the start-up dialog.
+		/// main window, or null when the user leaves from the start-up dialog (the preferences are then
+		/// written, as at the main window's close).
 		/// </summary>
 		internal static unsafe ApplicationForm Start( )
 		{
@@ -46,6 +47,7 @@ namespace BrabeDor
 				{
 					if ( intro.ShowDialog( ) == DialogResult.Cancel )
 					{
+						Module1.SaveGalleryPreferences( );
 						return null;
 					}
 				}
