@@ -88,7 +88,7 @@ internal unsafe partial class Module1
         return file;
     }
 
-    /// <summary>Writes the preferences block to the preferences file (at close, ApplicationForm.DoFormClosed).</summary>
+    /// <summary>Writes the preferences block to the preferences file: at close (ApplicationForm.DoFormClosed, or on leaving from the start-up dialog).</summary>
     internal static void SaveGalleryPreferences()
     {
         byte[] block = new byte[sizeof(CaGalleryPreferences)];
