@@ -9,6 +9,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using BrabeDor;
 using libcore;
@@ -53,7 +55,8 @@ internal unsafe partial class Module1
     /// <summary>
     /// The program's one preferences block, made on first use in the engine's low arena and filled
     /// with the values a first start shows: the designers' movie settings, FTP on port 21, the
-    /// start-up dialog on, the first style, and the user's pictures folder as the artwork folder.
+    /// start-up dialog on, the first style, and the user's pictures folder as the artwork folder;
+    /// then the block as the preferences file holds it, when there is one (SaveGalleryPreferences).
     /// </summary>
     internal static CaGalleryPreferences* TheGalleryPreferences()
     {
@@ -70,8 +73,30 @@ internal unsafe partial class Module1
             string pictures = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
             SetNameText(GetLastPreferenceName(prefs), pictures.Length > 0 ? pictures : Directory.GetCurrentDirectory());
             galleryPreferences = prefs;
+            string file = GalleryPreferencesFile();
+            if (File.Exists(file)) {
+                byte[] block = File.ReadAllBytes(file);
+                Marshal.Copy(block, 0, (IntPtr)prefs, Math.Min(block.Length, sizeof(CaGalleryPreferences)));
+            }
         }
         return galleryPreferences;
+    }
+
+    /// <summary>The preferences file, as GetGalleryPreferencesPath names it.</summary>
+    private static string GalleryPreferencesFile()
+    {
+        BitmapName* path = (BitmapName*)core_malloc(1024, 1);
+        string file = new string((char*)GetGalleryPreferencesPath(path));
+        core_free(path);
+        return file;
+    }
+
+    /// <summary>Writes the preferences block to the preferences file: at close (ApplicationForm.DoFormClosed, or on leaving from the start-up dialog).</summary>
+    internal static void SaveGalleryPreferences()
+    {
+        byte[] block = new byte[sizeof(CaGalleryPreferences)];
+        Marshal.Copy((IntPtr)TheGalleryPreferences(), block, 0, block.Length);
+        File.WriteAllBytes(GalleryPreferencesFile(), block);
     }
 
     /// <summary>
@@ -86,6 +111,45 @@ internal unsafe partial class Module1
             ResetPropertiesV4((CaGalleryPropertiesV4*)GetGalleryProperties(galleria));
         }
         return galleria;
+    }
+
+    /// <summary>
+    /// Flood light index (0 to 3) in the gallery's properties record, 64 bytes: ints at 0, 4, 8 and 12
+    /// (enabled, directional, penetrating, sun source), the colour's red, green and blue at 16, 20 and
+    /// 24, and the inclination and azimuth in radians at 28 and 32.
+    /// </summary>
+    internal static byte* GetFloodLight(int index)
+    {
+        return (byte*)GetGalleryProperties(TheGalleria()) + FloodLightsOffset + index * 64;
+    }
+
+    /// <summary>The object selected last in the gallery when it is a light (class Light), else null.</summary>
+    internal static GeApplicationEntity* GetSelectedLight()
+    {
+        GeApplicationEntity* entity = GetSelectedEntityAt(TheGalleria(), -1);
+        fixed (byte* light = Encoding.ASCII.GetBytes("Light\0")) {
+            return entity != null && IsEntityClass(entity, (sbyte*)light) ? entity : null;
+        }
+    }
+
+    /// <summary>
+    /// Sets a light's colour: the diffuse colour of its property record (a ColorHdr at 68), pushed into
+    /// the live light by CopySpotLightProperties for a light of subclass Spot, else CopyPointLightProperties.
+    /// </summary>
+    internal static void SetLightColour(GeApplicationEntity* light, float red, float green, float blue)
+    {
+        GeEntityProperties* properties = GetEntityProperties(light);
+        ColorHdr* colour = (ColorHdr*)((byte*)properties + 68);
+        SetColourRed(colour, red);
+        SetColourGreen(colour, green);
+        SetColourBlue(colour, blue);
+        fixed (byte* spot = Encoding.ASCII.GetBytes("Spot\0")) {
+            if (IsEntityOfClass(light, (sbyte*)spot)) {
+                CopySpotLightProperties((CaGallerySpotLight*)GetEntityOwner(light), (CaGallerySpotLightPropertiesV4*)properties);
+            } else {
+                CopyPointLightProperties((CaGalleryPointLight*)GetEntityOwner(light), (CaGalleryPointLightPropertiesV4*)properties);
+            }
+        }
     }
 
     /// <summary>

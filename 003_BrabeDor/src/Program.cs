@@ -32,7 +32,8 @@ namespace BrabeDor
 		/// program's folder, which holds "Data Root"), the engine's preferences, undo stack and maths
 		/// constants are set up, and the start-up dialog runs if its preference flag says so. Gives the
 		/// main window, which opens the gallery file the start-up dialog chose once it is shown, or null
-		/// when the user leaves from the start-up dialog.
+		/// when the user leaves from the start-up dialog (the preferences are then written, as at the
+		/// main window's close).
 		/// </summary>
 		internal static unsafe ApplicationForm Start( )
 		{
@@ -48,6 +49,7 @@ namespace BrabeDor
 				{
 					if ( intro.ShowDialog( ) == DialogResult.Cancel )
 					{
+						Module1.SaveGalleryPreferences( );
 						return null;
 					}
 					galleryFile = intro.GalleryFile( );
