@@ -293,7 +293,7 @@ internal partial class Module1
     {
         while (GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)) > 0U)
         {
-            kof(me, *(GeApplicationEntity**)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), 0U));
+            kof(me, (GeApplicationEntity*)*(uint*)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), 0U));
         }
         SetGallerySelected(me, false);
     }
@@ -323,7 +323,7 @@ internal partial class Module1
         GeApplicationEntity* result;
         if (index >= 0 && index < (int)GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)))
         {
-            result = *(GeApplicationEntity**)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), (uint)index);
+            result = (GeApplicationEntity*)*(uint*)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), (uint)index);
         }
         else
         {

@@ -61,6 +61,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Adds an object of class and subclass to the scene with its property record (size bytes,
     /// owned by the scene from now on). With uniquelyName, a name already in use gets " 2", " 3", ...
+    /// (the name cut short where the 23 characters would not hold it)
     /// </summary>
     internal static GeApplicationEntity* jua(cGalleria* galleria, ObjectName* objectClass, ObjectName* objectSubClass, GeEntityProperties* properties, int size, bool uniquelyName)
     {
@@ -73,7 +74,8 @@ internal unsafe partial class Module1
         if (uniquelyName) {
             string name = o.Name;
             for (int n = 2; FindSceneObject(o.Name) != o; n++) {
-                SetObjectName((ObjectName*)((byte*)*(uint*)((byte*)o.Entity + 52) + 4), name + " " + n);
+                string suffix = " " + n;
+                SetObjectName((ObjectName*)((byte*)*(uint*)((byte*)o.Entity + 52) + 4), name.Substring(0, Math.Min(name.Length, 23 - suffix.Length)) + suffix);
             }
         }
         return o.Entity;
@@ -102,7 +104,10 @@ internal unsafe partial class Module1
 
     private static SceneObject FindSceneObject(void* entityOrObject) => sceneObjects.Find(o => o.Entity == entityOrObject || o.Object == entityOrObject);
 
-    /// <summary>Removes the entity from the scene: false when it is not in it.</summary>
+    /// <summary>
+    /// Removes the entity from the scene and from the vector TheGallerySceneObjects handed out (filled
+    /// again), so a caller walking that vector sees it gone: false when it is not in the scene.
+    /// </summary>
     internal static bool khn(cGalleria* galleria, GeApplicationEntity* entity)
     {
         SceneObject o = FindSceneObject(entity);
@@ -110,6 +115,7 @@ internal unsafe partial class Module1
             return false;
         }
         sceneObjects.Remove(o);
+        TheGallerySceneObjects();
         ArenaFree((void*)*(uint*)((byte*)o.Entity + 52));
         ArenaFree(o.Object);
         ArenaFree(o.Entity);
