@@ -233,6 +233,21 @@ namespace BrabeDor
 			}
 		}
 
+		// Drag start from the furniture, lights, artwork and surfaces lists: the item is dragged as a copy
+		protected void DoGeneralItemDrag( System.Object sender, System.Windows.Forms.ItemDragEventArgs e )
+		{
+			( (System.Windows.Forms.ListView)sender ).DoDragDrop( e.Item, System.Windows.Forms.DragDropEffects.Copy );
+		}
+
+		// Drag drop onto the viewing window: a dropped list item is placed in the gallery
+		protected void DoViewingWindowDragDrop( System.Object sender, System.Windows.Forms.DragEventArgs e )
+		{
+			if ( e.Data.GetDataPresent( "System.Windows.Forms.ListViewItem", false ) )
+			{
+				PlaceListItem( (System.Windows.Forms.ListViewItem)e.Data.GetData( "System.Windows.Forms.ListViewItem" ) );
+			}
+		}
+
 		protected void DoLocationsDoubleClick( System.Object sender, System.EventArgs e )
 		{
 			System.Windows.Forms.ListViewItem item = null;

@@ -315,6 +315,7 @@ namespace BrabeDor
 			this.m_ViewingWindow.TabIndex = 2;
 			this.m_ViewingWindow.Paint += new System.Windows.Forms.PaintEventHandler( this.DoViewingWindowPaint );
 			this.m_ViewingWindow.DragOver += new System.Windows.Forms.DragEventHandler( this.DoViewingWindowDragOver );
+			this.m_ViewingWindow.DragDrop += new System.Windows.Forms.DragEventHandler( this.DoViewingWindowDragDrop );
 			this.m_ViewingWindow.KeyDown += new System.Windows.Forms.KeyEventHandler( this.DoIgnoreNavigationKeys );
 			this.m_ViewingWindow.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler( this.DoPreviewKeyDown );
 			// 
@@ -428,15 +429,19 @@ namespace BrabeDor
 			this.m_FurnishingsListView.LabelEdit = true;
 			this.m_FurnishingsListView.AfterLabelEdit += new System.Windows.Forms.LabelEditEventHandler( this.DoFurnitureLabelEdit );
 			this.m_FurnishingsListView.DragOver += new System.Windows.Forms.DragEventHandler( this.DoFurnitureDragOver );
+			this.m_FurnishingsListView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler( this.DoGeneralItemDrag );
 			InitListView( this.m_LightsListView, "m_LightsListView", this.m_LightNameColumn, this.m_LightsImageList,
 						  this.m_LightsImageListSmall, this.m_LightContextMenuStrip );
 			this.m_LightsListView.LabelEdit = true;
 			this.m_LightsListView.AfterLabelEdit += new System.Windows.Forms.LabelEditEventHandler( this.DoLightsLabelEdit );
 			this.m_LightsListView.DragOver += new System.Windows.Forms.DragEventHandler( this.DoLightsDragOver );
+			this.m_LightsListView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler( this.DoGeneralItemDrag );
 			InitListView( this.m_ArtworkListView, "m_ArtworkListView", this.m_ArtworkNameColumn, this.m_ArtworkImageList,
 						  this.m_ArtworkImageListSmall, this.m_ArtworkContextMenuStrip );
+			this.m_ArtworkListView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler( this.DoGeneralItemDrag );
 			InitListView( this.m_SurfacesListView, "m_SurfacesListView", null, this.m_SurfacesImageList,
 						  this.m_SurfacesImageListSmall, this.m_SurfacesContextMenuStrip );
+			this.m_SurfacesListView.ItemDrag += new System.Windows.Forms.ItemDragEventHandler( this.DoGeneralItemDrag );
 			// AddSurfaces and SetupContextMenus index these groups: 0 Pattern, 1 FlatColour, 2 Texture, 3 Detail, 4 Shape.
 			this.m_SurfacesListView.Groups.AddRange( new System.Windows.Forms.ListViewGroup[] {
 				new System.Windows.Forms.ListViewGroup( "Pattern", "Pattern" ), new System.Windows.Forms.ListViewGroup( "FlatColour", "FlatColour" ),

@@ -29,6 +29,13 @@ namespace BrabeDor
 
 		private static readonly string[] m_ImageExtensions = { ".bmp", ".gif", ".jpg", ".jpeg", ".png", ".tif", ".tiff" };
 
+		private static readonly string m_ImageFilter = "*" + string.Join( ";*", m_ImageExtensions ) + "|*" + string.Join( ";*", m_ImageExtensions );
+
+		/// <summary>
+		/// The scene classes of the objects the lists' items place (their Tags): furniture, lights and artwork.
+		/// </summary>
+		private static readonly string[] m_ObjectClasses = { "Furniture", "Light", "Artwork" };
+
 		public unsafe ApplicationForm( )
 		{
 			m_pInstance = this;
@@ -75,6 +82,12 @@ namespace BrabeDor
 				case 3015: new FinaliseLightingForm( ).ShowDialog( this ); break;
 				case 3034: new LightColourForm( ).ShowDialog( this ); break;
 				case 3107: new LicenseCodeForm( ).ShowDialog( this ); UpdateLicenceState( ); break;
+				case 3059: PlaceSelectedItem( m_FurnishingsListView ); break;
+				case 3061: PlaceSelectedItem( m_LightsListView ); break;
+				case 3063: PlaceSelectedItem( m_ArtworkListView ); break;
+				case 3060: PlaceObjectFromFile( "Furniture" ); break;
+				case 3062: PlaceObjectFromFile( "Light" ); break;
+				case 3064: PlaceObjectFromFile( "Artwork" ); break;
 				case 3071: DeleteObject( ); break;
 				case 3031:
 					m_ViewerForm = new ViewerForm( );
@@ -309,7 +322,7 @@ namespace BrabeDor
 		{
 			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
 			{
-				dialog.Filter = "*" + string.Join( ";*", m_ImageExtensions ) + "|*" + string.Join( ";*", m_ImageExtensions );
+				dialog.Filter = m_ImageFilter;
 				if ( dialog.ShowDialog( this ) != DialogResult.OK )
 				{
 					return;
@@ -475,11 +488,64 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// Deletes the object selected in the viewing window. The engine stand-in keeps no selection yet,
-		/// so there is nothing to delete.
+		/// Places the object a furniture, light or artwork item of the lists stands for; items of other
+		/// kinds (locations, surfaces) place nothing.
 		/// </summary>
-		private void DeleteObject( )
+		private unsafe void PlaceListItem( ListViewItem item )
 		{
+			if ( Array.IndexOf( m_ObjectClasses, item.Tag ) >= 0 )
+			{
+				Module1.PlaceObject( (string)item.Tag, item.Name );
+			}
+		}
+
+		/// <summary>
+		/// Add New of the Objects bar: places the item selected in the kind's list, if any.
+		/// </summary>
+		private void PlaceSelectedItem( ListView list )
+		{
+			if ( list.SelectedItems.Count > 0 )
+			{
+				PlaceListItem( list.SelectedItems[ 0 ] );
+			}
+		}
+
+		/// <summary>
+		/// Add From File of the Objects bar: asks for a file of the kind, a picture for artwork or a
+		/// library package (Module1.gcr, the files the furniture and lights lists take) for the others,
+		/// and places it.
+		/// </summary>
+		private unsafe void PlaceObjectFromFile( string objectClass )
+		{
+			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
+			{
+				if ( objectClass == "Artwork" )
+				{
+					dialog.Filter = m_ImageFilter;
+				}
+				if ( dialog.ShowDialog( this ) == DialogResult.OK && ( objectClass == "Artwork" || Module1.gcr( dialog.FileName ) ) )
+				{
+					Module1.PlaceObject( objectClass, dialog.FileName );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Deletes the object selected in the viewing window (the last selected), which leaves the
+		/// selection; with nothing selected nothing happens.
+		/// </summary>
+		private unsafe void DeleteObject( )
+		{
+			cGalleria* galleria = Module1.TheGalleria( );
+			GeApplicationEntity* entity = Module1.GetSelectedEntityAt( galleria, -1 );
+
+			if ( entity != null )
+			{
+				Module1.kof( galleria, entity );
+				Module1.khn( galleria, entity );
+				Module1.RefreshViewingWindow( );
+				Module1.MarkGalleryChanged( );
+			}
 		}
 
 		#endregion

@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using BrabeDor;
+using DevComponents.DotNetBar;
+using Xunit;
+
+/// <summary>
+/// Placing furniture, lights and artwork in the open gallery through the main window's own handlers
+/// (a drop on the viewing window, the Objects bar), and deleting the selected object.
+/// </summary>
+public unsafe class ObjectsTests : IDisposable
+{
+    private readonly ApplicationForm form;
+
+    public ObjectsTests()
+    {
+        Module1.SetPreferenceFlag(Module1.TheGalleryPreferences(), false);
+        form = Program.Start();
+        form.Show();
+        Module1.sceneObjects.Clear();
+    }
+
+    public void Dispose()
+    {
+        Module1.sceneObjects.Clear();
+        form.Dispose();
+    }
+
+    private void Invoke(string handler, params object[] arguments) =>
+        typeof(ApplicationForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, arguments);
+
+    private void Command(uint id) => Invoke("RibbonButtonClick", new ButtonItem { Tag = id }, EventArgs.Empty);
+
+    private void Drop(string kind, string name) =>
+        Invoke("DoViewingWindowDragDrop", null, new DragEventArgs(new DataObject(new ListViewItem { Name = name, Tag = kind }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+
+    private static string[] Scene() => Module1.sceneObjects.Select(o => o.Class + "/" + o.SubClass + "/" + o.Name).ToArray();
+
+    [Fact]
+    public void DroppedItemsArePlacedUniquelyNamedAndDeleteRemovesTheSelectedOne()
+    {
+        Drop("Furniture", "Chair");
+        Drop("Furniture", "Chair");
+        Drop("Light", "Lamp");
+        Drop("Artwork", "/pictures/Sunset.jpg");
+        Drop("Location", "Hall");
+        Assert.Equal(new[] { "Furniture/Chair/Chair", "Furniture/Chair/Chair 2", "Light/Lamp/Lamp", "Artwork/Sunset.jpg/Sunset" }, Scene());
+        Assert.True(Module1.IsUndoStackDirty(Module1.GetUndoRedo()));
+
+        Command(3071);
+        Command(3071);
+        Assert.Equal(new[] { "Furniture/Chair/Chair", "Furniture/Chair/Chair 2", "Light/Lamp/Lamp" }, Scene());
+    }
+
+    [Fact]
+    public void AddNewPlacesTheListsSelectedItemAndLongNamesStayUnique()
+    {
+        ListView furniture = (ListView)typeof(ApplicationForm).GetField("m_FurnishingsListView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        furniture.Handle.ToInt64(); // Mono's list keeps a selection only once its window exists
+        furniture.Items.Add(new ListViewItem { Name = "A very long sofa name here", Tag = "Furniture" }).Selected = true;
+        Command(3059);
+        Command(3059);
+        Assert.Equal(new[] { "Furniture/A very long sofa name h/A very long sofa name h", "Furniture/A very long sofa name h/A very long sofa name 2" }, Scene());
+    }
+
+    [Fact]
+    public void RemovingObjectsBySubclassEnds()
+    {
+        Drop("Furniture", "Chair");
+        Drop("Light", "Lamp");
+        Drop("Furniture", "Chair");
+        fixed (byte* chair = System.Text.Encoding.ASCII.GetBytes("Chair\0"))
+        {
+            sbyte* subclass = (sbyte*)chair;
+            Assert.True(Task.Run(() => Module1.RemoveObjectsByClass(Module1.TheGalleria(), null, subclass)).Wait(5000));
+        }
+        Assert.Equal(new[] { "Light/Lamp/Lamp" }, Scene());
+    }
+}
