@@ -1,4 +1,5 @@
-// Stand-in for the FlickerFreeFormControls library: FlickerFreePanel, a Panel painted through a back buffer.
+// Stand-in for the FlickerFreeFormControls library: FlickerFreePanel, a Panel painted through a back buffer
+// that takes the keyboard focus when clicked (the Builder's viewing window reads its keys).
 using System.Windows.Forms;
 
 namespace FlickerFreeFormControls
@@ -7,8 +8,14 @@ namespace FlickerFreeFormControls
     {
         public FlickerFreePanel()
         {
-            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+            SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.Selectable, true);
             UpdateStyles();
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            Focus();
+            base.OnMouseDown(e);
         }
     }
 }
