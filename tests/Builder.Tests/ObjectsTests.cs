@@ -26,6 +26,7 @@ public unsafe class ObjectsTests : IDisposable
     public void Dispose()
     {
         Module1.sceneObjects.Clear();
+        Module1.RefreshUndoInterface(Module1.GetUndoRedo()); // as saved: closing the next window asks nothing
         form.Dispose();
     }
 
