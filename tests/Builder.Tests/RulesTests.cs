@@ -120,7 +120,7 @@ public unsafe class RulesTests
         *(int*)item = 100;
         for (int i = 0; i < objectClass.Length; i++) item[4 + i] = (byte)objectClass[i];
         for (int i = 0; i < name.Length; i++) item[56 + i] = (byte)name[i];
-        return Module1.CreateEntityFromFile(null, (sGalleryFileItem*)item, false);
+        return Module1.CreateEntityFromFile(Module1.TheGalleria(), (sGalleryFileItem*)item, false);
     }
 
     [Fact]
@@ -137,7 +137,7 @@ public unsafe class RulesTests
         Assert.True(table == found);
         Assert.False(Module1.TryFindNextObject(null, (sbyte*)AnsiText("Furniture", 24), null, 2, &found, false));
 
-        Assert.True(Module1.RemoveObjectByName(null, (ObjectName*)AnsiText("Chair", 24)));
+        Assert.True(Module1.RemoveObjectByName(Module1.TheGalleria(), (ObjectName*)AnsiText("Chair", 24)));
         Assert.True(null == Module1.FindObjectByName(null, (ObjectName*)AnsiText("Chair", 24)));
         Assert.Equal(new[] { "Lamp", "Table" }, Module1.sceneObjects.ConvertAll(o => o.Name));
         Module1.sceneObjects.Clear();
