@@ -106,24 +106,17 @@ public unsafe class LightingTests
     [Fact]
     public void LightColourOpensWithTheSelectedLightsColourAndGivesItThePick()
     {
-        byte* item = (byte*)Module1.ArenaAllocate(48 + 1300);
-        *(int*)item = 48 + 1300;
-        for (int i = 0; i < 5; i++) item[4 + i] = (byte)"Light"[i];
-        for (int i = 0; i < 4; i++) item[56 + i] = (byte)"Lamp"[i];
-        GeApplicationEntity* lamp = Module1.CreateEntityFromFile(null, (sGalleryFileItem*)item, false);
+        ApplicationForm form = StartBuilder();
+        GeApplicationEntity* lamp = Module1.PlaceObject("Light", "Lamp");
         float* colour = (float*)((byte*)Module1.GetEntityProperties(lamp) + 68);
         colour[0] = 0.2f; colour[1] = 0.4f; colour[2] = 0.6f;
-        byte* selection = (byte*)Module1.TheGalleria() + 168;
-        Module1.kod(Module1.TheGalleria(), lamp, 0, true);
 
-        ApplicationForm form = StartBuilder();
         float[] opened = null, picked = null;
         RunCommand<LightColourForm>(form, 3034, dialog => { opened = dialog.Colour(); picked = PickColour(dialog, 200, 100); });
         Assert.All(opened.Zip(new[] { 0.2f, 0.4f, 0.6f }, (a, b) => a - b), d => Assert.InRange(d, -0.01f, 0.01f));
         Assert.Equal(picked, new[] { colour[0], colour[1], colour[2] });
 
-        *(int*)(selection + 16) = *(int*)(selection + 12);
-        Module1.sceneObjects.Clear();
+        Module1.NewGallery();
         form.Close();
     }
 
