@@ -81,12 +81,14 @@ namespace BrabeDor
 
 		/// <summary>
 		/// Asks for the tour file (ShowExportDialog, the name kept at 44 of the recording) and writes
-		/// the tour to it; the open location names the gallery and its layout in the header.
+		/// the tour to it; the header names the gallery (its file, or the open location while it has
+		/// none) and its layout (the open location).
 		/// </summary>
 		private unsafe void SaveTour( CaTourRecording* recording )
 		{
 			BitmapName* folder = (BitmapName*)Module1.core_malloc( 1024, 1 );
 			BitmapName* location = (BitmapName*)Module1.core_malloc( 1024, 1 );
+			BitmapName* gallery = (BitmapName*)Module1.core_malloc( 1024, 1 );
 			libcore.GeWideString* extension = Module1.InitWideString( (libcore.GeWideString*)Module1.core_malloc( 28, 1 ) );
 
 			fixed ( char* text = m_TourExtension )
@@ -98,10 +100,12 @@ namespace BrabeDor
 			if ( Module1.ShowExportDialog( Module1.GetTourRecordingBitmapName( recording ), folder, extension, this ) )
 			{
 				Module1.SetNameText( location, Module1.currentLocationName ?? "" );
-				Module1.SaveTour( recording, location, location );
+				Module1.SetNameText( gallery, Module1.currentGalleryFile != null ? System.IO.Path.GetFileNameWithoutExtension( Module1.currentGalleryFile ) : Module1.currentLocationName ?? "" );
+				Module1.SaveTour( recording, gallery, location );
 			}
 			Module1.ReleaseWideString( extension );
 			Module1.delete( extension );
+			Module1.delete( gallery );
 			Module1.delete( location );
 			Module1.delete( folder );
 		}
