@@ -134,7 +134,8 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Sets a light's colour: the diffuse colour of its property record (a ColorHdr at 68), pushed into
-    /// the live light by CopySpotLightProperties for a light of subclass Spot, else CopyPointLightProperties.
+    /// the live light by CopySpotLightProperties for a light of subclass Spot, else CopyPointLightProperties;
+    /// the gallery is marked changed.
     /// </summary>
     internal static void SetLightColour(GeApplicationEntity* light, float red, float green, float blue)
     {
@@ -150,6 +151,7 @@ internal unsafe partial class Module1
                 CopyPointLightProperties((CaGalleryPointLight*)GetEntityOwner(light), (CaGalleryPointLightPropertiesV4*)properties);
             }
         }
+        MarkGalleryChanged();
     }
 
     /// <summary>

@@ -79,6 +79,7 @@ public unsafe class LightingTests
             Call(lights[0], "DoColourClicked", null, EventArgs.Empty);
             Call(form, "m_OKButton_Click", null, EventArgs.Empty);
         }
+        Assert.True(Module1.IsUndoStackDirty(Module1.GetUndoRedo()));
         // They travel in the gallery file: saved, cleared by New, back with Open
         ApplicationForm builder = StartBuilder();
         string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + "." + Module1.GalleryFileExtension);

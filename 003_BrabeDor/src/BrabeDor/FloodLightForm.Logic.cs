@@ -47,7 +47,7 @@ namespace BrabeDor
 			}
 		}
 
-		/// <summary>Closes with OK: the gallery keeps the four lights as set.</summary>
+		/// <summary>Closes with OK: the gallery keeps the four lights as set, and is marked changed.</summary>
 		private unsafe void m_OKButton_Click(object sender, EventArgs e)
 		{
 			FloodLight[] floodLights = { m_FloodLight1, m_FloodLight2, m_FloodLight3, m_FloodLight4 };
@@ -64,6 +64,7 @@ namespace BrabeDor
 				values[7] = floodLights[i].LightInclinationRadians();
 				values[8] = floodLights[i].LightAzimuthRadians();
 			}
+			Module1.MarkGalleryChanged();
 			DialogResult = DialogResult.OK;
 			Close();
 		}
