@@ -119,14 +119,7 @@ public unsafe class DetailsTests
     {
         ApplicationForm form = StartBuilder();
         RibbonItem(form, 3045).Text = "Gallery Title";
-        // A gallery file item: total size at 0 (48-byte header), class at 4, properties (name at 4) from 52
-        byte* item = (byte*)Module1.ArenaAllocate(104);
-        *(int*)item = 100;
-        for (int i = 0; i < 7; i++) item[4 + i] = (byte)"Artwork"[i];
-        for (int i = 0; i < 4; i++) item[56 + i] = (byte)"Mona"[i];
-        GeApplicationEntity* artwork = Module1.CreateEntityFromFile(Module1.TheGalleria(), (sGalleryFileItem*)item, true);
-        Module1.EnsureEntitySelected(Module1.TheGalleria(), artwork, 0);
-        form.SetupPropertiesInterface();
+        GeApplicationEntity* artwork = Module1.PlaceObject("Artwork", "Mona.jpg");
         string[] first = null, second = null;
         try
         {
