@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -38,6 +40,23 @@ public unsafe class ObjectsTests : IDisposable
     private void Drop(string kind, string name) =>
         Invoke("DoViewingWindowDragDrop", null, new DragEventArgs(new DataObject(new ListViewItem { Name = name, Tag = kind }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
 
+    /// <summary>Answers the next file dialog with the file.</summary>
+    private static void Pick(string file)
+    {
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+            if (dialog == null) return;
+            timer.Stop();
+            All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+            ((Button)dialog.AcceptButton).PerformClick();
+        };
+        timer.Start();
+    }
+
+    private static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
     private static string[] Scene() => Module1.sceneObjects.Select(o => o.Class + "/" + o.SubClass + "/" + o.Name).ToArray();
 
     [Fact]
@@ -74,6 +93,20 @@ public unsafe class ObjectsTests : IDisposable
         Command(3059);
         Command(3059);
         Assert.Equal(new[] { "Furniture/A very long sofa name h/A very long sofa name h", "Furniture/A very long sofa name h/A very long sofa name 2" }, Scene());
+    }
+
+    [Fact]
+    public void AddFromFilePlacesOnlyAPackageOfItsKind()
+    {
+        string package = Path.GetTempFileName();
+        File.WriteAllText(package, Module1.PackageHeader + "\nFurniture\nSofa\n");
+        Pick(package);
+        Command(3062);
+        Assert.Empty(Scene());
+        Pick(package);
+        Command(3060);
+        Assert.Equal(new[] { "Furniture/" + Path.GetFileName(package) + "/" + Path.GetFileNameWithoutExtension(package) }, Scene());
+        File.Delete(package);
     }
 
     [Fact]

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
@@ -915,8 +916,8 @@ namespace BrabeDor
 
 		/// <summary>
 		/// Add From File of the Objects bar: asks for a file of the kind, a picture for artwork or a
-		/// library package (Module1.gcr, the files the furniture and lights lists take) for the others,
-		/// and places it.
+		/// library package of that kind (Module1.gcr, its second line the kind, as CreatePackage writes
+		/// it) for the others, and places it.
 		/// </summary>
 		private unsafe void PlaceObjectFromFile( string objectClass )
 		{
@@ -926,7 +927,7 @@ namespace BrabeDor
 				{
 					dialog.Filter = m_ImageFilter;
 				}
-				if ( dialog.ShowDialog( this ) == DialogResult.OK && ( objectClass == "Artwork" || Module1.gcr( dialog.FileName ) ) )
+				if ( dialog.ShowDialog( this ) == DialogResult.OK && ( objectClass == "Artwork" || Module1.gcr( dialog.FileName ) && File.ReadLines( dialog.FileName ).ElementAtOrDefault( 1 ) == objectClass ) )
 				{
 					Module1.PlaceObject( objectClass, dialog.FileName );
 				}
