@@ -570,6 +570,8 @@ namespace BrabeDor
 			using ( SaveFileDialog dialog = new SaveFileDialog( ) )
 			{
 				dialog.FileName = list.SelectedItems[ 0 ].Name;
+				// The dialog starts in the user's folder: the one Mono remembers or makes up may not exist
+				dialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
 				if ( dialog.ShowDialog( this ) == DialogResult.OK )
 				{
 					bool written = Module1.PackageLibraryEntry( create, list.SelectedItems[ 0 ].Name, dialog.FileName );
@@ -680,6 +682,7 @@ namespace BrabeDor
 			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
 			{
 				dialog.Filter = m_ImageFilter;
+				dialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
 				if ( dialog.ShowDialog( this ) != DialogResult.OK )
 				{
 					return;

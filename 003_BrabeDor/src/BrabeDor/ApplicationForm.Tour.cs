@@ -117,6 +117,7 @@ namespace BrabeDor
 			{
 				dialog.Title = Module1.GetLocalizedText( "IAB-191" );
 				dialog.Filter = Module1.GetLocalizedText( "IAB-140" ) + "|*." + m_TourExtension;
+				dialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
 				if ( dialog.ShowDialog( this ) != DialogResult.OK )
 				{
 					return;
