@@ -47,15 +47,15 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// The playback's step: the camera takes the matrix of the last key at or before the timer's
-    /// time, the frame is counted (at 8) and the timer moves on. Past the last key the playback
-    /// ends (state 0) and the result is false.
+    /// time, the frame is counted (at 8) and the timer moves on. Past the last key, or with no keys
+    /// (a tour of none opened while playing), the playback ends (state 0) and the result is false.
     /// </summary>
     internal static bool PlayTourFrame(CaTourRecording* recording)
     {
         StdTypes.KeyPointerVector* keys = (StdTypes.KeyPointerVector*)GetTour(recording);
         uint count = GetKeyCount(keys), index = 0;
         float time = GetRecordingDuration(recording);
-        if (time > GetKeyTime((CaTour.CaKey*)*(uint*)GetKeyAt(keys, count - 1))) {
+        if (IsTourEmpty(GetTour(recording)) || time > GetKeyTime((CaTour.CaKey*)*(uint*)GetKeyAt(keys, count - 1))) {
             *(int*)recording = 0;
             return false;
         }
