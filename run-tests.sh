@@ -4,8 +4,6 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-# Mono's file dialogs open in the Desktop folder when they have no folder of their own: it must exist.
-mkdir -p "$HOME/Desktop"
 dotnet build BrabeDor.sln -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
 PKGS=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
 RUNNER="$PKGS/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"

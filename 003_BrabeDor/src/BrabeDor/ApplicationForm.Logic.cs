@@ -394,6 +394,7 @@ namespace BrabeDor
 				using ( OpenFileDialog dialog = new OpenFileDialog( ) )
 				{
 					dialog.Title = Module1.GetLocalizedText( "IAB-431" );
+					dialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
 					dialog.Filter = Module1.GetLocalizedText( "IAB-514" ) + "|*." + Module1.GalleryFileExtension;
 					if ( dialog.ShowDialog( this ) != DialogResult.OK )
 					{
@@ -434,6 +435,7 @@ namespace BrabeDor
 			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
 			{
 				dialog.Title = Module1.GetLocalizedText( "IAB-433" );
+				dialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
 				if ( dialog.ShowDialog( this ) != DialogResult.OK )
 				{
 					return;
@@ -926,6 +928,7 @@ namespace BrabeDor
 		{
 			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
 			{
+				dialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
 				if ( objectClass == "Artwork" )
 				{
 					dialog.Filter = m_ImageFilter;

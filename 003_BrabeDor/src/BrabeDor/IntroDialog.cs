@@ -55,6 +55,7 @@ namespace BrabeDor
 			using ( OpenFileDialog dialog = new OpenFileDialog( ) )
 			{
 				dialog.Title = m_OpenButton.Text;
+				dialog.InitialDirectory = Environment.GetFolderPath( Environment.SpecialFolder.Personal );
 				if ( dialog.ShowDialog( this ) == DialogResult.OK )
 				{
 					Finish( dialog.FileName );

@@ -67,6 +67,7 @@ namespace BrabeDor
 		{
 			using (var dialog = new OpenFileDialog()) {
 				dialog.Filter = "Images|*.png;*.jpg;*.jpeg;*.bmp;*.gif";
+				dialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 				if (dialog.ShowDialog(this) != DialogResult.OK) {
 					return null;
 				}
