@@ -25,15 +25,6 @@ internal unsafe partial class Module1
         return FindSceneObject(artwork).Values.TryGetValue(key, out value) ? value : "";
     }
 
-    /// <summary>The artwork selected last, or null when the last selected object is not an artwork (or none is).</summary>
-    internal static GeApplicationEntity* SelectedArtwork()
-    {
-        GeApplicationEntity* entity = GetSelectedEntityAt(TheGalleria(), -1);
-        fixed (char* artwork = "Artwork") {
-            return entity != null && IsEntityClass(entity, WideToAnsi(artwork, true)) ? entity : null;
-        }
-    }
-
     /// <summary>A detail's text: the artwork's, or the gallery's when artwork is null.</summary>
     internal static string GetDetail(GeApplicationEntity* artwork, int field)
     {

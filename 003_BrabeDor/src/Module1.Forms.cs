@@ -123,12 +123,12 @@ internal unsafe partial class Module1
         return (byte*)GetGalleryProperties(TheGalleria()) + FloodLightsOffset + index * 64;
     }
 
-    /// <summary>The object selected last in the gallery when it is a light (class Light), else null.</summary>
-    internal static GeApplicationEntity* GetSelectedLight()
+    /// <summary>The object selected last in the gallery when it is of the class ("Light", "Artwork"), else null.</summary>
+    internal static GeApplicationEntity* GetSelectedObject(string objectClass)
     {
         GeApplicationEntity* entity = GetSelectedEntityAt(TheGalleria(), -1);
-        fixed (byte* light = Encoding.ASCII.GetBytes("Light\0")) {
-            return entity != null && IsEntityClass(entity, (sbyte*)light) ? entity : null;
+        fixed (byte* name = Encoding.ASCII.GetBytes(objectClass + "\0")) {
+            return entity != null && IsEntityClass(entity, (sbyte*)name) ? entity : null;
         }
     }
 

@@ -79,7 +79,7 @@ public unsafe class ObjectsTests : IDisposable
     public void AnObjectRemovedFromTheSceneLeavesTheSelection()
     {
         Drop("Artwork", "/pictures/Sunset.jpg");
-        Assert.True(Module1.SelectedArtwork() != null);
+        Assert.True(Module1.GetSelectedObject("Artwork") != null);
         Module1.NewGallery();
         Assert.True(Module1.GetSelectedEntityAt(Module1.TheGalleria(), -1) == null);
     }

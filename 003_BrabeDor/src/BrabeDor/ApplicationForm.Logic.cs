@@ -133,7 +133,7 @@ namespace BrabeDor
 		/// </summary>
 		private unsafe void SetLightColour( )
 		{
-			GeApplicationEntity* light = Module1.GetSelectedLight( );
+			GeApplicationEntity* light = Module1.GetSelectedObject( "Light" );
 			if ( light != null )
 			{
 				ColorHdr* colour = (ColorHdr*)( (byte*)Module1.GetEntityProperties( light ) + 68 );
@@ -206,7 +206,7 @@ namespace BrabeDor
 		/// </summary>
 		private unsafe TextBoxItem FindDetailBox( uint id, out GeApplicationEntity* artwork, out int field )
 		{
-			artwork = id >= 3081 ? Module1.SelectedArtwork( ) : null;
+			artwork = id >= 3081 ? Module1.GetSelectedObject( "Artwork" ) : null;
 			field = (int)( id - ( id >= 3081 ? 3081 : 3045 ) );
 			return id >= 3081 && artwork == null ? null : FindRibbonItem( id ) as TextBoxItem;
 		}
@@ -284,7 +284,7 @@ namespace BrabeDor
 		{
 			m_SettingControls++;
 			// An artwork selected in the gallery brings its own bar
-			m_LastPropertiesType = Module1.SelectedArtwork( ) != null ? PropertiesType.Artwork : type;
+			m_LastPropertiesType = Module1.GetSelectedObject( "Artwork" ) != null ? PropertiesType.Artwork : type;
 			ribbonPanelProperties.Controls.Clear( );
 
 			// The gallery's bar: its dialog launcher opens the gallery details
@@ -321,7 +321,7 @@ namespace BrabeDor
 			}
 			else
 			{
-				if ( ( Module1.SelectedArtwork( ) != null ? PropertiesType.Artwork : PropertiesType.Gallery ) != m_LastPropertiesType )
+				if ( ( Module1.GetSelectedObject( "Artwork" ) != null ? PropertiesType.Artwork : PropertiesType.Gallery ) != m_LastPropertiesType )
 				{
 					SetupPropertiesTab( PropertiesType.Gallery, false );
 				}

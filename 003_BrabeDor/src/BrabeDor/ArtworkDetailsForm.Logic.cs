@@ -16,7 +16,7 @@ namespace BrabeDor
             m_CancelButton.Text = Module1.GetLocalizedText("IAB-8");
             m_ToolTip.SetToolTip(m_OKButton, Module1.GetLocalizedText("IAB-10"));
             m_ToolTip.SetToolTip(m_CancelButton, Module1.GetLocalizedText("IAB-11"));
-            m_pArtwork = Module1.SelectedArtwork();
+            m_pArtwork = Module1.GetSelectedObject("Artwork");
             Module1.ShowDetails(this, m_pArtwork);
         }
 
