@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Json;
+using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
 using BrabeDor;
@@ -11,7 +12,8 @@ using Xunit;
 
 /// <summary>
 /// The distributions' work: the WebGL distribution writes the gallery scene as JSON beside the
-/// open location. Runs in the Builder's folder, which holds "Data Root".
+/// open location, and at the demo edition no distribution uploads, whatever upload tick the
+/// preferences hold. Runs in the Builder's folder, which holds "Data Root".
 /// </summary>
 public unsafe class DistributionTests
 {
@@ -30,10 +32,25 @@ public unsafe class DistributionTests
         return (sGalleryFileItem*)item;
     }
 
-    [Fact]
-    public void WebGLDistributionWritesTheSceneObjectsAsJson()
+    /// <summary>Runs a distribution form's work into the folder with the upload tick its box shows, as its OK hands them on.</summary>
+    private static bool Distribute(Form form, object p, string folder)
     {
-        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        using (form)
+        {
+            var box = (DevComponents.DotNetBar.Controls.CheckBoxX)form.GetType().GetField("m_UploadCheck", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.True(box.Checked);
+            p.GetType().GetField("m_FileName").SetValue(p, folder);
+            p.GetType().GetField("m_UploadCheck").SetValue(p, box.Checked);
+            var work = new DoWorkEventArgs(p);
+            form.GetType().GetMethod("m_BackgroundTask_DoWork", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, work });
+            return (bool)work.Result;
+        }
+    }
+
+    [Fact]
+    public void WebGLDistributionWritesTheSceneObjectsAsJsonAndNoDistributionUploadsAtTheDemoEdition()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), internet = folder + " internet";
         Directory.CreateDirectory(Path.Combine(Module1.LocationsFolder, "Hall"));
         try
         {
@@ -47,14 +64,13 @@ public unsafe class DistributionTests
             matrix[12] = 2.5f;
             Module1.SetLightTransformMatrix((GeActionLightTransform*)action, (libmaths.GeMatrix44*)matrix);
 
-            using (var form = new WebGLDistributionForm())
-            {
-                object p = Activator.CreateInstance(typeof(WebGLDistributionForm).GetNestedType("WebGLDistributionParams", BindingFlags.NonPublic));
-                p.GetType().GetField("m_FileName").SetValue(p, folder);
-                var work = new DoWorkEventArgs(p);
-                typeof(WebGLDistributionForm).GetMethod("m_BackgroundTask_DoWork", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, work });
-                Assert.True((bool)work.Result);
-            }
+            // The stored upload ticks reach the boxes, yet no Uploader runs (it would log beside the folder)
+            Module1.TheGalleryPreferences()->WebGLUploadCheck = 1;
+            *(int*)((byte*)Module1.TheGalleryPreferences() + 15360) = 1;
+            Assert.True(Distribute(new WebGLDistributionForm(), Activator.CreateInstance(typeof(WebGLDistributionForm).GetNestedType("WebGLDistributionParams", BindingFlags.NonPublic)), folder));
+            Assert.True(Distribute(new InternetDistributionForm(), new InternetDistributionParams(), internet));
+            Assert.True(File.Exists(Path.Combine(internet, "Hall." + Module1.GalleryFileExtension)));
+            Assert.False(File.Exists(folder + ".upload.log") || File.Exists(internet + ".upload.log"));
             byte[] json = File.ReadAllBytes(Path.Combine(folder, Module1.WebGLSceneFile));
             XElement[] objects = XElement.Load(JsonReaderWriterFactory.CreateJsonReader(json, XmlDictionaryReaderQuotas.Max)).Element("objects").Elements().ToArray();
             Assert.Equal(new[] { "Table Furniture 1 0 0 0 0 1 0 0 0 0 1 0 0 0 0 1", "Lamp Light 1 0 0 0 0 1 0 0 0 0 1 0 2.5 0 0 1" },
@@ -72,10 +88,13 @@ public unsafe class DistributionTests
         }
         finally
         {
+            Module1.TheGalleryPreferences()->WebGLUploadCheck = 0;
+            *(int*)((byte*)Module1.TheGalleryPreferences() + 15360) = 0;
             Module1.currentLocationName = null;
             Module1.sceneObjects.Clear();
             Directory.Delete(Module1.LocationsFolder, true);
             Directory.Delete(folder, true);
+            Directory.Delete(internet, true);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace BrabeDor
     {
         /// <summary>
         /// Keeps the connection settings in the preferences where the constructor read them, asks
-        /// for the folder to write the distribution to, and builds (and uploads) it in the background.
+        /// for the folder to write the distribution to, and builds it in the background (and uploads it, from edition 2).
         /// </summary>
         private unsafe void m_OKButton_Click(object sender, EventArgs e)
         {
@@ -49,7 +49,7 @@ namespace BrabeDor
         {
             var p = (InternetDistributionParams)e.Argument;
             e.Result = Module1.CreateDistribution(p.m_FileName) &&
-                (!p.m_UploadCheck || Module1.UploadDistribution(p.m_FileName, p.m_URL, p.m_UserName, p.m_Password, p.m_Port, p.m_Type));
+                (!p.m_UploadCheck || Module1.GetEditionLevel() < 2 || Module1.UploadDistribution(p.m_FileName, p.m_URL, p.m_UserName, p.m_Password, p.m_Port, p.m_Type));
         }
     }
 }
