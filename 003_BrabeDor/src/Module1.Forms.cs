@@ -11,6 +11,7 @@ using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BrabeDor;
 using libcore;
@@ -431,7 +432,9 @@ internal unsafe partial class Module1
         } catch (UnauthorizedAccessException) {
             return false;
         }
-        File.Delete(ThumbnailFile(folder, name));
+        if (File.Exists(ThumbnailFile(folder, name))) {
+            File.Delete(ThumbnailFile(folder, name));
+        }
         if (currentLocationName == name && folder == LocationsFolder) {
             currentLocationName = null;
         }
@@ -561,9 +564,8 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Writes the gallery scene into the distribution folder as JSON through the JSON writer: each
-    /// scene object with its name, class and transform (the identity until one is set), then the
-    /// materials (by effect id) and textures the writer's lists hold. False when the file cannot
-    /// be made.
+    /// scene object with its name, class and transform (the identity until one is set). False when
+    /// the file cannot be made.
     /// </summary>
     internal static bool WriteWebGLScene(string folder)
     {
@@ -596,23 +598,8 @@ internal unsafe partial class Module1
             WriteMatrix44Object(writer, (libmaths.GeMatrix44*)matrix);
             WriteJsonText(writer, "}");
         }
-        StdTypes.vu* materials = (StdTypes.vu*)ArenaAllocate(24);
-        StdTypes.vo* textures = (StdTypes.vo*)ArenaAllocate(24);
-        WriteJsonText(writer, "],\"materials\":[");
-        for (uint i = 0; i < GetMaterialListCount(materials); i++) {
-            WriteJsonText(writer, (i == 0 ? "" : ",") + GetEffectValueOrZero((GeRenderEffect*)GetMaterialListAt(materials, i)));
-            ResetJsonMaterial(GetMaterialListAt(materials, i));
-        }
-        WriteJsonText(writer, "],\"textures\":[");
-        for (uint i = 0; i < GetTextureListCount(textures); i++) {
-            WriteJsonText(writer, i == 0 ? "{}" : ",{}");
-            DisposeJsonTexture((JSONTexture*)*(int*)GetTextureListAt(textures, i), 1);
-        }
         WriteJsonText(writer, "]}\n");
-        ReleaseTextureList(textures);
         ReleaseJsonWriter(writer);
-        ArenaFree(materials);
-        ArenaFree(textures);
         ArenaFree(matrix);
         ArenaFree(writer);
         return true;
@@ -621,15 +608,16 @@ internal unsafe partial class Module1
     /// <summary>
     /// Uploads a distribution folder with the Uploader found beside the Builder: host and target
     /// folder from the URL, the server type as listed (0 FTP, 1 SFTP), the log beside the folder.
-    /// Each argument is quoted with its backslashes and quotes escaped, as Mono splits the command
-    /// line (a shell's rules), so it arrives as typed. True when the Uploader ends with 0.
+    /// Each argument is quoted under Windows' command-line rules, so it arrives as typed: a quote is
+    /// escaped with a backslash, and the backslashes right before a quote or before the closing quote
+    /// are doubled (other backslashes are literal). True when the Uploader ends with 0.
     /// </summary>
     internal static bool UploadDistribution(string folder, string url, string userName, string password, int port, int serverType)
     {
         folder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar);
         string[] arguments = { GetUrlHostPart(url), userName, password, GetUrlPathPart(url), port.ToString(), serverType.ToString(), folder, folder + ".upload.log" };
         var start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Uploader.exe"),
-            "\"" + string.Join("\" \"", Array.ConvertAll(arguments, a => a.Replace("\\", "\\\\").Replace("\"", "\\\""))) + "\"");
+            "\"" + string.Join("\" \"", Array.ConvertAll(arguments, a => Regex.Replace(a, @"(\\*)(""|\z)", m => m.Groups[1].Value + m.Groups[1].Value + (m.Groups[2].Length > 0 ? "\\\"" : "")))) + "\"");
         start.UseShellExecute = false;
         using (Process uploader = Process.Start(start)) {
             uploader.WaitForExit();

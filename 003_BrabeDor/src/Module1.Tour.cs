@@ -19,8 +19,6 @@ internal unsafe partial class Module1
     private const uint CameraTransformSize = 76;
     private const uint TourHeaderSize = 2060;
 
-    private static GeCamera* TourCamera() => GetManagerCamera(GetSceneManager(GetActiveScene()));
-
     private static float GetKeyTime(CaTour.CaKey* key) => *(float*)((byte*)key + 8);
 
     /// <summary>vector&lt;CaKey*&gt;::push_back: the pointer goes into the slot after the last, the storage doubles when full.</summary>
@@ -40,7 +38,7 @@ internal unsafe partial class Module1
         CaTour.CaKey* key = (CaTour.CaKey*)core_malloc(CameraTransformSize, 1);
         *(int*)((byte*)key + 4) = CameraTransformKey;
         *(float*)((byte*)key + 8) = GetRecordingDuration(recording);
-        Buffer.MemoryCopy(GetCameraMatrix(TourCamera()), (byte*)key + 12, 64, 64);
+        Buffer.MemoryCopy(GetCameraMatrix(ViewCamera()), (byte*)key + 12, 64, 64);
         AppendKey(GetTour(recording), key);
         *(float*)((byte*)recording + 12) += TourFrameTime;
     }
@@ -62,7 +60,7 @@ internal unsafe partial class Module1
         while (index + 1 < count && GetKeyTime((CaTour.CaKey*)*(uint*)GetKeyAt(keys, index + 1)) <= time) {
             index++;
         }
-        SetCameraMatrix(TourCamera(), (GeMatrix44*)(*(uint*)GetKeyAt(keys, index) + 12));
+        SetCameraMatrix(ViewCamera(), (GeMatrix44*)(*(uint*)GetKeyAt(keys, index) + 12));
         *(int*)((byte*)recording + 8) += 1;
         *(float*)((byte*)recording + 12) += TourFrameTime;
         return true;

@@ -44,9 +44,6 @@ namespace BrabeDor
             FillSelectedBitmap(m_Hue, m_Lightness, m_Saturation);
         }
 
-        public float Hue() => m_Hue;
-        public float Lightness() => m_Lightness;
-        public float Saturation() => m_Saturation;
         /// <summary>The power, -2.5 to 2.5 in quarter steps.</summary>
         public float Power() => m_Power.Value * 0.25f;
 
