@@ -187,32 +187,32 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Unpacks a package that CreatePackage wrote into its library folder: the entry, a folder with
-    /// the package's files or the one file, is written there under its name. False when the file is
-    /// not a package or cannot be read or written.
+    /// the package's files or the one file, is written there under its name, which is handed back.
+    /// Null when the file is not a package or cannot be read or written.
     /// </summary>
-    internal static bool OpenPackage(string packageFileName)
+    internal static string OpenPackage(string packageFileName)
     {
         try {
             using (FileStream package = File.OpenRead(packageFileName)) {
                 CaPackageType type;
                 if (ReadPackageLine(package) != PackageHeader || !Enum.TryParse(ReadPackageLine(package), out type)) {
-                    return false;
+                    return null;
                 }
                 string entryName = ReadPackageLine(package), entry = Path.Combine(LibraryFolder(type), entryName);
                 for (string line; (line = ReadPackageLine(package)) != null; ) {
                     string[] parts = line.Split('\t');
                     byte[] content = new byte[int.Parse(parts[1])];
                     if (package.Read(content, 0, content.Length) != content.Length) {
-                        return false;
+                        return null;
                     }
                     string file = parts[0] == entryName ? entry : Path.Combine(entry, parts[0]);
                     Directory.CreateDirectory(Path.GetDirectoryName(file));
                     File.WriteAllBytes(file, content);
                 }
+                return entryName;
             }
-            return true;
         } catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is FormatException || e is OverflowException || e is IndexOutOfRangeException) {
-            return false;
+            return null;
         }
     }
 

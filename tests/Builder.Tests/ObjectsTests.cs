@@ -96,16 +96,20 @@ public unsafe class ObjectsTests : IDisposable
     }
 
     [Fact]
-    public void AddFromFilePlacesOnlyAPackageOfItsKind()
+    public void AddFromFilePlacesOnlyAPackageOfItsKindUnpackedAsItsEntry()
     {
         string package = Path.GetTempFileName();
-        File.WriteAllText(package, Module1.PackageHeader + "\nFurniture\nSofa\n");
+        File.WriteAllText(package, Module1.PackageHeader + "\nFurniture\nSofa\nSofa\t4\nseat");
         Pick(package);
         Command(3062);
         Assert.Empty(Scene());
         Pick(package);
         Command(3060);
-        Assert.Equal(new[] { "Furniture/" + Path.GetFileName(package) + "/" + Path.GetFileNameWithoutExtension(package) }, Scene());
+        Assert.Equal(new[] { "Furniture/Sofa/Sofa" }, Scene());
+        ListView furniture = (ListView)typeof(ApplicationForm).GetField("m_FurnishingsListView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        Assert.Contains("Sofa", furniture.Items.Cast<ListViewItem>().Select(i => i.Name));
+        Assert.Equal("seat", File.ReadAllText(Path.Combine(Module1.FurnitureFolder, "Sofa")));
+        File.Delete(Path.Combine(Module1.FurnitureFolder, "Sofa"));
         File.Delete(package);
     }
 

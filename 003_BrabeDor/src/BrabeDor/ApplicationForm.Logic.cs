@@ -440,7 +440,7 @@ namespace BrabeDor
 				{
 					return;
 				}
-				if ( !Module1.OpenPackage( dialog.FileName ) )
+				if ( Module1.OpenPackage( dialog.FileName ) == null )
 				{
 					MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-005" ), dialog.FileName ), dialog.Title,
 									 MessageBoxButtons.OK, MessageBoxIcon.Error );
@@ -920,9 +920,10 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// Add From File of the Objects bar: asks for a file of the kind, a picture for artwork or a
-		/// library package of that kind (Module1.gcr, its second line the kind, as CreatePackage writes
-		/// it) for the others, and places it.
+		/// Add From File of the Objects bar: asks for a file of the kind, a picture for artwork, which
+		/// is placed, or a library package of that kind (Module1.gcr, its second line the kind, as
+		/// CreatePackage writes it) for the others, which is unpacked into its library (listed again)
+		/// and whose entry is placed.
 		/// </summary>
 		private unsafe void PlaceObjectFromFile( string objectClass )
 		{
@@ -933,9 +934,22 @@ namespace BrabeDor
 				{
 					dialog.Filter = m_ImageFilter;
 				}
-				if ( dialog.ShowDialog( this ) == DialogResult.OK && ( objectClass == "Artwork" || Module1.gcr( dialog.FileName ) && File.ReadLines( dialog.FileName ).ElementAtOrDefault( 1 ) == objectClass ) )
+				if ( dialog.ShowDialog( this ) != DialogResult.OK )
+				{
+					return;
+				}
+				if ( objectClass == "Artwork" )
 				{
 					Module1.PlaceObject( objectClass, dialog.FileName );
+				}
+				else if ( Module1.gcr( dialog.FileName ) && File.ReadLines( dialog.FileName ).ElementAtOrDefault( 1 ) == objectClass )
+				{
+					string entry = Module1.OpenPackage( dialog.FileName );
+					RefillLibraryList( objectClass == "Light" ? m_LightsListView : m_FurnishingsListView );
+					if ( entry != null )
+					{
+						Module1.PlaceObject( objectClass, entry );
+					}
 				}
 			}
 		}
@@ -951,7 +965,7 @@ namespace BrabeDor
 
 			if ( entity != null )
 			{
-				Module1.khn( galleria, entity );
+				Module1.RemoveObjectByName( galleria, (libcore.ObjectName*)( (byte*)Module1.GetEntityProperties( entity ) + 4 ) );
 				Module1.RefreshViewingWindow( );
 				Module1.MarkGalleryChanged( );
 			}
