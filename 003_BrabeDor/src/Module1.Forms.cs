@@ -250,6 +250,17 @@ internal unsafe partial class Module1
         }
     }
 
+    /// <summary>Takes the file (any case) off the list; the others keep their order.</summary>
+    internal static void RemoveFileFromLRUList(CaGalleryLRUList* list, string name)
+    {
+        List<string> files = GetLRUFiles(list);
+        files.RemoveAll(file => string.Compare(file, name, StringComparison.OrdinalIgnoreCase) == 0);
+        *(int*)((byte*)list + 16) = *(int*)((byte*)list + 12);
+        for (int i = files.Count - 1; i >= 0; i--) {
+            AddLRUName(list, files[i]);
+        }
+    }
+
     /// <summary>The files of the list, newest first: the names between the vector's begin and end slots.</summary>
     internal static List<string> GetLRUFiles(CaGalleryLRUList* list)
     {

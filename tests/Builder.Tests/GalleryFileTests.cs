@@ -168,6 +168,9 @@ public unsafe class GalleryFileTests : IDisposable
         Command(3099);
         Assert.False(File.Exists(file));
         Assert.Empty(Module1.sceneObjects);
+        Assert.DoesNotContain(file, File.ReadAllLines(Module1.LRUListFile));
+        Assert.DoesNotContain(file, ((GalleryContainer)typeof(ApplicationForm).GetField("m_LRUFilesContainer", BindingFlags.NonPublic | BindingFlags.Instance)
+            .GetValue(form)).SubItems.OfType<ButtonItem>().Select(b => b.Tooltip));
     }
 
     /// <summary>An action of a class (its vtable slot), naming an object, with old and new values, pushed on the undo stack.</summary>

@@ -71,6 +71,7 @@ public unsafe class TourTests
         try
         {
             Command(form, 3006);
+            Assert.False(Item(form, 3007).Enabled);
             for (int i = 0; i < 5; i++)
             {
                 Camera[12] = i;
@@ -79,6 +80,7 @@ public unsafe class TourTests
             Module1.SetNameText(Module1.GetTourRecordingBitmapName(recording), tour);
             Assert.Null(Answered(form, 3006, tour));
             Assert.False(Module1.IsRecording(recording));
+            Assert.True(Item(form, 3007).Enabled);
             byte[] file = File.ReadAllBytes(tour);
             int header = Module1.core_malloc(2060, 1);
             System.Runtime.InteropServices.Marshal.Copy(file, 0, (IntPtr)header, 2060);

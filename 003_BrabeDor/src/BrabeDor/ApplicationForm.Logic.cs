@@ -452,15 +452,19 @@ namespace BrabeDor
 		}
 
 		/// <summary>
-		/// Deletes the current gallery file once the user confirms, then starts a new gallery.
+		/// Deletes the current gallery file once the user confirms, takes it off the recent files, then
+		/// starts a new gallery.
 		/// </summary>
-		private void DeleteGallery( )
+		private unsafe void DeleteGallery( )
 		{
 			string fileName = Module1.currentGalleryFile;
 			if ( fileName != null && MessageBox.Show( this, string.Format( Module1.GetLocalizedText( "MSG-004" ), fileName ), Module1.GetLocalizedText( "IAB-270" ),
 													  MessageBoxButtons.YesNo, MessageBoxIcon.Warning ) == DialogResult.Yes )
 			{
 				File.Delete( fileName );
+				Module1.RemoveFileFromLRUList( m_pLRUList, fileName );
+				Module1.SaveLRUList( m_pLRUList );
+				UpdateLRUFiles( );
 				NewGallery( );
 			}
 		}

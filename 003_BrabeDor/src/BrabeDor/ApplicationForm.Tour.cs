@@ -45,7 +45,10 @@ namespace BrabeDor
 			}
 		}
 
-		/// <summary>Record: starts a recording; pressed again, stops it and saves the tour.</summary>
+		/// <summary>
+		/// Record: starts a recording, with Play disabled; pressed again, stops it, enables Play and
+		/// saves the tour.
+		/// </summary>
 		private unsafe void DoRecordTour( )
 		{
 			CaTourRecording* recording = Module1.GetTourRecording( Module1.TheGalleria( ) );
@@ -54,11 +57,13 @@ namespace BrabeDor
 			{
 				m_TourTimer.Stop( );
 				Module1.StopTour( recording );
+				FindRibbonItem( 3007 ).Enabled = true;
 				SaveTour( recording );
 			}
 			else
 			{
 				Module1.StartRecording( recording );
+				FindRibbonItem( 3007 ).Enabled = false;
 				StartTourTimer( );
 			}
 		}
