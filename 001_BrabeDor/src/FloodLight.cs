@@ -75,8 +75,7 @@ namespace BrabeDor
         public void SetupAmbientLight(float red,float green,float blue)
         {
             // Captures the current slider texts as format strings before the handlers overwrite
-            // them with formatted values; calling a Setup method a second time stores the already
-            // formatted text as the new format.
+            // them with formatted values; only the first call stores them.
             StoreLabels();
 
             LightColour(red,green,blue);
@@ -330,9 +329,8 @@ namespace BrabeDor
         }
         
         /// <summary>
-        /// Enabling turns on every child control, including sliders and sun/penetrating boxes, even
-        /// when Directional is unchecked; DoDirectionalChanged must run afterwards to disable those
-        /// again.
+        /// Enabling turns on every child control, then DoDirectionalChanged re-applies the
+        /// directional-dependent enabling.
         /// </summary>
         private void DoEnabledChanged(object sender,EventArgs e)
         {
@@ -344,6 +342,10 @@ namespace BrabeDor
             m_Colour.Enabled = enable;
             m_Inclination.Enabled = enable;
             m_Azimuth.Enabled = enable;
+            if (enable)
+            {
+                DoDirectionalChanged(m_Directional,null);
+            }
         }
         
         /// <summary>
@@ -382,8 +384,14 @@ namespace BrabeDor
         }
         private void StoreLabels()
         {
-            m_InclinationText = m_Inclination.Text;
-            m_AzimuthText = m_Azimuth.Text;
+            if (m_InclinationText == null)
+            {
+                m_InclinationText = m_Inclination.Text;
+            }
+            if (m_AzimuthText == null)
+            {
+                m_AzimuthText = m_Azimuth.Text;
+            }
         }
         
         private void DoInclinationChanged(object sender,EventArgs e)

@@ -67,6 +67,8 @@ public unsafe class LightingTests
             lights[0].LightInclination().Value = 45;
             lights[0].LightAzimuth().Value = 90;
             lights[1].LightEnable().Checked = true;
+            // Enabled without Directional: the sun, penetrating and angle controls stay off
+            Assert.False(lights[1].LightSunSource().Enabled || lights[1].LightPenetrating().Enabled || lights[1].LightInclination().Enabled || lights[1].LightAzimuth().Enabled);
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
