@@ -893,6 +893,21 @@ namespace TBSDKLib
 
 		public void Dispose()
 		{
+			lock (this)
+			{
+				if (this.m_ConnectionPoint != null)
+				{
+					int count = this.m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++)
+					{
+						_ItbFTPEvents_SinkHelper helper = (_ItbFTPEvents_SinkHelper) this.m_aEventSinkHelpers[i];
+						this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+					}
+					Marshal.ReleaseComObject(this.m_ConnectionPoint);
+					this.m_ConnectionPoint = null;
+					this.m_aEventSinkHelpers = null;
+				}
+			}
 			// Finalize is protected, so it is reached through reflection with non-public instance
 			// binding.
 			this.GetType().GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(this, null);
