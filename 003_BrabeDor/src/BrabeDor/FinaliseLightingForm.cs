@@ -267,6 +267,10 @@ namespace BrabeDor
             // Stop the timer before closing so no further tick updates controls that are being
             // disposed.
             m_ProgressTimer.Stop();
+            if (e.Error != null)
+            {
+                MessageBox.Show(this, e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             Close();
         }
 

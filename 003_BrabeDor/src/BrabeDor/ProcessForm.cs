@@ -296,6 +296,10 @@ namespace BrabeDor
 		private void m_BackgroundTask_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			m_ProgressTimer.Stop();
+			if (e.Error != null)
+			{
+				MessageBox.Show(this, e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 			Close();
 		}
 
