@@ -25,12 +25,12 @@ internal unsafe partial class Module1
 		uint position;
 		StdTypes.EntityPointerVector* objects;
 		uint matchIndex = 0;
-		// The scan resumes only for a Fast call whose Index is one more than the previous call's.
-		// It then starts at dgw, just past the last hit, and counts matches from Index, so the
-		// first match it finds is the answer. Any other call rescans from position 0, counting
-		// from 0. For example, Fast calls with Index 0, 1 and 2 walk the list once in total rather
-		// than three times.
-		if (Index == 0 || dgx != Index - 1 || !Fast)
+		// The scan resumes only for a Fast call whose Index is one more than the previous call's,
+		// and that call found a match. It then starts at dgw, just past the last hit, and counts
+		// matches from Index, so the first match it finds is the answer. Any other call rescans
+		// from position 0, counting from 0. For example, Fast calls with Index 0, 1 and 2 walk the
+		// list once in total rather than three times.
+		if (Index == 0 || dgx != Index - 1 || !Fast || dgw == 0)
 			dgw = 0;
 		else
 			matchIndex = (uint)Index;
