@@ -180,7 +180,6 @@ namespace VisioForge.VideoEdit
 					}
 					ReleaseComObject(trackObj);
 					transObj = null;
-					ReleaseComObject(transable);
 					transable = null;
 					ReleaseComObject(trans);
 					trans = null;
@@ -414,9 +413,8 @@ namespace VisioForge.VideoEdit
 						AddPropertySetterProp(dsOverlayProps, dexterParam, array2);
 					}
 
-					DSHelper.ReleaseCOM(trackObj);
+					DSHelper.ReleaseCOM(transObj);
 					transObj = null;
-					DSHelper.ReleaseCOM(transable);
 					transable = null;
 					DSHelper.ReleaseCOM(trans);
 					trans = null;
@@ -571,7 +569,6 @@ namespace VisioForge.VideoEdit
 
 					ReleaseComObject(transObj);
 					transObj = null;
-					ReleaseComObject(transable);
 					transable = null;
 				}
 			}
