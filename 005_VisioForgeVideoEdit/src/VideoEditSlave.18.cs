@@ -26,7 +26,8 @@ namespace VisioForge.VideoEdit
         private void AddRotate()
         {
             // Adds a resize filter that rotates the picture and makes its output pin the new tail
-            // of the chain. If Init fails, the chain and the stored size stay as they were.
+            // of the chain. If Init or the connection fails, the chain and the stored size stay as
+            // they were; a failed connection is reported.
             this.dsRotate = new DSResize
             {
                 ResizeMode = VFResizeFilterMode.DX50
@@ -37,7 +38,11 @@ namespace VisioForge.VideoEdit
                 return;
             }
 
-            ConnectBaseFilterIn(this.dsRotate, this.dsFilterGraph, this.dsVideoOutputPin);
+            if (ConnectBaseFilterIn(this.dsRotate, this.dsFilterGraph, this.dsVideoOutputPin) != 0)
+            {
+                this.OnErrorSS(Resources.Resources.Unable_to_connect_video_filter);
+                return;
+            }
 
             // dsVideoOutputPin always holds the current tail of the chain. The old pin is released
             // only after the new filter is connected to it, and then it is replaced by that
