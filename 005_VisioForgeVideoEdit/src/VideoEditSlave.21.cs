@@ -600,6 +600,14 @@ namespace VisioForge.VideoEdit
             }
 
             // Playback starts only after every branch is connected.
+            if (dsMediaControl == null || (!FVideoPresent && !FAudioPresent))
+            {
+                if (!FVideoPresent && !FAudioPresent)
+                    OnErrorSS(VisioForge.VideoEdit.Resources.Resources.Video_stream_not_found);
+                Clear();
+                return;
+            }
+
             dsMediaControl.Run();
     
             InvokeOnStart(new EventArgs());

@@ -69,6 +69,15 @@ namespace VideoEdit.Tests
                 // Nothing was queued: the run reports the empty list and goes back to Free.
                 Assert.Equal("error Input files not found", events[2]);
                 Assert.Equal(VFVideoEditStatus.Free, edit.Status);
+
+                // An audio-only output of a video-only input: nothing to encode, so the run
+                // reports the missing stream, does not start and goes back to Free.
+                edit.Input_AddVideoFile(Media.Avi(dir, "video.avi", 16, 16, 10, 10, Color.White));
+                edit.Output_Filename = Path.Combine(dir, "out.mp3");
+                edit.Output_Format = VFVideoEditOutputFormat.MP3;
+                edit.Start();
+                Assert.Equal(new[] { "error Video stream not found" }, events.GetRange(3, events.Count - 3));
+                Assert.Equal(VFVideoEditStatus.Free, edit.Status);
             }
         }
     
