@@ -276,9 +276,9 @@ namespace VisioForge.VideoEdit
             }
             catch
             {
-                // If any step above throws, the remaining steps are skipped and the exception does
-                // not reach the caller, so the instance can be left with some lists still null.
-                return;
+                // If any step above throws, the remaining steps are skipped and the exception is
+                // passed on to the caller.
+                throw;
             }
         }
         #region IDispose
