@@ -125,8 +125,11 @@ namespace InternetComms
 		/// </summary>
 		public void Abort(bool currentOperationOnly)
 		{
-			if ((currentOperationOnly == true) && (m_CurrentOperation != null))
-				m_TurboFTP.Abort();
+			if (currentOperationOnly == true)
+			{
+				if (m_CurrentOperation != null)
+					m_TurboFTP.Abort();
+			}
 			else
 			{
 				m_Aborting = true;
