@@ -1,5 +1,5 @@
 // Stand-in for the native engine's core library (libcore): the further name, text-buffer, file, timer and
-// lock types that the Builder's native code (003 Module1) points at. Sizes follow the 32-bit layout where
+// lock types that the Builder's native code (Module1) points at. Sizes follow the 32-bit layout where
 // that code steps through arrays of them.
 using System.Runtime.InteropServices;
 

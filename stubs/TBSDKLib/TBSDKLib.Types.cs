@@ -1,5 +1,5 @@
 // Stand-in for the rest of the TBSDKLib FTP/ZIP COM type library's interop: the event delegates and
-// interfaces, the enums, the listing types and the certificate type that 002_TBSDKLib and 006_Logging name.
+// interfaces, the enums, the listing types and the certificate type that the Uploader names.
 // Written from those callers only.
 using System.Collections;
 using System.Collections.Generic;
@@ -39,7 +39,7 @@ namespace TBSDKLib
 		void OnHostCertificate(CryptCertificate Certificate, ref bool Cancel);
 	}
 
-	// The event providers in 002 supply add_X/remove_X as plain methods, so these stay empty: the events
+	// The event providers in src/TBSDKLib supply add_X/remove_X as plain methods, so these stay empty: the events
 	// themselves are declared on tbFTP.
 	public interface _ItbFTPEvents_Event { }
 	public interface _ItbZIPEvents { }
