@@ -122,12 +122,12 @@ internal partial class Module1
         // only destructed in place.
         if ((_flags & 1u) != 0u)
         {
-            delete((void*)pTarget);
+            delete(pTarget);
         }
 
         // The pointer is returned even when it was just freed, so callers must not dereference it
         // in that case.
-        return (void*)pTarget;
+        return pTarget;
     }
 
     // ------------------------------------------------------------------------------- //
@@ -226,8 +226,8 @@ internal partial class Module1
         CopyFixedWideNameBlock(
             (libcore.BitmapName*)((byte*)instance + 92), (libcore.BitmapName*)((byte*)rhs + 92));
 
-        *(byte*)((byte*)instance + 1116) = *(byte*)((byte*)rhs + 1116);
-        *(byte*)((byte*)instance + 1117) = *(byte*)((byte*)rhs + 1117);
+        *((byte*)instance + 1116) = *((byte*)rhs + 1116);
+        *((byte*)instance + 1117) = *((byte*)rhs + 1117);
         *(ushort*)((byte*)instance + 1118) = *(ushort*)((byte*)rhs + 1118);
 
         return instance;
@@ -874,7 +874,7 @@ internal partial class Module1
     internal static unsafe void DeallocateBlock (StdTypes.StreamDescriptor* pThis, libcore.BitmapName* _Ptr, uint count)
     {
         // The count is unused, and the whole allocation is released in one call.
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     // ------------------------------------------------------------------------------- //
@@ -981,7 +981,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe void DeallocateEntries (StdTypes.NativeOperandH* pThis, libcore.ObjectName* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     // ------------------------------------------------------------------------------- //

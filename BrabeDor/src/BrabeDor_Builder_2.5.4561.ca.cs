@@ -48,7 +48,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DeallocateKeys(StdTypes.NativeOperandJ* self, BrabeDor.CaTour.CaKey** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -474,7 +474,7 @@ internal partial class Module1
 
     internal static unsafe libcore.ByteString* ClearByteString(libcore.ByteString* self)
     {
-        memset((void*)self, 0, 260u);
+        memset(self, 0, 260u);
         return self;
     }
 
@@ -561,19 +561,19 @@ internal partial class Module1
 
     internal static unsafe libcore.NameBuffer* ClearNameBuffer(libcore.NameBuffer* self)
     {
-        memset((void*)self, 0, 100u);
+        memset(self, 0, 100u);
         return self;
     }
 
     internal static unsafe libcore.WideBuffer1000* ClearWideBuffer(libcore.WideBuffer1000* self)
     {
-        memset((void*)self, 0, 2000u);
+        memset(self, 0, 2000u);
         return self;
     }
 
     internal static unsafe libcore.CoreCharBuffer* ClearCharBuffer(libcore.CoreCharBuffer* self)
     {
-        memset((void*)self, 0, 128u);
+        memset(self, 0, 128u);
         return self;
     }
 
@@ -689,7 +689,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateAuxContainer(StdTypes.AllocatorBase* self, StdTypes._Aux_cont* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -820,7 +820,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe libcore.FixedWideString* ClearFixedWideString(libcore.FixedWideString* self)
     {
-        memset((void*)self, 0, 1024u);
+        memset(self, 0, 1024u);
         return self;
     }
 
@@ -995,7 +995,7 @@ internal partial class Module1
 
     internal static unsafe libcore.ObjectName* ClearObjectName(libcore.ObjectName* self)
     {
-        memset((void*)self, 0, 24u);
+        memset(self, 0, 24u);
         return self;
     }
 

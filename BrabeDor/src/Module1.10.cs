@@ -18,7 +18,7 @@ internal partial class Module1
         {
             // memmove_s copies correctly even when the source and destination ranges overlap. The
             // call is skipped for an empty range, so nothing touches either buffer then.
-            memmove_s((void*)_Dest, count * 4u, (void*)_First, count * 4u);
+            memmove_s(_Dest, count * 4u, _First, count * 4u);
         }
         return end;
     }
@@ -222,7 +222,7 @@ internal partial class Module1
         // is sorted by the depth of the sphere's centre.
         if (IsVolumeInFrustum(GetActiveSceneView(), bounds))
         {
-            AddRenderCallback(gpRenderer, 0, (void*)a, GetSortDepth(gpRenderer, SphereAsVector(bounds)), 0);
+            AddRenderCallback(gpRenderer, 0, a, GetSortDepth(gpRenderer, SphereAsVector(bounds)), 0);
         }
     }
 
@@ -316,9 +316,9 @@ internal partial class Module1
         // storage owned elsewhere.
         if ((flags & 1u) != 0u)
         {
-            @delete((void*)a);
+            @delete(a);
         }
-        return (void*)a;
+        return a;
     }
 
     internal static unsafe void SetGalleryPointLightPosition(CaGalleryPointLight* a, libmaths.GeVector3Lite* Position)
@@ -343,7 +343,7 @@ internal partial class Module1
         {
             // A vector that is too short to normalise has only its Y set to 1. X and Z keep the
             // values that were read.
-            if ((double)GetVector3LiteLengthSquared(ToVector) < (double)TripleEpsilon)
+            if ((double)GetVector3LiteLengthSquared(ToVector) < TripleEpsilon)
             {
                 SetVectorY(ToVector, 1f);
             }
@@ -373,7 +373,7 @@ internal partial class Module1
 
     internal static void ReloadLightMaps()
     {
-        ((Form)new BrabeDor.ProcessForm(GetLocalizedText("IAB-338"), GetLocalizedText("IAB-339"), true, false, false, new BrabeDor.ProcessForm.ProcessDelegate(RebuildLightMaps))).ShowDialog((IWin32Window)BrabeDor.ApplicationForm.Get());
+        new BrabeDor.ProcessForm(GetLocalizedText("IAB-338"), GetLocalizedText("IAB-339"), true, false, false, new BrabeDor.ProcessForm.ProcessDelegate(RebuildLightMaps)).ShowDialog(BrabeDor.ApplicationForm.Get());
     }
 
     internal static unsafe int GetObjectNameLength(libcore.ObjectName* a)
@@ -515,7 +515,7 @@ internal partial class Module1
 
     internal static unsafe void DeallocateLightDescriptors(StdTypes.LightDescriptorAllocator* a, CaLightDescriptor* _Ptr, uint count)
     {
-        @delete((void*)_Ptr);
+        @delete(_Ptr);
     }
 
     internal static unsafe CaLightDescriptor* AllocateLightDescriptors(StdTypes.LightDescriptorAllocator* a, uint _Count)
@@ -685,9 +685,9 @@ internal partial class Module1
         // element.
         if ((flags & 1u) != 0u)
         {
-            @delete((void*)a);
+            @delete(a);
         }
-        return (void*)a;
+        return a;
     }
 
     internal static unsafe libmaths.GeVector3Lite* InitUnitScale(libmaths.GeVector3Lite* a)

@@ -26,7 +26,7 @@ internal unsafe partial class Module1 {
                         // The index count of the geometry is taken as the number of consecutive
                         // render groups. Render groups are walked by pointer increment, so they
                         // must be contiguous.
-                        int groupCount = (int)GetIndexCount(geometry);
+                        int groupCount = GetIndexCount(geometry);
                         renderGroup = GetRenderGroup(geometry);
                         while (groupCount-- > 0) {
                             material = goe(gpRenderer, goc(renderGroup));
@@ -60,7 +60,7 @@ internal unsafe partial class Module1 {
                 for (geometryIndex = 0; geometryIndex < GetGeometryCount(mesh, nodeIndex); geometryIndex++) {
                     geometry = GetMeshGeometry(mesh, nodeIndex, geometryIndex);
                     int groupCount;
-                    for (groupCount = (int)GetIndexCount(geometry), renderGroup = GetRenderGroup(geometry); groupCount-- > 0; renderGroup++) {
+                    for (groupCount = GetIndexCount(geometry), renderGroup = GetRenderGroup(geometry); groupCount-- > 0; renderGroup++) {
                         material = goe(gpRenderer, goc(renderGroup));
                         if (IsMaterialVisible((GeMaterialProperties*)material)) kdq(model, renderGroup);
                     }
@@ -261,7 +261,7 @@ internal unsafe partial class Module1 {
         // 48-byte header, and an empty payload gives a zero-size allocation.
         var data = (GeEntityProperties*)core_malloc((uint)GetFileItemDataSize(pItem), 1u);
         // The payload starts at offset 0x34 of the file item.
-        memcpy((void*)data, (void*)((int)pItem + 0x34), (uint)GetFileItemDataSize(pItem));
+        memcpy(data, (void*)((int)pItem + 0x34), (uint)GetFileItemDataSize(pItem));
         return data;
     }
 
@@ -685,7 +685,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static uint GetRenderGroupFlags(GeRenderGroup* renderGroup) {
-        return (uint)(*(uint*)((int)renderGroup + 0x18));
+        return *(uint*)((int)renderGroup + 0x18);
     }
 
     internal static float GetRendererRadius(GeMeshRenderer* renderer) {

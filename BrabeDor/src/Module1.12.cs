@@ -173,12 +173,12 @@ internal unsafe partial class Module1
 	{
 		// The 50-byte size must stay in step with the PropertyBlockSmall layout that
 		// ResetPropertiesV3 relies on.
-		memset((void*)block, 0, 50);
+		memset(block, 0, 50);
 		return block;
 	}
 	internal unsafe static libcore.PropertyBlockLarge* ClearPropertyBlockLarge(libcore.PropertyBlockLarge* block)
 	{
-		memset((void*)block, 0, 1000);
+		memset(block, 0, 1000);
 		return block;
 	}
 	/// <summary>
@@ -363,7 +363,7 @@ internal unsafe partial class Module1
 			_invalid_parameter_noinfo();
 		// Dereferencing is rejected at or past the owner's last pointer, so the end position
 		// cannot be read through.
-		if ((nuint)(uint)(*(int*)((nint)iterator + 4)) >= (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)))
+		if ((uint)(*(int*)((nint)iterator + 4)) >= (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)))
 			_invalid_parameter_noinfo();
 		GeApplicationEntity** element = *(GeApplicationEntity***)((nint)iterator + 4);
 		return element;
@@ -397,7 +397,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static void DeallocateEntityBuffer(StdTypes.EntityAllocator* allocator, GeApplicationEntity** _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 	internal unsafe static GeApplicationEntity** AllocateEntityBuffer(StdTypes.EntityAllocator* allocator, uint _Count)
 	{
@@ -409,7 +409,7 @@ internal unsafe partial class Module1
 		ResetEntityIteratorProxy(&*(StdTypes.EntityIteratorProxy*)iterator);
 		// The pointer must lie within begin to last inclusive. Equality with last is allowed so
 		// that an end iterator can be built.
-		if (_Pvector == null || (nuint)(uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
+		if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
 			_invalid_parameter_noinfo();
 		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
 		*(GeApplicationEntity***)((nint)iterator + 4) = _Ptr;
@@ -422,7 +422,7 @@ internal unsafe partial class Module1
 			_invalid_parameter_noinfo();
 		// The moved pointer may land anywhere from begin through last, including last itself. The
 		// offset is scaled by 4, the pointer size.
-		if ((nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
+		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
 		StdTypes.EntityIterator* return_value = &*iterator;
@@ -440,7 +440,7 @@ internal unsafe partial class Module1
 	internal unsafe static StdTypes.TextureIterator* InitTextureIterator(StdTypes.TextureIterator* iterator, BrabeDor.CaTextureSwap** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
 		ResetTextureIteratorProxy(&*(StdTypes.TextureIteratorProxy*)iterator);
-		if (_Pvector == null || (nuint)(uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
+		if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
 			_invalid_parameter_noinfo();
 		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
 		*(BrabeDor.CaTextureSwap***)((nint)iterator + 4) = _Ptr;
@@ -525,7 +525,7 @@ internal unsafe partial class Module1
 	{
 		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator))
 			_invalid_parameter_noinfo();
-		if ((nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (nuint)(uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
+		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
 		StdTypes.TextureIterator* return_value = &*iterator;
@@ -632,7 +632,7 @@ internal unsafe partial class Module1
 		BrabeDor.CaTextureSwap** result;
 		BrabeDor.CaTextureSwap** end = (BrabeDor.CaTextureSwap**)((nint)_Dest + count * 4);
 		if (count > 0)
-			memmove_s((void*)_Dest, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+			memmove_s(_Dest, (uint)(count * 4), _First, (uint)(count * 4));
 		result = end;
 		return result;
 	}
@@ -659,7 +659,7 @@ internal unsafe partial class Module1
 		GeApplicationEntity** result;
 		GeApplicationEntity** end = (GeApplicationEntity**)((nint)_Dest + count * 4);
 		if (count > 0)
-			memmove_s((void*)_Dest, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+			memmove_s(_Dest, (uint)(count * 4), _First, (uint)(count * 4));
 		result = end;
 		return result;
 	}
@@ -758,7 +758,7 @@ internal unsafe partial class Module1
 		int count = (int)((nint)_Last - (nint)_First >> 2);
 		BrabeDor.CaTextureSwap** start = (BrabeDor.CaTextureSwap**)((nint)_Dest - count * 4);
 		if (count > 0)
-			memmove_s((void*)start, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+			memmove_s(start, (uint)(count * 4), _First, (uint)(count * 4));
 		BrabeDor.CaTextureSwap** result = start;
 		return result;
 	}
@@ -772,7 +772,7 @@ internal unsafe partial class Module1
 		int count = (int)((nint)_Last - (nint)_First >> 2);
 		GeApplicationEntity** start = (GeApplicationEntity**)((nint)_Dest - count * 4);
 		if (count > 0)
-			memmove_s((void*)start, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+			memmove_s(start, (uint)(count * 4), _First, (uint)(count * 4));
 		GeApplicationEntity** result = start;
 		return result;
 	}

@@ -18,7 +18,7 @@ internal partial class Module1
         CaTextureSwap** result = (CaTextureSwap**)((nint)_Dest + (int)(num * 4U));
         if (num > 0U)
         {
-            memmove_s((void*)_Dest, num * 4U, (void*)_First, num * 4U);
+            memmove_s(_Dest, num * 4U, _First, num * 4U);
         }
         return result;
     }
@@ -51,7 +51,7 @@ internal partial class Module1
         GeApplicationEntity** result = (GeApplicationEntity**)((nint)_Dest + (int)(num * 4U));
         if (num > 0U)
         {
-            memmove_s((void*)_Dest, num * 4U, (void*)_First, num * 4U);
+            memmove_s(_Dest, num * 4U, _First, num * 4U);
         }
         return result;
     }
@@ -64,7 +64,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void WriteTextureSwap(CaTextureSwap* me, libcore.GeFile* file)
     {
-        WriteFileData(file, (void*)me, 4u);
+        WriteFileData(file, me, 4u);
         WriteFileData(file, (void*)((nint)me + 4), 4u);
         WriteFileData(file, (void*)((nint)me + 8), 1024u);
         WriteFileData(file, (void*)((nint)me + 1032), 1024u);
@@ -116,7 +116,7 @@ internal partial class Module1
 
     internal unsafe static void FreeTextureSwapBuffer(StdTypes.Allocator* me, CaTextureSwap** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>
@@ -240,7 +240,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void SerializeTextureSwapByVersion(CaTextureSwap* me, libcore.GeFile* file, uint fileVersion)
     {
-        ReadFileBytes(file, (void*)me, 4u);
+        ReadFileBytes(file, me, 4u);
         ReadFileBytes(file, (void*)((nint)me + 4), 4u);
         ReadFileBytes(file, (void*)((nint)me + 8), 1024u);
         ReadFileBytes(file, (void*)((nint)me + 1032), 1024u);
@@ -531,7 +531,7 @@ internal partial class Module1
 
     internal unsafe static void FreeSelectionBuffer(StdTypes.SelectionAllocator* me, cGalleria.GeSelectedObject* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static cGalleria.GeSelectedObject* AllocateSelectionBuffer(StdTypes.SelectionAllocator* me, uint _Count)
@@ -775,9 +775,9 @@ internal partial class Module1
             StdTypes.TextureSwapList* swaps = (StdTypes.TextureSwapList*)((nint)me + 57500);
             for (int num = (int)GetTextureCount(swaps) - 1; num >= 0; num--)
             {
-                if (GetSwapTextureIndex(*(CaTextureSwap**)GetTextureSwapAt(swaps, (uint)num)) == textureIndex && AreHandlesEqual(GetSwapObjectHandle(*(CaTextureSwap**)GetTextureSwapAt(swaps, (uint)num)), onObject) && GetSwapBlendOperation(*(CaTextureSwap**)GetTextureSwapAt(swaps, (uint)num)) == default(GeBlendOperation))
+                if (GetSwapTextureIndex(*GetTextureSwapAt(swaps, (uint)num)) == textureIndex && AreHandlesEqual(GetSwapObjectHandle(*GetTextureSwapAt(swaps, (uint)num)), onObject) && GetSwapBlendOperation(*GetTextureSwapAt(swaps, (uint)num)) == default(GeBlendOperation))
                 {
-                    CopyFixedWideNameBlock(result, GetTextureSwapBitmapName(*(CaTextureSwap**)GetTextureSwapAt(swaps, (uint)num)));
+                    CopyFixedWideNameBlock(result, GetTextureSwapBitmapName(*GetTextureSwapAt(swaps, (uint)num)));
                     return result;
                 }
             }
@@ -869,7 +869,7 @@ internal partial class Module1
         uint num = 0U;
         while (num < GetTextureCount((StdTypes.TextureSwapList*)textureSwaps))
         {
-            krs(*(CaTextureSwap**)GetTextureSwapAt((StdTypes.TextureSwapList*)textureSwaps, num), (StdTypes.ListBase*)((nint)textureSwaps + 24));
+            krs(*GetTextureSwapAt((StdTypes.TextureSwapList*)textureSwaps, num), (StdTypes.ListBase*)((nint)textureSwaps + 24));
             num += 1U;
         }
     }
@@ -885,7 +885,7 @@ internal partial class Module1
         {
             if (*(int*)GetTextureSwapAt(pTextureSwaps, num) != 0)
             {
-                CaTextureSwap* ptr = *(CaTextureSwap**)GetTextureSwapAt(pTextureSwaps, num);
+                CaTextureSwap* ptr = *GetTextureSwapAt(pTextureSwaps, num);
                 if (ptr != null)
                 {
                     DestroyTextureSwap(ptr, 1U);
@@ -906,7 +906,7 @@ internal partial class Module1
         ReleaseTextureSwap(me);
         if ((flags & 1U) != 0U)
         {
-            delete((void*)me);
+            delete(me);
         }
         return me;
     }

@@ -800,10 +800,10 @@ unsafe partial class Module1
         lno(texture);
         bool shouldDelete = (flags & 1u) != 0u;
         if (shouldDelete) {
-            delete((void*)texture);
+            delete(texture);
         }
         
-        void* result = (void*)texture;
+        void* result = texture;
         return result;
     }
 
@@ -920,7 +920,7 @@ unsafe partial class Module1
 
     internal static StdTypes.vj.iterator* GetBeginIterator(StdTypes.vj* tree, StdTypes.vj.iterator* iterator)
     {
-        InitIteratorAtNode(iterator, *(int*)RootLeftLink(tree), tree);
+        InitIteratorAtNode(iterator, *RootLeftLink(tree), tree);
         StdTypes.vj.iterator* result = iterator;
         return result;
     }
@@ -948,11 +948,11 @@ unsafe partial class Module1
     /// </summary>
     internal static void ClearList(StdTypes.vj* tree)
     {
-        DestroyTree(tree, *(int*)RootParentLink(tree));
-        *(int*)RootParentLink(tree) = *(int*)((byte*)tree + 24);
+        DestroyTree(tree, *RootParentLink(tree));
+        *RootParentLink(tree) = *(int*)((byte*)tree + 24);
         *(int*)((byte*)tree + 28) = 0;
-        *(int*)RootLeftLink(tree) = *(int*)((byte*)tree + 24);
-        *(int*)RootRightLink(tree) = *(int*)((byte*)tree + 24);
+        *RootLeftLink(tree) = *(int*)((byte*)tree + 24);
+        *RootRightLink(tree) = *(int*)((byte*)tree + 24);
     }
 
     internal static StdTypes.vk.iterator* GetBeginIteratorK(StdTypes.vk* tree, StdTypes.vk.iterator* iterator)
@@ -973,11 +973,11 @@ unsafe partial class Module1
     /// </summary>
     internal static void ClearListK(StdTypes.vk* tree)
     {
-        DestroySubtree(tree, *(int*)SetRootParentLink(tree));
-        *(int*)SetRootParentLink(tree) = *(int*)((byte*)tree + 24);
+        DestroySubtree(tree, *SetRootParentLink(tree));
+        *SetRootParentLink(tree) = *(int*)((byte*)tree + 24);
         *(int*)((byte*)tree + 28) = 0;
-        *(int*)SetRootLeftLink(tree) = *(int*)((byte*)tree + 24);
-        *(int*)SetRootRightLink(tree) = *(int*)((byte*)tree + 24);
+        *SetRootLeftLink(tree) = *(int*)((byte*)tree + 24);
+        *SetRootRightLink(tree) = *(int*)((byte*)tree + 24);
     }
 
     internal static uint GetMaterialListCount(StdTypes.vu* list)

@@ -603,7 +603,7 @@ internal static unsafe bool ReserveVector(StdTypes.za* self, uint _Capacity) {
     reserved = false;
   } else {
     // A request larger than the allocator's limit goes to mpm instead of allocating.
-    if ((uint)(GetVectorCapacity(self))<_Capacity) {
+    if (GetVectorCapacity(self) < _Capacity) {
       mpm();
     } else {
       *(int*)((nint)self+12) = (int)AllocateTriangles((StdTypes.NativeRefForwarderOne*)((nint)self+8), _Capacity);
@@ -660,7 +660,7 @@ internal static unsafe bool ReserveVectorC(StdTypes.zc* self, uint _Capacity) {
   if (_Capacity==0) {
     reserved = false;
   } else {
-    if ((uint)(GetVectorCapacityC(self))<_Capacity) {
+    if (GetVectorCapacityC(self) < _Capacity) {
       mpu();
     } else {
       *(int*)((nint)self+12) = mpx((StdTypes.NativeRefForwarderTwo*)((nint)self+8), _Capacity);
@@ -719,7 +719,7 @@ internal static unsafe bool ReserveVectorD(StdTypes.zd* self, uint _Capacity) {
   if (_Capacity==0) {
     reserved = false;
   } else {
-    if ((uint)(mpz(self))<_Capacity) {
+    if (mpz(self) < _Capacity) {
       mqc();
     } else {
       *(int*)((nint)self+12) = mqf((StdTypes.NativeRefForwarderThree*)((nint)self+8), _Capacity);

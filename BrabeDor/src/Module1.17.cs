@@ -16,7 +16,7 @@ internal partial class Module1 {
       {
         // memmove_s copes with overlapping ranges, so the source and destination may share a
         // buffer. An empty range skips the call, but the end pointer still equals _Dest.
-        memmove_s((void*)_Dest, count * 4u, (void*)_First, count * 4u);
+        memmove_s(_Dest, count * 4u, _First, count * 4u);
       }
       // Returns one past the last written element, so callers can chain further copies from it.
       return destEnd;
@@ -30,7 +30,7 @@ internal partial class Module1 {
       NativeRefItem** destEnd = (NativeRefItem**)((nint)_Dest + (int)(count * 4u));
       if (count > 0u)
       {
-        memmove_s((void*)_Dest, count * 4u, (void*)_First, count * 4u);
+        memmove_s(_Dest, count * 4u, _First, count * 4u);
       }
       return destEnd;
     }
@@ -200,7 +200,7 @@ internal partial class Module1 {
     internal static unsafe bool IsLightingDisabled(GeMaterialProperties* material)
     {
       // Bit 4 of the flags word at offset 76 being clear means lighting is disabled.
-      return (bool)((int)(*(uint*)((nint)material + 76) >> 4 & 1) == 0);
+      return (int)(*(uint*)((nint)material + 76) >> 4 & 1) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -406,7 +406,7 @@ internal partial class Module1 {
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEnabled(cStaticLight* light)
     {
-      return (bool)(*(byte*)light != '\0');
+      return *(byte*)light != '\0';
     }
 
     internal static unsafe void ClearLights(GeStaticLightManager* manager)
@@ -433,7 +433,7 @@ internal partial class Module1 {
       // released.
       if ((flags & 1u) != 0u)
       {
-        delete((void*)alphaMap);
+        delete(alphaMap);
       }
       return alphaMap;
     }
@@ -725,7 +725,7 @@ internal partial class Module1 {
 
     internal static unsafe void DeallocateNode(AlphaMapNodeAllocator* allocator, AlphaMapNodes._Node* _Ptr, uint _Count)
     {
-      delete((void*)_Ptr);
+      delete(_Ptr);
     }
 
     internal static unsafe void DestroyNode(AlphaMapNodeAllocator* allocator, AlphaMapNodes._Node* _Ptr)

@@ -66,7 +66,7 @@ internal partial class Module1
 
 	internal unsafe static void SetUsesAlpha(GeTextureInterface *texture, [MarshalAs(UnmanagedType.U1)] bool usesAlpha)
 	{
-		*(short *)((int)texture + 10) = unchecked((short)((int)*(ushort *)((int)texture + 10) & -3 | ((ushort)(usesAlpha ? 1 : 0) & 1) << 1));
+		*(short *)((int)texture + 10) = unchecked((short)(*(ushort*)((int)texture + 10) & -3 | ((ushort)(usesAlpha ? 1 : 0) & 1) << 1));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -202,12 +202,12 @@ internal partial class Module1
 	/// </summary>
 	internal static void RefreshDoubledValue()
 	{
-		DoubledValue = (float)(2.0 * (double)DoubledValueSource);
+		DoubledValue = (float)(2.0 * DoubledValueSource);
 	}
 
 	internal static void RefreshTripledValue()
 	{
-		TripledValue = (float)(3.0 * (double)TripledValueSource);
+		TripledValue = (float)(3.0 * TripledValueSource);
 	}
 
 	/// <summary>
@@ -348,9 +348,9 @@ internal partial class Module1
 		// Without bit 0 the object is only destructed, and its storage stays with the caller.
 		if ((flags & 1u) != 0)
 		{
-			delete((void *)spatialiser);
+			delete(spatialiser);
 		}
-		void *result = (void *)spatialiser;
+		void *result = spatialiser;
 		return result;
 	}
 
@@ -382,7 +382,7 @@ internal partial class Module1
 		bool hit;
 		// A determinant near zero means the ray is parallel to the triangle's plane. Epsilon is
 		// only current after RefreshEpsilon has run.
-		if ((double)AbsFloat(determinant) < (double)Epsilon)
+		if ((double)AbsFloat(determinant) < Epsilon)
 		{
 			hit = false;
 		}
@@ -440,7 +440,7 @@ internal partial class Module1
 	{
 		// Epsilon is three times EpsilonBase, for example 3 * 1e-6 = 3e-6. It is used by
 		// IntersectRayTriangle.
-		Epsilon = (float)(3.0 * (double)EpsilonBase);
+		Epsilon = (float)(3.0 * EpsilonBase);
 	}
 
 	internal unsafe static libmaths.GeLineSegment2 *InitLineSegment2(libmaths.GeLineSegment2 *segment, libmaths.GeVector2 *start, libmaths.GeVector2 *direction)
@@ -501,7 +501,7 @@ internal partial class Module1
 	{
 		int truncated = FloorToInt(f);
 		int ceiling;
-		if ((float)truncated == f)
+		if (truncated == f)
 		{
 			ceiling = truncated;
 		}
@@ -535,7 +535,7 @@ internal partial class Module1
 
 	internal static void RefreshTripledLevelTwo()
 	{
-		TripledLevelTwo = (float)(3.0 * (double)LevelTwoSource);
+		TripledLevelTwo = (float)(3.0 * LevelTwoSource);
 	}
 
 	/// <summary>
@@ -556,7 +556,7 @@ internal partial class Module1
 
 	internal static void RefreshTripledLevelThree()
 	{
-		TripledLevelThree = (float)(3.0 * (double)LevelThreeSource);
+		TripledLevelThree = (float)(3.0 * LevelThreeSource);
 	}
 
 	internal unsafe static byte *GetBufferStart(nVisualisation.cRenderList *renderList)
@@ -595,7 +595,7 @@ internal partial class Module1
 		((int *)((int)renderList + 12))[0] = 0;
 		if (((int *)renderList)[0] != 0)
 		{
-			((int *)((int)renderList + 4))[0] = (int)core_malloc((uint)(((int *)renderList)[0]), 1u);
+			((int *)((int)renderList + 4))[0] = core_malloc((uint)(((int*)renderList)[0]), 1u);
 			((int *)((int)renderList + 8))[0] = ((int *)((int)renderList + 4))[0];
 		}
 		return renderList;
@@ -741,7 +741,7 @@ internal partial class Module1
 	{
 		// The weighted sum of 0-255 channels is scaled by 1/255, so the result runs 0 to 1. Pure
 		// white gives about 1.
-		float result = (float)((float)((float)GetRgbaBlue(colour) * 0.29899999499320984 + (float)GetRgbaGreen(colour) * 0.5870000123977661 + (float)GetRgbaRed(colour) * 0.11400000005960464) * 0.003921568859368563);
+		float result = (float)((float)(GetRgbaBlue(colour) * 0.29899999499320984 + GetRgbaGreen(colour) * 0.5870000123977661 + GetRgbaRed(colour) * 0.11400000005960464) * 0.003921568859368563);
 		return result;
 	}
 
@@ -755,12 +755,12 @@ internal partial class Module1
 
 	internal unsafe static void SetBitmapRequired(GeTextureInterface *texture, [MarshalAs(UnmanagedType.U1)] bool bitmapRequired)
 	{
-		*(short *)((int)texture + 10) = unchecked((short)((int)*(ushort *)((int)texture + 10) & -5 | ((ushort)(bitmapRequired ? 1 : 0) & 1) << 2));
+		*(short *)((int)texture + 10) = unchecked((short)(*(ushort*)((int)texture + 10) & -5 | ((ushort)(bitmapRequired ? 1 : 0) & 1) << 2));
 	}
 
 	internal static void RefreshDoubledFactorB()
 	{
-		DoubledFactorB = (float)(2.0 * (double)FactorBSource);
+		DoubledFactorB = (float)(2.0 * FactorBSource);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -819,12 +819,12 @@ internal partial class Module1
 
 	internal static void RefreshTripledFactorC()
 	{
-		TripledFactorC = (float)(3.0 * (double)FactorCSource);
+		TripledFactorC = (float)(3.0 * FactorCSource);
 	}
 
 	internal static void RefreshDoubledFactorD()
 	{
-		DoubledFactorD = (float)(2.0 * (double)FactorDSource);
+		DoubledFactorD = (float)(2.0 * FactorDSource);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -186,7 +186,7 @@ internal partial class Module1
 
     internal static unsafe void FreeBlock(StdTypes.NativeRefForwarderFour* allocator, CaFileRedirection* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe CaFileRedirection* AllocateBlock(StdTypes.NativeRefForwarderFour* allocator, uint _Count)
@@ -503,9 +503,9 @@ internal partial class Module1
         oio(scene);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)scene);
+            delete(scene);
         }
-        return (void*)scene;
+        return scene;
     }
 
     /// <summary>
@@ -579,7 +579,7 @@ internal partial class Module1
 
     internal static unsafe void FreeSceneBlock(StdTypes.ia* allocator, GeScene** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe GeScene** AllocateSceneBlock(StdTypes.ia* allocator, uint _Count)
@@ -1048,7 +1048,7 @@ internal partial class Module1
 
     internal static unsafe void FreeThumbnailBlock(StdTypes.NativeRefForwarderFive* allocator, Thumbnails.CaThumbnail* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe Thumbnails.CaThumbnail* AllocateThumbnailBlock(StdTypes.NativeRefForwarderFive* allocator, uint _Count)

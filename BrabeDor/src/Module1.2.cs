@@ -438,7 +438,7 @@ internal partial class Module1
 
 	internal static unsafe ulong GetFileSize(libcore.GeFile* a)
 	{
-		return (ulong) nyv(*(int*)a);
+		return nyv(*(int*)a);
 	}
 
 	internal static unsafe libcore.GeString* AssignCoreString(libcore.GeString* Os, libcore.GeString* v0)
@@ -488,10 +488,10 @@ internal partial class Module1
 		float num1 = 0.003921569f;
 		// Blue is read into the first HDR channel and red into the third, mirroring the byte swap
 		// in ConvertHdrToRgba.
-		SetHdrRed(Os, ((float) (((float) (GetRgbaBlue(colour)) * ((double) num1)))));
-		SetHdrGreen(Os, ((float) (((float) (GetRgbaGreen(colour)) * ((double) num1)))));
-		SetHdrBlue(Os, ((float) (((float) (GetRgbaRed(colour)) * ((double) num1)))));
-		SetHdrAlpha(Os, ((float) (((float) (GetRgbaAlpha(colour)) * ((double) num1)))));
+		SetHdrRed(Os, ((float) ((GetRgbaBlue(colour) * ((double) num1)))));
+		SetHdrGreen(Os, ((float) ((GetRgbaGreen(colour) * ((double) num1)))));
+		SetHdrBlue(Os, ((float) ((GetRgbaRed(colour) * ((double) num1)))));
+		SetHdrAlpha(Os, ((float) ((GetRgbaAlpha(colour) * ((double) num1)))));
 		return Os;
 	}
 
@@ -724,7 +724,7 @@ internal partial class Module1
 		*(int*)((byte*)a + 0x1c) = (int) type;
 		// Copies count*4 bytes from pValue. For an unrecognised type the count is 0, so nothing is
 		// copied but the type is still recorded.
-		memcpy((void*)*(int*)((byte*)a + 0x20), (void*)pValue, (uint)(count * 4));
+		memcpy((void*)*(int*)((byte*)a + 0x20), pValue, (uint)(count * 4));
 	}
 
 	internal static unsafe int GetParameterValueCount(GeRenderEffect.GeParameter* a, GeRenderEffect.GeParameter.GeType type)
@@ -780,7 +780,7 @@ internal partial class Module1
 	internal static void ShowIabProcessDialog()
 	{
 		// The dialog is modal and owned by the main application form.
-		new BrabeDor.ProcessForm(GetLocalizedText("IAB-56"), GetLocalizedText("IAB-57"), false, false, true, new BrabeDor.ProcessForm.ProcessDelegate(gxy)).ShowDialog((IWin32Window)BrabeDor.ApplicationForm.Get());
+		new BrabeDor.ProcessForm(GetLocalizedText("IAB-56"), GetLocalizedText("IAB-57"), false, false, true, new BrabeDor.ProcessForm.ProcessDelegate(gxy)).ShowDialog(BrabeDor.ApplicationForm.Get());
 	}
 
 	internal static void ShowSecondProcessDialog()

@@ -485,7 +485,7 @@ internal unsafe partial class Module1
 
 	internal static void FreeActionBuffer(NativeOperandG* _this, GeAction** _Ptr, uint count)
 	{
-		delete((void*)_Ptr);
+		delete(_Ptr);
 	}
 
 	internal static GeAction** AllocateActionBuffer(NativeOperandG* _this, uint _Count)
@@ -632,7 +632,7 @@ internal unsafe partial class Module1
 		// An empty or reversed range copies nothing but still returns the computed pointer.
 		if (count > 0)
 		{
-			memmove_s((void*)result, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+			memmove_s(result, (uint)(count * 4), _First, (uint)(count * 4));
 		}
 		return result;
 	}
@@ -658,7 +658,7 @@ internal unsafe partial class Module1
 		GeAction** result = (GeAction**)((nint)_Dest + (int)(count * 4u));
 		if (count > 0u)
 		{
-			memmove_s((void*)_Dest, count * 4u, (void*)_First, count * 4u);
+			memmove_s(_Dest, count * 4u, _First, count * 4u);
 		}
 		return result;
 	}

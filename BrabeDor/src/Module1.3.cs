@@ -93,7 +93,7 @@ internal partial class Module1
         // This goes through the managed TransformPointRaw, which subtracts row 3 first.
         // TransformPoint and TransformPointLite call NativeTransformPoint instead, so these two
         // are not interchangeable.
-        Module1.TransformPointRaw((GeMatrix44*)matrix, (float*)source, (float*)destination);
+        Module1.TransformPointRaw(matrix, (float*)source, (float*)destination);
     }
 
     internal static unsafe void TransformDirectionVector(GeMatrix44* matrix, GeVector3* source, GeVector3* destination)
@@ -112,7 +112,7 @@ internal partial class Module1
         float value = Module1.GetVector3LengthSquared(vector);
         // At or below Epsilon the vector is left unchanged and the squared length is returned.
         // Otherwise the return value is the inverse length, not the length.
-        if ((double)value > (double)Module1.Epsilon)
+        if ((double)value > Epsilon)
         {
             // For example, (3, 0, 4) has a squared length of 25, its inverse root is 0.2, the
             // vector becomes (0.6, 0, 0.8), and 0.2 is returned.
@@ -126,20 +126,20 @@ internal partial class Module1
 
     internal static unsafe GeVector3* GetMatrixRowZ(GeMatrix44* matrix, GeVector3* row)
     {
-        Module1.SetVector3((GeVector3*)row, Module1.GetMatrixElement((GeMatrix44*)matrix, 2, 0), Module1.GetMatrixElement((GeMatrix44*)matrix, 2, 1), Module1.GetMatrixElement((GeMatrix44*)matrix, 2, 2));
-        return (GeVector3*)row;
+        Module1.SetVector3(row, Module1.GetMatrixElement(matrix, 2, 0), Module1.GetMatrixElement(matrix, 2, 1), Module1.GetMatrixElement(matrix, 2, 2));
+        return row;
     }
 
     internal static unsafe GeVector3* GetMatrixRowY(GeMatrix44* matrix, GeVector3* row)
     {
-        Module1.SetVector3((GeVector3*)row, Module1.GetMatrixElement((GeMatrix44*)matrix, 1, 0), Module1.GetMatrixElement((GeMatrix44*)matrix, 1, 1), Module1.GetMatrixElement((GeMatrix44*)matrix, 1, 2));
-        return (GeVector3*)row;
+        Module1.SetVector3(row, Module1.GetMatrixElement(matrix, 1, 0), Module1.GetMatrixElement(matrix, 1, 1), Module1.GetMatrixElement(matrix, 1, 2));
+        return row;
     }
 
     internal static unsafe GeVector3* GetMatrixRowX(GeMatrix44* matrix, GeVector3* row)
     {
-        Module1.SetVector3((GeVector3*)row, Module1.GetMatrixElement((GeMatrix44*)matrix, 0, 0), Module1.GetMatrixElement((GeMatrix44*)matrix, 0, 1), Module1.GetMatrixElement((GeMatrix44*)matrix, 0, 2));
-        return (GeVector3*)row;
+        Module1.SetVector3(row, Module1.GetMatrixElement(matrix, 0, 0), Module1.GetMatrixElement(matrix, 0, 1), Module1.GetMatrixElement(matrix, 0, 2));
+        return row;
     }
 
     internal static unsafe GeSphere* GetNodeBoundingSphere(GeNode* node)
@@ -149,11 +149,11 @@ internal partial class Module1
 
     internal static unsafe GeRay3* SetRay(GeRay3* ray, GeVector3* start, GeVector3* direction)
     {
-        Module1.CopyVector((GeVector3*)ray, (GeVector3*)start);
+        Module1.CopyVector((GeVector3*)ray, start);
         // The direction starts 16 bytes in, after the origin, which is why GetRayOrigin returns
         // the ray pointer itself.
-        Module1.CopyVector((GeVector3*)((nint)ray + 16), (GeVector3*)direction);
-        return (GeRay3*)ray;
+        Module1.CopyVector((GeVector3*)((nint)ray + 16), direction);
+        return ray;
     }
 
     internal static void ResetCachedValue()
@@ -163,7 +163,7 @@ internal partial class Module1
 
     internal static unsafe float* GetMatrixElementPtr(GeMatrix44* matrix, int row, int column)
     {
-        return Module1.ComputeElementAddress((GeMatrix44*)matrix, (int)row, (int)column);
+        return Module1.ComputeElementAddress(matrix, row, column);
     }
 
     internal static unsafe float* ComputeElementAddress(GeMatrix44* matrix, int row, int column)
@@ -193,8 +193,8 @@ internal partial class Module1
     /// </summary>
     internal static unsafe GeVector3* SubtractVectors(GeVector3* left, GeVector3* result, GeVector3* rhs)
     {
-        Module1.SetVector3((GeVector3*)result, (float)((double)*(float*)left - (double)*(float*)rhs), (float)((double)*(float*)((nint)left + 4) - (double)*(float*)((nint)rhs + 4)), (float)((double)*(float*)((nint)left + 8) - (double)*(float*)((nint)rhs + 8)));
-        return (GeVector3*)result;
+        Module1.SetVector3(result, (float)((double)*(float*)left - (double)*(float*)rhs), (float)((double)*(float*)((nint)left + 4) - (double)*(float*)((nint)rhs + 4)), (float)((double)*(float*)((nint)left + 8) - (double)*(float*)((nint)rhs + 8)));
+        return result;
     }
 
     internal static unsafe float DotProduct(GeVector3* vector, GeVector3* rhs)
@@ -212,7 +212,7 @@ internal partial class Module1
         *(int*)((nint)target + 4) = *(int*)((nint)rhs + 4);
         *(int*)((nint)target + 8) = *(int*)((nint)rhs + 8);
         *(int*)((nint)target + 12) = *(int*)((nint)rhs + 12);
-        return (GeVector3*)target;
+        return target;
     }
 
     internal static unsafe GeVector3Lite* ZeroVectorLite(GeVector3Lite* vector)
@@ -220,7 +220,7 @@ internal partial class Module1
         *(float*)vector = 0.0f;
         *(float*)((nint)vector + 4) = 0.0f;
         *(float*)((nint)vector + 8) = 0.0f;
-        return (GeVector3Lite*)vector;
+        return vector;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -228,28 +228,28 @@ internal partial class Module1
     {
         // The filter has the form "description|*.ext", where ext is the given extension, which is
         // also passed as the default extension.
-        return Module1.ShowFileDialog(GetLocalizedText("IAB-083"), GetLocalizedText("IAB-514") + "|*." + new string(Module1.GetWideStringData((GeWideString*)extension)), Module1.GetWideStringData((GeWideString*)extension), (BitmapName*)folderName, (BitmapName*)fileName, window);
+        return Module1.ShowFileDialog(GetLocalizedText("IAB-083"), GetLocalizedText("IAB-514") + "|*." + new string(Module1.GetWideStringData(extension)), Module1.GetWideStringData(extension), folderName, fileName, window);
     }
 
     internal static unsafe int CompareWideStringsNoCase(FixedWideString* text, char* other)
     {
-        return Module1._wcsicmp(Module1.GetFixedWideChars((FixedWideString*)text), other);
+        return Module1._wcsicmp(Module1.GetFixedWideChars(text), other);
     }
 
     internal static unsafe FixedWideString* CopyStringTail(FixedWideString* source, FixedWideString* destination, uint length)
     {
         // Copies the last length characters, clamped to the source length. For example, "gallery"
         // with length 3 starts at 4 and gives "ery".
-        uint sourceLength = (uint)Module1.GetWideLength((FixedWideString*)source);
+        uint sourceLength = (uint)Module1.GetWideLength(source);
         if (length > sourceLength)
             length = sourceLength;
-        Module1.CopySubstring((FixedWideString*)source, (FixedWideString*)destination, sourceLength - length, length);
-        return (FixedWideString*)destination;
+        Module1.CopySubstring(source, destination, sourceLength - length, length);
+        return destination;
     }
 
     internal static unsafe void fmemset(void* pMemory, int SetTo, int AmountToSet)
     {
-        Module1.memset((void*)pMemory, SetTo, (uint)AmountToSet);
+        Module1.memset(pMemory, SetTo, (uint)AmountToSet);
     }
 
     internal static unsafe int GetDisplayBitDepth(GeDisplayCharacteristics* display)
@@ -270,7 +270,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsVolumeInFrustum(GeSceneView* view, GeSphere* Volume)
     {
-        return Module1.IsSphereInFrustum((GeFrustum*)((nint)view + 356), (GeSphere*)Volume);
+        return Module1.IsSphereInFrustum((GeFrustum*)((nint)view + 356), Volume);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -304,15 +304,15 @@ internal partial class Module1
 
     internal static unsafe void* ReleaseRenderGroup(GeRenderGroup* group, uint flags)
     {
-        Module1.DestroyRenderGroup((GeRenderGroup*)group);
+        Module1.DestroyRenderGroup(group);
         // As with parameters, bit 0 decides whether the group's memory is freed after it is
         // destroyed.
         if (((int)flags & 1) != 0)
         {
-            Module1.@delete((void*)group);
-            return (void*)group;
+            Module1.@delete(group);
+            return group;
         }
-        return (void*)group;
+        return group;
     }
 
     internal static unsafe void SetEntityFlag22(GeEntityControl* control, [MarshalAs(UnmanagedType.U1)] bool Set)
@@ -328,15 +328,15 @@ internal partial class Module1
 
     internal static unsafe char* GetStringAsCString(GeString* text)
     {
-        return Module1.ConvertToWideString(Module1.GetStringChars((GeString*)text), (bool)true);
+        return Module1.ConvertToWideString(Module1.GetStringChars(text), true);
     }
 
     internal static unsafe GeSphere* SetSphereCenterAndRadius(GeSphere* sphere, GeVector3* point, float radius)
     {
         // The sphere is stored as a centre followed by its radius in W.
-        Module1.CopyVector((GeVector3*)sphere, (GeVector3*)point);
+        Module1.CopyVector((GeVector3*)sphere, point);
         Module1.SetW((GeVector3*)sphere, (float)radius);
-        return (GeSphere*)sphere;
+        return sphere;
     }
 
     internal static unsafe void EmptyFrameTimerUpdate(GeFrameTimer* timer)
@@ -346,7 +346,7 @@ internal partial class Module1
     internal static unsafe float GetFrameTimerElapsed(GeFrameTimer* timer)
     {
         // The update call does nothing, so this is a plain read of the float at offset 12.
-        Module1.EmptyFrameTimerUpdate((GeFrameTimer*)timer);
+        Module1.EmptyFrameTimerUpdate(timer);
         return *(float*)((nint)timer + 12);
     }
 
@@ -354,24 +354,24 @@ internal partial class Module1
     {
         // Maps u to u*2r - r, so a u in [0, 1] gives [-r, r]. For example, u = 0.25 and r = 4 give
         // -2.
-        return (float)((double)Module1.NextRandomUnit((GeRandom*)random) * (double)rhs * 2.0 - (double)rhs);
+        return (float)((double)Module1.NextRandomUnit(random) * (double)rhs * 2.0 - (double)rhs);
     }
 
     internal static unsafe GeRandom* ResetRandom(GeRandom* random)
     {
         *(int*)random = 0;
-        return (GeRandom*)random;
+        return random;
     }
 
     internal static unsafe void SetRenderEffectId(GeRenderEffect* effect, int effectID)
     {
-        *(short*)effect = (short)((long)effectID & (long)ushort.MaxValue);
+        *(short*)effect = (short)(effectID & (long)ushort.MaxValue);
         *(sbyte*)((nint)effect + 5) = 1;
     }
 
     internal static unsafe void SetMaterialIndex(GeRenderGroup* group, int iMaterial)
     {
-        *(short*)((nint)group + 8) = (short)((long)iMaterial & (long)ushort.MaxValue);
+        *(short*)((nint)group + 8) = (short)(iMaterial & (long)ushort.MaxValue);
     }
 
     internal static unsafe void SetBit6Inverted(GeRenderGroup* group, [MarshalAs(UnmanagedType.U1)] bool Value)
@@ -379,7 +379,7 @@ internal partial class Module1
         // The bit is stored inverted: true clears bit 6 and false sets it. 65471 keeps every other
         // bit of the 16-bit field.
         ushort bit = Value ? (ushort)0 : (ushort)1;
-        *(short*)((nint)group + 10) = (short)((int)*(ushort*)((nint)group + 10) & 65471 | ((int)bit & 1) << 6);
+        *(short*)((nint)group + 10) = (short)(*(ushort*)((nint)group + 10) & 65471 | (bit & 1) << 6);
     }
 
     /// <summary>
@@ -387,12 +387,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetVertexCount(GeRenderGroup* group, int numVertices)
     {
-        *(short*)((nint)group + 6) = (short)((long)numVertices & (long)ushort.MaxValue);
+        *(short*)((nint)group + 6) = (short)(numVertices & (long)ushort.MaxValue);
     }
 
     internal static unsafe void SetFaceCount(GeRenderGroup* group, int iNumFaces)
     {
-        *(short*)((nint)group + 4) = (short)((long)iNumFaces & (long)ushort.MaxValue);
+        *(short*)((nint)group + 4) = (short)(iNumFaces & (long)ushort.MaxValue);
     }
 
     internal static unsafe void SetPrimitiveBuffer(GeRenderGroup* group, GePrimitiveBuffer* ipPrimitiveBuffer)
@@ -408,7 +408,7 @@ internal partial class Module1
     internal static unsafe GeRenderOptions* SetEffectFlags(GeRenderOptions* options, ushort iEffects)
     {
         *(ushort*)options = iEffects;
-        return (GeRenderOptions*)options;
+        return options;
     }
 
     internal static unsafe GeSphere* ResetSphere2(GeSphere* sphere)
@@ -417,7 +417,7 @@ internal partial class Module1
         // With a positive ScaledConstantA the radius is negative, which IsRadiusNonPositive
         // reports as true. ScaledConstantA must be initialized before this call.
         Module1.SetW((GeVector3*)sphere, -Module1.ScaledConstantA);
-        return (GeSphere*)sphere;
+        return sphere;
     }
 
     internal static unsafe void ClearVector(StdTypes.VectorBase* vector)
@@ -427,26 +427,26 @@ internal partial class Module1
 
     internal static unsafe void* DestroyRenderParameter(GeRenderEffect.GeParameter* parameter, uint flags)
     {
-        Module1.DestructParameter((GeRenderEffect.GeParameter*)parameter);
+        Module1.DestructParameter(parameter);
         // Bit 0 of flags also frees the memory. The same pointer is returned either way, so after
         // freeing it must not be used.
         if (((int)flags & 1) != 0)
         {
-            Module1.@delete((void*)parameter);
-            return (void*)parameter;
+            Module1.@delete(parameter);
+            return parameter;
         }
-        return (void*)parameter;
+        return parameter;
     }
 
     internal static unsafe void DestroyParameter(GeRenderEffect.GeParameter* _Ptr)
     {
         // Passing 0 runs the destructor only and leaves the memory allocated.
-        Module1.DestroyRenderParameter((GeRenderEffect.GeParameter*)_Ptr, 0U);
+        Module1.DestroyRenderParameter(_Ptr, 0U);
     }
 
     internal static unsafe void DestroyParameterAt(StdTypes.NativeOperandK* _Al, GeRenderEffect.GeParameter* _Ptr)
     {
-        Module1.DestroyParameter((GeRenderEffect.GeParameter*)_Ptr);
+        Module1.DestroyParameter(_Ptr);
     }
 
     internal static unsafe void DestroyParameterRange(GeRenderEffect.GeParameter* _First, GeRenderEffect.GeParameter* _Last, StdTypes.NativeOperandK* _Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
@@ -454,7 +454,7 @@ internal partial class Module1
         // Steps 40 bytes per parameter. When First equals Last, nothing is destroyed.
         while (_First != _Last)
         {
-            Module1.DestroyParameterAt((StdTypes.NativeOperandK*)_Al, (GeRenderEffect.GeParameter*)_First);
+            Module1.DestroyParameterAt(_Al, _First);
             _First = (GeRenderEffect.GeParameter*)((nint)_First + 40);
         }
     }
@@ -466,12 +466,12 @@ internal partial class Module1
 
     internal static unsafe void ClearParameterRange(StdTypes.Vector* vector, GeRenderEffect.GeParameter* _First, GeRenderEffect.GeParameter* _Last)
     {
-        Module1.DestroyParameterRange((GeRenderEffect.GeParameter*)_First, (GeRenderEffect.GeParameter*)_Last, (StdTypes.NativeOperandK*)((nint)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
+        Module1.DestroyParameterRange(_First, _Last, (StdTypes.NativeOperandK*)((nint)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
     }
 
     internal static unsafe void DeallocateParameters(StdTypes.NativeOperandK* allocator, GeRenderEffect.GeParameter* _Ptr, uint count)
     {
-        Module1.@delete((void*)_Ptr);
+        Module1.@delete(_Ptr);
     }
 
     internal static unsafe void ClearParameterList(StdTypes.Vector* vector)
@@ -481,7 +481,7 @@ internal partial class Module1
         if (*(int*)((nint)vector + 12) != 0)
         {
             // The three pointers are zeroed afterwards, so a second call does nothing.
-            Module1.ClearParameterRange((StdTypes.Vector*)vector, (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 12), (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 16));
+            Module1.ClearParameterRange(vector, (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 12), (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 16));
             // Capacity is (end of storage - begin) / 40, with each parameter taking 40 bytes. For
             // example, 120 bytes gives 3.
             Module1.DeallocateParameters((StdTypes.NativeOperandK*)((nint)vector + 8), (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 12), (uint)((*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12)) / 40));
@@ -516,14 +516,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEntityFlag23Clear(GeEntity* entity)
     {
-        return !Module1.IsEntityFlag23Set(Module1.GetEntityControl((GeEntity*)entity));
+        return !Module1.IsEntityFlag23Set(Module1.GetEntityControl(entity));
     }
 
     internal static unsafe GeEntityOrder* SetEntityOrderType(GeEntityOrder* order, GeCoreEntityType ObjType)
     {
         *(int*)order = *(int*)order & -256;
-        *(int*)order = *(int*)order & (int)byte.MaxValue | ((int)ObjType & 16777215) << 8;
-        return (GeEntityOrder*)order;
+        *(int*)order = *(int*)order & byte.MaxValue | ((int)ObjType & 16777215) << 8;
+        return order;
     }
 
     internal static unsafe GeMaterialProperties* ResetMaterial(GeMaterialProperties* material)
@@ -553,24 +553,24 @@ internal partial class Module1
         *(int*)((nint)material + 76) = *(int*)((nint)material + 76) & -134217729;
         *(int*)((nint)material + 76) = *(int*)((nint)material + 76) & 536870911;
         *(int*)((nint)material + 76) = *(int*)((nint)material + 76) & -513;
-        *(sbyte*)((nint)material + 80) = (sbyte)0;
-        return (GeMaterialProperties*)material;
+        *(sbyte*)((nint)material + 80) = 0;
+        return material;
     }
 
     internal static void InitializeScaledConstantA()
     {
         // ResetSphere2 reads this value, so it must run before any sphere is reset.
-        Module1.ScaledConstantA = (float)(3.0 * (double)Module1.BaseConstantA);
+        Module1.ScaledConstantA = (float)(3.0 * BaseConstantA);
     }
 
     internal static void InitializeScaledConstantB()
     {
-        Module1.ScaledConstantB = (float)(2.0 * (double)Module1.BaseConstantB);
+        Module1.ScaledConstantB = (float)(2.0 * BaseConstantB);
     }
 
     internal static unsafe float NextRandomScaled(GeRandom* random, float rhs)
     {
-        return (float)((double)Module1.NextRandomUnit((GeRandom*)random) * (double)rhs);
+        return (float)((double)Module1.NextRandomUnit(random) * (double)rhs);
     }
 
     internal static unsafe GeVector3* SubtractInPlace(GeVector3* vector, GeVector3* rhs)
@@ -578,7 +578,7 @@ internal partial class Module1
         *(float*)vector = (float)((double)*(float*)vector - (double)*(float*)((nint)rhs + 0));
         *(float*)((nint)vector + 4) = (float)((double)*(float*)((nint)vector + 4) - (double)*(float*)((nint)rhs + 4));
         *(float*)((nint)vector + 8) = (float)((double)*(float*)((nint)vector + 8) - (double)*(float*)((nint)rhs + 8));
-        return (GeVector3*)vector;
+        return vector;
     }
 
     internal static unsafe void SetW(GeVector3* vector, float f)
@@ -604,7 +604,7 @@ internal partial class Module1
             return;
         GeRenderGroup* group = (GeRenderGroup*)*(int*)((nint)widgets + 4);
         if (group != null)
-            Module1.ReleaseRenderGroup((GeRenderGroup*)group, 1U);
+            Module1.ReleaseRenderGroup(group, 1U);
         *(int*)((nint)widgets + 4) = 0;
     }
 
@@ -619,21 +619,21 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetMatrixTranslation(GeMatrix44* matrix, GeVector3* translation)
     {
-        *(float*)Module1.ComputeElementAddress((GeMatrix44*)matrix, 3, 0) = Module1.GetVector3X((GeVector3*)translation);
-        *(float*)Module1.ComputeElementAddress((GeMatrix44*)matrix, 3, 1) = Module1.GetVector3Y((GeVector3*)translation);
-        *(float*)Module1.ComputeElementAddress((GeMatrix44*)matrix, 3, 2) = Module1.GetVector3Z((GeVector3*)translation);
+        *Module1.ComputeElementAddress(matrix, 3, 0) = Module1.GetVector3X(translation);
+        *Module1.ComputeElementAddress(matrix, 3, 1) = Module1.GetVector3Y(translation);
+        *Module1.ComputeElementAddress(matrix, 3, 2) = Module1.GetVector3Z(translation);
     }
 
     internal static unsafe GeMatrix44* ScaleMatrix(GeMatrix44* matrix, float scale)
     {
-        Module1.SetMatrixScale((GeMatrix44*)matrix, (float)scale);
-        return (GeMatrix44*)matrix;
+        Module1.SetMatrixScale(matrix, (float)scale);
+        return matrix;
     }
 
     internal static unsafe GeVector3* SetVectorUp(GeVector3* vector)
     {
-        Module1.SetVector3((GeVector3*)vector, 0.0f, 1f, 0.0f);
-        return (GeVector3*)vector;
+        Module1.SetVector3(vector, 0.0f, 1f, 0.0f);
+        return vector;
     }
 
     internal static int MinInt(int left, int right)
@@ -659,10 +659,10 @@ internal partial class Module1
         // Clamps the request to the free space, which is capacity minus used. For example, with
         // capacity 100, 96 used and 10 requested, only 4 indices (8 bytes) are copied and the rest
         // are silently dropped.
-        NumIndices = Module1.MinInt(NumIndices, Module1.GetIndexCount((GePrimitiveBuffer*)buffer) - Module1.GetIndexUsed((GePrimitiveBuffer*)buffer));
+        NumIndices = Module1.MinInt(NumIndices, Module1.GetIndexCount(buffer) - Module1.GetIndexUsed(buffer));
         // Copies to the current end pointer at offset 16, and the line after advances that pointer
         // by the bytes written, so successive calls append in order.
-        Module1.memcpy((void*)*(int*)((nint)buffer + 16), (void*)pSourceIndices, (uint)(NumIndices * 2));
+        Module1.memcpy((void*)*(int*)((nint)buffer + 16), pSourceIndices, (uint)(NumIndices * 2));
         *(int*)((nint)buffer + 16) = *(int*)((nint)buffer + 16) + NumIndices * 2;
     }
 
@@ -699,7 +699,7 @@ internal partial class Module1
     {
         // Same inverted storage for bit 4, with mask 65519.
         ushort bit = Value ? (ushort)0 : (ushort)1;
-        *(short*)((nint)group + 10) = (short)((int)*(ushort*)((nint)group + 10) & 65519 | ((int)bit & 1) << 4);
+        *(short*)((nint)group + 10) = (short)(*(ushort*)((nint)group + 10) & 65519 | (bit & 1) << 4);
     }
 
     /// <summary>
@@ -708,7 +708,7 @@ internal partial class Module1
     internal static unsafe void SetBit3Inverted(GeRenderGroup* group, [MarshalAs(UnmanagedType.U1)] bool Value)
     {
         ushort bit = Value ? (ushort)0 : (ushort)1;
-        *(short*)((nint)group + 10) = (short)((int)*(ushort*)((nint)group + 10) & 65527 | ((int)bit & 1) << 3);
+        *(short*)((nint)group + 10) = (short)(*(ushort*)((nint)group + 10) & 65527 | (bit & 1) << 3);
     }
 
     /// <summary>
@@ -717,52 +717,52 @@ internal partial class Module1
     internal static unsafe void SetBit5Inverted(GeRenderGroup* group, [MarshalAs(UnmanagedType.U1)] bool Value)
     {
         ushort bit = Value ? (ushort)0 : (ushort)1;
-        *(short*)((nint)group + 10) = (short)((int)*(ushort*)((nint)group + 10) & 65503 | ((int)bit & 1) << 5);
+        *(short*)((nint)group + 10) = (short)(*(ushort*)((nint)group + 10) & 65503 | (bit & 1) << 5);
     }
 
     internal static unsafe GeVector2* SetVector2(GeVector2* vector, float v0, float v1)
     {
         *(float*)vector = v0;
         *(float*)((nint)vector + 4) = v1;
-        return (GeVector2*)vector;
+        return vector;
     }
 
     internal static unsafe GeUVCoordinate* SetUVCoordinate(GeUVCoordinate* coordinate, float iU, float iV)
     {
         Module1.SetVector2((GeVector2*)coordinate, iU, iV);
-        return (GeUVCoordinate*)coordinate;
+        return coordinate;
     }
 
     internal static void InitializeScaledConstantC()
     {
-        Module1.ScaledConstantC = (float)(3.0 * (double)Module1.BaseConstantC);
+        Module1.ScaledConstantC = (float)(3.0 * BaseConstantC);
     }
 
     internal static unsafe ColorHdr* SetColourHdr(ColorHdr* colour, ColorRgba* rgbaValues)
     {
         // The scale is 1/255, so a channel of 255 maps to 1.0 and 128 to about 0.502.
         float scale = 0.003921569f;
-        Module1.SetColourBlue((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaBlue((ColorRgba*)rgbaValues) * (double)scale));
-        Module1.SetColourGreen((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaGreen((ColorRgba*)rgbaValues) * (double)scale));
-        Module1.SetColourRed((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaRed((ColorRgba*)rgbaValues) * (double)scale));
-        Module1.SetColourAlpha((ColorHdr*)colour, (float)((double)(float)Module1.GetRgbaAlpha((ColorRgba*)rgbaValues) * (double)scale));
-        return (ColorHdr*)colour;
+        Module1.SetColourBlue(colour, (float)((double)(float)Module1.GetRgbaBlue(rgbaValues) * (double)scale));
+        Module1.SetColourGreen(colour, (float)((double)(float)Module1.GetRgbaGreen(rgbaValues) * (double)scale));
+        Module1.SetColourRed(colour, (float)((double)(float)Module1.GetRgbaRed(rgbaValues) * (double)scale));
+        Module1.SetColourAlpha(colour, (float)((double)(float)Module1.GetRgbaAlpha(rgbaValues) * (double)scale));
+        return colour;
     }
 
     internal static void InitializeScaledConstantD()
     {
-        Module1.ScaledConstantD = (float)(2.0 * (double)Module1.BaseConstantD);
+        Module1.ScaledConstantD = (float)(2.0 * BaseConstantD);
     }
 
     internal static unsafe int CompareString(GeString* text, sbyte* other)
     {
-        return Module1.CompareStdString((StdTypes.StdStringBase*)text, (sbyte*)other);
+        return Module1.CompareStdString((StdTypes.StdStringBase*)text, other);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AreStringsEqual(GeString* text, GeString* rhs)
     {
-        return Module1.CompareString((GeString*)text, (sbyte*)Module1.GetStringChars((GeString*)rhs)) == 0;
+        return Module1.CompareString(text, Module1.GetStringChars(rhs)) == 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -774,14 +774,14 @@ internal partial class Module1
     internal static unsafe int GetRendererCacheOffset(cWaterSheet* sheet)
     {
         // Always asks cache 0 at offset 3; the sheet argument is not read.
-        return Module1.GetCacheOffset((GeRenderManager*)Module1.gpRenderer, 0, 3);
+        return Module1.GetCacheOffset(gpRenderer, 0, 3);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEmptyString(ByteString* text)
     {
         // True when the first byte is zero; the rest is not read.
-        return *(sbyte*)text == (sbyte)0;
+        return *(sbyte*)text == 0;
     }
 
     internal static unsafe void SwapFloats(float* a, float* b)
@@ -798,7 +798,7 @@ internal partial class Module1
         *(int*)lights = *(int*)lights & -3;
         *(int*)((nint)lights + 4) = -1;
         Module1.ClearVector3((GeVector3*)((nint)lights + 8));
-        return (GeActiveLights*)lights;
+        return lights;
     }
 
     internal static unsafe int ComputeCacheIndex(GeRenderCache* cache, int Offset)
@@ -849,7 +849,7 @@ internal partial class Module1
     {
         // The result is rounded rather than truncated, so rhs itself can come back when u is near
         // 1.
-        return Module1.RoundToInt((float)((double)Module1.NextRandomUnit((GeRandom*)random) * (double)(float)rhs));
+        return Module1.RoundToInt((float)((double)Module1.NextRandomUnit(random) * (double)(float)rhs));
     }
 
     internal static unsafe void SetEffectPriority(GeRenderEffect* effect, byte Value)
@@ -859,17 +859,17 @@ internal partial class Module1
 
     internal static unsafe char* GetStringPointer(ByteString* text)
     {
-        return Module1.ConvertToWideString(Module1.GetByteStringChars((ByteString*)text), true);
+        return Module1.ConvertToWideString(Module1.GetByteStringChars(text), true);
     }
 
     internal static void InitializeScaledConstantE()
     {
-        Module1.ScaledConstantE = (float)(3.0 * (double)Module1.BaseConstantE);
+        Module1.ScaledConstantE = (float)(3.0 * BaseConstantE);
     }
 
     internal static void InitializeScaledConstantF()
     {
-        Module1.ScaledConstantF = (float)(2.0 * (double)Module1.BaseConstantF);
+        Module1.ScaledConstantF = (float)(2.0 * BaseConstantF);
     }
 
     internal static unsafe void SetAlphaChannel(ColorRgba* colour, byte value)
@@ -879,18 +879,18 @@ internal partial class Module1
 
     internal static unsafe void SetCameraPosition(cGalleryCamera* camera, GeVector3* position, [MarshalAs(UnmanagedType.U1)] bool setPhysics)
     {
-        Module1.SetCameraPositionOnly((GeCamera*)camera, (GeVector3*)position);
+        Module1.SetCameraPositionOnly((GeCamera*)camera, position);
         if (!setPhysics)
             return;
         // The collision sphere pointer at 264 is moved only when setPhysics is true. Otherwise the
         // camera node and the physics sphere can differ.
-        Module1.SetSpherePosition((GeCollisionSphere*)*(int*)((nint)camera + 264), (GeVector3*)position);
+        Module1.SetSpherePosition((GeCollisionSphere*)*(int*)((nint)camera + 264), position);
     }
 
     internal static unsafe void SetCameraPositionOnly(GeCamera* camera, GeVector3* position)
     {
         // The node pointer is at offset 60, stored as a 32-bit int.
-        Module1.SetNodePosition((GeNode*)*(int*)((nint)camera + 60), (GeVector3*)position, (bool)true);
+        Module1.SetNodePosition((GeNode*)*(int*)((nint)camera + 60), position, true);
     }
 
     internal static unsafe GeVector3* ScaleVector(GeVector3* vector, float rhs)
@@ -898,7 +898,7 @@ internal partial class Module1
         *(float*)vector = (float)((double)*(float*)vector * (double)rhs);
         *(float*)((nint)vector + 4) = (float)((double)*(float*)((nint)vector + 4) * (double)rhs);
         *(float*)((nint)vector + 8) = (float)((double)*(float*)((nint)vector + 8) * (double)rhs);
-        return (GeVector3*)vector;
+        return vector;
     }
 
     internal static unsafe float GetGalleriaScale(cGalleria* galleria)

@@ -98,7 +98,7 @@ int count = (int)((nint)_Last - (nint)_First >> 2);
 BrabeDor.CaTour.CaKey** destination = (BrabeDor.CaTour.CaKey**)((nint)_Dest - count * 4);
 // An empty range copies nothing and returns _Dest unchanged.
 if (count > 0) {
-memmove_s((void*)destination, (uint)(count * 4), (void*)_First, (uint)(count * 4));
+memmove_s(destination, (uint)(count * 4), _First, (uint)(count * 4));
 }
 BrabeDor.CaTour.CaKey** result = destination;
 return result;
@@ -260,9 +260,9 @@ DisposeSphere(sphere);
 // Bit 0 of flags decides whether the memory is also freed. Without it, only the sphere's contents
 // are reset and the object stays allocated.
 if ((flags & 1u) != 0u) {
-delete((void*)sphere);
+delete(sphere);
 }
-void* result = (void*)sphere;
+void* result = sphere;
 return result;
 }
 internal static unsafe libmaths.GeVector3* GetSphereCenter(cGalleryCollision.GeCollisionSphere* sphere, libmaths.GeVector3* center) {
@@ -430,7 +430,7 @@ cGalleryCollision.cCollisionTriangle* result = (cGalleryCollision.cCollisionTria
 return result;
 }
 internal static unsafe void DeallocateTriangleBuffer(StdTypes.Vector84Allocator* allocator, cGalleryCollision.cCollisionTriangle* _Ptr, uint count) {
-delete((void*)_Ptr);
+delete(_Ptr);
 }
 internal static unsafe cGalleryCollision.cCollisionTriangle* AllocateTriangles(StdTypes.Vector84Allocator* allocator, uint _Count) {
 cGalleryCollision.cCollisionTriangle* result = AllocateTriangleMemory(_Count, 0);
@@ -639,7 +639,7 @@ uint result = GetIntersectionMaxSize((StdTypes.IntersectionAllocator*)((nint)lis
 return result;
 }
 internal static unsafe void DeallocateIntersections(StdTypes.IntersectionAllocator* allocator, cGalleryCollision.GeIntersection* _Ptr, uint count) {
-delete((void*)_Ptr);
+delete(_Ptr);
 }
 internal static unsafe cGalleryCollision.GeIntersection* AllocateIntersections(StdTypes.IntersectionAllocator* allocator, uint _Count) {
 cGalleryCollision.GeIntersection* result = AllocateIntersectionMemory(_Count, 0);
@@ -650,7 +650,7 @@ uint result = GetTriangleRefMaxSize((StdTypes.TriangleRefAllocator*)((nint)list 
 return result;
 }
 internal static unsafe void DeallocateTriangleRefs(StdTypes.TriangleRefAllocator* allocator, cGalleryCollision.cCollisionTriangle** _Ptr, uint count) {
-delete((void*)_Ptr);
+delete(_Ptr);
 }
 internal static unsafe cGalleryCollision.cCollisionTriangle** AllocateTriangleRefs(StdTypes.TriangleRefAllocator* allocator, uint _Count) {
 cGalleryCollision.cCollisionTriangle** result = AllocateTriangleRefMemory(_Count, 0);

@@ -362,13 +362,13 @@ internal partial class Module1
 
     internal static unsafe GeNode* GetMeshNode(GeMeshRenderer* renderer, int nodeIndex)
     {
-        return *(GeNode**)GetNodePtrAt((StdTypes.NodePtrVector*)((byte*)renderer + 52), (uint)nodeIndex);
+        return *GetNodePtrAt((StdTypes.NodePtrVector*)((byte*)renderer + 52), (uint)nodeIndex);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool GetMeshFlag(GeMesh* mesh)
     {
-        return *(byte*)((byte*)mesh + 8) != 0;
+        return *((byte*)mesh + 8) != 0;
     }
 
     internal static unsafe void DestroyContainerHolder(StdTypes.ContainerHolder* holder)
@@ -436,7 +436,7 @@ internal partial class Module1
 
     internal static unsafe uint* CheckedBaseUInt(uint** _It, StdTypes._Unchanged_checked_iterator_base_type_tag _BaseTag)
     {
-        return *(uint**)_It;
+        return *_It;
     }
 
     internal static unsafe uint* CheckedBaseUInt(uint** _It)
@@ -697,7 +697,7 @@ internal partial class Module1
 
     internal static unsafe void AssignCheckedBaseBitmapName(StdTypes.BitmapNameIterator* _Dest, libcore.BitmapName** _Src)
     {
-        SetBitmapNameIteratorPointer(_Dest, *(libcore.BitmapName**)_Src);
+        SetBitmapNameIteratorPointer(_Dest, *_Src);
     }
 
     internal static unsafe libcore.BitmapName* CheckedBaseBitmapNamePtr(libcore.BitmapName** _It)
@@ -737,7 +737,7 @@ internal partial class Module1
 
     internal static unsafe libcore.BitmapName* CheckedBaseBitmapNamePtr(libcore.BitmapName** _It, StdTypes._Unchanged_checked_iterator_base_type_tag _BaseTag)
     {
-        return *(libcore.BitmapName**)_It;
+        return *_It;
     }
 
     internal static unsafe libcore.BitmapName* GetBitmapNameIteratorPointer(StdTypes.BitmapNameIterator* iterator)

@@ -792,7 +792,7 @@ internal partial class Module1 {
             delete(material);
         }
 
-        void *result = (void*)(material);
+        void *result = material;
         return result;
     }
     internal static unsafe void DestroyMeshMaterial(GeMeshMaterial* _Ptr) {

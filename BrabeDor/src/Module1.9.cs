@@ -777,7 +777,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void IntVectorFreeBuffer(StdTypes.StreamHandle* allocator, int* _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal unsafe static int* IntAllocateBuffer(StdTypes.StreamHandle* allocator, uint _Count)
@@ -822,7 +822,7 @@ internal partial class Module1
 
     internal unsafe static void ModelVectorFreeBuffer(StdTypes.NativeOperandA* allocator, CaGalleryLayout.CaModel** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -857,7 +857,7 @@ internal partial class Module1
 
     internal unsafe static void LinkModelVectorFreeBuffer(StdTypes.NativeOperandB* allocator, CaGalleryLayout.CaLinkModel** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -892,7 +892,7 @@ internal partial class Module1
 
     internal unsafe static void LinkVectorFreeBuffer(StdTypes.NativeOperandC* allocator, CaGalleryLayout.CaLink** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -927,7 +927,7 @@ internal partial class Module1
 
     internal unsafe static void VisibilityVectorFreeBuffer(StdTypes.NativeOperandD* allocator, CaGalleryLayout.CaVisibility** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -962,7 +962,7 @@ internal partial class Module1
 
     internal unsafe static void RoomObjectVectorFreeBuffer(StdTypes.NativeOperandE* allocator, CaGalleryLayout.CaRoomObject** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -996,7 +996,7 @@ internal partial class Module1
 
     internal unsafe static void CustomObjectVectorFreeBuffer(StdTypes.NativeOperandF* allocator, CaGalleryLayout.CaCustomObject** _Ptr, uint count)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     /// <summary>

@@ -67,11 +67,11 @@ internal unsafe partial class Module1
     internal static float entBaseScale = 1f, entScale = (float)(3d * entBaseScale);
     internal static float BaseScaleA = 1f, TripleScaleA = (float)(3.0 * BaseScaleA);
     internal static float BaseScaleB = 1f, TripleScaleB = (float)(3.0 * BaseScaleB);
-    internal static float DoubledValueSource = 1f, DoubledValue = (float)(2.0 * (double)DoubledValueSource);
-    internal static float TripledValueSource = 1f, TripledValue = (float)(3.0 * (double)TripledValueSource);
-    internal static float LevelTwoSource = 1f, TripledLevelTwo = (float)(3.0 * (double)LevelTwoSource);
-    internal static float LevelThreeSource = 1f, TripledLevelThree = (float)(3.0 * (double)LevelThreeSource);
-    internal static float FactorBSource = 1f, DoubledFactorB = (float)(2.0 * (double)FactorBSource);
-    internal static float FactorCSource = 1f, TripledFactorC = (float)(3.0 * (double)FactorCSource);
-    internal static float FactorDSource = 1f, DoubledFactorD = (float)(2.0 * (double)FactorDSource);
+    internal static float DoubledValueSource = 1f, DoubledValue = (float)(2.0 * DoubledValueSource);
+    internal static float TripledValueSource = 1f, TripledValue = (float)(3.0 * TripledValueSource);
+    internal static float LevelTwoSource = 1f, TripledLevelTwo = (float)(3.0 * LevelTwoSource);
+    internal static float LevelThreeSource = 1f, TripledLevelThree = (float)(3.0 * LevelThreeSource);
+    internal static float FactorBSource = 1f, DoubledFactorB = (float)(2.0 * FactorBSource);
+    internal static float FactorCSource = 1f, TripledFactorC = (float)(3.0 * FactorCSource);
+    internal static float FactorDSource = 1f, DoubledFactorD = (float)(2.0 * FactorDSource);
 }

@@ -292,9 +292,9 @@ internal unsafe partial class Module1
 		ReleaseUndoableTextureSwaps(_First1);
 		if ((flags & 1u) != 0u)
 		{
-			delete((void*)_First1);
+			delete(_First1);
 		}
-		return (void*)_First1;
+		return _First1;
 	}
 
 	internal static bool CanUndo(BrabeDor.CaUndoRedo* a)
@@ -340,7 +340,7 @@ internal unsafe partial class Module1
 		uint stride = (uint)bmpData.Stride;
 		for (i = 0; i < bmpOutput.Height; i += 1)
 		{
-			memcpy((void*)pPixel, (void*)((byte*)GetBitmapData(bitmap) + GetBitmapWidth(bitmap) * GetBytesPerPixel(bitmap) * i), (uint)(GetBitmapWidth(bitmap) * GetBytesPerPixel(bitmap)));
+			memcpy(pPixel, GetBitmapData(bitmap) + GetBitmapWidth(bitmap) * GetBytesPerPixel(bitmap) * i, (uint)(GetBitmapWidth(bitmap) * GetBytesPerPixel(bitmap)));
 			pPixel = pPixel + (int)stride;
 		}
 		bmpOutput.UnlockBits(bmpData);
@@ -433,7 +433,7 @@ internal unsafe partial class Module1
 		{
 			foreach (DevComponents.DotNetBar.ItemContainer tempItemControl in (System.Collections.CollectionBase)tempRibbonBar.Items)
 			{
-				bItem1 = FindSubItemByName(controlName, ((DevComponents.DotNetBar.BaseItem)tempItemControl).SubItems);
+				bItem1 = FindSubItemByName(controlName, tempItemControl.SubItems);
 				if (bItem1 != null)
 				{
 					return bItem1;

@@ -473,19 +473,19 @@ internal partial class Module1
             num = 0.0;
             if (array.Length > 0)
             {
-                num += (double)Convert.ToInt32(array[array.Length - 1]);
+                num += Convert.ToInt32(array[array.Length - 1]);
             }
             if (array.Length > 1)
             {
-                num += (double)Convert.ToInt32(array[array.Length - 2]) * 1000.0;
+                num += Convert.ToInt32(array[array.Length - 2]) * 1000.0;
             }
             if (array.Length > 2)
             {
-                num += (double)Convert.ToInt32(array[array.Length - 3]) * 60000.0;
+                num += Convert.ToInt32(array[array.Length - 3]) * 60000.0;
             }
             if (array.Length > 3)
             {
-                num += (double)Convert.ToInt32(array[array.Length - 4]) * 3600000.0;
+                num += Convert.ToInt32(array[array.Length - 4]) * 3600000.0;
             }
             return TimeSpan.FromMilliseconds(num);
         }

@@ -30,7 +30,7 @@ internal unsafe partial class Module1
     internal static float axx = (float)(2.0 / ayl);
 
     internal static float EpsilonBase = 1e-6f;
-    internal static float Epsilon = (float)(3.0 * (double)EpsilonBase);
+    internal static float Epsilon = (float)(3.0 * EpsilonBase);
     internal static float TripleEpsilon = (float)(3d * Epsilon);
     internal static float Tolerance = 1e-6f;
     internal static float TripleTolerance = (float)(3d * Tolerance);

@@ -19,7 +19,7 @@ namespace BrabeDor
         /// True while either background loader is running; the version worker is not included.
         /// </summary>
         public bool IsBusy { get { return (m_ArtworkWorker.IsBusy || m_SurfacesWorker.IsBusy); } }
-        public Control ViewWindow() { return m_ViewerForm != null ? (Control)m_ViewerForm : m_ViewingWindow; }
+        public Control ViewWindow() { return m_ViewerForm != null ? m_ViewerForm : m_ViewingWindow; }
 
         /// <summary>
         /// Sets the caption from any thread. A call from a worker thread is marshalled to the UI

@@ -8,7 +8,7 @@ namespace BrabeDor
 		{
 			m_pInstance = this;
 			// The relative folder is resolved against the process's current directory.
-			m_ResourceManager = System.Resources.ResourceManager.CreateFileBasedResourceManager("BrabeDor.Custom.Text", System.IO.Path.Combine("Data Root", "System", "Resource Files"), (System.Type) null);
+			m_ResourceManager = System.Resources.ResourceManager.CreateFileBasedResourceManager("BrabeDor.Custom.Text", System.IO.Path.Combine("Data Root", "System", "Resource Files"), null);
 			return;
 		}
 		
@@ -55,7 +55,7 @@ namespace BrabeDor
 		public void Dispose()
 		{
 			Dispose(true);
-			System.GC.SuppressFinalize((object) this);
+			System.GC.SuppressFinalize(this);
 		}
 		
 		private static BrabeDor.GaTextStrings m_pInstance = null;

@@ -111,8 +111,8 @@ namespace BrabeDor
     
 		    // Rescales radians to slider steps: inclination 0..π maps to 0..Maximum (180), so π/2
 		    // gives 90; azimuth 0..2π maps to 0..360.
-		    inclination = (float)(inclination * (1/Module1.M_PI * (float)m_Inclination.Maximum));
-		    azimuth = (float)(azimuth * (1/Module1.M_2PI * (float)m_Azimuth.Maximum));
+		    inclination = (float)(inclination * (1/Module1.M_PI * m_Inclination.Maximum));
+		    azimuth = (float)(azimuth * (1/Module1.M_2PI * m_Azimuth.Maximum));
 		    
 		    // The cast truncates toward zero, then the result is clamped into [Minimum, Maximum],
 		    // so out-of-range or negative angles pin to an end instead of making the slider throw.

@@ -26,7 +26,7 @@ namespace BrabeDor
 		private void ReleaseResources()
 		{
 			if( components != null ) {
-				System.IDisposable disposable_component = (System.IDisposable)components;
+				System.IDisposable disposable_component = components;
 				if( disposable_component != null ) {
 					disposable_component.Dispose();
 				}

@@ -88,19 +88,19 @@ namespace BrabeDor
 		/// </summary>
 		public float Brightness()
 		{
-			return (float)m_Brightness.Value;
+			return m_Brightness.Value;
 		}
 		public float Contrast()
 		{
-			return (float)m_Contrast.Value;
+			return m_Contrast.Value;
 		}
 		public float Hue()
 		{
-			return (float)m_Hue.Value;
+			return m_Hue.Value;
 		}
 		public float Saturation()
 		{
-			return (float)m_Saturation.Value;
+			return m_Saturation.Value;
 		}
 		#endregion
 

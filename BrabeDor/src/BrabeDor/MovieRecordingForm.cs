@@ -129,9 +129,9 @@ namespace BrabeDor
 				this.m_ToolTip.SetToolTip(this.m_KeyFrames, Module1.GetLocalizedText("IAB-478"));
 				this.m_ToolTip.SetToolTip(this.m_DataRate, Module1.GetLocalizedText("IAB-479"));
 				this.m_Description.Text = Module1.GetLocalizedText("IAB-390");
-				this.m_Width.Value = (int)Module1.TheGalleryPreferences()->MovieWidth;
-				this.m_Height.Value = (int)Module1.TheGalleryPreferences()->MovieHeight;
-				this.m_FPS.Value = (int)Module1.TheGalleryPreferences()->MovieFPS;
+				this.m_Width.Value = Module1.TheGalleryPreferences()->MovieWidth;
+				this.m_Height.Value = Module1.TheGalleryPreferences()->MovieHeight;
+				this.m_FPS.Value = Module1.TheGalleryPreferences()->MovieFPS;
 				this.m_AntiAliasing.Checked = (Module1.TheGalleryPreferences()->MovieAntiAlias != 0);
 				char[] codeSeparator = new char[]
 				{
@@ -174,12 +174,12 @@ namespace BrabeDor
 				// 10.
 				this.m_DataRate.Value = Math.Max(Math.Min((int)((uint)Module1.TheGalleryPreferences()->MovieDataRate / 1024u), this.m_DataRate.MaxValue), this.m_DataRate.MinValue);
 				// The saved key frame interval is clamped to 1..100 before it is assigned.
-				this.m_KeyFrames.Value = Math.Max(Math.Min((int)Module1.TheGalleryPreferences()->MovieKeyFrames, this.m_KeyFrames.MaxValue), this.m_KeyFrames.MinValue);
+				this.m_KeyFrames.Value = Math.Max(Math.Min(Module1.TheGalleryPreferences()->MovieKeyFrames, this.m_KeyFrames.MaxValue), this.m_KeyFrames.MinValue);
 				// MovieFlags bit 4 holds the key frame choice and bit 2 the data rate choice.
 				// Setting Checked here raises the change handlers, which enable or disable the
 				// matching input.
-				this.m_UseKeyFrames.Checked = (((int)Module1.TheGalleryPreferences()->MovieFlags & 4) != 0);
-				this.m_UseDataRate.Checked = (((int)Module1.TheGalleryPreferences()->MovieFlags & 2) != 0);
+				this.m_UseKeyFrames.Checked = ((Module1.TheGalleryPreferences()->MovieFlags & 4) != 0);
+				this.m_UseDataRate.Checked = ((Module1.TheGalleryPreferences()->MovieFlags & 2) != 0);
 			}
 			catch
 			{

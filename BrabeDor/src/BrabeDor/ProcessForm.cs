@@ -153,7 +153,7 @@ namespace BrabeDor
 		{
 			m_pInstance = null;
 			if( components != null ) {
-				System.IDisposable disposable_component = (System.IDisposable)components;
+				System.IDisposable disposable_component = components;
 				if( disposable_component != null ) {
 					disposable_component.Dispose();
 				}

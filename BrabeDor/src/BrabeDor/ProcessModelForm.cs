@@ -101,7 +101,7 @@ namespace BrabeDor
 		public unsafe GeConversionParameters* ConversionParameters(GeConversionParameters* conversion)
 		{
 			// Start with no flags so each unchecked box leaves its flag out.
-			GeConversionControl control = (GeConversionControl)0;
+			GeConversionControl control = 0;
 			
 			if (m_Solid.Checked)
 				control = control | GeConversionControl.CADDCC3D_SOLID;
