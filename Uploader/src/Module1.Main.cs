@@ -14,15 +14,15 @@ internal partial class Module1
     /// <summary>
     /// Logs one event through the process-wide event log. Returns true once the record is written.
     /// </summary>
-    internal static bool om(Logging.EventRecord.Type eventID, string description)
+    internal static bool LogEvent(Logging.EventRecord.Type eventType, string description)
     {
-        return Logging.EventRecords.Get().Add(new Logging.EventRecord(DateTime.Now, eventID, description));
+        return Logging.EventRecords.Get().Add(new Logging.EventRecord(DateTime.Now, eventType, description));
     }
 
     /// <summary>
     /// Appends one character to the 512-character buffer. A full buffer is left as it is.
     /// </summary>
-    internal static unsafe dx* pa(dx* t, char c)
+    internal static unsafe FixedWideString* AppendWideChar(FixedWideString* t, char c)
     {
         int length = Module1.GetWideLength(t);
         if (length < 511)

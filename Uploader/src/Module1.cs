@@ -18,14 +18,14 @@ internal partial class Module1
     [SpecialName]
     internal static unsafe GeString* AssignGeString(GeString* t, GeString* v0)
     {
-        Module1.AssignNativeString((std.aa*)t, (std.aa*)v0);
+        Module1.AssignNativeString((std.@string*)t, (std.@string*)v0);
         return t;
     }
 
     [SpecialName]
     internal static unsafe GeWideString* AssignGeWideString(GeWideString* t, GeWideString* v0)
     {
-        Module1.AssignNativeWideString((std.cl*)t, (std.cl*)v0);
+        Module1.AssignNativeWideString((std.wstring*)t, (std.wstring*)v0);
         return t;
     }
 
@@ -169,30 +169,30 @@ internal partial class Module1
             ex = ex2;
             // Exceptions are logged rather than rethrown, so CoUninitialize below still runs after
             // a failure.
-            Module1.om(Logging.EventRecord.Type.Error, "Exception: " + ex.ToString());
+            Module1.LogEvent(Logging.EventRecord.Type.Error, "Exception: " + ex.ToString());
         }
         Module1.CoUninitialize();
         return flag ? 0 : 1;
     }
 
-    internal static unsafe char* GetWideStringBuffer(dw* t)
+    internal static unsafe char* GetWideStringBuffer(BitmapName* t)
     {
-        return Module1.GetWideBuffer((dx*)t);
+        return Module1.GetWideBuffer((FixedWideString*)t);
     }
 
-    internal static unsafe char* GetWideBuffer(dx* t)
+    internal static unsafe char* GetWideBuffer(FixedWideString* t)
     {
         return Module1.GetRawBuffer(t);
     }
 
-    internal static unsafe char* GetRawBuffer(dx* t)
+    internal static unsafe char* GetRawBuffer(FixedWideString* t)
     {
         return (char*)t;
     }
 
-    internal static unsafe dw* AssignFromGeWideString(dw* t, GeWideString* v0)
+    internal static unsafe BitmapName* AssignFromGeWideString(BitmapName* t, GeWideString* v0)
     {
-        Module1.CopyFromGeWideString((dx*)t, v0);
+        Module1.CopyFromGeWideString((FixedWideString*)t, v0);
         return t;
     }
 
@@ -201,12 +201,12 @@ internal partial class Module1
     /// works back. If no separator is found, i reaches 0 and the whole string is copied, because
     /// index 0 itself is never tested. For example, "a\b.txt" gives "b.txt".
     /// </summary>
-    internal static unsafe dw* CopyFileNameFromPath(dw* t, dw* right)
+    internal static unsafe BitmapName* CopyFileNameFromPath(BitmapName* t, BitmapName* right)
     {
-        int i = Module1.GetWideLength((dx*)t);
+        int i = Module1.GetWideLength((FixedWideString*)t);
         while (i > 0)
         {
-            char c = *(Module1.GetWideBuffer((dx*)t) + i);
+            char c = *(Module1.GetWideBuffer((FixedWideString*)t) + i);
             if (c == '\\' || c == '/')
             {
                 // Skips past the separator itself.
@@ -215,19 +215,19 @@ internal partial class Module1
             }
             i--;
         }
-        Module1.AssignFromCharPointer(right, Module1.GetWideBuffer((dx*)t) + i);
-        dw* result = right;
+        Module1.AssignFromCharPointer(right, Module1.GetWideBuffer((FixedWideString*)t) + i);
+        BitmapName* result = right;
         return result;
     }
 
-    internal static unsafe int GetWideLength(dx* t)
+    internal static unsafe int GetWideLength(FixedWideString* t)
     {
         return (int)Module1.@wcslen((char*)t);
     }
 
-    internal static unsafe dw* AssignFromCharPointer(dw* t, char* pString)
+    internal static unsafe BitmapName* AssignFromCharPointer(BitmapName* t, char* pString)
     {
-        Module1.CopyFromCharPointer((dx*)t, pString);
+        Module1.CopyFromCharPointer((FixedWideString*)t, pString);
         return t;
     }
 
@@ -235,14 +235,14 @@ internal partial class Module1
     /// The buffer holds 512 wide characters. Byte 1022 is the last slot, so it is zeroed first, and
     /// at most 511 characters are copied, which leaves room for the terminator.
     /// </summary>
-    internal static unsafe dx* CopyFromGeWideString(dx* t, GeWideString* v0)
+    internal static unsafe FixedWideString* CopyFromGeWideString(FixedWideString* t, GeWideString* v0)
     {
         *(short*)((byte*)t + 1022) = 0;
         Module1.wcsncpy_s((char*)t, 512, Module1.GetWideStringChars(v0), 511);
         return t;
     }
 
-    internal static unsafe dx* CopyFromCharPointer(dx* t, char* v0)
+    internal static unsafe FixedWideString* CopyFromCharPointer(FixedWideString* t, char* v0)
     {
         // A null source leaves the buffer unchanged instead of clearing it.
         if (v0 != null)
@@ -255,12 +255,12 @@ internal partial class Module1
 
     internal static unsafe char* GetWideStringChars(GeWideString* t)
     {
-        return Module1.GetNativeWideStringChars((std.cl*)t);
+        return Module1.GetNativeWideStringChars((std.wstring*)t);
     }
 
     internal static unsafe void DestroyWideString(GeWideString* t)
     {
-        Module1.DestroyNativeWideString((std.cl*)t);
+        Module1.DestroyNativeWideString((std.wstring*)t);
     }
 
     /// <summary>
@@ -273,20 +273,20 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool LogNarrowEvent(Logging.EventRecord.Type eventID, sbyte* pDescription)
+    internal static unsafe bool LogNarrowEvent(Logging.EventRecord.Type eventType, sbyte* pDescription)
     {
-        return Module1.om(eventID, new string(pDescription));
+        return Module1.LogEvent(eventType, new string(pDescription));
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool LogWideEvent(Logging.EventRecord.Type eventID, char* pDescription)
+    internal static unsafe bool LogWideEvent(Logging.EventRecord.Type eventType, char* pDescription)
     {
-        return Module1.om(eventID, new string(pDescription));
+        return Module1.LogEvent(eventType, new string(pDescription));
     }
 
     internal static unsafe uint GetStringLength(GeString* t)
     {
-        return Module1.GetNativeStringLength((std.aa*)t);
+        return Module1.GetNativeStringLength((std.@string*)t);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -299,17 +299,17 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetStringBuffer(GeString* t)
     {
-        return Module1.GetNativeStringChars((std.aa*)t);
+        return Module1.GetNativeStringChars((std.@string*)t);
     }
 
     internal static unsafe void DestroyString(GeString* t)
     {
-        Module1.DestroyNativeString((std.aa*)t);
+        Module1.DestroyNativeString((std.@string*)t);
     }
 
     internal static unsafe GeString* InitializeGeString(GeString* t)
     {
-        Module1.ConstructNativeString((std.aa*)t);
+        Module1.ConstructNativeString((std.@string*)t);
         return t;
     }
 
@@ -362,12 +362,12 @@ internal partial class Module1
 
     internal static unsafe GeString* AppendString(GeString* t, GeString* right)
     {
-        Module1.AppendNativeString((std.aa*)t, (std.aa*)right);
+        Module1.AppendNativeString((std.@string*)t, (std.@string*)right);
         GeString* result = t;
         return result;
     }
 
-    internal static unsafe dx* AppendWideChars(dx* t, char* rhs)
+    internal static unsafe FixedWideString* AppendWideChars(FixedWideString* t, char* rhs)
     {
         // Appending is limited to the 512-character buffer, the same capacity the copy helpers
         // use.
@@ -376,9 +376,9 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal static unsafe dw* AssignWideValue(dw* t, dw* right)
+    internal static unsafe BitmapName* AssignWideValue(BitmapName* t, BitmapName* right)
     {
-        Module1.CopyWideBuffer((dx*)t, (dx*)right);
+        Module1.CopyWideBuffer((FixedWideString*)t, (FixedWideString*)right);
         return t;
     }
 
@@ -386,7 +386,7 @@ internal partial class Module1
     /// Only shortens the string. A length at or beyond the current length, or at or beyond the
     /// 512-character capacity, leaves it as it is.
     /// </summary>
-    internal static unsafe void TruncateWideString(dx* t, int length)
+    internal static unsafe void TruncateWideString(FixedWideString* t, int length)
     {
         if (length < GetWideLength(t) && length < 512)
         {
@@ -398,20 +398,20 @@ internal partial class Module1
     /// index counts wide characters, not bytes.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U2)]
-    internal static unsafe char GetWideCharAt(dx* t, int index)
+    internal static unsafe char GetWideCharAt(FixedWideString* t, int index)
     {
         return (char)*(ushort*)((byte*)t + index * 2);
     }
 
     [SpecialName]
-    internal static unsafe dx* CopyWideBuffer(dx* t, dx* v0)
+    internal static unsafe FixedWideString* CopyWideBuffer(FixedWideString* t, FixedWideString* v0)
     {
         *(short*)((byte*)t + 1022) = 0;
         Module1.wcsncpy_s((char*)t, 512, Module1.GetCharPointer(v0), 511);
         return t;
     }
 
-    internal static unsafe char* GetCharPointer(dx* t)
+    internal static unsafe char* GetCharPointer(FixedWideString* t)
     {
         return (char*)t;
     }
@@ -423,7 +423,7 @@ internal partial class Module1
 
     internal static unsafe char* GetWideChars(GeWideString* t)
     {
-        return Module1.GetNativeWideStringChars((std.cl*)t);
+        return Module1.GetNativeWideStringChars((std.wstring*)t);
     }
 
     internal static unsafe char* GetWideBufferPointer(GeWideString* t)
@@ -549,7 +549,7 @@ internal partial class Module1
         return value;
     }
 
-    internal static unsafe dx* AppendWideBuffer(dx* t, dx* rhs)
+    internal static unsafe FixedWideString* AppendWideBuffer(FixedWideString* t, FixedWideString* rhs)
     {
         Module1.wcscat_s((char*)t, 512, Module1.GetCharPointer(rhs));
         return t;
@@ -559,12 +559,12 @@ internal partial class Module1
     /// Replaces the part after the last '.', or appends one. The backward scan starts at the
     /// terminator, so a name without a dot ends with i at -1.
     /// </summary>
-    internal static unsafe void SetFileExtension(dw* t, char* pExtension)
+    internal static unsafe void SetFileExtension(BitmapName* t, char* pExtension)
     {
-        int i = Module1.GetWideLength((dx*)t);
+        int i = Module1.GetWideLength((FixedWideString*)t);
         while (i >= 0)
         {
-            if (*(Module1.GetRawBuffer((dx*)t) + i) == '.')
+            if (*(Module1.GetRawBuffer((FixedWideString*)t) + i) == '.')
             {
                 break;
             }
@@ -575,8 +575,8 @@ internal partial class Module1
             // With no dot and an empty extension, the name is left unchanged.
             if (*pExtension != '\0')
             {
-                Module1.pa((dx*)t, '.');
-                Module1.AppendWideChars((dx*)t, pExtension);
+                Module1.AppendWideChar((FixedWideString*)t, '.');
+                Module1.AppendWideChars((FixedWideString*)t, pExtension);
             }
             return;
         }
@@ -584,12 +584,12 @@ internal partial class Module1
         // "clip".
         if (*pExtension == '\0')
         {
-            Module1.TruncateWideString((dx*)t, i);
+            Module1.TruncateWideString((FixedWideString*)t, i);
             return;
         }
         // Keeps the dot and replaces only the suffix. For example, "clip.avi" with "mp4" becomes
         // "clip.mp4".
-        Module1.TruncateWideString((dx*)t, i + 1);
-        Module1.AppendWideChars((dx*)t, pExtension);
+        Module1.TruncateWideString((FixedWideString*)t, i + 1);
+        Module1.AppendWideChars((FixedWideString*)t, pExtension);
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the native code only the Uploader's Module1 calls: the C++ runtime's std::string and
-// std::wstring members (std.aa, std.cl), ole32's CoInitializeEx/CoUninitialize, kernel32's Sleep, and
+// std::wstring members (std.@string, std.wstring), ole32's CoInitializeEx/CoUninitialize, kernel32's Sleep, and
 // libcore's file (GeFile) and RC4 (GeRC4Encrypter) functions.
 // A string object keeps its heap buffer at +0 and its length in characters at +8. A GeFile handle is an
 // index into this file's table of open streams.
@@ -20,40 +20,40 @@ internal partial class Module1
 
     public static void Sleep(uint milliseconds) { Thread.Sleep((int)milliseconds); }
 
-    public static unsafe std.aa* ConstructNativeString(std.aa* p0)
+    public static unsafe std.@string* ConstructNativeString(std.@string* p0)
     {
         *(IntPtr*)p0 = IntPtr.Zero;
         SetNativeString(p0, null, 0, null, 0, 1);
         return p0;
     }
 
-    public static unsafe std.aa* AssignNativeString(std.aa* p0, std.aa* p1)
+    public static unsafe std.@string* AssignNativeString(std.@string* p0, std.@string* p1)
     {
         SetNativeString(p0, *(byte**)p1, *(int*)((byte*)p1 + 8), null, 0, 1);
         return p0;
     }
 
-    public static unsafe std.aa* AppendNativeString(std.aa* p0, std.aa* p1)
+    public static unsafe std.@string* AppendNativeString(std.@string* p0, std.@string* p1)
     {
         SetNativeString(p0, *(byte**)p0, *(int*)((byte*)p0 + 8), *(byte**)p1, *(int*)((byte*)p1 + 8), 1);
         return p0;
     }
 
-    public static unsafe sbyte* GetNativeStringChars(std.aa* p0) { return *(sbyte**)p0; }
+    public static unsafe sbyte* GetNativeStringChars(std.@string* p0) { return *(sbyte**)p0; }
 
-    public static unsafe uint GetNativeStringLength(std.aa* p0) { return *(uint*)((byte*)p0 + 8); }
+    public static unsafe uint GetNativeStringLength(std.@string* p0) { return *(uint*)((byte*)p0 + 8); }
 
-    public static unsafe void DestroyNativeString(std.aa* p0) { SetNativeString(p0, null, -1, null, 0, 1); }
+    public static unsafe void DestroyNativeString(std.@string* p0) { SetNativeString(p0, null, -1, null, 0, 1); }
 
-    public static unsafe std.cl* AssignNativeWideString(std.cl* p0, std.cl* p1)
+    public static unsafe std.wstring* AssignNativeWideString(std.wstring* p0, std.wstring* p1)
     {
         SetNativeString(p0, *(byte**)p1, *(int*)((byte*)p1 + 8), null, 0, 2);
         return p0;
     }
 
-    public static unsafe char* GetNativeWideStringChars(std.cl* p0) { return *(char**)p0; }
+    public static unsafe char* GetNativeWideStringChars(std.wstring* p0) { return *(char**)p0; }
 
-    public static unsafe void DestroyNativeWideString(std.cl* p0) { SetNativeString(p0, null, -1, null, 0, 2); }
+    public static unsafe void DestroyNativeWideString(std.wstring* p0) { SetNativeString(p0, null, -1, null, 0, 2); }
 
     /// <summary>Stores a followed by b as the string's new text; a length of -1 only frees the buffer.</summary>
     private static unsafe void SetNativeString(void* t, byte* a, int na, byte* b, int nb, int charSize)

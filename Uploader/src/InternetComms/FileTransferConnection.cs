@@ -45,7 +45,7 @@ namespace InternetComms
 
 			Reset(true);
 			SetupEvents();
-			Module1.om(Logging.EventRecord.Type.Information, "TurboFTP Version " + m_TurboFTP.Version);
+			Module1.LogEvent(Logging.EventRecord.Type.Information, "TurboFTP Version " + m_TurboFTP.Version);
 		}
 
 		/// <summary>
@@ -395,25 +395,25 @@ namespace InternetComms
 			m_LastRemoteFolder = "";
 			if (errorCode == 0)
 			{
-				Module1.om(Logging.EventRecord.Type.Information, "Connected");
+				Module1.LogEvent(Logging.EventRecord.Type.Information, "Connected");
 				config = UploaderService.UploaderConfiguration.Get();
 				m_BaseFolder = config.FTPAbsoluteFolders ? RemoteFolder() : "";
 				if (config.FTPAbsoluteFolders == true)
 				{
 					m_BaseFolder = RemoteFolder();
-					Module1.om(Logging.EventRecord.Type.Information, "Using absolute FTP folders, current folder is " + m_BaseFolder);
+					Module1.LogEvent(Logging.EventRecord.Type.Information, "Using absolute FTP folders, current folder is " + m_BaseFolder);
 				}
 				else
 				{
 					m_BaseFolder = "";
-					Module1.om(Logging.EventRecord.Type.Information, "Not using absolute FTP folders");
+					Module1.LogEvent(Logging.EventRecord.Type.Information, "Not using absolute FTP folders");
 				}
 				m_Connected = true;
 				m_NumErrors = 0;
 			}
 			else
 			{
-				Module1.om(Logging.EventRecord.Type.Error, "FTP connection failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+				Module1.LogEvent(Logging.EventRecord.Type.Error, "FTP connection failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 				m_Connected = false;
 			}
 			m_WaitingForConnection = false;
@@ -439,21 +439,21 @@ namespace InternetComms
 					// so queued work is not sent to a closed session.
 					if (errorCode == 0)
 					{
-						Module1.om(Logging.EventRecord.Type.Error, "Unexpected FTP disconnection");
+						Module1.LogEvent(Logging.EventRecord.Type.Error, "Unexpected FTP disconnection");
 						Abort(false);
 					}
 					else
-						Module1.om(Logging.EventRecord.Type.Error, "FTP disconnection failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+						Module1.LogEvent(Logging.EventRecord.Type.Error, "FTP disconnection failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 				}
 			}
 			if (errorCode == 0)
 			{
-				Module1.om(Logging.EventRecord.Type.Information, "Disconnected");
+				Module1.LogEvent(Logging.EventRecord.Type.Information, "Disconnected");
 			}
 			else
 			{
 				if (m_Aborting == false)
-					Module1.om(Logging.EventRecord.Type.Error, "FTP disconnection failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+					Module1.LogEvent(Logging.EventRecord.Type.Error, "FTP disconnection failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			}
 			// Every disconnect, whether expected or not, clears the connection flags and ends a
 			// soft reset.
@@ -467,9 +467,9 @@ namespace InternetComms
 		private void OnDirChanged(int errorCode)
 		{
 			if (errorCode == 0)
-				Module1.om(Logging.EventRecord.Type.Information, "Remote folder changed");
+				Module1.LogEvent(Logging.EventRecord.Type.Information, "Remote folder changed");
 			else
-				Module1.om(Logging.EventRecord.Type.Error, "FTP folder change failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+				Module1.LogEvent(Logging.EventRecord.Type.Error, "FTP folder change failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			FinishOperation(errorCode);
 		}
 
@@ -477,7 +477,7 @@ namespace InternetComms
 		{
 			RemoteFolderListingOperation remoteFolderListingOperation = null;
 
-			Module1.om(Logging.EventRecord.Type.Information, "Remote folder listing received");
+			Module1.LogEvent(Logging.EventRecord.Type.Information, "Remote folder listing received");
 			if (errorCode == 0)
 			{
 				if ((m_CurrentOperation != null) && (m_CurrentOperation.GetType() == typeof(FileTransferConnection.RemoteFolderListingOperation)))
@@ -487,7 +487,7 @@ namespace InternetComms
 				}
 			}
 			else
-				Module1.om(Logging.EventRecord.Type.Error, "FTP remote folder listing failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+				Module1.LogEvent(Logging.EventRecord.Type.Error, "FTP remote folder listing failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			FinishOperation(errorCode);
 		}
 
@@ -506,7 +506,7 @@ namespace InternetComms
 				}
 			}
 			else
-				Module1.om(Logging.EventRecord.Type.Error, "FTP file send failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+				Module1.LogEvent(Logging.EventRecord.Type.Error, "FTP file send failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			FinishOperation(errorCode);
 		}
 
@@ -522,7 +522,7 @@ namespace InternetComms
 				}
 			}
 			else
-				Module1.om(Logging.EventRecord.Type.Error, "FTP file receive failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+				Module1.LogEvent(Logging.EventRecord.Type.Error, "FTP file receive failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			FinishOperation(errorCode);
 		}
 
@@ -562,22 +562,22 @@ namespace InternetComms
 			if (m_State == State.WaitingForCreateFolder)
 			{
 				if (errorCode > 0)
-					Module1.om(Logging.EventRecord.Type.Error, "Create folder failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+					Module1.LogEvent(Logging.EventRecord.Type.Error, "Create folder failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			}
 			else if (m_State == State.WaitingForDeleteFolder)
 			{
 				if (errorCode > 0)
-					Module1.om(Logging.EventRecord.Type.Error, "Delete folder failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+					Module1.LogEvent(Logging.EventRecord.Type.Error, "Delete folder failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			}
 			else if (m_State == State.WaitingForRenameFolder)
 			{
 				if (errorCode > 0)
-					Module1.om(Logging.EventRecord.Type.Error, "Rename folder failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+					Module1.LogEvent(Logging.EventRecord.Type.Error, "Rename folder failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 			}
 			else if (m_State == State.WaitingForFileCheckSize)
 			{
 				if (errorCode > 0)
-					Module1.om(Logging.EventRecord.Type.Error, "Check file size failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
+					Module1.LogEvent(Logging.EventRecord.Type.Error, "Check file size failure: TurboFTP says " + m_TurboFTP.GetErrorString(errorCode));
 				else if ((errorCode == 0) && (m_CurrentOperation != null) && (m_CurrentOperation.GetType() == typeof(FileTransferConnection.CheckFileSizeOperation)))
 				{
 					checkFileSizeOperation = (CheckFileSizeOperation)m_CurrentOperation;

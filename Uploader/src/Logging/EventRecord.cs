@@ -21,10 +21,10 @@ namespace Logging
         }
 
         // Constructor
-        public EventRecord(DateTime time, EventRecord.Type eventID, string description)
+        public EventRecord(DateTime time, EventRecord.Type eventType, string description)
         {
             Time = time;
-            EventID = eventID;
+            EventType = eventType;
             SessionName = "";
             Description = description;
         }
@@ -36,7 +36,7 @@ namespace Logging
         {
             DateTime time = DateTime.Now;
             Time = time;
-            EventID = EventRecord.Type.Unknown;
+            EventType = EventRecord.Type.Unknown;
             SessionName = "";
             Description = "";
         }
@@ -46,7 +46,7 @@ namespace Logging
         /// </summary>
         public string EventTypeDescription()
         {
-            EventRecord.Type any = EventID;
+            EventRecord.Type any = EventType;
             if (any != EventRecord.Type.Error)
             {
                 if (any == EventRecord.Type.Warning)
@@ -64,7 +64,7 @@ namespace Logging
         
         public DateTime Time;
 
-        public EventRecord.Type EventID;
+        public EventRecord.Type EventType;
 
         public string SessionName;
 
