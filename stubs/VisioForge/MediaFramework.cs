@@ -33,7 +33,7 @@ namespace VisioForge.MediaFramework.Classes
         public IBaseFilter Filter;
         /// <summary>Major types of the input pins and of the output pins this filter gets.</summary>
         protected Guid[] InTypes = new Guid[0], OutTypes = new Guid[0];
-        protected DsFilter F { get { return Filter as DsFilter; } }
+        protected DsFilter GraphFilter { get { return Filter as DsFilter; } }
 
         public virtual bool Init(IFilterGraph2 graph)
         {
@@ -68,7 +68,7 @@ namespace VisioForge.MediaFramework.Classes
         public override bool Init(IFilterGraph2 graph)
         {
             if (!base.Init(graph)) return false;
-            F.Running = () => File.WriteAllBytes(FileName, new byte[0]);
+            GraphFilter.Running = () => File.WriteAllBytes(FileName, new byte[0]);
             return true;
         }
     }
@@ -92,14 +92,14 @@ namespace VisioForge.MediaFramework.Classes
         public virtual bool Build(object graphOrBuilder)
         {
             var graph = graphOrBuilder as IFilterGraph2 ?? (graphOrBuilder is CaptureGraphBuilder2 ? ((CaptureGraphBuilder2)graphOrBuilder).Graph as IFilterGraph2 : null);
-            if (graph == null || F == null) return false;
+            if (graph == null || GraphFilter == null) return false;
             Writer.FileName = Filename;
             if (!Writer.Init(graph)) return false;
             int n = 0;
-            foreach (DsPin p in F.Pins.ToArray())
+            foreach (DsPin p in GraphFilter.Pins.ToArray())
             {
                 if (p.Direction != PinDirection.Input || p.ConnectedTo == null) continue;
-                var o = F.AddPin(PinDirection.Output, p.MajorType);
+                var o = GraphFilter.AddPin(PinDirection.Output, p.MajorType);
                 if (Writer.ConnectInX(graph, p.MajorType == MediaType.Video ? 0 : 1 + n++, o) != 0) return false;
             }
             return true;
@@ -150,7 +150,7 @@ namespace VisioForge.MediaFramework.Classes
         public override bool Init(IFilterGraph2 graph)
         {
             if (!base.Init(graph)) return false;
-            for (int i = 1; i < 8; i++) F.AddPin(PinDirection.Input, MediaType.Audio);
+            for (int i = 1; i < 8; i++) GraphFilter.AddPin(PinDirection.Input, MediaType.Audio);
             return true;
         }
         /// <summary>Connects an audio branch to audio input index (0 to 7).</summary>
@@ -225,7 +225,7 @@ namespace VisioForge.MediaFramework.Classes
         {
             InTypes = new[] { Guid.Empty, MediaType.Video, MediaType.Audio };
             if (!base.Init(graph)) return false;
-            F.Running = () => File.WriteAllBytes(Filename, new byte[0]);
+            GraphFilter.Running = () => File.WriteAllBytes(Filename, new byte[0]);
             return true;
         }
         public void Update() { }
@@ -246,7 +246,7 @@ namespace VisioForge.MediaFramework.Classes
         public bool Build(IFilterGraph2 graph)
         {
             Writer = new DSFileWriter((Name ?? GetType().Name) + " writer", MediaType.Audio) { FileName = FileName };
-            if (F == null || !Writer.Init(graph)) return false;
+            if (GraphFilter == null || !Writer.Init(graph)) return false;
             IPin o; GetOut(out o);
             return Writer.ConnectIn(graph, o) == 0;
         }
@@ -349,7 +349,7 @@ namespace VisioForge.MediaFramework.Classes
             if (AudioPresent) types.Add(MediaType.Audio);
             InTypes = types.ToArray();
             if (!base.Init(graph)) return false;
-            F.Running = () => File.WriteAllBytes(Output_Filename, new byte[0]);
+            GraphFilter.Running = () => File.WriteAllBytes(Output_Filename, new byte[0]);
             return true;
         }
         public void ApplyParameters() { }
@@ -475,7 +475,7 @@ namespace VisioForge.MediaFramework.Classes
         public override bool Init(IFilterGraph2 graph)
         {
             if (!base.Init(graph)) return false;
-            F.Running = StartFrames;
+            GraphFilter.Running = StartFrames;
             return true;
         }
 
@@ -483,7 +483,7 @@ namespace VisioForge.MediaFramework.Classes
         /// subscribers as a bottom-up 24-bit buffer, one per frame time at the group's rate.</summary>
         private void StartFrames()
         {
-            FilterGraph g = F.Graph;
+            FilterGraph g = GraphFilter.Graph;
             if (g == null || g.Timeline == null || g.Timeline.Groups.Count == 0 || g.Timeline.Groups[0].MediaType == null) return;
             TimelineNode group = g.Timeline.Groups[0];
             var vih = (VideoInfoHeader)Marshal.PtrToStructure(group.MediaType.formatPtr, typeof(VideoInfoHeader));

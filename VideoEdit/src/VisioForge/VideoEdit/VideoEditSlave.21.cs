@@ -396,8 +396,8 @@ namespace VisioForge.VideoEdit
 
                     if (Video_Renderer == VFVideoRenderer.External)
                     {
-                        if (plainEventHandlerFour != null)
-                            plainEventHandlerFour(this, new EventArgs());
+                        if (externalRendererInitHandler != null)
+                            externalRendererInitHandler(this, new EventArgs());
                     }
 
                     // Releases the tee's pin 1 once the encoder branch is connected, then takes
@@ -429,8 +429,8 @@ namespace VisioForge.VideoEdit
 
                     if (Video_Renderer == VFVideoRenderer.External)
                     {
-                        if (plainEventHandlerFour != null)
-                            plainEventHandlerFour(this, new EventArgs());
+                        if (externalRendererInitHandler != null)
+                            externalRendererInitHandler(this, new EventArgs());
                     }
 
                     if (ConnectScreenIn(dsMainScreen, dsFilterGraph, dsVideoOutputPin) != 0)

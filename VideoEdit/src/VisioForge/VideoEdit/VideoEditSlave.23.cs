@@ -251,9 +251,9 @@ namespace VisioForge.VideoEdit
                 dsMainScreen.OnError += errorHandler;
             }
             // Raised after the screen exists but before the current options are copied onto it.
-            if (plainEventHandlerThree != null)
+            if (videoScreenCreatedHandler != null)
             {
-                plainEventHandlerThree(this, new EventArgs());
+                videoScreenCreatedHandler(this, new EventArgs());
             }
             // Cleared on every fill, so a forced rectangle never carries over from an earlier run.
             dsMainScreen.ForceRect = false;

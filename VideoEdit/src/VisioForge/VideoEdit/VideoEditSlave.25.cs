@@ -61,7 +61,7 @@ namespace VisioForge.VideoEdit
 		{
 			// The field is read once into a local. A handler removed on another thread between the
 			// null check and the call then cannot turn the call into a null dereference.
-			EventHandler<EventArgs> onStop = this.plainEventHandlerTwo;
+			EventHandler<EventArgs> onStop = this.stopHandler;
 			// With no subscribers the stop notification is dropped without any error.
 			if (onStop != null)
 			{
@@ -789,14 +789,14 @@ namespace VisioForge.VideoEdit
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.flagCf;
+				return this.screenAspectRatioOverride;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// Turning this flag off does not clear Screen_Aspect_Ratio_X or
 				// Screen_Aspect_Ratio_Y; both keep their last values.
-				this.flagCf = value;
+				this.screenAspectRatioOverride = value;
 			}
 		}
 
@@ -805,14 +805,14 @@ namespace VisioForge.VideoEdit
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.intSettingCg;
+				return this.screenAspectRatioX;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// X and Y are stored independently and are never reduced. Both 16 and 9 and 32 and
 				// 18 are kept exactly as set, and zero or negative values are accepted.
-				this.intSettingCg = value;
+				this.screenAspectRatioX = value;
 			}
 		}
 
@@ -821,12 +821,12 @@ namespace VisioForge.VideoEdit
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.intSettingCh;
+				return this.screenAspectRatioY;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.intSettingCh = value;
+				this.screenAspectRatioY = value;
 			}
 		}
 
@@ -835,14 +835,14 @@ namespace VisioForge.VideoEdit
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.flagCi;
+				return this.screenFlipHorizontal;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// The horizontal and vertical flip flags are independent, so both can be true at
 				// the same time.
-				this.flagCi = value;
+				this.screenFlipHorizontal = value;
 			}
 		}
 
@@ -851,12 +851,12 @@ namespace VisioForge.VideoEdit
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.flagCj;
+				return this.screenFlipVertical;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.flagCj = value;
+				this.screenFlipVertical = value;
 			}
 		}
 
@@ -865,14 +865,14 @@ namespace VisioForge.VideoEdit
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.flagCk;
+				return this.screenStretch;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// This flag is stored apart from the aspect-ratio settings; setting one does not
 				// change the other.
-				this.flagCk = value;
+				this.screenStretch = value;
 			}
 		}
 	}

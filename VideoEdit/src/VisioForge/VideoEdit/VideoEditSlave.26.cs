@@ -75,9 +75,9 @@ namespace VisioForge.VideoEdit
             // This int color is a separate field from AForge_Motion_Detection_HighlightColor,
             // which is a Color. Changing one does not update the other.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingEo; }
+            get { return this.motionDetectionHighlightColor; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingEo = value; }
+            set { this.motionDetectionHighlightColor = value; }
         }
 
         /// <summary>
@@ -88,9 +88,9 @@ namespace VisioForge.VideoEdit
             // This flag only covers the MotionDetection_Highlight settings. It is independent of
             // AForge_Motion_Detection_Enabled.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagEp; }
+            get { return this.motionDetectionHighlightEnabled; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagEp = value; }
+            set { this.motionDetectionHighlightEnabled = value; }
         }
 
         /// <summary>
@@ -99,10 +99,10 @@ namespace VisioForge.VideoEdit
         public int MotionDetection_Highlight_Threshold
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingEq; }
+            get { return this.motionDetectionHighlightThreshold; }
             // The threshold is stored without a range check.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingEq = value; }
+            set { this.motionDetectionHighlightThreshold = value; }
         }
 
         /// <summary>
@@ -111,10 +111,10 @@ namespace VisioForge.VideoEdit
         public int MotionDetection_Matrix_Height
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingEr; }
+            get { return this.motionDetectionMatrixHeight; }
             // The matrix height and width are independent values. Zero is accepted.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingEr = value; }
+            set { this.motionDetectionMatrixHeight = value; }
         }
 
         /// <summary>
@@ -123,9 +123,9 @@ namespace VisioForge.VideoEdit
         public int MotionDetection_Matrix_Width
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingEs; }
+            get { return this.motionDetectionMatrixWidth; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingEs = value; }
+            set { this.motionDetectionMatrixWidth = value; }
         }
 
         /// <summary>
@@ -134,11 +134,11 @@ namespace VisioForge.VideoEdit
         public bool ChromaKey_Enabled
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagEt; }
+            get { return this.chromaKeyEnabled; }
             // Unlike the chroma color and contrast setters, this one only stores the flag.
             // Toggling ChromaKey_Enabled does not reach dsVideoEffects from here.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagEt = value; }
+            set { this.chromaKeyEnabled = value; }
         }
 
         /// <summary>
@@ -172,11 +172,11 @@ namespace VisioForge.VideoEdit
         public string ChromaKey_ImageFilename
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.textSettingEu; }
+            get { return this.chromaKeyImageFilename; }
             // The filename is stored as given. Null or empty values are accepted, no file check is
             // made, and the effects filter is not told.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.textSettingEu = value; }
+            set { this.chromaKeyImageFilename = value; }
         }
 
         /// <summary>
@@ -185,11 +185,11 @@ namespace VisioForge.VideoEdit
         public IntPtr WPFMap
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.nativeHandle; }
+            get { return this.wpfMap; }
             // The handle is kept exactly as given, IntPtr.Zero included. This setter neither
             // validates nor releases it, and the getter hands back the same value.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.nativeHandle = value; }
+            set { this.wpfMap = value; }
         }
 
         /// <summary>
@@ -198,11 +198,11 @@ namespace VisioForge.VideoEdit
         public bool Frame_Save_Resize
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagEw; }
+            get { return this.frameSaveResize; }
             // This flag is stored apart from the resize width, height and zoom ratio. Turning it
             // on or off changes none of them.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagEw = value; }
+            set { this.frameSaveResize = value; }
         }
 
         /// <summary>
@@ -212,9 +212,9 @@ namespace VisioForge.VideoEdit
         {
             // Only the flag is stored here.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagEx; }
+            get { return this.dynamicReconnection; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagEx = value; }
+            set { this.dynamicReconnection = value; }
         }
 
         /// <summary>
@@ -223,10 +223,10 @@ namespace VisioForge.VideoEdit
         public Guid Video_Custom_Resizer_CLSID
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.guid; }
+            get { return this.videoCustomResizerClsid; }
             // Any Guid is accepted. Nothing here checks that it names a registered class.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.guid = value; }
+            set { this.videoCustomResizerClsid = value; }
         }
 
         /// <summary>
@@ -235,11 +235,11 @@ namespace VisioForge.VideoEdit
         public int Frame_Save_Resize_Height
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingEz; }
+            get { return this.frameSaveResizeHeight; }
             // The height is stored apart from the width with no range check, so no aspect ratio is
             // kept between them.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingEz = value; }
+            set { this.frameSaveResizeHeight = value; }
         }
 
         /// <summary>
@@ -248,10 +248,10 @@ namespace VisioForge.VideoEdit
         public int Frame_Save_Resize_Width
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFa; }
+            get { return this.frameSaveResizeWidth; }
             // Zero or negative widths are accepted here unchanged.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFa = value; }
+            set { this.frameSaveResizeWidth = value; }
         }
 
         /// <summary>
@@ -260,12 +260,12 @@ namespace VisioForge.VideoEdit
         public double Frame_Save_ZoomRatio
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.doubleSettingFb; }
+            get { return this.frameSaveZoomRatio; }
             // Any double is stored, including zero, negative values and NaN. The ratio is kept
             // apart from Frame_Save_Resize_Width and Frame_Save_Resize_Height, so setting one
             // doesn't recompute the others.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.doubleSettingFb = value; }
+            set { this.frameSaveZoomRatio = value; }
         }
 
         /// <summary>
@@ -276,9 +276,9 @@ namespace VisioForge.VideoEdit
             // The audio bitrate, sample rate and channel count are plain stored integers, and zero
             // or negative values are accepted.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFc; }
+            get { return this.ffmpegAudioBitrate; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFc = value; }
+            set { this.ffmpegAudioBitrate = value; }
         }
 
         /// <summary>
@@ -287,9 +287,9 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_AudioSampleRate
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFd; }
+            get { return this.ffmpegAudioSampleRate; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFd = value; }
+            set { this.ffmpegAudioSampleRate = value; }
         }
 
         /// <summary>
@@ -298,9 +298,9 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_AudioChannels
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFe; }
+            get { return this.ffmpegAudioChannels; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFe = value; }
+            set { this.ffmpegAudioChannels = value; }
         }
 
         /// <summary>
@@ -311,9 +311,9 @@ namespace VisioForge.VideoEdit
             // The output width and height here are separate from VideoWidth and VideoHeight;
             // setting one pair leaves the other unchanged.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFf; }
+            get { return this.ffmpegVideoWidth; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFf = value; }
+            set { this.ffmpegVideoWidth = value; }
         }
 
         /// <summary>
@@ -322,9 +322,9 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_VideoHeight
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFg; }
+            get { return this.ffmpegVideoHeight; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFg = value; }
+            set { this.ffmpegVideoHeight = value; }
         }
 
         /// <summary>
@@ -333,12 +333,12 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_AspectRatioW
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFh; }
+            get { return this.ffmpegAspectRatioW; }
             // The aspect pair is stored as two separate integers. The ratio they describe is W
             // divided by H; for example, 16 and 9 give 16:9, about 1.78. Nothing here rejects
             // zero.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFh = value; }
+            set { this.ffmpegAspectRatioW = value; }
         }
 
         /// <summary>
@@ -347,11 +347,11 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_AspectRatioH
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFi; }
+            get { return this.ffmpegAspectRatioH; }
             // This value is kept apart from FFMPEG_VideoWidth and FFMPEG_VideoHeight, so it need
             // not match the frame size; 720 by 576 may be paired with 16:9.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFi = value; }
+            set { this.ffmpegAspectRatioH = value; }
         }
 
         /// <summary>
@@ -360,9 +360,9 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_VideoBitrate
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFj; }
+            get { return this.ffmpegVideoBitrate; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFj = value; }
+            set { this.ffmpegVideoBitrate = value; }
         }
 
         /// <summary>
@@ -371,11 +371,11 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_VideoMaxBitrate
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFk; }
+            get { return this.ffmpegVideoMaxBitrate; }
             // No check keeps the maximum at or above FFMPEG_VideoBitrate or
             // FFMPEG_VideoMinBitrate. The three are set independently.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFk = value; }
+            set { this.ffmpegVideoMaxBitrate = value; }
         }
 
         /// <summary>
@@ -384,10 +384,10 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_VideoMinBitrate
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFl; }
+            get { return this.ffmpegVideoMinBitrate; }
             // The minimum is stored as given, even when it is larger than the maximum.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFl = value; }
+            set { this.ffmpegVideoMinBitrate = value; }
         }
 
         /// <summary>
@@ -396,10 +396,10 @@ namespace VisioForge.VideoEdit
         public int FFMPEG_VideoBufferSize
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFm; }
+            get { return this.ffmpegVideoBufferSize; }
             // The buffer size is stored without any link to the bitrate values.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFm = value; }
+            set { this.ffmpegVideoBufferSize = value; }
         }
 
         /// <summary>
@@ -408,9 +408,9 @@ namespace VisioForge.VideoEdit
         public bool FFMPEG_Interlace
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagFn; }
+            get { return this.ffmpegInterlace; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagFn = value; }
+            set { this.ffmpegInterlace = value; }
         }
 
         /// <summary>
@@ -443,9 +443,9 @@ namespace VisioForge.VideoEdit
             // Enabling motion detection stores only the flag. The processor and detector types
             // keep whatever values were set before.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagFq; }
+            get { return this.aforgeMotionDetectionEnabled; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagFq = value; }
+            set { this.aforgeMotionDetectionEnabled = value; }
         }
 
         /// <summary>
@@ -477,9 +477,9 @@ namespace VisioForge.VideoEdit
         {
             // Any integer is accepted, negative values included.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFt; }
+            get { return this.aforgeMotionDetectionDifferenceThreshold; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFt = value; }
+            set { this.aforgeMotionDetectionDifferenceThreshold = value; }
         }
 
         /// <summary>
@@ -488,11 +488,11 @@ namespace VisioForge.VideoEdit
         public bool AForge_Motion_Detection_SuppressNoise
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagFu; }
+            get { return this.aforgeMotionDetectionSuppressNoise; }
             // This flag is stored apart from KeepObjectsEdges, even though the summary says the
             // kind of noise suppression depends on it. Both may be set in any order.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagFu = value; }
+            set { this.aforgeMotionDetectionSuppressNoise = value; }
         }
 
         /// <summary>
@@ -501,10 +501,10 @@ namespace VisioForge.VideoEdit
         public bool AForge_Motion_Detection_KeepObjectsEdges
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagFv; }
+            get { return this.aforgeMotionDetectionKeepObjectsEdges; }
             // Setting this does not change SuppressNoise.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagFv = value; }
+            set { this.aforgeMotionDetectionKeepObjectsEdges = value; }
         }
 
         /// <summary>
@@ -514,9 +514,9 @@ namespace VisioForge.VideoEdit
         {
             // This Color is independent of the int MotionDetection_Highlight_Color.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.color; }
+            get { return this.aforgeMotionDetectionHighlightColor; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.color = value; }
+            set { this.aforgeMotionDetectionHighlightColor = value; }
         }
 
         /// <summary>
@@ -525,9 +525,9 @@ namespace VisioForge.VideoEdit
         public bool AForge_Motion_Detection_HighlightMotionRegions
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagFx; }
+            get { return this.aforgeMotionDetectionHighlightMotionRegions; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagFx = value; }
+            set { this.aforgeMotionDetectionHighlightMotionRegions = value; }
         }
 
         /// <summary>
@@ -538,9 +538,9 @@ namespace VisioForge.VideoEdit
             // The minimum object height and width are stored separately, and neither is checked
             // against the grid size.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFy; }
+            get { return this.aforgeMotionDetectionMinObjectsHeight; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFy = value; }
+            set { this.aforgeMotionDetectionMinObjectsHeight = value; }
         }
 
         /// <summary>
@@ -549,9 +549,9 @@ namespace VisioForge.VideoEdit
         public int AForge_Motion_Detection_MinObjectsWidth
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingFz; }
+            get { return this.aforgeMotionDetectionMinObjectsWidth; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingFz = value; }
+            set { this.aforgeMotionDetectionMinObjectsWidth = value; }
         }
 
         /// <summary>
@@ -562,9 +562,9 @@ namespace VisioForge.VideoEdit
             // The grid height and width are plain integers; zero or negative values are kept as
             // given.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGa; }
+            get { return this.aforgeMotionDetectionGridHeight; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGa = value; }
+            set { this.aforgeMotionDetectionGridHeight = value; }
         }
 
         /// <summary>
@@ -573,9 +573,9 @@ namespace VisioForge.VideoEdit
         public int AForge_Motion_Detection_GridWidth
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGb; }
+            get { return this.aforgeMotionDetectionGridWidth; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGb = value; }
+            set { this.aforgeMotionDetectionGridWidth = value; }
         }
 
         /// <summary>
@@ -586,9 +586,9 @@ namespace VisioForge.VideoEdit
             // Drawing the grid is controlled separately from HighlightMotionRegions, so both,
             // either or neither may be on.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.flagGc; }
+            get { return this.aforgeMotionDetectionHighlightMotionGrid; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.flagGc = value; }
+            set { this.aforgeMotionDetectionHighlightMotionGrid = value; }
         }
 
         /// <summary>
@@ -598,9 +598,9 @@ namespace VisioForge.VideoEdit
         {
             // The float is stored as given and is not clamped to any percentage range.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.floatSettingGd; }
+            get { return this.aforgeMotionDetectionMotionAmountToHighlight; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.floatSettingGd = value; }
+            set { this.aforgeMotionDetectionMotionAmountToHighlight = value; }
         }
 
         /// <summary>
@@ -611,9 +611,9 @@ namespace VisioForge.VideoEdit
             // Only the mode is stored here; the bitrate and quality values are kept whatever mode
             // is chosen.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.vorbisModeAlt; }
+            get { return this.webMAudioMode; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.vorbisModeAlt = value; }
+            set { this.webMAudioMode = value; }
         }
 
         /// <summary>
@@ -624,9 +624,9 @@ namespace VisioForge.VideoEdit
             // Minimum, average and maximum audio bitrates are set independently. Nothing here
             // enforces min ≤ avg ≤ max.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGf; }
+            get { return this.webMAudioAvgBitRate; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGf = value; }
+            set { this.webMAudioAvgBitRate = value; }
         }
 
         /// <summary>
@@ -636,9 +636,9 @@ namespace VisioForge.VideoEdit
         {
             // The maximum is accepted even when it is below the average or minimum.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGg; }
+            get { return this.webMAudioMaxBitRate; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGg = value; }
+            set { this.webMAudioMaxBitRate = value; }
         }
 
         /// <summary>
@@ -647,9 +647,9 @@ namespace VisioForge.VideoEdit
         public int WebM_Audio_MinBitRate
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGh; }
+            get { return this.webMAudioMinBitRate; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGh = value; }
+            set { this.webMAudioMinBitRate = value; }
         }
 
         /// <summary>
@@ -659,9 +659,9 @@ namespace VisioForge.VideoEdit
         {
             // The quality is stored without a range check.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGi; }
+            get { return this.webMAudioQuality; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGi = value; }
+            set { this.webMAudioQuality = value; }
         }
 
         /// <summary>
@@ -671,9 +671,9 @@ namespace VisioForge.VideoEdit
         {
             // The thread count is kept as given, including zero or negative values.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGj; }
+            get { return this.webMVideoThreadCount; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGj = value; }
+            set { this.webMVideoThreadCount = value; }
         }
 
         /// <summary>
@@ -684,9 +684,9 @@ namespace VisioForge.VideoEdit
             // The bitrate is stored apart from WebM_Video_Mode and WebM_Video_EndUsage; changing
             // the mode leaves it as it is.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { return this.intSettingGk; }
+            get { return this.webMVideoBitrate; }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            set { this.intSettingGk = value; }
+            set { this.webMVideoBitrate = value; }
         }
 
         /// <summary>

@@ -22,60 +22,60 @@ namespace VisioForge.VideoEdit
 
         public VFVideoEditStatus Status { get { return this.videoEditStatus; } set { this.videoEditStatus = value; } }
 
-        public bool Video_AVI_10_Compatibility { get { return this.flagCm; } set { this.flagCm = value; } }
-        public string Video_Codec { get { return this.textSettingCo; } set { this.textSettingCo = value; } }
-        public double Video_FrameRate { get { return this.doubleSettingCp; } set { this.doubleSettingCp = value; } }
-        public bool Video_Preview_Enabled { get { return this.flagCq; } set { this.flagCq = value; } }
+        public bool Video_AVI_10_Compatibility { get { return this.videoAvi10Compatibility; } set { this.videoAvi10Compatibility = value; } }
+        public string Video_Codec { get { return this.videoCodec; } set { this.videoCodec = value; } }
+        public double Video_FrameRate { get { return this.videoFrameRate; } set { this.videoFrameRate = value; } }
+        public bool Video_Preview_Enabled { get { return this.videoPreviewEnabled; } set { this.videoPreviewEnabled = value; } }
         public VFVideoRenderer Video_Renderer { get { return this.videoRenderer; } set { this.videoRenderer = value; } }
-        public string Video_Renderer_Deinterlace_Mode { get { return this.textSettingCs; } set { this.textSettingCs = value; } }
-        public bool Video_Renderer_Deinterlace_UseDefault { get { return this.flagCt; } set { this.flagCt = value; } }
-        public bool Video_Resize { get { return this.flagCu; } set { this.flagCu = value; } }
-        public int Video_Resize_Height { get { return this.intSettingCv; } set { this.intSettingCv = value; } }
-        public int Video_Resize_Width { get { return this.intSettingCw; } set { this.intSettingCw = value; } }
+        public string Video_Renderer_Deinterlace_Mode { get { return this.videoRendererDeinterlaceMode; } set { this.videoRendererDeinterlaceMode = value; } }
+        public bool Video_Renderer_Deinterlace_UseDefault { get { return this.videoRendererDeinterlaceUseDefault; } set { this.videoRendererDeinterlaceUseDefault = value; } }
+        public bool Video_Resize { get { return this.videoResize; } set { this.videoResize = value; } }
+        public int Video_Resize_Height { get { return this.videoResizeHeight; } set { this.videoResizeHeight = value; } }
+        public int Video_Resize_Width { get { return this.videoResizeWidth; } set { this.videoResizeWidth = value; } }
         public VFRotateMode Video_Rotation { get { return this.rotateMode; } set { this.rotateMode = value; } }
-        public bool Video_Use_Compression { get { return this.flagCy; } set { this.flagCy = value; } }
-        public bool Video_Use_Compression_DecodeUncompressedToRGB { get { return this.flagCz; } set { this.flagCz = value; } }
-        public bool Video_Effects_Enabled { get { return this.flagDa; } set { this.flagDa = value; } }
+        public bool Video_Use_Compression { get { return this.videoUseCompression; } set { this.videoUseCompression = value; } }
+        public bool Video_Use_Compression_DecodeUncompressedToRGB { get { return this.videoUseCompressionDecodeUncompressedToRgb; } set { this.videoUseCompressionDecodeUncompressedToRgb = value; } }
+        public bool Video_Effects_Enabled { get { return this.videoEffectsEnabled; } set { this.videoEffectsEnabled = value; } }
 
-        public string WMV_Custom_Audio_Codec { get { return this.textSettingDb; } set { this.textSettingDb = value; } }
-        public string WMV_Custom_Audio_Format { get { return this.textSettingDc; } set { this.textSettingDc = value; } }
-        public VFWMVStreamMode WMV_Custom_Audio_Mode { get { return this.wmvStreamMode; } set { this.wmvStreamMode = value; } }
-        public int WMV_Custom_Audio_PeakBitrate { get { return this.intSettingDe; } set { this.intSettingDe = value; } }
-        public byte WMV_Custom_Audio_PeakBufferSize { get { return this.byteSettingDf; } set { this.byteSettingDf = value; } }
-        public string WMV_Custom_Audio_LanguageID { get { return this.textSettingDg; } set { this.textSettingDg = value; } }
-        public bool WMV_Custom_Audio_StreamPresent { get { return this.flagDh; } set { this.flagDh = value; } }
-        public string WMV_Custom_Profile_Description { get { return this.textSettingDi; } set { this.textSettingDi = value; } }
-        public string WMV_Custom_Profile_Language { get { return this.textSettingDj; } set { this.textSettingDj = value; } }
-        public string WMV_Custom_Profile_Name { get { return this.textSettingDk; } set { this.textSettingDk = value; } }
-        public int WMV_Custom_Video_Bitrate { get { return this.intSettingDl; } set { this.intSettingDl = value; } }
-        public int WMV_Custom_Video_Buffer_Size { get { return this.intSettingDm; } set { this.intSettingDm = value; } }
-        public bool WMV_Custom_Video_Buffer_UseDefault { get { return this.flagDn; } set { this.flagDn = value; } }
-        public string WMV_Custom_Video_Codec { get { return this.textSettingDp; } set { this.textSettingDp = value; } }
-        public double WMV_Custom_Video_FrameRate { get { return this.doubleSettingDq; } set { this.doubleSettingDq = value; } }
-        public int WMV_Custom_Video_Height { get { return this.intSettingDr; } set { this.intSettingDr = value; } }
-        public byte WMV_Custom_Video_KeyFrameInterval { get { return this.byteSettingDs; } set { this.byteSettingDs = value; } }
-        public VFWMVStreamMode WMV_Custom_Video_Mode { get { return this.wmvStreamModeAlt; } set { this.wmvStreamModeAlt = value; } }
-        public int WMV_Custom_Video_PeakBitRate { get { return this.intSettingDu; } set { this.intSettingDu = value; } }
-        public byte WMV_Custom_Video_PeakBufferSizeSeconds { get { return this.byteSettingDv; } set { this.byteSettingDv = value; } }
-        public byte WMV_Custom_Video_Quality { get { return this.byteSettingDw; } set { this.byteSettingDw = value; } }
-        public bool WMV_Custom_Video_SizeSameAsInput { get { return this.flagDx; } set { this.flagDx = value; } }
-        public byte WMV_Custom_Video_Smoothness { get { return this.byteSettingDy; } set { this.byteSettingDy = value; } }
-        public bool WMV_Custom_Video_StreamPresent { get { return this.flagDz; } set { this.flagDz = value; } }
+        public string WMV_Custom_Audio_Codec { get { return this.wmvCustomAudioCodec; } set { this.wmvCustomAudioCodec = value; } }
+        public string WMV_Custom_Audio_Format { get { return this.wmvCustomAudioFormat; } set { this.wmvCustomAudioFormat = value; } }
+        public VFWMVStreamMode WMV_Custom_Audio_Mode { get { return this.wmvCustomAudioMode; } set { this.wmvCustomAudioMode = value; } }
+        public int WMV_Custom_Audio_PeakBitrate { get { return this.wmvCustomAudioPeakBitrate; } set { this.wmvCustomAudioPeakBitrate = value; } }
+        public byte WMV_Custom_Audio_PeakBufferSize { get { return this.wmvCustomAudioPeakBufferSize; } set { this.wmvCustomAudioPeakBufferSize = value; } }
+        public string WMV_Custom_Audio_LanguageID { get { return this.wmvCustomAudioLanguageId; } set { this.wmvCustomAudioLanguageId = value; } }
+        public bool WMV_Custom_Audio_StreamPresent { get { return this.wmvCustomAudioStreamPresent; } set { this.wmvCustomAudioStreamPresent = value; } }
+        public string WMV_Custom_Profile_Description { get { return this.wmvCustomProfileDescription; } set { this.wmvCustomProfileDescription = value; } }
+        public string WMV_Custom_Profile_Language { get { return this.wmvCustomProfileLanguage; } set { this.wmvCustomProfileLanguage = value; } }
+        public string WMV_Custom_Profile_Name { get { return this.wmvCustomProfileName; } set { this.wmvCustomProfileName = value; } }
+        public int WMV_Custom_Video_Bitrate { get { return this.wmvCustomVideoBitrate; } set { this.wmvCustomVideoBitrate = value; } }
+        public int WMV_Custom_Video_Buffer_Size { get { return this.wmvCustomVideoBufferSize; } set { this.wmvCustomVideoBufferSize = value; } }
+        public bool WMV_Custom_Video_Buffer_UseDefault { get { return this.wmvCustomVideoBufferUseDefault; } set { this.wmvCustomVideoBufferUseDefault = value; } }
+        public string WMV_Custom_Video_Codec { get { return this.wmvCustomVideoCodec; } set { this.wmvCustomVideoCodec = value; } }
+        public double WMV_Custom_Video_FrameRate { get { return this.wmvCustomVideoFrameRate; } set { this.wmvCustomVideoFrameRate = value; } }
+        public int WMV_Custom_Video_Height { get { return this.wmvCustomVideoHeight; } set { this.wmvCustomVideoHeight = value; } }
+        public byte WMV_Custom_Video_KeyFrameInterval { get { return this.wmvCustomVideoKeyFrameInterval; } set { this.wmvCustomVideoKeyFrameInterval = value; } }
+        public VFWMVStreamMode WMV_Custom_Video_Mode { get { return this.wmvCustomVideoMode; } set { this.wmvCustomVideoMode = value; } }
+        public int WMV_Custom_Video_PeakBitRate { get { return this.wmvCustomVideoPeakBitRate; } set { this.wmvCustomVideoPeakBitRate = value; } }
+        public byte WMV_Custom_Video_PeakBufferSizeSeconds { get { return this.wmvCustomVideoPeakBufferSizeSeconds; } set { this.wmvCustomVideoPeakBufferSizeSeconds = value; } }
+        public byte WMV_Custom_Video_Quality { get { return this.wmvCustomVideoQuality; } set { this.wmvCustomVideoQuality = value; } }
+        public bool WMV_Custom_Video_SizeSameAsInput { get { return this.wmvCustomVideoSizeSameAsInput; } set { this.wmvCustomVideoSizeSameAsInput = value; } }
+        public byte WMV_Custom_Video_Smoothness { get { return this.wmvCustomVideoSmoothness; } set { this.wmvCustomVideoSmoothness = value; } }
+        public bool WMV_Custom_Video_StreamPresent { get { return this.wmvCustomVideoStreamPresent; } set { this.wmvCustomVideoStreamPresent = value; } }
         public VFWMVTVSystem WMV_Custom_Video_TVSystem { get { return this.wmvTvSystem; } set { this.wmvTvSystem = value; } }
-        public int WMV_Custom_Video_Width { get { return this.intSettingEb; } set { this.intSettingEb = value; } }
-        public string WMV_External_Profile_File_Name { get { return this.textSettingEc; } set { this.textSettingEc = value; } }
-        public string WMV_Internal_Profile_Name { get { return this.textSettingEd; } set { this.textSettingEd = value; } }
+        public int WMV_Custom_Video_Width { get { return this.wmvCustomVideoWidth; } set { this.wmvCustomVideoWidth = value; } }
+        public string WMV_External_Profile_File_Name { get { return this.wmvExternalProfileFileName; } set { this.wmvExternalProfileFileName = value; } }
+        public string WMV_Internal_Profile_Name { get { return this.wmvInternalProfileName; } set { this.wmvInternalProfileName = value; } }
         public VFWMVMode WMV_Mode { get { return this.wmvMode; } set { this.wmvMode = value; } }
-        public string WMV_V8_Profile_Name { get { return this.textSettingEf; } set { this.textSettingEf = value; } }
+        public string WMV_V8_Profile_Name { get { return this.wmvV8ProfileName; } set { this.wmvV8ProfileName = value; } }
 
-        public bool MotionDetection_Compare_Blue { get { return this.flagEg; } set { this.flagEg = value; } }
-        public bool MotionDetection_Compare_Green { get { return this.flagEh; } set { this.flagEh = value; } }
-        public bool MotionDetection_Compare_Greyscale { get { return this.flagEi; } set { this.flagEi = value; } }
-        public bool MotionDetection_Compare_Red { get { return this.flagEj; } set { this.flagEj = value; } }
-        public bool MotionDetection_DropFrames_Enabled { get { return this.flagEk; } set { this.flagEk = value; } }
-        public int MotionDetection_DropFrames_Threshold { get { return this.intSettingEl; } set { this.intSettingEl = value; } }
-        public bool MotionDetection_Enabled { get { return this.flagEm; } set { this.flagEm = value; } }
-        public int MotionDetection_FrameInterval { get { return this.intSettingEn; } set { this.intSettingEn = value; } }
+        public bool MotionDetection_Compare_Blue { get { return this.motionDetectionCompareBlue; } set { this.motionDetectionCompareBlue = value; } }
+        public bool MotionDetection_Compare_Green { get { return this.motionDetectionCompareGreen; } set { this.motionDetectionCompareGreen = value; } }
+        public bool MotionDetection_Compare_Greyscale { get { return this.motionDetectionCompareGreyscale; } set { this.motionDetectionCompareGreyscale = value; } }
+        public bool MotionDetection_Compare_Red { get { return this.motionDetectionCompareRed; } set { this.motionDetectionCompareRed = value; } }
+        public bool MotionDetection_DropFrames_Enabled { get { return this.motionDetectionDropFramesEnabled; } set { this.motionDetectionDropFramesEnabled = value; } }
+        public int MotionDetection_DropFrames_Threshold { get { return this.motionDetectionDropFramesThreshold; } set { this.motionDetectionDropFramesThreshold = value; } }
+        public bool MotionDetection_Enabled { get { return this.motionDetectionEnabled; } set { this.motionDetectionEnabled = value; } }
+        public int MotionDetection_FrameInterval { get { return this.motionDetectionFrameInterval; } set { this.motionDetectionFrameInterval = value; } }
 
         public event EventHandler<FilterEventArgs> OnFilterAdded { add { this.filterHandler += value; } remove { this.filterHandler -= value; } }
         public event EventHandler<ProgressEventArgs> OnProgress { add { this.progressHandler += value; } remove { this.progressHandler -= value; } }
@@ -84,16 +84,16 @@ namespace VisioForge.VideoEdit
         public event EventHandler<VideoFrameBufferEventArgs> OnVideoFrameBuffer { add { this.videoFrameBufferHandler += value; } remove { this.videoFrameBufferHandler -= value; } }
         public event EventHandler<VideoFrameBitmapEventArgs> OnVideoFrameBitmap { add { this.videoBitmapHandler += value; } remove { this.videoBitmapHandler -= value; } }
         public event EventHandler<MotionDetectionEventArgs> OnMotion { add { this.motionDetectionHandler += value; } remove { this.motionDetectionHandler -= value; } }
-        public event EventHandler<EventArgs> OnStart { add { this.plainEventHandlerOne += value; } remove { this.plainEventHandlerOne -= value; } }
-        public event EventHandler<EventArgs> OnStop { add { this.plainEventHandlerTwo += value; } remove { this.plainEventHandlerTwo -= value; } }
+        public event EventHandler<EventArgs> OnStart { add { this.startHandler += value; } remove { this.startHandler -= value; } }
+        public event EventHandler<EventArgs> OnStop { add { this.stopHandler += value; } remove { this.stopHandler -= value; } }
         /// <summary>Raised when the preview screen exists, before the screen options are copied onto it.</summary>
-        public event EventHandler<EventArgs> OnVideoScreenCreated { add { this.plainEventHandlerThree += value; } remove { this.plainEventHandlerThree -= value; } }
+        public event EventHandler<EventArgs> OnVideoScreenCreated { add { this.videoScreenCreatedHandler += value; } remove { this.videoScreenCreatedHandler -= value; } }
         /// <summary>Raised with the External renderer, before the video window is set up.</summary>
-        public event EventHandler<EventArgs> OnExternalRendererInit { add { this.plainEventHandlerFour += value; } remove { this.plainEventHandlerFour -= value; } }
+        public event EventHandler<EventArgs> OnExternalRendererInit { add { this.externalRendererInitHandler += value; } remove { this.externalRendererInitHandler -= value; } }
         /// <summary>Raised after a frame was copied into WPFMap.</summary>
         public event EventHandler<EventArgs> OnFrameCopied { add { this.frameCopiedHandler += value; } remove { this.frameCopiedHandler -= value; } }
         /// <summary>Raised on completion with the WPF renderer.</summary>
-        public event EventHandler<EventArgs> OnWPFStop { add { this.plainEventHandlerSix += value; } remove { this.plainEventHandlerSix -= value; } }
+        public event EventHandler<EventArgs> OnWPFStop { add { this.wpfStopHandler += value; } remove { this.wpfStopHandler -= value; } }
 
         /// <summary>Reports an error message to the OnError subscribers.</summary>
         private void OnErrorSS(string message)
@@ -107,7 +107,7 @@ namespace VisioForge.VideoEdit
 
         private void InvokeOnStart(EventArgs e)
         {
-            EventHandler<EventArgs> onStart = this.plainEventHandlerOne;
+            EventHandler<EventArgs> onStart = this.startHandler;
             if (onStart != null)
             {
                 onStart(this, e);

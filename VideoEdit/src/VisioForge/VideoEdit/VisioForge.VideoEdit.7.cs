@@ -40,9 +40,9 @@ namespace VisioForge.VideoEdit
 				{
 					this.FHost.Invalidate();
 				}
-				if (this.Video_Renderer == Types.VFVideoRenderer.WPF && this.plainEventHandlerSix != null)
+				if (this.Video_Renderer == Types.VFVideoRenderer.WPF && this.wpfStopHandler != null)
 				{
-					this.plainEventHandlerSix(this, new EventArgs());
+					this.wpfStopHandler(this, new EventArgs());
 				}
 				this.InvokeOnStop(new EventArgs());
 			}
