@@ -644,7 +644,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandA* AssignBlockAllocatorState2 (StdTypes.NativeOperandA* pThis, StdTypes.NativeOperandA* _Al)
+    internal static unsafe StdTypes.ModelPtrAllocator* AssignBlockAllocatorState2 (StdTypes.ModelPtrAllocator* pThis, StdTypes.ModelPtrAllocator* _Al)
     {
         return pThis;
     }
@@ -653,7 +653,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandB* AssignBlockAllocatorState3 (StdTypes.NativeOperandB* pThis, StdTypes.NativeOperandB* _Al)
+    internal static unsafe StdTypes.LinkModelPtrAllocator* AssignBlockAllocatorState3 (StdTypes.LinkModelPtrAllocator* pThis, StdTypes.LinkModelPtrAllocator* _Al)
     {
         return pThis;
     }
@@ -662,7 +662,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandC* AssignBlockAllocatorState4 (StdTypes.NativeOperandC* pThis, StdTypes.NativeOperandC* _Al)
+    internal static unsafe StdTypes.LinkPtrAllocator* AssignBlockAllocatorState4 (StdTypes.LinkPtrAllocator* pThis, StdTypes.LinkPtrAllocator* _Al)
     {
         return pThis;
     }
@@ -671,7 +671,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandD* AssignBlockAllocatorState5 (StdTypes.NativeOperandD* pThis, StdTypes.NativeOperandD* _Right)
+    internal static unsafe StdTypes.VisibilityPtrAllocator* AssignBlockAllocatorState5 (StdTypes.VisibilityPtrAllocator* pThis, StdTypes.VisibilityPtrAllocator* _Right)
     {
         return pThis;
     }
@@ -680,7 +680,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandE* AssignBlockAllocatorState6 (StdTypes.NativeOperandE* pThis, StdTypes.NativeOperandE* _Al)
+    internal static unsafe StdTypes.RoomObjectPtrAllocator* AssignBlockAllocatorState6 (StdTypes.RoomObjectPtrAllocator* pThis, StdTypes.RoomObjectPtrAllocator* _Al)
     {
         return pThis;
     }
@@ -689,7 +689,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandF* AssignBlockAllocatorState7 (StdTypes.NativeOperandF* pThis, StdTypes.NativeOperandF* _Al)
+    internal static unsafe StdTypes.CustomObjectPtrAllocator* AssignBlockAllocatorState7 (StdTypes.CustomObjectPtrAllocator* pThis, StdTypes.CustomObjectPtrAllocator* _Al)
     {
         return pThis;
     }
@@ -698,7 +698,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandG* AssignBlockAllocatorState8 (StdTypes.NativeOperandG* pThis, StdTypes.NativeOperandG* _Right)
+    internal static unsafe StdTypes.ActionPtrAllocator* AssignBlockAllocatorState8 (StdTypes.ActionPtrAllocator* pThis, StdTypes.ActionPtrAllocator* _Right)
     {
         return pThis;
     }
@@ -790,7 +790,7 @@ internal partial class Module1
             }
             else
             {
-                *(int*)((byte*)pThis + 12) = (int)AllocateEntries((StdTypes.NativeOperandH*)((byte*)pThis + 8), _Capacity);
+                *(int*)((byte*)pThis + 12) = (int)AllocateEntries((StdTypes.EntryAllocator*)((byte*)pThis + 8), _Capacity);
                 *(int*)((byte*)pThis + 16) = *(int*)((byte*)pThis + 12);
                 *(int*)((byte*)pThis + 20) = *(int*)((byte*)pThis + 12) + (int)_Capacity * 24;
             }
@@ -814,7 +814,7 @@ internal partial class Module1
             // Only the entries from first to end are destroyed. The remaining capacity up to
             // offset 20 was never constructed.
             DestroyEntryRange(pThis, (libcore.ObjectName*)(*(int*)((byte*)pThis + 12)), (libcore.ObjectName*)(*(int*)((byte*)pThis + 16)));
-            DeallocateEntries((StdTypes.NativeOperandH*)((byte*)pThis + 8), (libcore.ObjectName*)(*(int*)((byte*)pThis + 12)),
+            DeallocateEntries((StdTypes.EntryAllocator*)((byte*)pThis + 8), (libcore.ObjectName*)(*(int*)((byte*)pThis + 12)),
                 (uint)((*(int*)((byte*)pThis + 20) - *(int*)((byte*)pThis + 12)) / 24));
         }
 
@@ -829,7 +829,7 @@ internal partial class Module1
     internal static unsafe libcore.ObjectName* UninitializedFillEntries (
         StdTypes.EntryVector* pThis, libcore.ObjectName* _Ptr, uint _Count, libcore.ObjectName* _Val)
     {
-        FillEntriesUninitialized(_Ptr, _Count, _Val, (StdTypes.NativeOperandH*)((byte*)pThis + 8));
+        FillEntriesUninitialized(_Ptr, _Count, _Val, (StdTypes.EntryAllocator*)((byte*)pThis + 8));
         // The returned pointer is one past the last filled entry, _Ptr + _Count * 24. Filling 5
         // entries returns _Ptr + 120.
         return (libcore.ObjectName*)((byte*)_Ptr + (int)(_Count * 24u));
@@ -838,7 +838,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     // Allocator accessor.
     // ------------------------------------------------------------------------------- //
-    internal static unsafe StdTypes.NativeOperandH* GetEntryAllocator (StdTypes.NativeOperandH* pThis)
+    internal static unsafe StdTypes.EntryAllocator* GetEntryAllocator (StdTypes.EntryAllocator* pThis)
     {
         return pThis;
     }
@@ -847,7 +847,7 @@ internal partial class Module1
     // operator=.
     // ------------------------------------------------------------------------------- //
     [SpecialName]
-    internal static unsafe StdTypes.NativeOperandH* AssignEntryAllocator (StdTypes.NativeOperandH* pThis, StdTypes.NativeOperandH* _Al)
+    internal static unsafe StdTypes.EntryAllocator* AssignEntryAllocator (StdTypes.EntryAllocator* pThis, StdTypes.EntryAllocator* _Al)
     {
         return pThis;
     }
@@ -965,7 +965,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe uint GetEntryAllocatorCapacity (StdTypes.EntryVector* pThis)
     {
-        return GetMaxEntryCount((StdTypes.NativeOperandH*)((byte*)pThis + 8));
+        return GetMaxEntryCount((StdTypes.EntryAllocator*)((byte*)pThis + 8));
     }
 
     // ------------------------------------------------------------------------------- //
@@ -973,13 +973,13 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     internal static unsafe void DestroyEntryRange (StdTypes.EntryVector* pThis, libcore.ObjectName* _First, libcore.ObjectName* _Last)
     {
-        DestroyEntries(_First, _Last, (StdTypes.NativeOperandH*)((byte*)pThis + 8));
+        DestroyEntries(_First, _Last, (StdTypes.EntryAllocator*)((byte*)pThis + 8));
     }
 
     // ------------------------------------------------------------------------------- //
     // Frees entry memory.
     // ------------------------------------------------------------------------------- //
-    internal static unsafe void DeallocateEntries (StdTypes.NativeOperandH* pThis, libcore.ObjectName* _Ptr, uint count)
+    internal static unsafe void DeallocateEntries (StdTypes.EntryAllocator* pThis, libcore.ObjectName* _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -987,7 +987,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     // Allocates entry memory.
     // ------------------------------------------------------------------------------- //
-    internal static unsafe libcore.ObjectName* AllocateEntries (StdTypes.NativeOperandH* pThis, uint _Count)
+    internal static unsafe libcore.ObjectName* AllocateEntries (StdTypes.EntryAllocator* pThis, uint _Count)
     {
         return AllocateEntryArray(_Count, 0);
     }
@@ -1089,7 +1089,7 @@ internal partial class Module1
     // ------------------------------------------------------------------------------- //
     // Largest number of entries that can be allocated.
     // ------------------------------------------------------------------------------- //
-    internal static unsafe uint GetMaxEntryCount (StdTypes.NativeOperandH* pThis)
+    internal static unsafe uint GetMaxEntryCount (StdTypes.EntryAllocator* pThis)
     {
         // 178956970 is the largest count of 24-byte entries whose byte size still fits in 32 bits:
         // 178956970 * 24 = 4294967280, just under 2^32. The ternary keeps the result at least 1.
@@ -1304,13 +1304,13 @@ internal partial class Module1
     internal static unsafe libcore.ObjectName* CopyEntriesUninitialized (
         StdTypes.EntryVector* pThis, libcore.ObjectName* _First, libcore.ObjectName* _Last, libcore.ObjectName* _Ptr)
     {
-        return CopyEntries(_First, _Last, _Ptr, (StdTypes.NativeOperandH*)((byte*)pThis + 8));
+        return CopyEntries(_First, _Last, _Ptr, (StdTypes.EntryAllocator*)((byte*)pThis + 8));
     }
 
     // ------------------------------------------------------------------------------- //
     // Constructor.
     // ------------------------------------------------------------------------------- //
-    internal static unsafe StdTypes.AllocatorBase* InitIteratorFromEntryAllocator (StdTypes.AllocatorBase* pThis, StdTypes.NativeOperandH* _Al)
+    internal static unsafe StdTypes.AllocatorBase* InitIteratorFromEntryAllocator (StdTypes.AllocatorBase* pThis, StdTypes.EntryAllocator* _Al)
     {
         return pThis;
     }

@@ -23,7 +23,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void DestroyKeyRange(BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, StdTypes.NativeOperandJ* _Al, StdTypes._Scalar_ptr_iterator_tag iteratorTag)
+    internal static unsafe void DestroyKeyRange(BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, StdTypes.TourKeyPtrAllocator* _Al, StdTypes._Scalar_ptr_iterator_tag iteratorTag)
     {
     }
 
@@ -40,13 +40,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void DestroyKeys(StdTypes.KeyPointerVector* self, BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last)
     {
-        DestroyKeyRange(_First, _Last, (StdTypes.NativeOperandJ*)((nint)self + 8), default(StdTypes._Scalar_ptr_iterator_tag));
+        DestroyKeyRange(_First, _Last, (StdTypes.TourKeyPtrAllocator*)((nint)self + 8), default(StdTypes._Scalar_ptr_iterator_tag));
     }
 
     /// <summary>
     /// The count is ignored; the whole block is released in one call.
     /// </summary>
-    internal static unsafe void DeallocateKeys(StdTypes.NativeOperandJ* self, BrabeDor.CaTour.CaKey** _Ptr, uint count)
+    internal static unsafe void DeallocateKeys(StdTypes.TourKeyPtrAllocator* self, BrabeDor.CaTour.CaKey** _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -670,7 +670,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe StdTypes.NativeOperandI* AssignOperandI(StdTypes.NativeOperandI* self, StdTypes.NativeOperandI* other)
+    internal static unsafe StdTypes.UIntAllocator* AssignOperandI(StdTypes.UIntAllocator* self, StdTypes.UIntAllocator* other)
     {
         return self;
     }

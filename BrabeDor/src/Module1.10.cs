@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 internal partial class Module1
 {
-    internal static unsafe CaGalleryLayout.CaCustomObject** CopyCustomObjectPointers(CaGalleryLayout.CaCustomObject** _First, CaGalleryLayout.CaCustomObject** _Last, CaGalleryLayout.CaCustomObject** _Dest, StdTypes.NativeOperandF* operand, StdTypes._Scalar_ptr_iterator_tag scalarTag, StdTypes._Range_checked_iterator_tag checkedTag)
+    internal static unsafe CaGalleryLayout.CaCustomObject** CopyCustomObjectPointers(CaGalleryLayout.CaCustomObject** _First, CaGalleryLayout.CaCustomObject** _Last, CaGalleryLayout.CaCustomObject** _Dest, StdTypes.CustomObjectPtrAllocator* operand, StdTypes._Scalar_ptr_iterator_tag scalarTag, StdTypes._Range_checked_iterator_tag checkedTag)
     {
         // The distance between the two pointers is in bytes. Shifting it right by 2 counts 4-byte
         // pointer slots, so 12 bytes apart gives 3 pointers.

@@ -19,9 +19,9 @@ internal unsafe partial class Module1 {
                     for (geometryIndex = 0; geometryIndex < GetGeometryCount(mesh, nodeIndex); geometryIndex++) {
                         geometry = GetMeshGeometry(mesh, nodeIndex, geometryIndex);
 
-                        // Only transparent geometry takes the extra jsk pass, and it runs before
+                        // Only transparent geometry takes the extra ApplyTransparentGeometry pass, and it runs before
                         // the per-group material pass below.
-                        if (GetGeometryType(geometry) == GeMeshGeometry.GeType.GeType_Transparent) jsk(model, geometry, GetMeshNode(GetRendererOfEntity((GeEntity*)model), nodeIndex));
+                        if (GetGeometryType(geometry) == GeMeshGeometry.GeType.GeType_Transparent) ApplyTransparentGeometry(model, geometry, GetMeshNode(GetRendererOfEntity((GeEntity*)model), nodeIndex));
 
                         // The index count of the geometry is taken as the number of consecutive
                         // render groups. Render groups are walked by pointer increment, so they
@@ -29,10 +29,10 @@ internal unsafe partial class Module1 {
                         int groupCount = GetIndexCount(geometry);
                         renderGroup = GetRenderGroup(geometry);
                         while (groupCount-- > 0) {
-                            material = goe(gpRenderer, goc(renderGroup));
+                            material = GetMaterialById(gpRenderer, GetRenderGroupMaterialId(renderGroup));
                             // Invisible materials are skipped. Their groups keep their current
                             // state.
-                            if (IsMaterialVisible((GeMaterialProperties*)material)) kdp(model, renderGroup, GetMeshNode(GetRendererOfEntity((GeEntity*)model), nodeIndex));
+                            if (IsMaterialVisible((GeMaterialProperties*)material)) ApplyRenderGroupMaterial(model, renderGroup, GetMeshNode(GetRendererOfEntity((GeEntity*)model), nodeIndex));
                             renderGroup++;
                         }
                     }
@@ -61,8 +61,8 @@ internal unsafe partial class Module1 {
                     geometry = GetMeshGeometry(mesh, nodeIndex, geometryIndex);
                     int groupCount;
                     for (groupCount = GetIndexCount(geometry), renderGroup = GetRenderGroup(geometry); groupCount-- > 0; renderGroup++) {
-                        material = goe(gpRenderer, goc(renderGroup));
-                        if (IsMaterialVisible((GeMaterialProperties*)material)) kdq(model, renderGroup);
+                        material = GetMaterialById(gpRenderer, GetRenderGroupMaterialId(renderGroup));
+                        if (IsMaterialVisible((GeMaterialProperties*)material)) ResetRenderGroupMaterial(model, renderGroup);
                     }
                 }
             }
@@ -89,7 +89,7 @@ internal unsafe partial class Module1 {
 
     internal static int HitTest(CaGalleryModel* model, libmaths.GeVector2* screenPosition, libmaths.GeVector3* position, libmaths.GeVector3* direction, libmaths.GeVector3* intersection, libmaths.GeVector3* normal, GeRenderGroup** pRenderGroup) {
         // Returns 0 on a hit and -1 on a miss, and also -1 when the model has no renderer.
-        return GetRendererOfEntity((GeEntity*)model) != null && gyf(position, direction, intersection, normal, pRenderGroup, GetRendererOfEntity((GeEntity*)model), crr) ? 0 : -1;
+        return GetRendererOfEntity((GeEntity*)model) != null && IntersectModelRay(position, direction, intersection, normal, pRenderGroup, GetRendererOfEntity((GeEntity*)model), ModelHitTestMode) ? 0 : -1;
     }
 
     /// <summary>
@@ -105,7 +105,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ResetRenderState() {
-        crr = crq;
+        ModelHitTestMode = DefaultModelHitTestMode;
     }
 
     internal static void SetLinkedArtwork(CaGalleryArtwork* artwork, CaGalleryArtwork* pPicture) {
@@ -200,7 +200,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static CaGalleryPointLightPropertiesV4* AssignPointLightProperties(CaGalleryPointLightPropertiesV4* target, CaGalleryPointLightPropertiesV4* source) {
-        jti((GePointLightProperties*)target, (GePointLightProperties*)source);
+        AssignPointLightBaseProperties((GePointLightProperties*)target, (GePointLightProperties*)source);
         CopyLightModel((CaLightModelV4*)((int)target + 0x80), (CaLightModelV4*)((int)source + 0x80));
         return target;
     }
@@ -210,7 +210,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static CaGallerySpotLightPropertiesV4* AssignSpotLightProperties(CaGallerySpotLightPropertiesV4* target, CaGallerySpotLightPropertiesV4* source) {
-        jtn((GeSpotLightProperties*)target, (GeSpotLightProperties*)source);
+        AssignSpotLightBaseProperties((GeSpotLightProperties*)target, (GeSpotLightProperties*)source);
         CopyLightModel((CaLightModelV4*)((int)target + 0x98), (CaLightModelV4*)((int)source + 0x98));
         return target;
     }
@@ -218,13 +218,13 @@ internal unsafe partial class Module1 {
     internal static CaGalleryLayoutPropertiesV3* AssignLayoutProperties(CaGalleryLayoutPropertiesV3* target, CaGalleryLayoutPropertiesV1* rhs) {
         // Both overloads copy through the V2 layout, then reset the name at 0x4d4 that only V3
         // has.
-        gbi((CaGalleryLayoutPropertiesV2*)target, rhs);
+        InitLayoutPropertiesV2((CaGalleryLayoutPropertiesV2*)target, rhs);
         ClearBitmapName((libcore.BitmapName*)((int)target + 0x4d4));
         return target;
     }
 
     internal static CaGalleryLayoutPropertiesV3* AssignLayoutProperties(CaGalleryLayoutPropertiesV3* target, CaGalleryLayoutPropertiesV2* rhs) {
-        gbi((CaGalleryLayoutPropertiesV2*)target, rhs);
+        InitLayoutPropertiesV2((CaGalleryLayoutPropertiesV2*)target, rhs);
         ClearBitmapName((libcore.BitmapName*)((int)target + 0x4d4));
         return target;
     }
@@ -266,7 +266,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static GeApplicationEntity* CreateEntityFromFile(cGalleria* galleria, sGalleryFileItem* pItem, bool uniquelyName) {
-        return jua(galleria, (libcore.ObjectName*)((int)pItem + 4), (libcore.ObjectName*)((int)pItem + 0x1c), CloneFileItemData(pItem), GetFileItemDataSize(pItem), uniquelyName);
+        return AddSceneEntity(galleria, (libcore.ObjectName*)((int)pItem + 4), (libcore.ObjectName*)((int)pItem + 0x1c), CloneFileItemData(pItem), GetFileItemDataSize(pItem), uniquelyName);
     }
 
     internal static CaGalleryModelPropertiesV2* AssignModelProperties(CaGalleryModelPropertiesV2* target, CaGalleryModelPropertiesV2* source) {
@@ -297,7 +297,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static char* GetNarrowAsWide(libcore.PropertyBlockSmall* block) {
-        return oam(CastToNarrow(block), true);
+        return AnsiToWide(CastToNarrow(block), true);
     }
 
     internal static libcore.NameBuffer* SetWideText(libcore.NameBuffer* buffer, char* text) {
@@ -315,7 +315,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static char* GetLjAsWide(libcore.PropertyBlockLarge* block) {
-        return oam(CastLjToNarrow(block), true);
+        return AnsiToWide(CastLjToNarrow(block), true);
     }
 
     internal static GeLight.GeType GetDirectionalType(GeDirectionalLight* light) {
@@ -323,7 +323,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ReleaseDirectionalLight(GeDirectionalLight* light) {
-        obb((GeEntity*)light);
+        ReleaseLightEntity((GeEntity*)light);
     }
 
     internal static void UpdateDirectionalLight(GeDirectionalLight* light) {
@@ -333,7 +333,7 @@ internal unsafe partial class Module1 {
             InvalidateLight((GeLight*)((int)light + 0x38));
         }
         UpdateEntity((GeEntity*)light);
-        oev(light);
+        UpdateDirectionalLightTransform(light);
         // The light is enabled when IsEntityFlag3Set reports false for its control.
         var enabled = !IsEntityFlag3Set(GetEntityControl((GeEntity*)light)) ? 1u : 0u;
         SetLightEnabled((GeLight*)((int)light + 0x38), enabled);
@@ -345,12 +345,12 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ReleaseAmbientLight(GeAmbientLight* light) {
-        obb((GeEntity*)light);
+        ReleaseLightEntity((GeEntity*)light);
     }
 
     internal static void UpdateAmbientLight(GeAmbientLight* light) {
         UpdateEntity((GeEntity*)light);
-        oew(light);
+        UpdateAmbientLightTransform(light);
     }
 
     internal static int GetFileItemDataSize(sGalleryFileItem* item) {
@@ -364,7 +364,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ReleaseSpotLight(GeSpotLight* light) {
-        obb((GeEntity*)light);
+        ReleaseLightEntity((GeEntity*)light);
     }
 
     internal static void SetSpotLightDirection(GeSpotLight* light, libmaths.GeVector3Lite* Direction) {
@@ -397,7 +397,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void ReleasePointLight(GePointLight* light) {
-        obb((GeEntity*)light);
+        ReleaseLightEntity((GeEntity*)light);
     }
 
     /// <summary>
@@ -441,14 +441,14 @@ internal unsafe partial class Module1 {
         // Flag 23 is read before odn runs. The renderer is still fetched after odn.
         bool isClear = IsEntityFlag23Clear((GeEntity*)artwork);
         if (isClear) {
-            jwd(artwork, true, true, true);
+            ReleaseArtworkResources(artwork, true, true, true);
         }
         odn((GeGeneralStatic*)artwork);
-        kax(GetRendererOfEntity((GeEntity*)artwork), true);
+        DestroyMeshRenderer(GetRendererOfEntity((GeEntity*)artwork), true);
     }
 
     internal static void UpdateArtworkTransform(CaGalleryArtwork* artwork) {
-        nhi((BrabeDor.CaParentObject*)((int)gnp(artwork) + 0x3144), GetRendererOfEntity((GeEntity*)artwork), (libmaths.GeMatrix44*)((int)gnp(artwork) + 0x3160));
+        AttachParentObjectWithMatrix((BrabeDor.CaParentObject*)((int)GetArtworkPropertiesBlock(artwork) + 0x3144), GetRendererOfEntity((GeEntity*)artwork), (libmaths.GeMatrix44*)((int)GetArtworkPropertiesBlock(artwork) + 0x3160));
     }
 
     internal static void ComputeSquaredNear() {
@@ -471,12 +471,12 @@ internal unsafe partial class Module1 {
         // A value of -1 means no texture is loaded. Resetting it to -1 makes a repeated release do
         // nothing.
         if (*(int*)((int)artwork + 0x80) != -1) {
-            // The global dbo selects whether the texture is released from the split-mip copy at
+            // The global UseSplitMipArtworkTextures selects whether the texture is released from the split-mip copy at
             // 0x114 or by its handle.
-            if (dbo) {
-                oat(gpRenderer, (GeSplitMipBitmapTexture*)((int)artwork + 0x114));
+            if (UseSplitMipArtworkTextures) {
+                ReleaseTexture(gpRenderer, (GeSplitMipBitmapTexture*)((int)artwork + 0x114));
             } else {
-                oat(gpRenderer, *(int*)((int)artwork + 0x80));
+                ReleaseTexture(gpRenderer, *(int*)((int)artwork + 0x80));
             }
             *(int*)((int)artwork + 0x80) = -1;
         }
@@ -496,10 +496,10 @@ internal unsafe partial class Module1 {
         if (*pKeepAspect != 0) {
             *pHeight = (int)((double)(float)*pWidth / (double)*pAspect);
         }
-        // The clamp must follow the aspect step so that the final pair stays in range, and jwc
+        // The clamp must follow the aspect step so that the final pair stays in range, and RefreshArtwork
         // then sees the clamped size.
         ClampArtworkSize(artwork);
-        jwc(artwork, false, false, true);
+        RefreshArtwork(artwork, false, false, true);
     }
 
     /// <summary>
@@ -517,7 +517,7 @@ internal unsafe partial class Module1 {
             *pWidth = (int)((double)(float)*pHeight * (double)*pAspect);
         }
         ClampArtworkSize(artwork);
-        jwc(artwork, false, false, true);
+        RefreshArtwork(artwork, false, false, true);
     }
 
     /// <summary>
@@ -544,8 +544,8 @@ internal unsafe partial class Module1 {
     }
 
     internal static void UpdateArtworkMatrix(CaGalleryArtwork* artwork) {
-        AttachParentObject((BrabeDor.CaParentObject*)((int)gnp(artwork) + 0x3144), GetRendererOfEntity((GeEntity*)artwork));
-        mgf(GetRendererNode(GetRendererOfEntity((GeEntity*)artwork)), (libmaths.GeMatrix44*)((int)gnp(artwork) + 0x3160), true);
+        AttachParentObject((BrabeDor.CaParentObject*)((int)GetArtworkPropertiesBlock(artwork) + 0x3144), GetRendererOfEntity((GeEntity*)artwork));
+        SetNodeMatrix(GetRendererNode(GetRendererOfEntity((GeEntity*)artwork)), (libmaths.GeMatrix44*)((int)GetArtworkPropertiesBlock(artwork) + 0x3160), true);
     }
 
     internal static bool ContainsText(libcore.FixedWideString* text, char* rhs) {
@@ -553,13 +553,13 @@ internal unsafe partial class Module1 {
         return CompareWideStrings(text, rhs) != 0 ? true : false;
     }
 
-    internal static StdTypes.be* GetBeginIterator(StdTypes.Vector* vector, StdTypes.be* iterator) {
-        kaq(iterator, *(int*)((int)vector + 0xc), (StdTypes._Container_base_aux*)vector);
+    internal static StdTypes.ParameterConstIterator* GetBeginIterator(StdTypes.Vector* vector, StdTypes.ParameterConstIterator* iterator) {
+        InitEffectParameterIterator(iterator, *(int*)((int)vector + 0xc), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
-    internal static StdTypes.be* GetEndIterator(StdTypes.Vector* vector, StdTypes.be* iterator) {
-        kaq(iterator, *(int*)((int)vector + 0x10), (StdTypes._Container_base_aux*)vector);
+    internal static StdTypes.ParameterConstIterator* GetEndIterator(StdTypes.Vector* vector, StdTypes.ParameterConstIterator* iterator) {
+        InitEffectParameterIterator(iterator, *(int*)((int)vector + 0x10), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
@@ -571,50 +571,50 @@ internal unsafe partial class Module1 {
             return false;
         }
         // GetVectorCapacity returns the allocator maximum, not the current capacity. A request
-        // above 107374182 goes to jzj instead of allocating.
+        // above 107374182 goes to EffectParameterVectorLengthError instead of allocating.
         if (GetVectorCapacity(vector) < _Capacity) {
-            jzj();
+            EffectParameterVectorLengthError();
         } else {
-            *(int*)((int)vector + 0xc) = (int)AllocateParameters((StdTypes.NativeOperandK*)((int)vector + 8), _Capacity);
+            *(int*)((int)vector + 0xc) = (int)AllocateParameters((StdTypes.ParameterAllocator*)((int)vector + 8), _Capacity);
             *(int*)((int)vector + 0x10) = *(int*)((int)vector + 0xc);
             *(int*)((int)vector + 0x14) = *(int*)((int)vector + 0xc) + (int)_Capacity * 40;
         }
         return true;
     }
 
-    internal static StdTypes.NativeOperandK* AssignAllocator(StdTypes.NativeOperandK* target, StdTypes.NativeOperandK* source) {
+    internal static StdTypes.ParameterAllocator* AssignAllocator(StdTypes.ParameterAllocator* target, StdTypes.ParameterAllocator* source) {
         return target;
     }
 
     internal static int FindTextIndex(libcore.FixedWideString* text, char* pFind) {
         char* start = GetFixedWideChars(text);
-        char* found = omj(start, pFind);
+        char* found = wcsstr(start, pFind);
         // Returns a char offset, not a byte offset, or -1 when the text is not found.
         return found != null ? (int)(found - start) : -1;
     }
 
-    internal static GeRenderEffect.GeParameter* InsertParameters(StdTypes.Vector* vector, StdTypes.be _First, StdTypes.be _Last, GeRenderEffect.GeParameter* _Ptr) {
-        return jxw(_First, _Last, _Ptr, (StdTypes.NativeOperandK*)((int)vector + 8));
+    internal static GeRenderEffect.GeParameter* InsertParameters(StdTypes.Vector* vector, StdTypes.ParameterConstIterator _First, StdTypes.ParameterConstIterator _Last, GeRenderEffect.GeParameter* _Ptr) {
+        return UninitializedCopyEffectParameterIterators(_First, _Last, _Ptr, (StdTypes.ParameterAllocator*)((int)vector + 8));
     }
 
-    internal static StdTypes.AllocatorBase* GetAllocatorRef(StdTypes.AllocatorBase* allocator, StdTypes.NativeOperandK* source) {
+    internal static StdTypes.AllocatorBase* GetAllocatorRef(StdTypes.AllocatorBase* allocator, StdTypes.ParameterAllocator* source) {
         return allocator;
     }
 
-    internal static GeRenderEffect.GeParameter* GetUncheckedPointer(StdTypes.be* _It) {
+    internal static GeRenderEffect.GeParameter* GetUncheckedPointer(StdTypes.ParameterConstIterator* _It) {
         return UncheckedIteratorPointer(_It, new StdTypes._Different_checked_iterator_base_type_tag());
     }
 
-    internal static StdTypes._Nonscalar_ptr_iterator_tag GetIteratorTag(StdTypes.be* iterator, GeRenderEffect.GeParameter** parameter) {
+    internal static StdTypes._Nonscalar_ptr_iterator_tag GetIteratorTag(StdTypes.ParameterConstIterator* iterator, GeRenderEffect.GeParameter** parameter) {
         var tag = new StdTypes._Nonscalar_ptr_iterator_tag();
         return tag;
     }
 
-    internal static GeRenderEffect.GeParameter* UncheckedIteratorPointer(StdTypes.be* _It, StdTypes._Different_checked_iterator_base_type_tag tag) {
+    internal static GeRenderEffect.GeParameter* UncheckedIteratorPointer(StdTypes.ParameterConstIterator* _It, StdTypes._Different_checked_iterator_base_type_tag tag) {
         return GetIteratorPointer(_It);
     }
 
-    internal static GeRenderEffect.GeParameter* GetIteratorPointer(StdTypes.be* iterator) {
+    internal static GeRenderEffect.GeParameter* GetIteratorPointer(StdTypes.ParameterConstIterator* iterator) {
         return (GeRenderEffect.GeParameter*)*(int*)((int)iterator + 4);
     }
 
@@ -631,7 +631,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static void WriteJsonString(BrabeDor.JSONWriter* writer, char* pString, bool includeQuotes) {
-        jyf(writer, WideToAnsi(pString, true), includeQuotes);
+        WriteJsonAnsiString(writer, WideToAnsi(pString, true), includeQuotes);
     }
 
     internal static int GetSplitMipLevel(GeSplitMipBitmapTexture* texture, int index) {
@@ -640,8 +640,8 @@ internal unsafe partial class Module1 {
     }
 
     internal static void SetTransitionFading(cScreenTransitions* transitions, bool Fading) {
-        // The transitions argument is ignored and the global ekz is written instead.
-        ekz = Fading;
+        // The transitions argument is ignored and the global TransitionFading is written instead.
+        TransitionFading = Fading;
     }
 
     internal static cScreenTransitions* GetScreenTransitions(cGalleria* galleria) {
@@ -649,7 +649,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int GetRendererHandle(GeMeshRenderer* renderer) {
-        return (int)hva((StdTypes.kx*)((int)renderer + 0x34));
+        return (int)GetPointerVectorSize((StdTypes.kx*)((int)renderer + 0x34));
     }
 
     internal static int GetGalleriaItemCount(cGalleria* galleria) {
@@ -676,7 +676,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static int GetSamplerIndex(GeRenderEffect* effect, int index) {
-        return gnz((GeRenderEffectSampler*)((int)effect + 0x24 + index * 8));
+        return GetSamplerTextureIndex((GeRenderEffectSampler*)((int)effect + 0x24 + index * 8));
     }
 
     internal static int GetEffectFlags(GeRenderEffect* effect) {
@@ -710,7 +710,7 @@ internal unsafe partial class Module1 {
         return CompareString(text, rhs) == 0 ? true : false;
     }
 
-    internal static int GetIteratorDistance(StdTypes.be* iterator, StdTypes.be* _Right) {
+    internal static int GetIteratorDistance(StdTypes.ParameterConstIterator* iterator, StdTypes.ParameterConstIterator* _Right) {
         if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
             _invalid_parameter_noinfo();
         }
@@ -725,7 +725,7 @@ internal unsafe partial class Module1 {
         return (uint)(*(int*)((int)vector + 0xc) == 0 ? 0 : (*(int*)((int)vector + 0x14) - *(int*)((int)vector + 0xc)) / 40);
     }
 
-    internal static uint GetMaxSize(StdTypes.NativeOperandK* allocator) {
+    internal static uint GetMaxSize(StdTypes.ParameterAllocator* allocator) {
         // 107374182 is 2^32-1 divided by 40, the largest element count whose byte size fits in 32
         // bits.
         var maxCount = 107374182u;
@@ -733,11 +733,11 @@ internal unsafe partial class Module1 {
     }
 
     internal static uint GetVectorCapacity(StdTypes.Vector* vector) {
-        return GetMaxSize((StdTypes.NativeOperandK*)((int)vector + 8));
+        return GetMaxSize((StdTypes.ParameterAllocator*)((int)vector + 8));
     }
 
-    internal static GeRenderEffect.GeParameter* AllocateParameters(StdTypes.NativeOperandK* allocator, uint _Count) {
-        return jzm(_Count, 0);
+    internal static GeRenderEffect.GeParameter* AllocateParameters(StdTypes.ParameterAllocator* allocator, uint _Count) {
+        return AllocateEffectParameterMemory(_Count, 0);
     }
 
     internal static uint GetParameterCount(StdTypes.Vector* vector) {
@@ -746,16 +746,16 @@ internal unsafe partial class Module1 {
     }
 
     internal static GeRenderEffect.GeParameter* CopyParameters(StdTypes.Vector* vector, GeRenderEffect.GeParameter* _Ptr, uint _Count, GeRenderEffect.GeParameter* _Val) {
-        jzq(_Ptr, _Count, _Val, (StdTypes.NativeOperandK*)((int)vector + 8));
+        UninitializedFillEffectParameters(_Ptr, _Count, _Val, (StdTypes.ParameterAllocator*)((int)vector + 8));
         // Returns one past the last filled element.
         return (GeRenderEffect.GeParameter*)((int)_Ptr + (int)(_Count * 40u));
     }
 
-    internal static void ConstructParameter(StdTypes.NativeOperandK* allocator, GeRenderEffect.GeParameter* _Ptr, GeRenderEffect.GeParameter* _Val) {
-        jzs(_Ptr, _Val);
+    internal static void ConstructParameter(StdTypes.ParameterAllocator* allocator, GeRenderEffect.GeParameter* _Ptr, GeRenderEffect.GeParameter* _Val) {
+        ConstructEffectParameterAt(_Ptr, _Val);
     }
 
-    internal static GeRenderEffect.GeParameter* MoveParameters(GeRenderEffect.GeParameter* _First, GeRenderEffect.GeParameter* _Last, GeRenderEffect.GeParameter* _Dest, StdTypes.NativeOperandK* _Al, StdTypes._Undefined_move_tag moveTag, StdTypes._Range_checked_iterator_tag rangeTag) {
-        return jzv(_First, _Last, _Dest, _Al);
+    internal static GeRenderEffect.GeParameter* MoveParameters(GeRenderEffect.GeParameter* _First, GeRenderEffect.GeParameter* _Last, GeRenderEffect.GeParameter* _Dest, StdTypes.ParameterAllocator* _Al, StdTypes._Undefined_move_tag moveTag, StdTypes._Range_checked_iterator_tag rangeTag) {
+        return MoveEffectParametersUnchecked(_First, _Last, _Dest, _Al);
     }
 }

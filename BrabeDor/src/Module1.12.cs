@@ -26,20 +26,20 @@ internal unsafe partial class Module1
 		StdTypes.EntityPointerVector* objects;
 		uint matchIndex = 0;
 		// The scan resumes only for a Fast call whose Index is one more than the previous call's,
-		// and that call found a match. It then starts at dgw, just past the last hit, and counts
+		// and that call found a match. It then starts at FastScanResumePosition, just past the last hit, and counts
 		// matches from Index, so the first match it finds is the answer. Any other call rescans
 		// from position 0, counting from 0. For example, Fast calls with Index 0, 1 and 2 walk the
 		// list once in total rather than three times.
-		if (Index == 0 || dgx != Index - 1 || !Fast || dgw == 0)
-			dgw = 0;
+		if (Index == 0 || FastScanPreviousIndex != Index - 1 || !Fast || FastScanResumePosition == 0)
+			FastScanResumePosition = 0;
 		else
 			matchIndex = (uint)Index;
 		// The cache is updated before the search, so even a failed lookup counts as the previous
 		// call for the next one.
-		dgx = Index;
+		FastScanPreviousIndex = Index;
 		*pObject = null;
 		objects = TheGallerySceneObjects();
-		for (position = (uint)dgw; position < GetElementCount(objects); position = position + 1) {
+		for (position = (uint)FastScanResumePosition; position < GetElementCount(objects); position = position + 1) {
 			if (pObjectClass != null && !IsEntityClass((GeApplicationEntity*)*(int*)GetElementAt(objects, position), pObjectClass))
 				continue;
 			if (pObjectSubClass != null && !IsEntityOfClass((GeApplicationEntity*)*(int*)GetElementAt(objects, position), pObjectSubClass))
@@ -52,14 +52,14 @@ internal unsafe partial class Module1
 			if ((int)current == wanted) {
 				// The scan remembers the slot after the hit so the next sequential Fast call
 				// continues from there.
-				dgw = (int)position + 1;
+				FastScanResumePosition = (int)position + 1;
 				*pObject = (GeApplicationEntity*)*(int*)GetElementAt(objects, position);
 				return true;
 			}
 		}
 		// When nothing matches, the resume point is cleared, so the next Fast call cannot continue
 		// from a stale position.
-		dgw = 0;
+		FastScanResumePosition = 0;
 		return false;
 	}
 
@@ -73,7 +73,7 @@ internal unsafe partial class Module1
 		uint position;
 		StdTypes.EntityPointerVector* objects = TheGallerySceneObjects();
 		for (position = 0; position < GetElementCount(objects); position = position + 1) {
-			if (AreHandlesEqual(gny(GetEntityOwner((GeApplicationEntity*)*(int*)GetElementAt(objects, position))), objectName))
+			if (AreHandlesEqual(GetEntityName(GetEntityOwner((GeApplicationEntity*)*(int*)GetElementAt(objects, position))), objectName))
 				return (GeApplicationEntity*)*(int*)GetElementAt(objects, position);
 		}
 		return null;
@@ -133,7 +133,7 @@ internal unsafe partial class Module1
 				continue;
 			// Removing an entity can shift the later elements of the list, so continuing the scan
 			// from the current index could skip an entity.
-			khn(gallery, (GeApplicationEntity*)*(int*)GetElementAt(objects, position));
+			RemoveSceneEntity(gallery, (GeApplicationEntity*)*(int*)GetElementAt(objects, position));
 			// The loop increment wraps uint.MaxValue to 0, which restarts the scan from the
 			// beginning after each removal. The loop ends only after a full pass finds no match.
 			position = uint.MaxValue;
@@ -147,12 +147,12 @@ internal unsafe partial class Module1
 		StdTypes.EntityPointerVector* objects = TheGallerySceneObjects();
 		// The name is passed to the renderer call before the scene list is searched, so that call
 		// runs even when no entity has this name.
-		ofq(gqj(gpRenderer), ObjectName);
+		RemoveStaticLightingObject(GetStaticLighting(gpRenderer), ObjectName);
 		for (position = 0; position < GetElementCount(objects); position = position + 1) {
 			// The name sits 4 bytes into the entity's property record. Only the first entity with
-			// a matching name is passed to khn, and its result is returned.
+			// a matching name is passed to RemoveSceneEntity, and its result is returned.
 			if (AreHandlesEqual((libcore.ObjectName*)((nint)GetEntityProperties((GeApplicationEntity*)*(int*)GetElementAt(objects, position)) + 4), ObjectName))
-				return khn(gallery, (GeApplicationEntity*)*(int*)GetElementAt(objects, position));
+				return RemoveSceneEntity(gallery, (GeApplicationEntity*)*(int*)GetElementAt(objects, position));
 		}
 		return false;
 	}
@@ -244,7 +244,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void DestroyEntityVectorProxy(StdTypes.EntityVectorProxy* proxy)
 	{
-		kiw(&*(StdTypes.EntityVectorStorage*)proxy);
+		DestroyEntityVectorStorage(&*(StdTypes.EntityVectorStorage*)proxy);
 	}
 	internal unsafe static uint GetTextureCapacity(StdTypes.TextureSwapList* list)
 	{
@@ -261,7 +261,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static BrabeDor.CaTextureSwap** UninitFillTexturesEnd(StdTypes.TextureSwapList* list, BrabeDor.CaTextureSwap** _Ptr, uint _Count, BrabeDor.CaTextureSwap** _Val)
 	{
-		kke(_Ptr, _Count, _Val, &*(StdTypes.Allocator*)((nint)list + 8));
+		UninitializedFillTextureSwaps(_Ptr, _Count, _Val, &*(StdTypes.Allocator*)((nint)list + 8));
 		// The returned end is the position just past the _Count pointers that were filled.
 		BrabeDor.CaTextureSwap** end = (BrabeDor.CaTextureSwap**)((nint)_Ptr + (int)(_Count * 4));
 		return end;
@@ -293,10 +293,10 @@ internal unsafe partial class Module1
 		if (_Capacity == 0)
 			reserved = false;
 		else {
-			// If the request exceeds GetAllocatorMaxSize, kjg is called and no buffer is assigned,
+			// If the request exceeds GetAllocatorMaxSize, EntityVectorLengthError is called and no buffer is assigned,
 			// yet the method still returns true.
 			if (GetEntityMaxSize(vector) < _Capacity)
-				kjg();
+				EntityVectorLengthError();
 			else {
 				*(GeApplicationEntity***)((nint)vector + 12) = AllocateEntityBuffer(&*(StdTypes.EntityAllocator*)((nint)vector + 8), _Capacity);
 				*(GeApplicationEntity***)((nint)vector + 16) = *(GeApplicationEntity***)((nint)vector + 12);
@@ -308,7 +308,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static void DeallocateEntities(StdTypes.EntityPointerVector* vector, GeApplicationEntity** _First, GeApplicationEntity** _Last)
 	{
-		kkf(_First, _Last, &*(StdTypes.EntityAllocator*)((nint)vector + 8));
+		DestroyEntityPointerElements(_First, _Last, &*(StdTypes.EntityAllocator*)((nint)vector + 8));
 	}
 	/// <summary>
 	/// The elements are released first, then the buffer using its full capacity, and only then are
@@ -328,7 +328,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static GeApplicationEntity** UninitFillEntitiesEnd(StdTypes.EntityPointerVector* vector, GeApplicationEntity** _Ptr, uint _Count, GeApplicationEntity** _Val)
 	{
-		kkg(_Ptr, _Count, _Val, &*(StdTypes.EntityAllocator*)((nint)vector + 8));
+		UninitializedFillEntityPointers(_Ptr, _Count, _Val, &*(StdTypes.EntityAllocator*)((nint)vector + 8));
 		GeApplicationEntity** end = (GeApplicationEntity**)((nint)_Ptr + (int)(_Count * 4));
 		return end;
 	}
@@ -401,7 +401,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static GeApplicationEntity** AllocateEntityBuffer(StdTypes.EntityAllocator* allocator, uint _Count)
 	{
-		GeApplicationEntity** buffer = kko(_Count, 0);
+		GeApplicationEntity** buffer = AllocateEntityPointerMemory(_Count, 0);
 		return buffer;
 	}
 	internal unsafe static StdTypes.EntityIterator* InitEntityIterator(StdTypes.EntityIterator* iterator, GeApplicationEntity** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -546,13 +546,13 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UninitCopyTextures(StdTypes.TextureSwapList* list, BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last, BrabeDor.CaTextureSwap** _Ptr)
 	{
-		BrabeDor.CaTextureSwap** end = klg(_First, _Last, _Ptr, &*(StdTypes.Allocator*)((nint)list + 8));
+		BrabeDor.CaTextureSwap** end = UninitializedCopyTextureSwaps(_First, _Last, _Ptr, &*(StdTypes.Allocator*)((nint)list + 8));
 		return end;
 
 	}
 	internal unsafe static GeApplicationEntity** UninitCopyEntities(StdTypes.EntityPointerVector* vector, GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Ptr)
 	{
-		GeApplicationEntity** end = klk(_First, _Last, _Ptr, (StdTypes.EntityAllocator*)((nint)vector + 8));
+		GeApplicationEntity** end = UninitializedCopyEntityPointers(_First, _Last, _Ptr, (StdTypes.EntityAllocator*)((nint)vector + 8));
 		return end;
 
 	}
@@ -665,14 +665,14 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static void UninitFillTextures(BrabeDor.CaTextureSwap** _First, uint _Count, BrabeDor.CaTextureSwap** _Val, StdTypes.Allocator* allocator, StdTypes._Scalar_ptr_iterator_tag pointerCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
-		klv(_First, _Count, _Val);
+		FillTextureSwapsChecked(_First, _Count, _Val);
 	}
 	internal unsafe static void FreeEntityRange(GeApplicationEntity** _First, GeApplicationEntity** _Last, StdTypes.EntityAllocator* _Al, StdTypes._Scalar_ptr_iterator_tag pointerCategory)
 	{
 	}
 	internal unsafe static void UninitFillEntities(GeApplicationEntity** _First, uint _Count, GeApplicationEntity** _Val, StdTypes.EntityAllocator* allocator, StdTypes._Scalar_ptr_iterator_tag pointerCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
-		klw(_First, _Count, _Val);
+		FillEntityPointersChecked(_First, _Count, _Val);
 	}
 	internal unsafe static void FillTextures(BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last, BrabeDor.CaTextureSwap** _Val)
 	{
@@ -720,7 +720,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UninitCopyTexturesRange(StdTypes.TextureSwapList* list, StdTypes.TextureRange _First, StdTypes.TextureRange _Last, BrabeDor.CaTextureSwap** _Ptr)
 	{
-		BrabeDor.CaTextureSwap** end = kmf(_First, _Last, _Ptr, (StdTypes.Allocator*)((nint)list + 8));
+		BrabeDor.CaTextureSwap** end = UninitializedCopyTextureSwapIterators(_First, _Last, _Ptr, (StdTypes.Allocator*)((nint)list + 8));
 		return end;
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UncheckedTextureBeginDifferent(StdTypes.TextureRange* _It, StdTypes._Different_checked_iterator_base_type_tag baseCategory)
@@ -745,7 +745,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** MoveTexturesUninit(BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last, BrabeDor.CaTextureSwap** _Dest, StdTypes.Allocator* _Al, StdTypes._Undefined_move_tag moveCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
-		BrabeDor.CaTextureSwap** end = kmk(_First, _Last, _Dest, _Al);
+		BrabeDor.CaTextureSwap** end = MoveTextureSwapsUnchecked(_First, _Last, _Dest, _Al);
 		return end;
 	}
 	/// <summary>
@@ -764,7 +764,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static GeApplicationEntity** MoveEntitiesUninit(GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Dest, StdTypes.EntityAllocator* _Al, StdTypes._Undefined_move_tag moveCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
-		GeApplicationEntity** end = kml(_First, _Last, _Dest, _Al);
+		GeApplicationEntity** end = MoveEntityPointersUnchecked(_First, _Last, _Dest, _Al);
 		return end;
 	}
 	internal unsafe static GeApplicationEntity** MoveEntitiesBackward(GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Dest, StdTypes.random_access_iterator_tag iteratorCategory, StdTypes._Scalar_ptr_iterator_tag pointerCategory, StdTypes._Range_checked_iterator_tag checkedCategory)

@@ -146,9 +146,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void ReleaseContainerStorage(StdTypes.mz* me)
+    internal unsafe static void ReleaseContainerStorage(StdTypes.TextureSwapListHolder* me)
     {
-        knh((StdTypes.nq*)me);
+        DestroyTextureSwapListBase((StdTypes.TextureSwapListStorage*)me);
     }
 
     internal unsafe static uint GetMaxAllocationCount(StdTypes.Allocator* me)
@@ -175,7 +175,7 @@ internal partial class Module1
 
     internal unsafe static CaTextureSwap** AllocateTextureSwapBuffer(StdTypes.Allocator* me, uint _Count)
     {
-        return knm(_Count, 0);
+        return AllocateTextureSwapMemory(_Count, 0);
     }
 
     /// <summary>
@@ -196,11 +196,11 @@ internal partial class Module1
         }
         else
         {
-            // A request above the allocator maximum goes to knl and never allocates, yet the
-            // method still returns true if knl returns.
+            // A request above the allocator maximum goes to TextureSwapListLengthError and never allocates, yet the
+            // method still returns true if TextureSwapListLengthError returns.
             if (GetTextureSwapCapacity(me) < _Capacity)
             {
-                knl();
+                TextureSwapListLengthError();
             }
             else
             {
@@ -263,7 +263,7 @@ internal partial class Module1
 
     internal unsafe static CaGalleryPropertiesV5* UpgradeGalleryPropertiesToV5(CaGalleryPropertiesV5* result, CaGalleryPropertiesV4* rhs)
     {
-        knw(result, (CaGalleryPropertiesV3*)rhs);
+        InitGalleryPropertiesV5FromV3(result, (CaGalleryPropertiesV3*)rhs);
         return result;
     }
 
@@ -286,27 +286,27 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Each pass removes the entry at position 0 through kof, so the loop ends only if kof shrinks
+    /// Each pass removes the entry at position 0 through DeselectEntity, so the loop ends only if DeselectEntity shrinks
     /// the selection every time.
     /// </summary>
     internal unsafe static void ClearGalleriaSelection(cGalleria* me)
     {
         while (GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)me + 168)) > 0U)
         {
-            kof(me, (GeApplicationEntity*)*(uint*)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), 0U));
+            DeselectEntity(me, (GeApplicationEntity*)*(uint*)GetSelectionElementAt((StdTypes.SelectionVector*)((nint)me + 168), 0U));
         }
         SetGallerySelected(me, false);
     }
 
     /// <summary>
-    /// kod is called only when kof returns false for this entity, and it is passed true as its last
+    /// SelectEntity is called only when DeselectEntity returns false for this entity, and it is passed true as its last
     /// argument.
     /// </summary>
-    internal unsafe static void EnsureEntitySelected(cGalleria* me, GeApplicationEntity* pAppObject, int Part)
+    internal unsafe static void ToggleEntitySelection(cGalleria* me, GeApplicationEntity* pAppObject, int Part)
     {
-        if (!kof(me, pAppObject))
+        if (!DeselectEntity(me, pAppObject))
         {
-            kod(me, pAppObject, Part, true);
+            SelectEntity(me, pAppObject, Part, true);
         }
     }
 
@@ -427,7 +427,7 @@ internal partial class Module1
 
     internal unsafe static cGalleria.GeSelectedObject* FillSelectionRange(StdTypes.SelectionVector* me, cGalleria.GeSelectedObject* _Ptr, uint _Count, cGalleria.GeSelectedObject* _Val)
     {
-        kpy(_Ptr, _Count, _Val, (StdTypes.SelectionAllocator*)((nint)me + 8));
+        UninitializedFillSelectedObjects(_Ptr, _Count, _Val, (StdTypes.SelectionAllocator*)((nint)me + 8));
         return (cGalleria.GeSelectedObject*)((nint)_Ptr + (int)(_Count * 12U));
     }
 
@@ -489,7 +489,7 @@ internal partial class Module1
 
     internal unsafe static StdTypes.SelectionIterator* SetSelectionIteratorPosition(StdTypes.SelectionIterator* result, cGalleria.GeSelectedObject* _Ptr, StdTypes._Container_base_aux* _Pvector)
     {
-        ResetSelectionIteratorBase((StdTypes.tq*)result);
+        ResetSelectionIteratorBase((StdTypes.SelectionIteratorBase*)result);
         // The pointer must lie between begin and end inclusive. End itself is allowed here so that
         // an end iterator can be built.
         if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)(nint)_Ptr || !((nuint)(nint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
@@ -512,13 +512,13 @@ internal partial class Module1
         return (*(int*)((nint)me + 4) - *(int*)((nint)_Right + 4)) / 12;
     }
 
-    internal unsafe static StdTypes.tq* ResetSelectionIteratorBase(StdTypes.tq* result)
+    internal unsafe static StdTypes.SelectionIteratorBase* ResetSelectionIteratorBase(StdTypes.SelectionIteratorBase* result)
     {
-        ResetIteratorBase((StdTypes.tr*)result);
+        ResetIteratorBase((StdTypes.SelectionIteratorCore*)result);
         return result;
     }
 
-    internal unsafe static StdTypes.tr* ResetIteratorBase(StdTypes.tr* me)
+    internal unsafe static StdTypes.SelectionIteratorCore* ResetIteratorBase(StdTypes.SelectionIteratorCore* me)
     {
         InitIteratorBase((StdTypes._Iterator_base_aux*)me);
         return me;
@@ -536,7 +536,7 @@ internal partial class Module1
 
     internal unsafe static cGalleria.GeSelectedObject* AllocateSelectionBuffer(StdTypes.SelectionAllocator* me, uint _Count)
     {
-        return kqc(_Count, 0);
+        return AllocateSelectedObjectMemory(_Count, 0);
     }
 
     internal unsafe static StdTypes.SelectionIteratorWrapper* OffsetSelectionIterator(StdTypes.SelectionIteratorWrapper* me, int _Off)
@@ -581,7 +581,7 @@ internal partial class Module1
 
     internal unsafe static cGalleria.GeSelectedObject* MoveSelectionElements(StdTypes.SelectionVector* me, cGalleria.GeSelectedObject* _First, cGalleria.GeSelectedObject* _Last, cGalleria.GeSelectedObject* _Ptr)
     {
-        return kqi(_First, _Last, _Ptr, (StdTypes.SelectionAllocator*)((nint)me + 8));
+        return UninitializedMoveSelectedObjects(_First, _Last, _Ptr, (StdTypes.SelectionAllocator*)((nint)me + 8));
     }
 
     internal unsafe static cGalleria.GeSelectedObject* GetSelectedObjectAtPointer(cGalleria.GeSelectedObject** _It)
@@ -617,7 +617,7 @@ internal partial class Module1
 
     internal unsafe static void ConstructSelectedObject(StdTypes.SelectionAllocator* allocator, cGalleria.GeSelectedObject* _Ptr, cGalleria.GeSelectedObject* _Val)
     {
-        kqr(_Ptr, _Val);
+        ConstructSelectedObjectAt(_Ptr, _Val);
     }
 
     internal unsafe static void DestructSelectedObject(StdTypes.SelectionAllocator* allocator, cGalleria.GeSelectedObject* _Ptr)
@@ -632,7 +632,7 @@ internal partial class Module1
 
     internal unsafe static cGalleria.GeSelectedObject* MoveSelectedObjectRange(cGalleria.GeSelectedObject* _First, cGalleria.GeSelectedObject* _Last, cGalleria.GeSelectedObject* _Dest, StdTypes.SelectionAllocator* _Al, StdTypes._Undefined_move_tag moveTag, StdTypes._Range_checked_iterator_tag rangeTag)
     {
-        return kqt(_First, _Last, _Dest, _Al);
+        return MoveSelectedObjectsUnchecked(_First, _Last, _Dest, _Al);
     }
 
     internal unsafe static void DestroySelectedObjectSlot(cGalleria.GeSelectedObject* _Ptr)
@@ -665,12 +665,12 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns x minus y times gup applied to x / y. A y of 0 makes the quotient infinite or NaN,
+    /// Returns x minus y times floorf applied to x / y. A y of 0 makes the quotient infinite or NaN,
     /// so the result is not a number.
     /// </summary>
     internal static float ModuloFloat(float x, float y)
     {
-        return (float)(x - (double)(float)gup((float)((double)x / (double)y)) * (double)y);
+        return (float)(x - (double)(float)floorf((float)((double)x / (double)y)) * (double)y);
     }
 
     internal unsafe static float GetGalleriaScaleFactor(cGalleria* me)
@@ -729,8 +729,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// An index of 0 selects reason 3, and any other index selects 12. gnx is used when IsWideStringEmpty reports
-    /// true for the texture name, and lau receives both names otherwise.
+    /// An index of 0 selects reason 3, and any other index selects 12. LoadPattern is used when IsWideStringEmpty reports
+    /// true for the texture name, and LoadPatternAndTexture receives both names otherwise.
     /// </summary>
     internal unsafe static void LoadPatternOrTexture(cGalleria* me, libcore.BitmapName* patternFileName, libcore.BitmapName* textureFileName, int index)
     {
@@ -745,7 +745,7 @@ internal partial class Module1
             {
                 reason = 12;
             }
-            gnx(me, reason, patternFileName);
+            LoadPattern(me, reason, patternFileName);
         }
         else
         {
@@ -758,7 +758,7 @@ internal partial class Module1
             {
                 reason2 = 12;
             }
-            lau(me, reason2, patternFileName, textureFileName);
+            LoadPatternAndTexture(me, reason2, patternFileName, textureFileName);
         }
     }
 
@@ -828,7 +828,7 @@ internal partial class Module1
         // fetched from the renderer, so a copy always ends up with an index if it has a name.
         if (!IsWideStringEmpty((libcore.FixedWideString*)((nint)result + 8)) && *(int*)((nint)result + 4128) == -1)
         {
-            *(int*)((nint)result + 4128) = ocs(gpRenderer, (libcore.BitmapName*)((nint)result + 8), 0);
+            *(int*)((nint)result + 4128) = GetTextureHandle(gpRenderer, (libcore.BitmapName*)((nint)result + 8), 0);
         }
         krv(result, arg != 0);
         krw(result);
@@ -855,7 +855,7 @@ internal partial class Module1
     {
         if (*(int*)((nint)me + 4132) != -1)
         {
-            oat(gpRenderer, *(int*)((nint)me + 4132));
+            ReleaseTexture(gpRenderer, *(int*)((nint)me + 4132));
             *(int*)((nint)me + 4132) = -1;
         }
     }
@@ -869,7 +869,7 @@ internal partial class Module1
         uint num = 0U;
         while (num < GetTextureCount((StdTypes.TextureSwapList*)textureSwaps))
         {
-            krs(*GetTextureSwapAt((StdTypes.TextureSwapList*)textureSwaps, num), (StdTypes.ListBase*)((nint)textureSwaps + 24));
+            DestroyUndoableTextureSwap(*GetTextureSwapAt((StdTypes.TextureSwapList*)textureSwaps, num), (StdTypes.ListBase*)((nint)textureSwaps + 24));
             num += 1U;
         }
     }
@@ -927,15 +927,15 @@ internal partial class Module1
             }
             else if (GetReplaceTextureCount(_Right) <= GetReplaceTextureCount(result))
             {
-                GeReplaceTexture* start = kvr((GeReplaceTexture*)*(int*)((nint)_Right + 12), (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 12));
+                GeReplaceTexture* start = CopyReplaceTextures((GeReplaceTexture*)*(int*)((nint)_Right + 12), (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 12));
                 DestroyReplaceTextureList(result, start, (GeReplaceTexture*)*(int*)((nint)result + 16));
                 *(int*)((nint)result + 16) = *(int*)((nint)result + 12) + (int)GetReplaceTextureCount(_Right) * 24;
             }
             else if (GetReplaceTextureCount(_Right) <= GetReplaceTextureCapacity(result))
             {
                 GeReplaceTexture* ptr = (GeReplaceTexture*)(*(int*)((nint)_Right + 12) + (int)(GetReplaceTextureCount(result) * 24U));
-                kvr((GeReplaceTexture*)*(int*)((nint)_Right + 12), ptr, (GeReplaceTexture*)*(int*)((nint)result + 12));
-                *(int*)((nint)result + 16) = (int)kvs(result, ptr, (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 16));
+                CopyReplaceTextures((GeReplaceTexture*)*(int*)((nint)_Right + 12), ptr, (GeReplaceTexture*)*(int*)((nint)result + 12));
+                *(int*)((nint)result + 16) = (int)UninitializedCopyReplaceTextures(result, ptr, (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 16));
             }
             else
             {
@@ -944,9 +944,9 @@ internal partial class Module1
                     DestroyReplaceTextureList(result, (GeReplaceTexture*)*(int*)((nint)result + 12), (GeReplaceTexture*)*(int*)((nint)result + 16));
                     DeallocateReplaceTextures((StdTypes.ReplaceTextureAllocator*)((nint)result + 8), (GeReplaceTexture*)*(int*)((nint)result + 12), (uint)((*(int*)((nint)result + 20) - *(int*)((nint)result + 12)) / 24));
                 }
-                if (ksx(result, GetReplaceTextureCount(_Right)))
+                if (AllocateReplaceTextureStorage(result, GetReplaceTextureCount(_Right)))
                 {
-                    *(int*)((nint)result + 16) = (int)kvs(result, (GeReplaceTexture*)*(int*)((nint)_Right + 12), (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 12));
+                    *(int*)((nint)result + 16) = (int)UninitializedCopyReplaceTextures(result, (GeReplaceTexture*)*(int*)((nint)_Right + 12), (GeReplaceTexture*)*(int*)((nint)_Right + 16), (GeReplaceTexture*)*(int*)((nint)result + 12));
                 }
             }
         }
@@ -997,9 +997,9 @@ internal partial class Module1
         return (uint)result;
     }
 
-    internal unsafe static StdTypes.ub* GetReplaceTextureBegin(StdTypes.ReplaceTextureList* me, StdTypes.ub* result)
+    internal unsafe static StdTypes.ReplaceTextureIterator* GetReplaceTextureBegin(StdTypes.ReplaceTextureList* me, StdTypes.ReplaceTextureIterator* result)
     {
-        kum(result, (GeReplaceTexture*)*(int*)((nint)me + 12), (StdTypes._Container_base_aux*)me);
+        InitReplaceTextureIterator(result, (GeReplaceTexture*)*(int*)((nint)me + 12), (StdTypes._Container_base_aux*)me);
         return result;
     }
 }

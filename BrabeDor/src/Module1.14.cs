@@ -59,12 +59,12 @@ internal unsafe partial class Module1
         DestroyNode(_Ptr, 0);
     }
 
-    internal static void ReleaseNodeWithAllocator(StdTypes.ContainerTypeNa* a, StdTypes.ListHead* _Ptr)
+    internal static void ReleaseNodeWithAllocator(StdTypes.ListHeadAllocator* a, StdTypes.ListHead* _Ptr)
     {
         ReleaseNode(_Ptr);
     }
 
-    internal static void DestroyNodeRange(StdTypes.ListHead* _First, StdTypes.ListHead* _Last, StdTypes.ContainerTypeNa* _Al, StdTypes._Nonscalar_ptr_iterator_tag _)
+    internal static void DestroyNodeRange(StdTypes.ListHead* _First, StdTypes.ListHead* _Last, StdTypes.ListHeadAllocator* _Al, StdTypes._Nonscalar_ptr_iterator_tag _)
     {
         // _Last is exclusive, and an equal pair destroys nothing.
         for (;_First != _Last; ++_First)
@@ -82,10 +82,10 @@ internal unsafe partial class Module1
     internal static void DestroyNodeRangeInList(StdTypes.ListBase* a, StdTypes.ListHead* _First, StdTypes.ListHead* _Last)
     {
         // The allocator lives 8 bytes into the list object, just before the three buffer pointers.
-        DestroyNodeRange(_First, _Last, (StdTypes.ContainerTypeNa*) ((byte*) a + 8), default);
+        DestroyNodeRange(_First, _Last, (StdTypes.ListHeadAllocator*) ((byte*) a + 8), default);
     }
 
-    internal static void DeallocateNodeBlock(StdTypes.ContainerTypeNa* a, StdTypes.ListHead* _Ptr, uint _)
+    internal static void DeallocateNodeBlock(StdTypes.ListHeadAllocator* a, StdTypes.ListHead* _Ptr, uint _)
     {
         delete(_Ptr);
     }
@@ -101,7 +101,7 @@ internal unsafe partial class Module1
             // The element count handed to the deallocator is the reserved capacity, not the used
             // size: (capacity end - begin) / 24, so a 240-byte reservation reports 10 elements
             // even when fewer were constructed.
-            DeallocateNodeBlock((StdTypes.ContainerTypeNa*) ((byte*) a + 8), *(StdTypes.ListHead**) ((byte*) a + 12), (uint) ((*(byte**) ((byte*) a + 20) - *(byte**) ((byte*) a + 12)) / 24));
+            DeallocateNodeBlock((StdTypes.ListHeadAllocator*) ((byte*) a + 8), *(StdTypes.ListHead**) ((byte*) a + 12), (uint) ((*(byte**) ((byte*) a + 20) - *(byte**) ((byte*) a + 12)) / 24));
         }
 
         *(void**) ((byte*) a + 12) = null;
@@ -109,12 +109,12 @@ internal unsafe partial class Module1
         *(void**) ((byte*) a + 20) = null;
     }
 
-    internal static StdTypes.AllocatorBase* ForwardIterator(StdTypes.AllocatorBase* a, StdTypes.ContainerTypeNa* b)
+    internal static StdTypes.AllocatorBase* ForwardIterator(StdTypes.AllocatorBase* a, StdTypes.ListHeadAllocator* b)
     {
         return a;
     }
 
-    internal static StdTypes.ContainerTypeNa* GetAllocatorSelf(StdTypes.ContainerTypeNa* a)
+    internal static StdTypes.ListHeadAllocator* GetAllocatorSelf(StdTypes.ListHeadAllocator* a)
     {
         return a;
     }
@@ -124,7 +124,7 @@ internal unsafe partial class Module1
         ReleaseDataBlockBase((StdTypes.DataBlockBase*) a);
     }
 
-    internal static uint GetMaxAllocationCount(StdTypes.ContainerTypeNa* a)
+    internal static uint GetMaxAllocationCount(StdTypes.ListHeadAllocator* a)
     {
         // This cap keeps a 24-byte element count from overflowing a 32-bit byte size: 178956970 ×
         // 24 = 4294967280, just under 2^32.
@@ -136,11 +136,11 @@ internal unsafe partial class Module1
 
     internal static uint GetListMaxSize(StdTypes.ListBase* a)
     {
-        var     b = GetMaxAllocationCount((StdTypes.ContainerTypeNa*) ((byte*) a + 8));
+        var     b = GetMaxAllocationCount((StdTypes.ListHeadAllocator*) ((byte*) a + 8));
         return b;
     }
 
-    internal static StdTypes.ListHead* AllocateNodes(StdTypes.ContainerTypeNa* a, uint _Count)
+    internal static StdTypes.ListHead* AllocateNodes(StdTypes.ListHeadAllocator* a, uint _Count)
     {
         var     b = AllocateListHeadArray(_Count, 0);
         return b;
@@ -173,7 +173,7 @@ internal unsafe partial class Module1
             }
             else
             {
-                *(StdTypes.ListHead**) ((byte*) a + 12) = AllocateNodes((StdTypes.ContainerTypeNa*) ((byte*) a + 8), _Capacity);
+                *(StdTypes.ListHead**) ((byte*) a + 12) = AllocateNodes((StdTypes.ListHeadAllocator*) ((byte*) a + 8), _Capacity);
                 *(StdTypes.ListHead**) ((byte*) a + 16) = *(StdTypes.ListHead**) ((byte*) a + 12);
                 *(byte**) ((byte*) a + 20) = *(byte**) ((byte*) a + 12) + (int) _Capacity * 24;
             }

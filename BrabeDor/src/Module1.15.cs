@@ -144,7 +144,7 @@ unsafe partial class Module1
 
     internal static cGalleryApplication* GetActiveGalleryApplication()
     {
-        cGalleryApplication* result = dwe;
+        cGalleryApplication* result = ActiveGalleryApplication;
         return result;
     }
 
@@ -271,7 +271,7 @@ unsafe partial class Module1
     internal static libmaths.GeSpherical3LH* SetSphericalFromVector(libmaths.GeSpherical3LH* spherical, libmaths.GeVector3* rhs)
     {
         *(float*)spherical = GetVector3Length(rhs);
-        *(float*)((byte*)spherical + 8) = nyr((float)((double)GetVector3Y(rhs) / *(float*)spherical));
+        *(float*)((byte*)spherical + 8) = acosf((float)((double)GetVector3Y(rhs) / *(float*)spherical));
         *(float*)((byte*)spherical + 4) = ComputeAtan2(GetVector3Z(rhs), GetVector3X(rhs));
         libmaths.GeSpherical3LH* result = spherical;
         return result;
@@ -384,17 +384,17 @@ unsafe partial class Module1
 
     internal static void ResetFadeBlack(cFadeBlackTransition* transition)
     {
-        hea((GeRenderEffect*)((byte*)transition + 96));
+        DestructRenderEffect((GeRenderEffect*)((byte*)transition + 96));
     }
 
     internal static void ResetFadeWhite(cFadeWhiteTransition* transition)
     {
-        hea((GeRenderEffect*)((byte*)transition + 96));
+        DestructRenderEffect((GeRenderEffect*)((byte*)transition + 96));
     }
 
     internal static void ReleaseCamera(cGalleryCamera* camera)
     {
-        ogm((GeCamera*)camera);
+        DestructCamera((GeCamera*)camera);
     }
 
     /// <summary>
@@ -423,12 +423,12 @@ unsafe partial class Module1
         return octree;
     }
 
-    internal static StdTypes.AllocatorBase* ConstructIterator(StdTypes.AllocatorBase* allocator, StdTypes.NativeOperandJ* other)
+    internal static StdTypes.AllocatorBase* ConstructIterator(StdTypes.AllocatorBase* allocator, StdTypes.TourKeyPtrAllocator* other)
     {
         return allocator;
     }
 
-    internal static StdTypes.NativeOperandJ* GetAllocatorPointer(StdTypes.NativeOperandJ* allocator)
+    internal static StdTypes.TourKeyPtrAllocator* GetAllocatorPointer(StdTypes.TourKeyPtrAllocator* allocator)
     {
         return allocator;
     }
@@ -438,7 +438,7 @@ unsafe partial class Module1
     /// before anything else, so a zero capacity or a failed size check leaves an empty vector and
     /// never a dangling one. Any earlier buffer is not freed here.
     /// </summary>
-    internal static bool ReserveCapacity(StdTypes.jo* vector, uint _Capacity)
+    internal static bool ReserveCapacity(StdTypes.TourKeyPtrVector* vector, uint _Capacity)
     {
         *(int*)((byte*)vector + 12) = 0;
         *(int*)((byte*)vector + 16) = 0;
@@ -450,14 +450,14 @@ unsafe partial class Module1
         }
         else
         {
-            // A request larger than the allowed maximum goes to gou instead of allocating.
-            if (got(vector) < _Capacity)
+            // A request larger than the allowed maximum goes to TourKeyVectorLengthError instead of allocating.
+            if (TourKeyVectorMaxSize(vector) < _Capacity)
             {
-                gou();
+                TourKeyVectorLengthError();
             }
             else
             {
-                *(int*)((byte*)vector + 12) = (int)gox((StdTypes.NativeOperandJ*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)AllocateTourKeyBuffer((StdTypes.TourKeyPtrAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
             }
@@ -535,19 +535,19 @@ unsafe partial class Module1
 
     internal static void ClearContainerNe(StdTypes.ne* container)
     {
-        lkq((StdTypes.ns*)container);
+        DestroyTourKeyVectorBase((StdTypes.ns*)container);
     }
     /// <summary>
     /// Releases the elements between begin and end, then frees the whole capacity block, whose slot
     /// count is (capacity end - begin) &gt;&gt; 2. All three pointers are zeroed afterwards so that
     /// a second call does nothing.
     /// </summary>
-    internal static void ReleaseBuffer(StdTypes.jo* vector)
+    internal static void ReleaseBuffer(StdTypes.TourKeyPtrVector* vector)
     {
         if (*(int*)((byte*)vector + 12) != 0)
         {
-            gpq(vector, *(int*)((byte*)vector + 12), *(int*)((byte*)vector + 16));
-            gpr((StdTypes.NativeOperandJ*)((byte*)vector + 8), *(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+            DestroyTourKeyVectorRange(vector, *(int*)((byte*)vector + 12), *(int*)((byte*)vector + 16));
+            FreeTourKeyBuffer((StdTypes.TourKeyPtrAllocator*)((byte*)vector + 8), *(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
         }
         
         *(int*)((byte*)vector + 12) = 0;
@@ -616,7 +616,7 @@ unsafe partial class Module1
     /// </summary>
     internal static libimage.ColorRgba* ScaleColorAlpha(libimage.ColorRgba* color, float rhs)
     {
-        uint scale = (uint)gwb((float)(rhs * 256d));
+        uint scale = (uint)TruncateFloatToInt((float)(rhs * 256d));
         // The cap of 256 keeps channel * scale >> 8 at 255 or less, so the result fits back into
         // one byte.
         scale = ClampUnsigned(scale, 0u, 256u);
@@ -639,7 +639,7 @@ unsafe partial class Module1
     /// </summary>
     internal static void WriteChecksummedBlock(libcore.GeFile* Destination, libcore.GeMD5Checksum* MD5State, void* pFile, int Size)
     {
-        ogq(MD5State, pFile, Size);
+        UpdateMD5Checksum(MD5State, pFile, Size);
         WriteFileData(Destination, pFile, (uint)Size);
     }
 
@@ -710,13 +710,13 @@ unsafe partial class Module1
 
     internal static int GetEntityCount(GeScene* scene)
     {
-        int result = (int)GetEntityListCount((StdTypes.fa*)((byte*)scene + 252));
+        int result = (int)GetEntityListCount((StdTypes.SceneEntityPtrVector*)((byte*)scene + 252));
         return result;
     }
 
     internal static GeEntity* GetEntityAt(GeScene* scene, int entityIndex)
     {
-        GeEntity* result = *GetEntityListAt((StdTypes.fa*)((byte*)scene + 252), (uint)entityIndex);
+        GeEntity* result = *GetEntityListAt((StdTypes.SceneEntityPtrVector*)((byte*)scene + 252), (uint)entityIndex);
         return result;
     }
 
@@ -777,13 +777,13 @@ unsafe partial class Module1
 
     internal static BrabeDor.JSONMaterial* InitializeJsonMaterial(BrabeDor.JSONMaterial* material)
     {
-        jwh((GeRenderEffect*)material, 1, GeRenderEffect.GeBasicEffect.eFullSmooth, 0);
+        InitRenderEffect((GeRenderEffect*)material, 1, GeRenderEffect.GeBasicEffect.eFullSmooth, 0);
         return material;
     }
 
     internal static void ResetJsonMaterial(BrabeDor.JSONMaterial* material)
     {
-        hea((GeRenderEffect*)material);
+        DestructRenderEffect((GeRenderEffect*)material);
     }
 
     internal static void ReleaseJsonWriter(BrabeDor.JSONWriter* writer)
@@ -797,7 +797,7 @@ unsafe partial class Module1
     /// </summary>
     internal static void* DisposeJsonTexture(BrabeDor.JSONTexture* texture, uint flags)
     {
-        lno(texture);
+        DestructJsonTexture(texture);
         bool shouldDelete = (flags & 1u) != 0u;
         if (shouldDelete) {
             delete(texture);
@@ -810,7 +810,7 @@ unsafe partial class Module1
     /// <summary>
     /// Each animation key takes 12 bytes, so a 36-byte span between begin and end means 3 keys.
     /// </summary>
-    internal static uint GetAnimationKeyCount(StdTypes.kz* keys)
+    internal static uint GetAnimationKeyCount(StdTypes.AnimationKeyVector* keys)
     {
         uint result = (uint)((*(int*)((byte*)keys + 16) - *(int*)((byte*)keys + 12)) / 12);
         return result;
@@ -820,7 +820,7 @@ unsafe partial class Module1
     /// An out-of-range position triggers the runtime's invalid-parameter handler before the address
     /// is computed.
     /// </summary>
-    internal static GeAnimationKey* GetAnimationKeyAt(StdTypes.kz* keys, uint _Pos)
+    internal static GeAnimationKey* GetAnimationKeyAt(StdTypes.AnimationKeyVector* keys, uint _Pos)
     {
         if (_Pos >= GetAnimationKeyCount(keys))
         {
@@ -866,13 +866,13 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static uint GetEntityListCount(StdTypes.fa* list)
+    internal static uint GetEntityListCount(StdTypes.SceneEntityPtrVector* list)
     {
         uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
         return result;
     }
 
-    internal static GeEntity** GetEntityListAt(StdTypes.fa* list, uint _Pos)
+    internal static GeEntity** GetEntityListAt(StdTypes.SceneEntityPtrVector* list, uint _Pos)
     {
         if (_Pos >= GetEntityListCount(list))
         {
@@ -883,13 +883,13 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static uint GetTextureListCount(StdTypes.vo* list)
+    internal static uint GetTextureListCount(StdTypes.JsonTexturePtrVector* list)
     {
         uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
         return result;
     }
 
-    internal static BrabeDor.JSONTexture** GetTextureListAt(StdTypes.vo* list, uint _Pos)
+    internal static BrabeDor.JSONTexture** GetTextureListAt(StdTypes.JsonTexturePtrVector* list, uint _Pos)
     {
         if (_Pos >= GetTextureListCount(list))
         {
@@ -900,14 +900,14 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static uint GetStringListCount(StdTypes.vp* list)
+    internal static uint GetStringListCount(StdTypes.GeStringVector* list)
     {
         // Each string element takes 28 bytes, so the count is the byte span divided by 28.
         uint result = (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 28);
         return result;
     }
 
-    internal static libcore.GeString* GetStringListAt(StdTypes.vp* list, uint _Pos)
+    internal static libcore.GeString* GetStringListAt(StdTypes.GeStringVector* list, uint _Pos)
     {
         if (_Pos >= GetStringListCount(list))
         {
@@ -980,14 +980,14 @@ unsafe partial class Module1
         *SetRootRightLink(tree) = *(int*)((byte*)tree + 24);
     }
 
-    internal static uint GetMaterialListCount(StdTypes.vu* list)
+    internal static uint GetMaterialListCount(StdTypes.JsonMaterialVector* list)
     {
         // Material elements take 132 bytes each.
         uint result = (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 132);
         return result;
     }
 
-    internal static BrabeDor.JSONMaterial* GetMaterialListAt(StdTypes.vu* list, uint _Pos)
+    internal static BrabeDor.JSONMaterial* GetMaterialListAt(StdTypes.JsonMaterialVector* list, uint _Pos)
     {
         if (_Pos >= GetMaterialListCount(list))
         {
@@ -998,7 +998,7 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static uint GetAnimationListCount(StdTypes.vv* list)
+    internal static uint GetAnimationListCount(StdTypes.JsonAnimationVector* list)
     {
         // Animation entries take 8 bytes, the two pointers stored by InitializeJsonAnimation,
         // hence the shift by 3.
@@ -1006,7 +1006,7 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static BrabeDor.JSONAnimation* GetAnimationListAt(StdTypes.vv* list, uint _Pos)
+    internal static BrabeDor.JSONAnimation* GetAnimationListAt(StdTypes.JsonAnimationVector* list, uint _Pos)
     {
         if (_Pos >= GetAnimationListCount(list))
         {
@@ -1109,11 +1109,11 @@ unsafe partial class Module1
 
     internal static void ClearVz(StdTypes.vz* container)
     {
-        lqj((StdTypes.wv*)container);
+        DestroyJsonTextureListBase((StdTypes.wv*)container);
     }
     internal static void ClearWd(StdTypes.wd* container)
     {
-        lqs((StdTypes.wx*)container);
+        DestroyStringListBase((StdTypes.wx*)container);
     }
     internal static void ClearWe(StdTypes.we* container)
     {
@@ -1125,11 +1125,11 @@ unsafe partial class Module1
     }
     internal static void ClearWj(StdTypes.wj* container)
     {
-        lsj((StdTypes.xp*)container);
+        DestroyJsonMaterialListBase((StdTypes.xp*)container);
     }
     internal static void ClearWn(StdTypes.wn* container)
     {
-        lsu((StdTypes.xr*)container);
+        DestroyJsonAnimationListBase((StdTypes.xr*)container);
     }
     internal static void ClearWo(StdTypes.wo* container)
     {
@@ -1149,18 +1149,18 @@ unsafe partial class Module1
     }
     internal static void ClearWs(StdTypes.ws* container)
     {
-        lri((StdTypes.xf*)container);
+        DestroyTreeBase((StdTypes.xf*)container);
     }
     internal static void ClearWt(StdTypes.wt* container)
     {
-        lry((StdTypes.xn*)container);
+        DestroySetBase((StdTypes.xn*)container);
     }
 
     /// <summary>
     /// Despite its name, this returns a less-than ordering of the two names, which the tree
     /// comparer uses.
     /// </summary>
-    internal static bool IsBoundsEqual(StdTypes.vl* comparer, libcore.BitmapName* _Left, libcore.BitmapName* _Right)
+    internal static bool IsBoundsEqual(StdTypes.BitmapNameLess* comparer, libcore.BitmapName* _Left, libcore.BitmapName* _Right)
     {
         bool result = IsLessThanKey((libcore.FixedWideString*)_Left, (libcore.FixedWideString*)_Right);
         return result;
@@ -1170,7 +1170,7 @@ unsafe partial class Module1
     /// This is the capacity (capacity end - begin), not the element count; a list with no buffer
     /// reports 0.
     /// </summary>
-    internal static uint GetTextureListSize(StdTypes.vo* list)
+    internal static uint GetTextureListSize(StdTypes.JsonTexturePtrVector* list)
     {
         int capacity;
         if (*(int*)((byte*)list + 12) == 0)
@@ -1186,18 +1186,18 @@ unsafe partial class Module1
         return result;
     }
 
-    internal static StdTypes.wu* GetTextureListBegin(StdTypes.vo* list, StdTypes.wu* iterator)
+    internal static StdTypes.JsonTexturePtrIterator* GetTextureListBegin(StdTypes.JsonTexturePtrVector* list, StdTypes.JsonTexturePtrIterator* iterator)
     {
         InitTextureIterator((StdTypes.TextureIterator*)iterator, (BrabeDor.CaTextureSwap**)*(int*)((byte*)list + 16), (StdTypes._Container_base_aux*)list);
-        StdTypes.wu* result = iterator;
+        StdTypes.JsonTexturePtrIterator* result = iterator;
         return result;
     }
 
     /// <summary>
     /// Same reserve rule as ReserveCapacity: the pointers are reset first, a zero capacity returns
-    /// false and leaves the list empty, and an oversized request goes to ltn.
+    /// false and leaves the list empty, and an oversized request goes to JsonTextureListLengthError.
     /// </summary>
-    internal static bool ReserveTextureList(StdTypes.vo* list, uint _Capacity)
+    internal static bool ReserveTextureList(StdTypes.JsonTexturePtrVector* list, uint _Capacity)
     {
         *(int*)((byte*)list + 12) = 0;
         *(int*)((byte*)list + 16) = 0;
@@ -1211,11 +1211,11 @@ unsafe partial class Module1
         {
             if (CapacityVo(list) < _Capacity)
             {
-                ltn();
+                JsonTextureListLengthError();
             }
             else
             {
-                *(int*)((byte*)list + 12) = (int)AllocateTextureBlock((StdTypes.vw*)((byte*)list + 8), _Capacity);
+                *(int*)((byte*)list + 12) = (int)AllocateTextureBlock((StdTypes.JsonTexturePtrAllocator*)((byte*)list + 8), _Capacity);
                 *(int*)((byte*)list + 16) = *(int*)((byte*)list + 12);
                 *(int*)((byte*)list + 20) = *(int*)((byte*)list + 12) + (int)_Capacity * 4;
             }
@@ -1230,12 +1230,12 @@ unsafe partial class Module1
     /// Mirrors ReleaseBuffer for the texture pointer list; zeroing the pointers makes repeated
     /// calls harmless.
     /// </summary>
-    internal static void ReleaseTextureList(StdTypes.vo* list)
+    internal static void ReleaseTextureList(StdTypes.JsonTexturePtrVector* list)
     {
         if (*(int*)((byte*)list + 12) != 0)
         {
             DeallocateRangeVo(list, (BrabeDor.JSONTexture**)*(int*)((byte*)list + 12), (BrabeDor.JSONTexture**)*(int*)((byte*)list + 16));
-            FreeTextureBlock((StdTypes.vw*)((byte*)list + 8), (BrabeDor.JSONTexture**)*(int*)((byte*)list + 12), (uint)(*(int*)((byte*)list + 20) - *(int*)((byte*)list + 12) >> 2));
+            FreeTextureBlock((StdTypes.JsonTexturePtrAllocator*)((byte*)list + 8), (BrabeDor.JSONTexture**)*(int*)((byte*)list + 12), (uint)(*(int*)((byte*)list + 20) - *(int*)((byte*)list + 12) >> 2));
         }
         
         *(int*)((byte*)list + 12) = 0;
@@ -1247,25 +1247,25 @@ unsafe partial class Module1
     /// Fills _Count slots from _Ptr with *_Val and returns the address just past the last one, _Ptr
     /// + _Count * 4 bytes.
     /// </summary>
-    internal static BrabeDor.JSONTexture** UninitializedCopyTextures(StdTypes.vo* list, BrabeDor.JSONTexture** _Ptr, uint _Count, BrabeDor.JSONTexture** _Val)
+    internal static BrabeDor.JSONTexture** UninitializedCopyTextures(StdTypes.JsonTexturePtrVector* list, BrabeDor.JSONTexture** _Ptr, uint _Count, BrabeDor.JSONTexture** _Val)
     {
-        lyy(_Ptr, _Count, _Val, (StdTypes.vw*)((byte*)list + 8));
+        UninitializedFillJsonTextures(_Ptr, _Count, _Val, (StdTypes.JsonTexturePtrAllocator*)((byte*)list + 8));
         BrabeDor.JSONTexture** result = (BrabeDor.JSONTexture**)((byte*)_Ptr + (int)(_Count * 4u));
         return result;
     }
 
-    internal static StdTypes.vw* GetAllocatorBase(StdTypes.vw* allocator)
+    internal static StdTypes.JsonTexturePtrAllocator* GetAllocatorBase(StdTypes.JsonTexturePtrAllocator* allocator)
     {
         return allocator;
     }
-    internal static StdTypes.vw* SetAllocatorBase(StdTypes.vw* allocator, StdTypes.vw* other)
+    internal static StdTypes.JsonTexturePtrAllocator* SetAllocatorBase(StdTypes.JsonTexturePtrAllocator* allocator, StdTypes.JsonTexturePtrAllocator* other)
     {
         return allocator;
     }
     /// <summary>
     /// This is also a capacity, in 28-byte string slots, and 0 when no buffer has been allocated.
     /// </summary>
-    internal static uint GetStringListSize(StdTypes.vp* list)
+    internal static uint GetStringListSize(StdTypes.GeStringVector* list)
     {
         int capacity;
         if (*(int*)((byte*)list + 12) == 0)

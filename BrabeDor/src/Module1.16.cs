@@ -31,7 +31,7 @@ internal static unsafe void StopFader(sFader* self) {
 /// caller keeps the memory.
 /// </summary>
 internal static unsafe void* FreeTrackList(libaudio.GeTrackList* self, uint flags) {
-  ogw(self);
+  DestructTrackList(self);
   if ((flags&1U)!=0U) {
     delete(self);
   }
@@ -158,7 +158,7 @@ internal static unsafe void ResetStaticGeometry(GeStaticLightManager.GeStaticGeo
   // The lock is held while the container at 44 (offset 20 + 24) is reset, so other lighting
   // threads do not see it half cleared.
   TryAcquire((libcore.GeLockMechanism*)((nint)self+20), true);
-  hwa((StdTypes.ef*)((nint)self+20+24));
+  ClearThreadIdVector((StdTypes.ThreadIdVector*)((nint)self+20+24));
   Release((libcore.GeLockMechanism*)((nint)self+20));
 }
 /// <summary>
@@ -220,7 +220,7 @@ internal static unsafe cShadowMapVertexList* InitShadowMapVertexList(cShadowMapV
 internal static unsafe int AddShadowMapVertex(cShadowMapVertexList* self, libmaths.GeVector3Lite* v0, bool Unique) {
   int index;
   if (Unique) {
-    index = mky(self, v0);
+    index = FindShadowMapVertex(self, v0);
     if (index!=-1) {
       return index;
     }
@@ -302,8 +302,8 @@ internal static unsafe bool LessShadowMapVertexUV(sShadowMapVertexUV* self, sSha
   return result;
 }
 internal static unsafe GeLightMapVertex* ConvertToLightMapVertex(GeLightMapVertex* self, sShadowMapVertexUV* other) {
-  *(short*)self = (short)(gwb((float)(GetVector2X((libmaths.GeVector2*)((nint)other+20))*65535.0)));
-  *(short*)((nint)self+2) = (short)(gwb((float)(GetVector2Y((libmaths.GeVector2*)((nint)other+20))*65535.0)));
+  *(short*)self = (short)(TruncateFloatToInt((float)(GetVector2X((libmaths.GeVector2*)((nint)other+20))*65535.0)));
+  *(short*)((nint)self+2) = (short)(TruncateFloatToInt((float)(GetVector2Y((libmaths.GeVector2*)((nint)other+20))*65535.0)));
   *(int*)((nint)self+4) = *(ushort*)((nint)other+34);
   return self;
 }
@@ -420,18 +420,18 @@ internal static unsafe cStaticVertexLight* ResetStaticVertexLight(cStaticVertexL
 }
 internal static unsafe void Phase2ThreadProc(void* pArguments) {
   GePhase2ThreadParams* threadParams = (GePhase2ThreadParams*)pArguments;
-  mmc(gqj(gpRenderer), threadParams);
+  RunStaticLightingPhase2(GetStaticLighting(gpRenderer), threadParams);
 }
 internal static unsafe void Phase4ThreadProc(void* pArguments) {
   GePhase4ThreadParams* threadParams = (GePhase4ThreadParams*)pArguments;
-  mme(gqj(gpRenderer), threadParams);
+  RunStaticLightingPhase4(GetStaticLighting(gpRenderer), threadParams);
 }
 internal static unsafe sShadowMap* ResetShadowMapUVs(sShadowMap* self) {
   ZeroVector2((libmaths.GeVector2*)((nint)self+24));
   ZeroVector2((libmaths.GeVector2*)((nint)self+32));
   return self;
 }
-internal static unsafe void* DeleteRawVector(StdTypes.za* self, uint flags) {
+internal static unsafe void* DeleteRawVector(StdTypes.ShadowMapTrianglePtrVector* self, uint flags) {
   ReleaseVector(self);
   if ((flags&1U)!=0U) {
     delete(self);
@@ -508,47 +508,47 @@ internal static unsafe void ClearShadowMapTriangleList(cShadowMapTriangleList* s
 internal static unsafe void ClearShadowMapEdgeList(cShadowMapEdgeList* self) {
   FreeSimpleList((GeSimpleList*)self);
 }
-internal static unsafe StdTypes.zb* GetVectorBegin(StdTypes.za* self, StdTypes.zb* iterator) {
+internal static unsafe StdTypes.ShadowMapTrianglePtrIterator* GetVectorBegin(StdTypes.ShadowMapTrianglePtrVector* self, StdTypes.ShadowMapTrianglePtrIterator* iterator) {
   // Begin wraps the pointer at offset 12. Throughout these vectors, 12 is the first element, 16 is
   // one past the last, and 20 is the end of storage.
   InitTriangleIterator(iterator, (sShadowMapTriangle**)*(int*)((nint)self+12), (StdTypes._Container_base_aux*)self);
   return iterator;
 }
-internal static unsafe StdTypes.zb* GetVectorEnd(StdTypes.za* self, StdTypes.zb* iterator) {
+internal static unsafe StdTypes.ShadowMapTrianglePtrIterator* GetVectorEnd(StdTypes.ShadowMapTrianglePtrVector* self, StdTypes.ShadowMapTrianglePtrIterator* iterator) {
   InitTriangleIterator(iterator, (sShadowMapTriangle**)*(int*)((nint)self+16), (StdTypes._Container_base_aux*)self);
   return iterator;
 }
-internal static unsafe uint GetVectorCount(StdTypes.za* self) {
+internal static unsafe uint GetVectorCount(StdTypes.ShadowMapTrianglePtrVector* self) {
   // A byte span divided by 4 gives the number of pointers. For example a span of 12 bytes is 3
   // elements.
   return (uint)(*(int*)((nint)self+16)-*(int*)((nint)self+12)>>2);
 }
-internal static unsafe uint GetVectorSizeC(StdTypes.zc* self) {
+internal static unsafe uint GetVectorSizeC(StdTypes.ShadowMapTriangleVectorPtrVector* self) {
   return (uint)(*(int*)((nint)self+16)-*(int*)((nint)self+12)>>2);
 }
-internal static unsafe StdTypes.za** GetVectorElementC(StdTypes.zc* self, uint _Pos) {
+internal static unsafe StdTypes.ShadowMapTrianglePtrVector** GetVectorElementC(StdTypes.ShadowMapTriangleVectorPtrVector* self, uint _Pos) {
   // Out-of-range positions go to the invalid-parameter handler before the address is formed.
   if (!(_Pos<GetVectorSizeC(self))) {
     _invalid_parameter_noinfo();
   }
-  return (StdTypes.za**)(*(int*)((nint)self+12)+(int)((_Pos)<<2));
+  return (StdTypes.ShadowMapTrianglePtrVector**)(*(int*)((nint)self+12)+(int)((_Pos)<<2));
 }
-internal static unsafe GeRenderer* GetRendererAt(StdTypes.zd* self, uint _Pos) {
+internal static unsafe GeRenderer* GetRendererAt(StdTypes.RendererVector* self, uint _Pos) {
   if (_Pos>=GetVectorSizeD(self)) {
     _invalid_parameter_noinfo();
   }
   // Renderer elements are 20 bytes, so position 3 is 60 bytes past the start.
   return (GeRenderer*)(*(int*)((nint)self+12)+(int)(_Pos*20U));
 }
-internal static unsafe sShadowMapTriangle** DereferenceTriangleIterator(StdTypes.zb* self) {
-  sShadowMapTriangle** element = GetIteratorTriangle((StdTypes.yx*)self);
+internal static unsafe sShadowMapTriangle** DereferenceTriangleIterator(StdTypes.ShadowMapTrianglePtrIterator* self) {
+  sShadowMapTriangle** element = GetIteratorTriangle((StdTypes.ShadowMapTrianglePtrConstIterator*)self);
   return element;
 }
-internal static unsafe StdTypes.zb* IncrementTriangleIterator(StdTypes.zb* self) {
-  IncrementIterator((StdTypes.yx*)self);
+internal static unsafe StdTypes.ShadowMapTrianglePtrIterator* IncrementTriangleIterator(StdTypes.ShadowMapTrianglePtrIterator* self) {
+  IncrementIterator((StdTypes.ShadowMapTrianglePtrConstIterator*)self);
   return self;
 }
-internal static unsafe bool NotEqualIterator(StdTypes.yx* self, StdTypes.yx* _Right) {
+internal static unsafe bool NotEqualIterator(StdTypes.ShadowMapTrianglePtrConstIterator* self, StdTypes.ShadowMapTrianglePtrConstIterator* _Right) {
   int notEqual;
   if (!EqualIterator(self, _Right)) {
     notEqual = 1;
@@ -557,16 +557,16 @@ internal static unsafe bool NotEqualIterator(StdTypes.yx* self, StdTypes.yx* _Ri
   }
   return notEqual!=0;
 }
-internal static unsafe void ReleaseContainerH(StdTypes.zh* self) {
-  mod((StdTypes.zq*)self);
+internal static unsafe void ReleaseContainerH(StdTypes.ShadowMapTrianglePtrVectorHolder* self) {
+  DestroyShadowTriangleVectorBase((StdTypes.ShadowMapTrianglePtrVectorStorage*)self);
 }
-internal static unsafe void ReleaseContainerL(StdTypes.zl* self) {
-  moo((StdTypes.zs*)self);
+internal static unsafe void ReleaseContainerL(StdTypes.ShadowMapTriangleVectorPtrVectorHolder* self) {
+  DestroyShadowTriangleListVectorBase((StdTypes.ShadowMapTriangleVectorPtrVectorStorage*)self);
 }
-internal static unsafe void ReleaseContainerP(StdTypes.zp* self) {
-  mpa((StdTypes.zu*)self);
+internal static unsafe void ReleaseContainerP(StdTypes.RendererVectorHolder* self) {
+  DestroyRendererVectorBase((StdTypes.RendererVectorStorage*)self);
 }
-internal static unsafe uint GetBitVectorCount(StdTypes.ef* self) {
+internal static unsafe uint GetBitVectorCount(StdTypes.ThreadIdVector* self) {
   int count;
   if ((*(int*)((nint)self+12))==0) {
     count = 0;
@@ -580,11 +580,11 @@ internal static unsafe uint GetBitVectorCount(StdTypes.ef* self) {
 /// <summary>
 /// Returns one past the last filled slot, so calls can be chained.
 /// </summary>
-internal static unsafe uint* UninitFillUInts(StdTypes.ef* self, uint* _Ptr, uint _Count, uint* _Val) {
-  mro(_Ptr, _Count, _Val, (StdTypes.NativeOperandI*)((nint)self+8));
+internal static unsafe uint* UninitFillUInts(StdTypes.ThreadIdVector* self, uint* _Ptr, uint _Count, uint* _Val) {
+  UninitializedFillThreadIds(_Ptr, _Count, _Val, (StdTypes.UIntAllocator*)((nint)self+8));
   return _Ptr+_Count;
 }
-internal static unsafe uint GetVectorSize(StdTypes.za* self) {
+internal static unsafe uint GetVectorSize(StdTypes.ShadowMapTrianglePtrVector* self) {
   int count;
   if ((*(int*)((nint)self+12))==0) {
     count = 0;
@@ -593,7 +593,7 @@ internal static unsafe uint GetVectorSize(StdTypes.za* self) {
   }
   return (uint)(count);
 }
-internal static unsafe bool ReserveVector(StdTypes.za* self, uint _Capacity) {
+internal static unsafe bool ReserveVector(StdTypes.ShadowMapTrianglePtrVector* self, uint _Capacity) {
   *(int*)((nint)self+12) = 0;
   *(int*)((nint)self+16) = 0;
   *(int*)((nint)self+20) = 0;
@@ -602,11 +602,11 @@ internal static unsafe bool ReserveVector(StdTypes.za* self, uint _Capacity) {
   if (_Capacity==0) {
     reserved = false;
   } else {
-    // A request larger than the allocator's limit goes to mpm instead of allocating.
+    // A request larger than the allocator's limit goes to ShadowTriangleVectorLengthError instead of allocating.
     if (GetVectorCapacity(self) < _Capacity) {
-      mpm();
+      ShadowTriangleVectorLengthError();
     } else {
-      *(int*)((nint)self+12) = (int)AllocateTriangles((StdTypes.NativeRefForwarderOne*)((nint)self+8), _Capacity);
+      *(int*)((nint)self+12) = (int)AllocateTriangles((StdTypes.ShadowMapTrianglePtrAllocator*)((nint)self+8), _Capacity);
       *(int*)((nint)self+16) = *(int*)((nint)self+12);
       *(int*)((nint)self+20) = *(int*)((nint)self+12)+((int)_Capacity<<2);
     }
@@ -614,28 +614,28 @@ internal static unsafe bool ReserveVector(StdTypes.za* self, uint _Capacity) {
   }
   return reserved;
 }
-internal static unsafe void ReleaseVector(StdTypes.za* self) {
+internal static unsafe void ReleaseVector(StdTypes.ShadowMapTrianglePtrVector* self) {
   // Elements are destroyed and freed only when a buffer exists. Zeroing all three pointers
   // afterwards makes a repeated release harmless.
   if ((*(int*)((nint)self+12))!=0) {
     DestroyTriangleRange(self, (sShadowMapTriangle**)*(int*)((nint)self+12), (sShadowMapTriangle**)*(int*)((nint)self+16));
-    DeallocateTriangles((StdTypes.NativeRefForwarderOne*)((nint)self+8), (sShadowMapTriangle**)*(int*)((nint)self+12), (uint)(*(int*)((nint)self+20)-*(int*)((nint)self+12)>>2));
+    DeallocateTriangles((StdTypes.ShadowMapTrianglePtrAllocator*)((nint)self+8), (sShadowMapTriangle**)*(int*)((nint)self+12), (uint)(*(int*)((nint)self+20)-*(int*)((nint)self+12)>>2));
   }
   *(int*)((nint)self+12) = 0;
   *(int*)((nint)self+16) = 0;
   *(int*)((nint)self+20) = 0;
 }
-internal static unsafe sShadowMapTriangle** UninitFillTriangles(StdTypes.za* self, sShadowMapTriangle** _Ptr, uint _Count, sShadowMapTriangle** _Val) {
-  mrp(_Ptr, _Count, _Val, (StdTypes.NativeRefForwarderOne*)((nint)self+8));
+internal static unsafe sShadowMapTriangle** UninitFillTriangles(StdTypes.ShadowMapTrianglePtrVector* self, sShadowMapTriangle** _Ptr, uint _Count, sShadowMapTriangle** _Val) {
+  UninitializedFillShadowTrianglePointers(_Ptr, _Count, _Val, (StdTypes.ShadowMapTrianglePtrAllocator*)((nint)self+8));
   return _Ptr+_Count;
 }
-internal static unsafe StdTypes.NativeRefForwarderOne* GetAllocator(StdTypes.NativeRefForwarderOne* self) {
+internal static unsafe StdTypes.ShadowMapTrianglePtrAllocator* GetAllocator(StdTypes.ShadowMapTrianglePtrAllocator* self) {
   return self;
 }
-internal static unsafe StdTypes.NativeRefForwarderOne* GetAllocator(StdTypes.NativeRefForwarderOne* self, StdTypes.NativeRefForwarderOne* other) {
+internal static unsafe StdTypes.ShadowMapTrianglePtrAllocator* GetAllocator(StdTypes.ShadowMapTrianglePtrAllocator* self, StdTypes.ShadowMapTrianglePtrAllocator* other) {
   return self;
 }
-internal static unsafe uint GetVectorCountC(StdTypes.zc* self) {
+internal static unsafe uint GetVectorCountC(StdTypes.ShadowMapTriangleVectorPtrVector* self) {
   int count;
   if ((*(int*)((nint)self+12))==0) {
     count = 0;
@@ -644,15 +644,15 @@ internal static unsafe uint GetVectorCountC(StdTypes.zc* self) {
   }
   return (uint)(count);
 }
-internal static unsafe StdTypes.zr* GetVectorBeginC(StdTypes.zc* self, StdTypes.zr* iterator) {
-  mqj(iterator, *(int*)((nint)self+12), (StdTypes._Container_base_aux*)self);
+internal static unsafe StdTypes.ShadowMapTriangleVectorPtrIterator* GetVectorBeginC(StdTypes.ShadowMapTriangleVectorPtrVector* self, StdTypes.ShadowMapTriangleVectorPtrIterator* iterator) {
+  InitShadowTriangleListIterator(iterator, *(int*)((nint)self+12), (StdTypes._Container_base_aux*)self);
   return iterator;
 }
-internal static unsafe StdTypes.zr* GetVectorEndC(StdTypes.zc* self, StdTypes.zr* iterator) {
-  mqj(iterator, *(int*)((nint)self+16), (StdTypes._Container_base_aux*)self);
+internal static unsafe StdTypes.ShadowMapTriangleVectorPtrIterator* GetVectorEndC(StdTypes.ShadowMapTriangleVectorPtrVector* self, StdTypes.ShadowMapTriangleVectorPtrIterator* iterator) {
+  InitShadowTriangleListIterator(iterator, *(int*)((nint)self+16), (StdTypes._Container_base_aux*)self);
   return iterator;
 }
-internal static unsafe bool ReserveVectorC(StdTypes.zc* self, uint _Capacity) {
+internal static unsafe bool ReserveVectorC(StdTypes.ShadowMapTriangleVectorPtrVector* self, uint _Capacity) {
   *(int*)((nint)self+12) = 0;
   *(int*)((nint)self+16) = 0;
   *(int*)((nint)self+20) = 0;
@@ -661,9 +661,9 @@ internal static unsafe bool ReserveVectorC(StdTypes.zc* self, uint _Capacity) {
     reserved = false;
   } else {
     if (GetVectorCapacityC(self) < _Capacity) {
-      mpu();
+      ShadowTriangleListVectorLengthError();
     } else {
-      *(int*)((nint)self+12) = mpx((StdTypes.NativeRefForwarderTwo*)((nint)self+8), _Capacity);
+      *(int*)((nint)self+12) = AllocateShadowTriangleListBuffer((StdTypes.ShadowMapTriangleVectorPtrAllocator*)((nint)self+8), _Capacity);
       *(int*)((nint)self+16) = *(int*)((nint)self+12);
       *(int*)((nint)self+20) = *(int*)((nint)self+12)+((int)_Capacity<<2);
     }
@@ -671,26 +671,26 @@ internal static unsafe bool ReserveVectorC(StdTypes.zc* self, uint _Capacity) {
   }
   return reserved;
 }
-internal static unsafe void ReleaseVectorC(StdTypes.zc* self) {
+internal static unsafe void ReleaseVectorC(StdTypes.ShadowMapTriangleVectorPtrVector* self) {
   if ((*(int*)((nint)self+12))!=0) {
-    mps(self, *(int*)((nint)self+12), *(int*)((nint)self+16));
-    mpw((StdTypes.NativeRefForwarderTwo*)((nint)self+8), *(int*)((nint)self+12), (uint)(*(int*)((nint)self+20)-*(int*)((nint)self+12)>>2));
+    DestroyShadowTriangleListVectorRange(self, *(int*)((nint)self+12), *(int*)((nint)self+16));
+    FreeShadowTriangleListBuffer((StdTypes.ShadowMapTriangleVectorPtrAllocator*)((nint)self+8), *(int*)((nint)self+12), (uint)(*(int*)((nint)self+20)-*(int*)((nint)self+12)>>2));
   }
   *(int*)((nint)self+12) = 0;
   *(int*)((nint)self+16) = 0;
   *(int*)((nint)self+20) = 0;
 }
-internal static unsafe StdTypes.za** UninitFillVectorC(StdTypes.zc* self, StdTypes.za** _Ptr, uint _Count, StdTypes.za** _Val) {
-  mrr(_Ptr, _Count, _Val, (StdTypes.NativeRefForwarderTwo*)((nint)self+8));
+internal static unsafe StdTypes.ShadowMapTrianglePtrVector** UninitFillVectorC(StdTypes.ShadowMapTriangleVectorPtrVector* self, StdTypes.ShadowMapTrianglePtrVector** _Ptr, uint _Count, StdTypes.ShadowMapTrianglePtrVector** _Val) {
+  UninitializedFillShadowTriangleListPointers(_Ptr, _Count, _Val, (StdTypes.ShadowMapTriangleVectorPtrAllocator*)((nint)self+8));
   return _Ptr+_Count;
 }
-internal static unsafe StdTypes.NativeRefForwarderTwo* GetAllocatorC(StdTypes.NativeRefForwarderTwo* self) {
+internal static unsafe StdTypes.ShadowMapTriangleVectorPtrAllocator* GetAllocatorC(StdTypes.ShadowMapTriangleVectorPtrAllocator* self) {
   return self;
 }
-internal static unsafe StdTypes.NativeRefForwarderTwo* GetAllocatorC(StdTypes.NativeRefForwarderTwo* self, StdTypes.NativeRefForwarderTwo* other) {
+internal static unsafe StdTypes.ShadowMapTriangleVectorPtrAllocator* GetAllocatorC(StdTypes.ShadowMapTriangleVectorPtrAllocator* self, StdTypes.ShadowMapTriangleVectorPtrAllocator* other) {
   return self;
 }
-internal static unsafe uint GetVectorCountD(StdTypes.zd* self) {
+internal static unsafe uint GetVectorCountD(StdTypes.RendererVector* self) {
   int count;
   if ((*(int*)((nint)self+12))==0) {
     count = 0;
@@ -700,18 +700,18 @@ internal static unsafe uint GetVectorCountD(StdTypes.zd* self) {
   }
   return (uint)(count);
 }
-internal static unsafe StdTypes.zt* GetVectorBeginD(StdTypes.zd* self, StdTypes.zt* iterator) {
-  mqn(iterator, *(int*)((nint)self+12), (StdTypes._Container_base_aux*)self);
+internal static unsafe StdTypes.RendererIterator* GetVectorBeginD(StdTypes.RendererVector* self, StdTypes.RendererIterator* iterator) {
+  InitRendererIterator(iterator, *(int*)((nint)self+12), (StdTypes._Container_base_aux*)self);
   return iterator;
 }
-internal static unsafe StdTypes.zt* GetVectorEndD(StdTypes.zd* self, StdTypes.zt* iterator) {
-  mqn(iterator, *(int*)((nint)self+16), (StdTypes._Container_base_aux*)self);
+internal static unsafe StdTypes.RendererIterator* GetVectorEndD(StdTypes.RendererVector* self, StdTypes.RendererIterator* iterator) {
+  InitRendererIterator(iterator, *(int*)((nint)self+16), (StdTypes._Container_base_aux*)self);
   return iterator;
 }
-internal static unsafe uint GetVectorSizeD(StdTypes.zd* self) {
+internal static unsafe uint GetVectorSizeD(StdTypes.RendererVector* self) {
   return (uint)(*(int*)((nint)self+16)-*(int*)((nint)self+12))/(20U);
 }
-internal static unsafe bool ReserveVectorD(StdTypes.zd* self, uint _Capacity) {
+internal static unsafe bool ReserveVectorD(StdTypes.RendererVector* self, uint _Capacity) {
   *(int*)((nint)self+12) = 0;
   *(int*)((nint)self+16) = 0;
   *(int*)((nint)self+20) = 0;
@@ -719,10 +719,10 @@ internal static unsafe bool ReserveVectorD(StdTypes.zd* self, uint _Capacity) {
   if (_Capacity==0) {
     reserved = false;
   } else {
-    if (mpz(self) < _Capacity) {
-      mqc();
+    if (RendererVectorMaxSize(self) < _Capacity) {
+      RendererVectorLengthError();
     } else {
-      *(int*)((nint)self+12) = mqf((StdTypes.NativeRefForwarderThree*)((nint)self+8), _Capacity);
+      *(int*)((nint)self+12) = AllocateRendererBuffer((StdTypes.RendererAllocator*)((nint)self+8), _Capacity);
       *(int*)((nint)self+16) = *(int*)((nint)self+12);
       *(int*)((nint)self+20) = *(int*)((nint)self+12)+(int)(20U*_Capacity);
     }
@@ -730,30 +730,30 @@ internal static unsafe bool ReserveVectorD(StdTypes.zd* self, uint _Capacity) {
   }
   return reserved;
 }
-internal static unsafe void ReleaseVectorD(StdTypes.zd* self) {
+internal static unsafe void ReleaseVectorD(StdTypes.RendererVector* self) {
   if ((*(int*)((nint)self+12))!=0) {
-    mqa(self, *(int*)((nint)self+12), *(int*)((nint)self+16));
-    mqe((StdTypes.NativeRefForwarderThree*)((nint)self+8), *(int*)((nint)self+12), (uint)((*(int*)((nint)self+20)-*(int*)((nint)self+12))/(20U)));
+    DestroyRendererVectorRange(self, *(int*)((nint)self+12), *(int*)((nint)self+16));
+    FreeRendererBuffer((StdTypes.RendererAllocator*)((nint)self+8), *(int*)((nint)self+12), (uint)((*(int*)((nint)self+20)-*(int*)((nint)self+12))/(20U)));
   }
   *(int*)((nint)self+12) = 0;
   *(int*)((nint)self+16) = 0;
   *(int*)((nint)self+20) = 0;
 }
-internal static unsafe GeRenderer* UninitFillRenderers(StdTypes.zd* self, GeRenderer* _Ptr, uint _Count, GeRenderer* _Val) {
-  mrt(_Ptr, _Count, _Val, (StdTypes.NativeRefForwarderThree*)((nint)self+8));
+internal static unsafe GeRenderer* UninitFillRenderers(StdTypes.RendererVector* self, GeRenderer* _Ptr, uint _Count, GeRenderer* _Val) {
+  UninitializedFillRenderers(_Ptr, _Count, _Val, (StdTypes.RendererAllocator*)((nint)self+8));
   return (GeRenderer*)((nint)_Ptr+(int)(_Count*20U));
 }
-internal static unsafe StdTypes.NativeRefForwarderThree* GetAllocatorD(StdTypes.NativeRefForwarderThree* self) {
+internal static unsafe StdTypes.RendererAllocator* GetAllocatorD(StdTypes.RendererAllocator* self) {
   return self;
 }
-internal static unsafe StdTypes.NativeRefForwarderThree* GetAllocatorD(StdTypes.NativeRefForwarderThree* self, StdTypes.NativeRefForwarderThree* other) {
+internal static unsafe StdTypes.RendererAllocator* GetAllocatorD(StdTypes.RendererAllocator* self, StdTypes.RendererAllocator* other) {
   return self;
 }
-internal static unsafe StdTypes.zb* InitTriangleIterator(StdTypes.zb* self, sShadowMapTriangle** _Ptr, StdTypes._Container_base_aux* _Pvector) {
-  mqh((StdTypes.yx*)self, _Ptr, _Pvector);
+internal static unsafe StdTypes.ShadowMapTrianglePtrIterator* InitTriangleIterator(StdTypes.ShadowMapTrianglePtrIterator* self, sShadowMapTriangle** _Ptr, StdTypes._Container_base_aux* _Pvector) {
+  InitShadowTriangleConstIterator((StdTypes.ShadowMapTrianglePtrConstIterator*)self, _Ptr, _Pvector);
   return self;
 }
-internal static unsafe sShadowMapTriangle** GetIteratorTriangle(StdTypes.yx* self) {
+internal static unsafe sShadowMapTriangle** GetIteratorTriangle(StdTypes.ShadowMapTrianglePtrConstIterator* self) {
   // The iterator must belong to a live container, and its pointer must lie below that container's
   // last element. The comparison is unsigned.
   if ((!HasContainer((StdTypes._Iterator_base_aux*)self))) {
@@ -764,7 +764,7 @@ internal static unsafe sShadowMapTriangle** GetIteratorTriangle(StdTypes.yx* sel
   }
   return (sShadowMapTriangle**)*(int*)((nint)self+4);
 }
-internal static unsafe StdTypes.yx* IncrementIterator(StdTypes.yx* self) {
+internal static unsafe StdTypes.ShadowMapTrianglePtrConstIterator* IncrementIterator(StdTypes.ShadowMapTrianglePtrConstIterator* self) {
   if ((!HasContainer((StdTypes._Iterator_base_aux*)self))) {
     _invalid_parameter_noinfo();
   }
@@ -774,7 +774,7 @@ internal static unsafe StdTypes.yx* IncrementIterator(StdTypes.yx* self) {
   *(int*)((nint)self+4) = *(int*)((nint)self+4)+4;
   return self;
 }
-internal static unsafe bool EqualIterator(StdTypes.yx* self, StdTypes.yx* _Right) {
+internal static unsafe bool EqualIterator(StdTypes.ShadowMapTrianglePtrConstIterator* self, StdTypes.ShadowMapTrianglePtrConstIterator* _Right) {
   // Both iterators must belong to the same container before they are compared.
   if (((!HasContainer((StdTypes._Iterator_base_aux*)self))||(!IteratorBaseEquals((StdTypes._Iterator_base_aux*)self, (StdTypes._Iterator_base_aux*)_Right)))) {
     _invalid_parameter_noinfo();
@@ -795,20 +795,20 @@ internal static unsafe int DistanceIterator(StdTypes.bf* self, StdTypes.bf* _Rig
   // the result is negative when self comes before _Right.
   return *(int*)((nint)self+4)-*(int*)((nint)_Right+4)>>2;
 }
-internal static unsafe uint GetVectorCapacity(StdTypes.za* self) {
-  return mqu((StdTypes.NativeRefForwarderOne*)((nint)self+8));
+internal static unsafe uint GetVectorCapacity(StdTypes.ShadowMapTrianglePtrVector* self) {
+  return ShadowTriangleAllocatorMaxSize((StdTypes.ShadowMapTrianglePtrAllocator*)((nint)self+8));
 }
-internal static unsafe void DestroyTriangleRange(StdTypes.za* self, sShadowMapTriangle** _First, sShadowMapTriangle** _Last) {
-  mrx(_First, _Last, (StdTypes.NativeRefForwarderOne*)((nint)self+8));
+internal static unsafe void DestroyTriangleRange(StdTypes.ShadowMapTrianglePtrVector* self, sShadowMapTriangle** _First, sShadowMapTriangle** _Last) {
+  DestroyShadowTrianglePointerElements(_First, _Last, (StdTypes.ShadowMapTrianglePtrAllocator*)((nint)self+8));
 }
-internal static unsafe void DeallocateTriangles(StdTypes.NativeRefForwarderOne* allocator, sShadowMapTriangle** _Ptr, uint count) {
+internal static unsafe void DeallocateTriangles(StdTypes.ShadowMapTrianglePtrAllocator* allocator, sShadowMapTriangle** _Ptr, uint count) {
   // The count is not used; the whole block is freed through its pointer.
   delete(_Ptr);
 }
-internal static unsafe sShadowMapTriangle** AllocateTriangles(StdTypes.NativeRefForwarderOne* allocator, uint _Count) {
-  return msc(_Count, 0);
+internal static unsafe sShadowMapTriangle** AllocateTriangles(StdTypes.ShadowMapTrianglePtrAllocator* allocator, uint _Count) {
+  return AllocateShadowTriangleMemory(_Count, 0);
 }
-internal static unsafe uint GetVectorCapacityC(StdTypes.zc* self) {
-  return mqv((StdTypes.NativeRefForwarderTwo*)((nint)self+8));
+internal static unsafe uint GetVectorCapacityC(StdTypes.ShadowMapTriangleVectorPtrVector* self) {
+  return ShadowTriangleListAllocatorMaxSize((StdTypes.ShadowMapTriangleVectorPtrAllocator*)((nint)self+8));
 }
 }

@@ -6,7 +6,7 @@ using libmaths;
 using StdTypes;
 
 internal partial class Module1 {
-    internal static unsafe sShadowMapTriangle** CopyPointers(sShadowMapTriangle** _First, sShadowMapTriangle** _Last, sShadowMapTriangle** _Dest, NativeRefForwarderOne* forwarder, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
+    internal static unsafe sShadowMapTriangle** CopyPointers(sShadowMapTriangle** _First, sShadowMapTriangle** _Last, sShadowMapTriangle** _Dest, ShadowMapTrianglePtrAllocator* forwarder, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
     {
       // Pointer elements are 4 bytes wide, so the byte distance shifted right by 2 is the element
       // count. For example, a 40-byte span holds 10 pointers.
@@ -22,7 +22,7 @@ internal partial class Module1 {
       return destEnd;
     }
 
-    internal static unsafe NativeRefItem** CopyPointers(NativeRefItem** _First, NativeRefItem** _Last, NativeRefItem** _Dest, NativeRefForwarderTwo* forwarder, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
+    internal static unsafe NativeRefItem** CopyPointers(NativeRefItem** _First, NativeRefItem** _Last, NativeRefItem** _Dest, ShadowMapTriangleVectorPtrAllocator* forwarder, _Scalar_ptr_iterator_tag scalarTag, _Range_checked_iterator_tag rangeTag)
     {
       // Same 4-byte pointer arithmetic as the sShadowMapTriangle overload, applied to
       // NativeRefItem pointers.
@@ -652,7 +652,7 @@ internal partial class Module1 {
       AlphaMapNodes._Node* result = *(AlphaMapNodes._Node**)((nint)tree + 24);
       while (*GetIsNilField(node) == 0)
       {
-        if (IsBoundsEqual((StdTypes.vl*)((nint)tree + 8), GetNodeKey(node), _Keyval))
+        if (IsBoundsEqual((StdTypes.BitmapNameLess*)((nint)tree + 8), GetNodeKey(node), _Keyval))
         {
           node = *GetRightChild(node);
         }

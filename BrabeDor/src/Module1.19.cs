@@ -6,11 +6,11 @@ internal partial class Module1
 {
     internal static unsafe void SetParent(GeNode* node, GeNode* pParent)
     {
-        // A node keeps its parent pointer at offset 192, so an existing parent is passed to oij
+        // A node keeps its parent pointer at offset 192, so an existing parent is passed to RemoveChildNode
         // with the node before the pointer is overwritten.
         if (*(GeNode**)((byte*)node + 192) != null)
         {
-            oij(*(GeNode**)((byte*)node + 192), node);
+            RemoveChildNode(*(GeNode**)((byte*)node + 192), node);
         }
         *(GeNode**)((byte*)node + 192) = pParent;
         *((byte*)node + 188) = 1;
@@ -53,12 +53,12 @@ internal partial class Module1
     /// Counts the elements between the first pointer (offset 12) and the last pointer (offset 16);
     /// with a 2048-byte stride, "&gt;&gt; 11" divides by 2048, so 4096 bytes apart gives 2.
     /// </summary>
-    internal static unsafe uint CapacityOf(StdTypes.abu* vector)
+    internal static unsafe uint CapacityOf(StdTypes.RedirectionVector* vector)
     {
         return (uint)(*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12) >> 11);
     }
 
-    internal static unsafe CaFileRedirection* RedirectionAt(StdTypes.abu* vector, uint _Pos)
+    internal static unsafe CaFileRedirection* RedirectionAt(StdTypes.RedirectionVector* vector, uint _Pos)
     {
         // The index is checked against the count between offsets 12 and 16, so positions in
         // reserved but unused storage are rejected.
@@ -69,16 +69,16 @@ internal partial class Module1
         return (CaFileRedirection*)(*(int*)((byte*)vector + 12) + (int)(_Pos * 2048u));
     }
 
-    internal static unsafe void DestroyRedirections(StdTypes.aby* redirections)
+    internal static unsafe void DestroyRedirections(StdTypes.RedirectionVectorHolder* redirections)
     {
-        niq((StdTypes.abz*)redirections);
+        DestroyRedirectionVectorBase((StdTypes.RedirectionVectorStorage*)redirections);
     }
 
     /// <summary>
     /// Measures from the first pointer to the end-of-storage pointer (offset 20), and gives 0 when
     /// no block has been allocated yet.
     /// </summary>
-    internal static unsafe uint SizeOf(StdTypes.abu* vector)
+    internal static unsafe uint SizeOf(StdTypes.RedirectionVector* vector)
     {
         int size;
         if (*(int*)((byte*)vector + 12) == 0)
@@ -92,21 +92,21 @@ internal partial class Module1
         return (uint)size;
     }
 
-    internal static unsafe StdTypes.abr* BeginRedirection(StdTypes.abu* vector, StdTypes.abr* result)
+    internal static unsafe StdTypes.RedirectionIterator* BeginRedirection(StdTypes.RedirectionVector* vector, StdTypes.RedirectionIterator* result)
     {
         MakeIterator(result, (CaFileRedirection*)*(int*)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return result;
     }
 
-    internal static unsafe StdTypes.abr* EndRedirection(StdTypes.abu* vector, StdTypes.abr* result)
+    internal static unsafe StdTypes.RedirectionIterator* EndRedirection(StdTypes.RedirectionVector* vector, StdTypes.RedirectionIterator* result)
     {
         MakeIterator(result, (CaFileRedirection*)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
         return result;
     }
 
-    internal static unsafe uint GetAllocatedCapacity(StdTypes.abu* vector)
+    internal static unsafe uint GetAllocatedCapacity(StdTypes.RedirectionVector* vector)
     {
-        return MaxAllocCount((StdTypes.NativeRefForwarderFour*)((byte*)vector + 8));
+        return MaxAllocCount((StdTypes.RedirectionAllocator*)((byte*)vector + 8));
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ internal partial class Module1
     /// refused.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AllocateRedirections(StdTypes.abu* vector, uint _Capacity)
+    internal static unsafe bool AllocateRedirections(StdTypes.RedirectionVector* vector, uint _Capacity)
     {
         *(int*)((byte*)vector + 12) = 0;
         *(int*)((byte*)vector + 16) = 0;
@@ -127,15 +127,15 @@ internal partial class Module1
         }
         else
         {
-            // Requests above the allocator's maximum go to nio instead of allocating, and the
+            // Requests above the allocator's maximum go to RedirectionVectorLengthError instead of allocating, and the
             // method still returns true on that path.
             if (GetAllocatedCapacity(vector) < _Capacity)
             {
-                nio();
+                RedirectionVectorLengthError();
             }
             else
             {
-                *(int*)((byte*)vector + 12) = (int)AllocateBlock((StdTypes.NativeRefForwarderFour*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)AllocateBlock((StdTypes.RedirectionAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 2048;
             }
@@ -144,61 +144,61 @@ internal partial class Module1
         return allocated;
     }
 
-    internal static unsafe void DestroyRange(StdTypes.abu* vector, CaFileRedirection* _First, CaFileRedirection* _Last)
+    internal static unsafe void DestroyRange(StdTypes.RedirectionVector* vector, CaFileRedirection* _First, CaFileRedirection* _Last)
     {
-        DestroyElements(_First, _Last, (StdTypes.NativeRefForwarderFour*)((byte*)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
+        DestroyElements(_First, _Last, (StdTypes.RedirectionAllocator*)((byte*)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
     }
 
     /// <summary>
     /// Elements are destroyed before their block is freed, and only when storage exists; the
     /// pointers are then cleared so a second call does nothing.
     /// </summary>
-    internal static unsafe void ResetContainer(StdTypes.abu* vector)
+    internal static unsafe void ResetContainer(StdTypes.RedirectionVector* vector)
     {
         if (*(int*)((byte*)vector + 12) != 0)
         {
             DestroyRange(vector, (CaFileRedirection*)*(int*)((byte*)vector + 12), (CaFileRedirection*)*(int*)((byte*)vector + 16));
-            FreeBlock((StdTypes.NativeRefForwarderFour*)((byte*)vector + 8), (CaFileRedirection*)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 11));
+            FreeBlock((StdTypes.RedirectionAllocator*)((byte*)vector + 8), (CaFileRedirection*)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 11));
         }
         *(int*)((byte*)vector + 12) = 0;
         *(int*)((byte*)vector + 16) = 0;
         *(int*)((byte*)vector + 20) = 0;
     }
 
-    internal static unsafe CaFileRedirection* UninitFillRange(StdTypes.abu* vector, CaFileRedirection* _Ptr, uint _Count, CaFileRedirection* _Val)
+    internal static unsafe CaFileRedirection* UninitFillRange(StdTypes.RedirectionVector* vector, CaFileRedirection* _Ptr, uint _Count, CaFileRedirection* _Val)
     {
-        njl(_Ptr, _Count, _Val, (StdTypes.NativeRefForwarderFour*)((byte*)vector + 8));
+        UninitializedFillRedirections(_Ptr, _Count, _Val, (StdTypes.RedirectionAllocator*)((byte*)vector + 8));
         // The returned pointer is one past the filled range; for example, 3 elements from _Ptr end
         // 6144 bytes later.
         return (CaFileRedirection*)((byte*)_Ptr + _Count * 2048u);
     }
 
-    internal static unsafe StdTypes.NativeRefForwarderFour* AllocatorSelf(StdTypes.NativeRefForwarderFour* allocator)
+    internal static unsafe StdTypes.RedirectionAllocator* AllocatorSelf(StdTypes.RedirectionAllocator* allocator)
     {
         return allocator;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe StdTypes.NativeRefForwarderFour* AssignAllocator(StdTypes.NativeRefForwarderFour* allocator, StdTypes.NativeRefForwarderFour* source)
+    internal static unsafe StdTypes.RedirectionAllocator* AssignAllocator(StdTypes.RedirectionAllocator* allocator, StdTypes.RedirectionAllocator* source)
     {
         return allocator;
     }
 
-    internal static unsafe void FreeBlock(StdTypes.NativeRefForwarderFour* allocator, CaFileRedirection* _Ptr, uint count)
+    internal static unsafe void FreeBlock(StdTypes.RedirectionAllocator* allocator, CaFileRedirection* _Ptr, uint count)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe CaFileRedirection* AllocateBlock(StdTypes.NativeRefForwarderFour* allocator, uint _Count)
+    internal static unsafe CaFileRedirection* AllocateBlock(StdTypes.RedirectionAllocator* allocator, uint _Count)
     {
-        return njm(_Count, null);
+        return AllocateRedirectionMemory(_Count, null);
     }
 
     /// <summary>
     /// 2097151 elements times 2048 bytes is 4294965248, the largest count whose byte size still
     /// fits in 32 bits.
     /// </summary>
-    internal static unsafe uint MaxAllocCount(StdTypes.NativeRefForwarderFour* allocator)
+    internal static unsafe uint MaxAllocCount(StdTypes.RedirectionAllocator* allocator)
     {
         uint maxCount = 2097151u;
         uint chosen;
@@ -214,9 +214,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe StdTypes.abr* MakeIterator(StdTypes.abr* iterator, CaFileRedirection* _Ptr, StdTypes._Container_base_aux* _Pvector)
+    internal static unsafe StdTypes.RedirectionIterator* MakeIterator(StdTypes.RedirectionIterator* iterator, CaFileRedirection* _Ptr, StdTypes._Container_base_aux* _Pvector)
     {
-        InitIterator((StdTypes.abt*)iterator, _Ptr, _Pvector);
+        InitIterator((StdTypes.RedirectionConstIterator*)iterator, _Ptr, _Pvector);
         return iterator;
     }
 
@@ -224,7 +224,7 @@ internal partial class Module1
     /// Both iterators must be valid and belong to the same container before their distance is
     /// taken.
     /// </summary>
-    internal static unsafe int IteratorDistance(StdTypes.abt* iterator, StdTypes.abt* _Right)
+    internal static unsafe int IteratorDistance(StdTypes.RedirectionConstIterator* iterator, StdTypes.RedirectionConstIterator* _Right)
     {
         if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
@@ -236,7 +236,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IteratorNotEqual(StdTypes.abt* iterator, StdTypes.abt* _Right)
+    internal static unsafe bool IteratorNotEqual(StdTypes.RedirectionConstIterator* iterator, StdTypes.RedirectionConstIterator* _Right)
     {
         int notEqual;
         if (!IteratorEquals(iterator, _Right))
@@ -258,9 +258,9 @@ internal partial class Module1
         return target;
     }
 
-    internal static unsafe StdTypes.abr* OffsetIterator(StdTypes.abr* iterator, int _Off)
+    internal static unsafe StdTypes.RedirectionIterator* OffsetIterator(StdTypes.RedirectionIterator* iterator, int _Off)
     {
-        AdvanceIteratorChecked((StdTypes.abt*)iterator, _Off);
+        AdvanceIteratorChecked((StdTypes.RedirectionConstIterator*)iterator, _Off);
         return iterator;
     }
 
@@ -268,9 +268,9 @@ internal partial class Module1
     /// The pointer may lie anywhere from first to last inclusive, so an end iterator is accepted,
     /// and a null container is always rejected.
     /// </summary>
-    internal static unsafe StdTypes.abt* InitIterator(StdTypes.abt* iterator, CaFileRedirection* _Ptr, StdTypes._Container_base_aux* _Pvector)
+    internal static unsafe StdTypes.RedirectionConstIterator* InitIterator(StdTypes.RedirectionConstIterator* iterator, CaFileRedirection* _Ptr, StdTypes._Container_base_aux* _Pvector)
     {
-        ResetIteratorBase((StdTypes.aca*)iterator);
+        ResetIteratorBase((StdTypes.RedirectionIteratorBase*)iterator);
         if (_Pvector == null || (uint)*(int*)((byte*)_Pvector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((byte*)_Pvector + 16)))
         {
             _invalid_parameter_noinfo();
@@ -284,7 +284,7 @@ internal partial class Module1
     /// Comparing iterators from different containers is rejected before the positions are compared.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IteratorEquals(StdTypes.abt* iterator, StdTypes.abt* _Right)
+    internal static unsafe bool IteratorEquals(StdTypes.RedirectionConstIterator* iterator, StdTypes.RedirectionConstIterator* _Right)
     {
         if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
@@ -302,13 +302,13 @@ internal partial class Module1
         return equal != 0;
     }
 
-    internal static unsafe StdTypes.aca* ResetIteratorBase(StdTypes.aca* iterator)
+    internal static unsafe StdTypes.RedirectionIteratorBase* ResetIteratorBase(StdTypes.RedirectionIteratorBase* iterator)
     {
-        ResetIteratorTarget((StdTypes.acb*)iterator);
+        ResetIteratorTarget((StdTypes.RedirectionIteratorCore*)iterator);
         return iterator;
     }
 
-    internal static unsafe StdTypes.acb* ResetIteratorTarget(StdTypes.acb* iterator)
+    internal static unsafe StdTypes.RedirectionIteratorCore* ResetIteratorTarget(StdTypes.RedirectionIteratorCore* iterator)
     {
         InitIteratorBase((StdTypes._Iterator_base_aux*)iterator);
         return iterator;
@@ -318,7 +318,7 @@ internal partial class Module1
     /// The moved position must stay within the first and last pointers of the owning container; the
     /// iterator changes only after both checks are done.
     /// </summary>
-    internal static unsafe StdTypes.abt* AdvanceIteratorChecked(StdTypes.abt* iterator, int _Off)
+    internal static unsafe StdTypes.RedirectionConstIterator* AdvanceIteratorChecked(StdTypes.RedirectionConstIterator* iterator, int _Off)
     {
         if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
@@ -333,17 +333,17 @@ internal partial class Module1
         return iterator;
     }
 
-    internal static unsafe CaFileRedirection* CopyRangeInto(StdTypes.abu* vector, StdTypes.abr _First, StdTypes.abr _Last, CaFileRedirection* _Ptr)
+    internal static unsafe CaFileRedirection* CopyRangeInto(StdTypes.RedirectionVector* vector, StdTypes.RedirectionIterator _First, StdTypes.RedirectionIterator _Last, CaFileRedirection* _Ptr)
     {
-        return njr(_First, _Last, _Ptr, (StdTypes.NativeRefForwarderFour*)((byte*)vector + 8));
+        return UninitializedCopyRedirectionIterators(_First, _Last, _Ptr, (StdTypes.RedirectionAllocator*)((byte*)vector + 8));
     }
 
-    internal static unsafe CaFileRedirection* MoveRangeInto(StdTypes.abu* vector, CaFileRedirection* _First, CaFileRedirection* _Last, CaFileRedirection* _Ptr)
+    internal static unsafe CaFileRedirection* MoveRangeInto(StdTypes.RedirectionVector* vector, CaFileRedirection* _First, CaFileRedirection* _Last, CaFileRedirection* _Ptr)
     {
-        return njx(_First, _Last, _Ptr, (StdTypes.NativeRefForwarderFour*)((byte*)vector + 8));
+        return UninitializedMoveRedirections(_First, _Last, _Ptr, (StdTypes.RedirectionAllocator*)((byte*)vector + 8));
     }
 
-    internal static unsafe StdTypes.AllocatorBase* ConvertAllocatorRef(StdTypes.AllocatorBase* allocator, StdTypes.NativeRefForwarderFour* source)
+    internal static unsafe StdTypes.AllocatorBase* ConvertAllocatorRef(StdTypes.AllocatorBase* allocator, StdTypes.RedirectionAllocator* source)
     {
         return allocator;
     }
@@ -373,7 +373,7 @@ internal partial class Module1
     /// Walks in 2048-byte steps and needs _Last to be reachable from _First by whole elements, or
     /// it never stops.
     /// </summary>
-    internal static unsafe void DestroyElements(CaFileRedirection* _First, CaFileRedirection* _Last, StdTypes.NativeRefForwarderFour* _Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyElements(CaFileRedirection* _First, CaFileRedirection* _Last, StdTypes.RedirectionAllocator* _Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
     {
         while (_First != _Last)
         {
@@ -390,17 +390,17 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ConstructValue(StdTypes.NativeRefForwarderFour* allocator, CaFileRedirection* _Ptr, CaFileRedirection* _Val)
+    internal static unsafe void ConstructValue(StdTypes.RedirectionAllocator* allocator, CaFileRedirection* _Ptr, CaFileRedirection* _Val)
     {
         CopyRedirections(_Ptr, _Val);
     }
 
-    internal static unsafe void DestroyElement(StdTypes.NativeRefForwarderFour* allocator, CaFileRedirection* _Ptr)
+    internal static unsafe void DestroyElement(StdTypes.RedirectionAllocator* allocator, CaFileRedirection* _Ptr)
     {
         NoOpDestroy(_Ptr);
     }
 
-    internal static unsafe CaFileRedirection* DifferentBaseIterator(StdTypes.abr* _It)
+    internal static unsafe CaFileRedirection* DifferentBaseIterator(StdTypes.RedirectionIterator* _It)
     {
         CaFileRedirection* pointer;
         StdTypes._Different_checked_iterator_base_type_tag tag = default(StdTypes._Different_checked_iterator_base_type_tag);
@@ -408,9 +408,9 @@ internal partial class Module1
         return pointer;
     }
 
-    internal static unsafe CaFileRedirection* MoveRangeChecked(CaFileRedirection* _First, CaFileRedirection* _Last, CaFileRedirection* _Dest, StdTypes.NativeRefForwarderFour* _Al, StdTypes._Undefined_move_tag moveTag, StdTypes._Range_checked_iterator_tag rangeTag)
+    internal static unsafe CaFileRedirection* MoveRangeChecked(CaFileRedirection* _First, CaFileRedirection* _Last, CaFileRedirection* _Dest, StdTypes.RedirectionAllocator* _Al, StdTypes._Undefined_move_tag moveTag, StdTypes._Range_checked_iterator_tag rangeTag)
     {
-        return nkk(_First, _Last, _Dest, _Al);
+        return MoveRedirectionsUnchecked(_First, _Last, _Dest, _Al);
     }
 
     internal static unsafe CaFileRedirection* UncheckedBaseOf(CaFileRedirection** _It, StdTypes._Unchanged_checked_iterator_base_type_tag tag)
@@ -422,12 +422,12 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe CaFileRedirection* GetDifferentBase(StdTypes.abr* _It, StdTypes._Different_checked_iterator_base_type_tag tag)
+    internal static unsafe CaFileRedirection* GetDifferentBase(StdTypes.RedirectionIterator* _It, StdTypes._Different_checked_iterator_base_type_tag tag)
     {
         return GetIteratorPointer(_It);
     }
 
-    internal static unsafe CaFileRedirection* GetIteratorPointer(StdTypes.abr* iterator)
+    internal static unsafe CaFileRedirection* GetIteratorPointer(StdTypes.RedirectionIterator* iterator)
     {
         return *(CaFileRedirection**)((byte*)iterator + 4);
     }
@@ -459,7 +459,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsValidString(libcore.GeString* text)
     {
-        return oim((StdTypes.StdStringBase*)text);
+        return HasStdStringChars((StdTypes.StdStringBase*)text);
     }
 
     internal static unsafe libcore.GeString* AsStringRef(GeScene* scene)
@@ -473,34 +473,34 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ReleaseRenderTarget()
     {
-        if (fsv != null)
+        if (gpRenderTarget != null)
         {
-            kcr(kcx(fsv, 0));
-            ofj(gco(), fsv);
-            if (fsv != null)
+            ReleaseSurface(GetRenderTargetSurface(gpRenderTarget, 0));
+            RemoveRenderTarget(GetRenderManager(), gpRenderTarget);
+            if (gpRenderTarget != null)
             {
-                GeRenderTarget* target = fsv;
+                GeRenderTarget* target = gpRenderTarget;
                 void* result;
                 if (target != null)
                 {
-                    result = kdl(target, 1u);
+                    result = DestroyRenderTarget(target, 1u);
                 }
                 else
                 {
                     result = null;
                 }
-                fsv = null;
+                gpRenderTarget = null;
             }
         }
     }
 
     /// <summary>
-    /// oio always runs; the memory is freed only when bit 0 of flags is set, and the same pointer
+    /// DestructScene always runs; the memory is freed only when bit 0 of flags is set, and the same pointer
     /// is returned either way.
     /// </summary>
     internal static unsafe void* DestroyScene(GeScene* scene, uint flags)
     {
-        oio(scene);
+        DestructScene(scene);
         if ((flags & 1u) != 0u)
         {
             delete(scene);
@@ -512,7 +512,7 @@ internal partial class Module1
     /// Scene entries are 4-byte pointers, so "&gt;&gt; 2" divides the byte span by 4; this measures
     /// up to the end of storage at offset 20.
     /// </summary>
-    internal static unsafe uint SceneCount(StdTypes.fc* vector)
+    internal static unsafe uint SceneCount(StdTypes.ScenePtrVector* vector)
     {
         int count;
         if (*(int*)((byte*)vector + 12) == 0)
@@ -526,7 +526,7 @@ internal partial class Module1
         return (uint)count;
     }
 
-    internal static unsafe StdTypes.hc* SceneEndIterator(StdTypes.fc* vector, StdTypes.hc* result)
+    internal static unsafe StdTypes.ScenePtrIterator* SceneEndIterator(StdTypes.ScenePtrVector* vector, StdTypes.ScenePtrIterator* result)
     {
         MakeSceneIterator(result, (GeScene**)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
         return result;
@@ -535,30 +535,30 @@ internal partial class Module1
     /// <summary>
     /// Counts scene pointers between first (offset 12) and last (offset 16).
     /// </summary>
-    internal static unsafe uint SceneCapacity(StdTypes.fc* vector)
+    internal static unsafe uint SceneCapacity(StdTypes.ScenePtrVector* vector)
     {
         return (uint)(*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12) >> 2);
     }
 
-    internal static unsafe GeScene** ConstructSceneRange(StdTypes.fc* vector, GeScene** _Ptr, uint _Count, GeScene** _Val)
+    internal static unsafe GeScene** ConstructSceneRange(StdTypes.ScenePtrVector* vector, GeScene** _Ptr, uint _Count, GeScene** _Val)
     {
-        nmw(_Ptr, _Count, _Val, (StdTypes.ia*)((byte*)vector + 8));
+        UninitializedFillScenePointers(_Ptr, _Count, _Val, (StdTypes.ScenePtrAllocator*)((byte*)vector + 8));
         return (GeScene**)((byte*)_Ptr + _Count * 4u);
     }
 
-    internal static unsafe StdTypes.hc* SceneBeginIterator(StdTypes.fc* vector, StdTypes.hc* result)
+    internal static unsafe StdTypes.ScenePtrIterator* SceneBeginIterator(StdTypes.ScenePtrVector* vector, StdTypes.ScenePtrIterator* result)
     {
         MakeSceneIterator(result, (GeScene**)*(int*)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return result;
     }
 
-    internal static unsafe StdTypes.hc* MakeSceneIterator(StdTypes.hc* iterator, GeScene** _Ptr, StdTypes._Container_base_aux* _Pvector)
+    internal static unsafe StdTypes.ScenePtrIterator* MakeSceneIterator(StdTypes.ScenePtrIterator* iterator, GeScene** _Ptr, StdTypes._Container_base_aux* _Pvector)
     {
-        InitSceneIterator((StdTypes.ec*)iterator, _Ptr, _Pvector);
+        InitSceneIterator((StdTypes.ScenePtrConstIterator*)iterator, _Ptr, _Pvector);
         return iterator;
     }
 
-    internal static unsafe int SceneIteratorDistance(StdTypes.ec* iterator, StdTypes.ec* _Right)
+    internal static unsafe int SceneIteratorDistance(StdTypes.ScenePtrConstIterator* iterator, StdTypes.ScenePtrConstIterator* _Right)
     {
         if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
         {
@@ -567,35 +567,35 @@ internal partial class Module1
         return *(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4) >> 2;
     }
 
-    internal static unsafe uint SceneAllocCapacity(StdTypes.fc* vector)
+    internal static unsafe uint SceneAllocCapacity(StdTypes.ScenePtrVector* vector)
     {
-        return MaxSceneCount((StdTypes.ia*)((byte*)vector + 8));
+        return MaxSceneCount((StdTypes.ScenePtrAllocator*)((byte*)vector + 8));
     }
 
-    internal static unsafe void DestroySceneRange(StdTypes.fc* vector, GeScene** _First, GeScene** _Last)
+    internal static unsafe void DestroySceneRange(StdTypes.ScenePtrVector* vector, GeScene** _First, GeScene** _Last)
     {
-        NoOpSceneDestroy(_First, _Last, (StdTypes.ia*)((byte*)vector + 8), default(StdTypes._Scalar_ptr_iterator_tag));
+        NoOpSceneDestroy(_First, _Last, (StdTypes.ScenePtrAllocator*)((byte*)vector + 8), default(StdTypes._Scalar_ptr_iterator_tag));
     }
 
-    internal static unsafe void FreeSceneBlock(StdTypes.ia* allocator, GeScene** _Ptr, uint count)
+    internal static unsafe void FreeSceneBlock(StdTypes.ScenePtrAllocator* allocator, GeScene** _Ptr, uint count)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe GeScene** AllocateSceneBlock(StdTypes.ia* allocator, uint _Count)
+    internal static unsafe GeScene** AllocateSceneBlock(StdTypes.ScenePtrAllocator* allocator, uint _Count)
     {
-        return nnb(_Count, null);
+        return AllocateScenePointerMemory(_Count, null);
     }
 
-    internal static unsafe StdTypes.hc* AdvanceSceneIterator(StdTypes.hc* iterator, int _Off)
+    internal static unsafe StdTypes.ScenePtrIterator* AdvanceSceneIterator(StdTypes.ScenePtrIterator* iterator, int _Off)
     {
-        AdvanceSceneChecked((StdTypes.ec*)iterator, _Off);
+        AdvanceSceneChecked((StdTypes.ScenePtrConstIterator*)iterator, _Off);
         return iterator;
     }
 
-    internal static unsafe StdTypes.ec* InitSceneIterator(StdTypes.ec* iterator, GeScene** _Ptr, StdTypes._Container_base_aux* _Pvector)
+    internal static unsafe StdTypes.ScenePtrConstIterator* InitSceneIterator(StdTypes.ScenePtrConstIterator* iterator, GeScene** _Ptr, StdTypes._Container_base_aux* _Pvector)
     {
-        ResetSceneIterBase((StdTypes.ig*)iterator);
+        ResetSceneIterBase((StdTypes.ScenePtrIteratorBase*)iterator);
         if (_Pvector == null || (uint)*(int*)((byte*)_Pvector + 12) > (uint)_Ptr || !((uint)_Ptr <= (uint)*(int*)((byte*)_Pvector + 16)))
         {
             _invalid_parameter_noinfo();
@@ -605,13 +605,13 @@ internal partial class Module1
         return iterator;
     }
 
-    internal static unsafe StdTypes.ig* ResetSceneIterBase(StdTypes.ig* iterator)
+    internal static unsafe StdTypes.ScenePtrIteratorBase* ResetSceneIterBase(StdTypes.ScenePtrIteratorBase* iterator)
     {
-        ResetSceneIterTarget((StdTypes.ij*)iterator);
+        ResetSceneIterTarget((StdTypes.ScenePtrIteratorCore*)iterator);
         return iterator;
     }
 
-    internal static unsafe StdTypes.ij* ResetSceneIterTarget(StdTypes.ij* iterator)
+    internal static unsafe StdTypes.ScenePtrIteratorCore* ResetSceneIterTarget(StdTypes.ScenePtrIteratorCore* iterator)
     {
         InitIteratorBase((StdTypes._Iterator_base_aux*)iterator);
         return iterator;
@@ -620,7 +620,7 @@ internal partial class Module1
     /// <summary>
     /// 1073741823 pointers times 4 bytes is 4294967292, which keeps the byte size inside 32 bits.
     /// </summary>
-    internal static unsafe uint MaxSceneCount(StdTypes.ia* allocator)
+    internal static unsafe uint MaxSceneCount(StdTypes.ScenePtrAllocator* allocator)
     {
         uint maxCount = 1073741823u;
         uint chosen;
@@ -639,7 +639,7 @@ internal partial class Module1
     /// <summary>
     /// Same bounds rule as the redirection iterator, but with a 4-byte step per element.
     /// </summary>
-    internal static unsafe StdTypes.ec* AdvanceSceneChecked(StdTypes.ec* iterator, int _Off)
+    internal static unsafe StdTypes.ScenePtrConstIterator* AdvanceSceneChecked(StdTypes.ScenePtrConstIterator* iterator, int _Off)
     {
         if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
         {
@@ -653,9 +653,9 @@ internal partial class Module1
         return iterator;
     }
 
-    internal static unsafe GeScene** MoveSceneRange(StdTypes.fc* vector, GeScene** _First, GeScene** _Last, GeScene** _Ptr)
+    internal static unsafe GeScene** MoveSceneRange(StdTypes.ScenePtrVector* vector, GeScene** _First, GeScene** _Last, GeScene** _Ptr)
     {
-        return nne(_First, _Last, _Ptr, (StdTypes.ia*)((byte*)vector + 8));
+        return UninitializedMoveScenePointers(_First, _Last, _Ptr, (StdTypes.ScenePtrAllocator*)((byte*)vector + 8));
     }
 
     internal static unsafe StdTypes._Scalar_ptr_iterator_tag ScalarPtrTag(GeScene*** first, GeScene*** last)
@@ -666,9 +666,9 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void FillSceneRange(GeScene** _First, uint _Count, GeScene** _Val, StdTypes.ia* allocator, StdTypes._Scalar_ptr_iterator_tag pointerTag, StdTypes._Range_checked_iterator_tag rangeTag)
+    internal static unsafe void FillSceneRange(GeScene** _First, uint _Count, GeScene** _Val, StdTypes.ScenePtrAllocator* allocator, StdTypes._Scalar_ptr_iterator_tag pointerTag, StdTypes._Range_checked_iterator_tag rangeTag)
     {
-        nnk(_First, _Count, _Val);
+        FillScenePointersChecked(_First, _Count, _Val);
     }
 
     internal static unsafe GeScene** UncheckedSceneBase(GeScene*** _It)
@@ -701,13 +701,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void NoOpSceneDestroy(GeScene** _First, GeScene** _Last, StdTypes.ia* _Al, StdTypes._Scalar_ptr_iterator_tag tag)
+    internal static unsafe void NoOpSceneDestroy(GeScene** _First, GeScene** _Last, StdTypes.ScenePtrAllocator* _Al, StdTypes._Scalar_ptr_iterator_tag tag)
     {
     }
 
-    internal static unsafe GeScene** MoveSceneRangeChecked(GeScene** _First, GeScene** _Last, GeScene** _Dest, StdTypes.ia* _Al, StdTypes._Undefined_move_tag moveTag, StdTypes._Range_checked_iterator_tag rangeTag)
+    internal static unsafe GeScene** MoveSceneRangeChecked(GeScene** _First, GeScene** _Last, GeScene** _Dest, StdTypes.ScenePtrAllocator* _Al, StdTypes._Undefined_move_tag moveTag, StdTypes._Range_checked_iterator_tag rangeTag)
     {
-        return nnp(_First, _Last, _Dest, _Al);
+        return MoveScenePointersUnchecked(_First, _Last, _Dest, _Al);
     }
 
     internal static unsafe GeScene** UncheckedSceneBaseOf(GeScene*** _It, StdTypes._Unchanged_checked_iterator_base_type_tag tag)
@@ -751,7 +751,7 @@ internal partial class Module1
     /// Copies forward to _Dest and returns one past the last written slot; for example, 5 pointers
     /// end 20 bytes after _Dest.
     /// </summary>
-    internal static unsafe GeScene** MoveSceneForward(GeScene** _First, GeScene** _Last, GeScene** _Dest, StdTypes.ia* allocator, StdTypes._Scalar_ptr_iterator_tag pointerTag, StdTypes._Range_checked_iterator_tag rangeTag)
+    internal static unsafe GeScene** MoveSceneForward(GeScene** _First, GeScene** _Last, GeScene** _Dest, StdTypes.ScenePtrAllocator* allocator, StdTypes._Scalar_ptr_iterator_tag pointerTag, StdTypes._Range_checked_iterator_tag rangeTag)
     {
         uint count = (uint)(int)(((byte*)_Last - (byte*)_First) >> 2);
         GeScene** result;
@@ -940,9 +940,9 @@ internal partial class Module1
         return (Thumbnails.CaThumbnail*)(*(int*)((byte*)vector + 12) + (int)(_Pos * 1056u));
     }
 
-    internal static unsafe void DestroyThumbnails(StdTypes.aew* thumbnails)
+    internal static unsafe void DestroyThumbnails(StdTypes.ThumbnailVectorProxy* thumbnails)
     {
-        npk((StdTypes.aey*)thumbnails);
+        DestroyThumbnailVectorBase((StdTypes.ThumbnailVectorStorage*)thumbnails);
     }
 
     internal static unsafe uint ThumbnailSize(StdTypes.ThumbnailVectorHolder* vector)
@@ -959,13 +959,13 @@ internal partial class Module1
         return (uint)size;
     }
 
-    internal static unsafe StdTypes.aex* ThumbnailBeginIterator(StdTypes.ThumbnailVectorHolder* vector, StdTypes.aex* result)
+    internal static unsafe StdTypes.ThumbnailMutableIterator* ThumbnailBeginIterator(StdTypes.ThumbnailVectorHolder* vector, StdTypes.ThumbnailMutableIterator* result)
     {
         MakeThumbnailIterator(result, (Thumbnails.CaThumbnail*)*(int*)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return result;
     }
 
-    internal static unsafe StdTypes.aex* ThumbnailEndIterator(StdTypes.ThumbnailVectorHolder* vector, StdTypes.aex* result)
+    internal static unsafe StdTypes.ThumbnailMutableIterator* ThumbnailEndIterator(StdTypes.ThumbnailVectorHolder* vector, StdTypes.ThumbnailMutableIterator* result)
     {
         MakeThumbnailIterator(result, (Thumbnails.CaThumbnail*)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
         return result;
@@ -973,7 +973,7 @@ internal partial class Module1
 
     /// <summary>
     /// Follows the same rules as AllocateRedirections: pointers are cleared first, false only for
-    /// zero, and oversize requests go to npq.
+    /// zero, and oversize requests go to ThumbnailVectorLengthError.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AllocateThumbnails(StdTypes.ThumbnailVectorHolder* vector, uint _Capacity)
@@ -990,11 +990,11 @@ internal partial class Module1
         {
             if (ThumbnailCapacity(vector) < _Capacity)
             {
-                npq();
+                ThumbnailVectorLengthError();
             }
             else
             {
-                *(int*)((byte*)vector + 12) = (int)AllocateThumbnailBlock((StdTypes.NativeRefForwarderFive*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)AllocateThumbnailBlock((StdTypes.ThumbnailAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 1056;
             }
@@ -1011,7 +1011,7 @@ internal partial class Module1
         if (*(int*)((byte*)vector + 12) != 0)
         {
             DestroyThumbnailRange(vector, (Thumbnails.CaThumbnail*)*(int*)((byte*)vector + 12), (Thumbnails.CaThumbnail*)*(int*)((byte*)vector + 16));
-            FreeThumbnailBlock((StdTypes.NativeRefForwarderFive*)((byte*)vector + 8), (Thumbnails.CaThumbnail*)*(int*)((byte*)vector + 12), (uint)((*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12)) / 1056));
+            FreeThumbnailBlock((StdTypes.ThumbnailAllocator*)((byte*)vector + 8), (Thumbnails.CaThumbnail*)*(int*)((byte*)vector + 12), (uint)((*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12)) / 1056));
         }
         *(int*)((byte*)vector + 12) = 0;
         *(int*)((byte*)vector + 16) = 0;
@@ -1020,43 +1020,43 @@ internal partial class Module1
 
     internal static unsafe Thumbnails.CaThumbnail* ConstructThumbnailRange(StdTypes.ThumbnailVectorHolder* vector, Thumbnails.CaThumbnail* _Ptr, uint _Count, Thumbnails.CaThumbnail* _Val)
     {
-        nqg(_Ptr, _Count, _Val, (StdTypes.NativeRefForwarderFive*)((byte*)vector + 8));
+        UninitializedFillThumbnails(_Ptr, _Count, _Val, (StdTypes.ThumbnailAllocator*)((byte*)vector + 8));
         // Returns one past the constructed range, advanced in 1056-byte steps.
         return (Thumbnails.CaThumbnail*)((byte*)_Ptr + _Count * 1056u);
     }
 
-    internal static unsafe StdTypes.NativeRefForwarderFive* ThumbnailAllocatorSelf(StdTypes.NativeRefForwarderFive* allocator)
+    internal static unsafe StdTypes.ThumbnailAllocator* ThumbnailAllocatorSelf(StdTypes.ThumbnailAllocator* allocator)
     {
         return allocator;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe StdTypes.NativeRefForwarderFive* AssignThumbnailAllocator(StdTypes.NativeRefForwarderFive* allocator, StdTypes.NativeRefForwarderFive* source)
+    internal static unsafe StdTypes.ThumbnailAllocator* AssignThumbnailAllocator(StdTypes.ThumbnailAllocator* allocator, StdTypes.ThumbnailAllocator* source)
     {
         return allocator;
     }
 
     internal static unsafe uint ThumbnailCapacity(StdTypes.ThumbnailVectorHolder* vector)
     {
-        return MaxThumbnailCount((StdTypes.NativeRefForwarderFive*)((byte*)vector + 8));
+        return MaxThumbnailCount((StdTypes.ThumbnailAllocator*)((byte*)vector + 8));
     }
 
     internal static unsafe void DestroyThumbnailRange(StdTypes.ThumbnailVectorHolder* vector, Thumbnails.CaThumbnail* _First, Thumbnails.CaThumbnail* _Last)
     {
-        DestroyThumbnailRange(_First, _Last, (StdTypes.NativeRefForwarderFive*)((byte*)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
+        DestroyThumbnailRange(_First, _Last, (StdTypes.ThumbnailAllocator*)((byte*)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
     }
 
-    internal static unsafe void FreeThumbnailBlock(StdTypes.NativeRefForwarderFive* allocator, Thumbnails.CaThumbnail* _Ptr, uint count)
+    internal static unsafe void FreeThumbnailBlock(StdTypes.ThumbnailAllocator* allocator, Thumbnails.CaThumbnail* _Ptr, uint count)
     {
         delete(_Ptr);
     }
 
-    internal static unsafe Thumbnails.CaThumbnail* AllocateThumbnailBlock(StdTypes.NativeRefForwarderFive* allocator, uint _Count)
+    internal static unsafe Thumbnails.CaThumbnail* AllocateThumbnailBlock(StdTypes.ThumbnailAllocator* allocator, uint _Count)
     {
-        return nqm(_Count, null);
+        return AllocateThumbnailMemory(_Count, null);
     }
 
-    internal static unsafe StdTypes.aex* MakeThumbnailIterator(StdTypes.aex* iterator, Thumbnails.CaThumbnail* _Ptr, StdTypes._Container_base_aux* _Pvector)
+    internal static unsafe StdTypes.ThumbnailMutableIterator* MakeThumbnailIterator(StdTypes.ThumbnailMutableIterator* iterator, Thumbnails.CaThumbnail* _Ptr, StdTypes._Container_base_aux* _Pvector)
     {
         InitThumbnailIterator((StdTypes.ThumbnailIterator*)iterator, _Ptr, _Pvector);
         return iterator;
@@ -1087,7 +1087,7 @@ internal partial class Module1
         return notEqual != 0;
     }
 
-    internal static unsafe uint MaxThumbnailCount(StdTypes.NativeRefForwarderFive* allocator)
+    internal static unsafe uint MaxThumbnailCount(StdTypes.ThumbnailAllocator* allocator)
     {
         // 4067203 records times 1056 bytes is 4294966368, the largest count that stays within 32
         // bits.
@@ -1105,7 +1105,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe StdTypes.aex* AdvanceThumbnailIterator(StdTypes.aex* iterator, int _Off)
+    internal static unsafe StdTypes.ThumbnailMutableIterator* AdvanceThumbnailIterator(StdTypes.ThumbnailMutableIterator* iterator, int _Off)
     {
         AdvanceThumbnailIterator((StdTypes.ThumbnailIterator*)iterator, _Off);
         return iterator;

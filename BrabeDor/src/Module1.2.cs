@@ -8,74 +8,74 @@ using System.Windows.Forms;
 internal partial class Module1
 {
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeLm* AssignContainerTypeLm(StdTypes.ContainerTypeLm* Os, StdTypes.ContainerTypeLm* rhs)
+	internal static unsafe StdTypes.NodePtrAllocator* AssignNodePtrAllocator(StdTypes.NodePtrAllocator* Os, StdTypes.NodePtrAllocator* rhs)
 	{
 		// Returns the target pointer only. Nothing from rhs is copied.
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeLq* AssignContainerTypeLq(StdTypes.ContainerTypeLq* Os, StdTypes.ContainerTypeLq* rhs)
+	internal static unsafe StdTypes.DccCameraAllocator* AssignDccCameraAllocator(StdTypes.DccCameraAllocator* Os, StdTypes.DccCameraAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeLu* AssignContainerTypeLu(StdTypes.ContainerTypeLu* Os, StdTypes.ContainerTypeLu* rhs)
+	internal static unsafe StdTypes.AnimationKeyAllocator* AssignAnimationKeyAllocator(StdTypes.AnimationKeyAllocator* Os, StdTypes.AnimationKeyAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeLy* AssignContainerTypeLy(StdTypes.ContainerTypeLy* Os, StdTypes.ContainerTypeLy* rhs)
+	internal static unsafe StdTypes.NodeAnimationKeysAllocator* AssignNodeAnimationKeysAllocator(StdTypes.NodeAnimationKeysAllocator* Os, StdTypes.NodeAnimationKeysAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeMc* AssignContainerTypeMc(StdTypes.ContainerTypeMc* Os, StdTypes.ContainerTypeMc* rhs)
+	internal static unsafe StdTypes.NodeAnimationAllocator* AssignNodeAnimationAllocator(StdTypes.NodeAnimationAllocator* Os, StdTypes.NodeAnimationAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeMg* AssignContainerTypeMg(StdTypes.ContainerTypeMg* Os, StdTypes.ContainerTypeMg* rhs)
+	internal static unsafe StdTypes.DccLightAllocator* AssignDccLightAllocator(StdTypes.DccLightAllocator* Os, StdTypes.DccLightAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeMk* AssignContainerTypeMk(StdTypes.ContainerTypeMk* Os, StdTypes.ContainerTypeMk* rhs)
+	internal static unsafe StdTypes.MeshTextureAllocator* AssignMeshTextureAllocator(StdTypes.MeshTextureAllocator* Os, StdTypes.MeshTextureAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeMo* AssignContainerTypeMo(StdTypes.ContainerTypeMo* Os, StdTypes.ContainerTypeMo* rhs)
+	internal static unsafe StdTypes.MeshMaterialAllocator* AssignMeshMaterialAllocator(StdTypes.MeshMaterialAllocator* Os, StdTypes.MeshMaterialAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeMs* AssignContainerTypeMs(StdTypes.ContainerTypeMs* Os, StdTypes.ContainerTypeMs* rhs)
+	internal static unsafe StdTypes.DccMeshPtrAllocator* AssignDccMeshPtrAllocator(StdTypes.DccMeshPtrAllocator* Os, StdTypes.DccMeshPtrAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.Allocator* AssignContainerTypeMw(StdTypes.Allocator* Os, StdTypes.Allocator* rhs)
+	internal static unsafe StdTypes.Allocator* AssignTextureSwapAllocator(StdTypes.Allocator* Os, StdTypes.Allocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.ContainerTypeNa* AssignContainerTypeNa(StdTypes.ContainerTypeNa* Os, StdTypes.ContainerTypeNa* rhs)
+	internal static unsafe StdTypes.ListHeadAllocator* AssignListHeadAllocator(StdTypes.ListHeadAllocator* Os, StdTypes.ListHeadAllocator* rhs)
 	{
 		return Os;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal static unsafe StdTypes.NativeOperandJ* AssignContainerTypeJp(StdTypes.NativeOperandJ* Os, StdTypes.NativeOperandJ* rhs)
+	internal static unsafe StdTypes.TourKeyPtrAllocator* AssignTourKeyPtrAllocator(StdTypes.TourKeyPtrAllocator* Os, StdTypes.TourKeyPtrAllocator* rhs)
 	{
 		return Os;
 	}
@@ -126,7 +126,7 @@ internal partial class Module1
 	internal static unsafe libmaths.GeSpherical3RH* ConvertVectorToSpherical(libmaths.GeSpherical3RH* Os, libmaths.GeVector3* rhs)
 	{
 		*(float*)Os = GetVector3Length(rhs);
-		*(float*)((byte*)Os + 0x8) = nyr((float)(((double)GetVector3Z(rhs)) / ((double)*(float*)Os)));
+		*(float*)((byte*)Os + 0x8) = acosf((float)(((double)GetVector3Z(rhs)) / ((double)*(float*)Os)));
 		*(float*)((byte*)Os + 0x4) = ComputeAtan2(GetVector3Y(rhs), GetVector3X(rhs));
 		return Os;
 	}
@@ -144,7 +144,7 @@ internal partial class Module1
 
 	internal static unsafe void SetGalleriaRelatedOverride(cGalleria* a, [MarshalAs(UnmanagedType.U1)] bool overrideRelated)
 	{
-		hzf((cGalleryEnvironment*)((byte*)a + 0x3788), GetBitmapNameText((libcore.BitmapName*)((byte*)grc(a) + 0x10ac)), overrideRelated);
+		SetEnvironmentRelatedOverride((cGalleryEnvironment*)((byte*)a + 0x3788), GetBitmapNameText((libcore.BitmapName*)((byte*)GetGalleryPropertiesBlock(a) + 0x10ac)), overrideRelated);
 	}
 
 	internal static int ClampInt(int v, int l, int h)
@@ -157,7 +157,7 @@ internal partial class Module1
 	{
 		// The factor sits just under 256 so that 1.0 maps to 255.999893 and still clamps to 255,
 		// while the clamp also catches inputs below 0 or above 1.
-		return (byte) ClampInt(guq((value * 255.999893f)), 0, 255);
+		return (byte) ClampInt(TruncateToInt((value * 255.999893f)), 0, 255);
 	}
 
 	/// <summary>
@@ -342,7 +342,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector3* CopyFromSpherical(libmaths.GeVector3* Os, libmaths.GeSpherical3RH* rhs)
 	{
-		gzj(Os, rhs);
+		ConvertSphericalToVector(Os, rhs);
 		return Os;
 	}
 
@@ -438,7 +438,7 @@ internal partial class Module1
 
 	internal static unsafe ulong GetFileSize(libcore.GeFile* a)
 	{
-		return nyv(*(int*)a);
+		return GetHandleFileSize(*(int*)a);
 	}
 
 	internal static unsafe libcore.GeString* AssignCoreString(libcore.GeString* Os, libcore.GeString* v0)
@@ -508,18 +508,18 @@ internal partial class Module1
 
 	internal static void UpdateDegreesPerRadian()
 	{
-		// avs holds 180/avu and must be refreshed after avu changes. RadiansToDegrees uses it.
-		avs = (float)(180.0 / avu);
+		// degreesPerRadian holds 180/degreeConversionPi and must be refreshed after degreeConversionPi changes. RadiansToDegrees uses it.
+		degreesPerRadian = (float)(180.0 / degreeConversionPi);
 	}
 
 	internal static float RadiansToDegrees(float a)
 	{
-		return (float) (((double) a) * avs);
+		return (float) (((double) a) * degreesPerRadian);
 	}
 
 	internal static void UpdateRadiansPerDegree()
 	{
-		avv = (float)(avu / 180.0);
+		radiansPerDegree = (float)(degreeConversionPi / 180.0);
 	}
 
 	internal static unsafe libcore.CoreNameBuffer* CopyWideStringToNameBuffer(libcore.CoreNameBuffer* Os, libcore.GeWideString* v0)
@@ -647,32 +647,32 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The derived angle values are cached floats, recalculated from ayl only when these routines
+	/// The derived angle values are cached floats, recalculated from derivedAnglesPi only when these routines
 	/// run.
 	/// </summary>
 	internal static void UpdatePiOver180()
 	{
-		axz = (float)(ayl / 180.0);
+		piOver180 = (float)(derivedAnglesPi / 180.0);
 	}
 
 	internal static void Update180OverPi()
 	{
-		axn = (float)(180.0 / ayl);
+		oneEightyOverPi = (float)(180.0 / derivedAnglesPi);
 	}
 
 	internal static void UpdateTwoPi()
 	{
-		ayb = (float)(2.0 * ayl);
+		twoTimesPi = (float)(2.0 * derivedAnglesPi);
 	}
 
 	internal static void UpdateHalfPi()
 	{
-		axv = (float)(ayl / 2.0);
+		halfPi = (float)(derivedAnglesPi / 2.0);
 	}
 
 	internal static void UpdateTwoOverPi()
 	{
-		axx = (float)(2.0 / ayl);
+		twoOverPi = (float)(2.0 / derivedAnglesPi);
 	}
 
 	internal static void UpdateTripleAyi()
@@ -711,14 +711,14 @@ internal partial class Module1
 			// stored.
 			if (*(int*)((byte*)a + 0x20) != 0)
 			{
-				nxa(*(int*)((byte*)a + 0x20));
+				DeleteArrayBlock(*(int*)((byte*)a + 0x20));
 				*(int*)((byte*)a + 0x20) = 0;
 			}
 			*(int*)((byte*)a + 0x24) = count;
 			// This guards the byte count against overflow. Counts above 1073741823 would wrap when
 			// multiplied by 4, so -1 is requested instead. For Matrix44, 16 values make 64 bytes.
 			int local = ((uint)count <= 1073741823u) ? (count * 4) : -1;
-			int local2 = (int) nyu((uint)local);
+			int local2 = (int) NewArray((uint)local);
 			*(int*)((byte*)a + 0x20) = local2;
 		}
 		*(int*)((byte*)a + 0x1c) = (int) type;
@@ -912,7 +912,7 @@ internal partial class Module1
 
 	internal static unsafe void TransformVector3Lite(libmaths.GeMatrix44* a, libmaths.GeVector3Lite* source, libmaths.GeVector3Lite* destination)
 	{
-		nzv(a, (float*)source, (float*)destination);
+		TransformPoint3DRaw(a, (float*)source, (float*)destination);
 	}
 
 	internal static unsafe libmaths.GeVector3Lite* ScaleVector3Lite(libmaths.GeVector3Lite* a, libmaths.GeVector3Lite* Os, float rhs)
@@ -953,12 +953,12 @@ internal partial class Module1
 	internal static unsafe float NormalizeVector3Lite(libmaths.GeVector3Lite* a)
 	{
 		float num1 = GetVector3LiteLengthSquared(a);
-		// Vectors whose squared length is at or below azf are left unchanged, and their squared
-		// length is returned. Otherwise the components are scaled by InverseOf of the squared
+		// Vectors whose squared length is at or below NormalizeThresholdVector3Lite are left unchanged, and their squared
+		// length is returned. Otherwise the components are scaled by InverseSquareRoot of the squared
 		// length, and that factor is returned.
-		if (num1 > azf)
+		if (num1 > NormalizeThresholdVector3Lite)
 		{
-			num1 = InverseOf(num1);
+			num1 = InverseSquareRoot(num1);
 			*(float*)a = (float)((double)*(float*)a * (double)num1);
 			*(float*)((byte*)a + 4) = (float)((double)*(float*)((byte*)a + 4) * (double)num1);
 			*(float*)((byte*)a + 8) = (float)((double)*(float*)((byte*)a + 8) * (double)num1);

@@ -56,10 +56,10 @@ internal unsafe partial class Module1
 
 	internal static CaThumbnail* CopyThumbnailRange(ThumbnailVectorHolder* _this, CaThumbnail* _First, CaThumbnail* _Last, CaThumbnail* _Ptr)
 	{
-		return CopyThumbnailsUnchecked(_First, _Last, _Ptr, (NativeRefForwarderFive*)((nint)_this + 8));
+		return CopyThumbnailsUnchecked(_First, _Last, _Ptr, (ThumbnailAllocator*)((nint)_this + 8));
 	}
 
-	internal static AllocatorBase* GetAllocatorBase(AllocatorBase* _this, NativeRefForwarderFive* other)
+	internal static AllocatorBase* GetAllocatorBase(AllocatorBase* _this, ThumbnailAllocator* other)
 	{
 		return _this;
 	}
@@ -79,7 +79,7 @@ internal unsafe partial class Module1
 		return default(_Nonscalar_ptr_iterator_tag);
 	}
 
-	internal static void DestroyThumbnailRange(CaThumbnail* _First, CaThumbnail* _Last, NativeRefForwarderFive* _Al, _Nonscalar_ptr_iterator_tag tag)
+	internal static void DestroyThumbnailRange(CaThumbnail* _First, CaThumbnail* _Last, ThumbnailAllocator* _Al, _Nonscalar_ptr_iterator_tag tag)
 	{
 		// This steps by the same 1056-byte element size used by the iterator. The range must be a
 		// whole number of thumbnails, or the loop will never meet _Last.
@@ -94,12 +94,12 @@ internal unsafe partial class Module1
 		return default(_Undefined_move_tag);
 	}
 
-	internal static void ConstructThumbnail(NativeRefForwarderFive* _Al, CaThumbnail* _Ptr, CaThumbnail* _Val)
+	internal static void ConstructThumbnail(ThumbnailAllocator* _Al, CaThumbnail* _Ptr, CaThumbnail* _Val)
 	{
 		ConstructThumbnailAt(_Ptr, _Val);
 	}
 
-	internal static void DestroyThumbnail(NativeRefForwarderFive* _Al, CaThumbnail* _Ptr)
+	internal static void DestroyThumbnail(ThumbnailAllocator* _Al, CaThumbnail* _Ptr)
 	{
 		DisposeThumbnail(_Ptr);
 	}
@@ -109,7 +109,7 @@ internal unsafe partial class Module1
 		return *_It;
 	}
 
-	internal static CaThumbnail* MoveThumbnailRange(CaThumbnail* _First, CaThumbnail* _Last, CaThumbnail* _Dest, NativeRefForwarderFive* _Al, _Undefined_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
+	internal static CaThumbnail* MoveThumbnailRange(CaThumbnail* _First, CaThumbnail* _Last, CaThumbnail* _Dest, ThumbnailAllocator* _Al, _Undefined_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
 	{
 		return MoveThumbnailsUnchecked(_First, _Last, _Dest, _Al);
 	}
@@ -433,7 +433,7 @@ internal unsafe partial class Module1
 		}
 		else
 		{
-			GeAction** buffer = AllocateActionBuffer((NativeOperandG*)((nint)_this + 8), _Capacity);
+			GeAction** buffer = AllocateActionBuffer((ActionPtrAllocator*)((nint)_this + 8), _Capacity);
 			*(GeAction***)((nint)_this + 12) = buffer;
 			*(GeAction***)((nint)_this + 16) = buffer;
 			*(GeAction***)((nint)_this + 20) = (GeAction**)((nint)buffer + (int)_Capacity * 4);
@@ -443,7 +443,7 @@ internal unsafe partial class Module1
 
 	internal static void DestroyActionRange(ActionVector* _this, GeAction** _First, GeAction** _Last)
 	{
-		DisposeActionRange(_First, _Last, (NativeOperandG*)((nint)_this + 8), default(StdTypes._Scalar_ptr_iterator_tag));
+		DisposeActionRange(_First, _Last, (ActionPtrAllocator*)((nint)_this + 8), default(StdTypes._Scalar_ptr_iterator_tag));
 	}
 
 	internal static void ClearActionStorage(ActionVector* _this)
@@ -453,7 +453,7 @@ internal unsafe partial class Module1
 		if (*(int*)((nint)_this + 12) != 0)
 		{
 			DestroyActionRange(_this, *(GeAction***)((nint)_this + 12), *(GeAction***)((nint)_this + 16));
-			FreeActionBuffer((NativeOperandG*)((nint)_this + 8), *(GeAction***)((nint)_this + 12), (uint)(*(int*)((nint)_this + 20) - *(int*)((nint)_this + 12) >> 2));
+			FreeActionBuffer((ActionPtrAllocator*)((nint)_this + 8), *(GeAction***)((nint)_this + 12), (uint)(*(int*)((nint)_this + 20) - *(int*)((nint)_this + 12) >> 2));
 		}
 		*(int*)((nint)_this + 12) = 0;
 		*(int*)((nint)_this + 16) = 0;
@@ -462,12 +462,12 @@ internal unsafe partial class Module1
 
 	internal static GeAction** FillActions(ActionVector* _this, GeAction** _Ptr, uint _Count, GeAction** _Val)
 	{
-		FillActionsUnchecked(_Ptr, _Count, _Val, (NativeOperandG*)((nint)_this + 8));
+		FillActionsUnchecked(_Ptr, _Count, _Val, (ActionPtrAllocator*)((nint)_this + 8));
 		// The returned pointer sits just past the filled slots: _Count × 4 bytes on from _Ptr.
 		return (GeAction**)((nint)_Ptr + (int)(_Count * 4u));
 	}
 
-	internal static NativeOperandG* ToActionAllocator(NativeOperandG* _this)
+	internal static ActionPtrAllocator* ToActionAllocator(ActionPtrAllocator* _this)
 	{
 		return _this;
 	}
@@ -480,15 +480,15 @@ internal unsafe partial class Module1
 
 	internal static uint GetActionMaxSize(ActionVector* _this)
 	{
-		return GetActionMaxCount((NativeOperandG*)((nint)_this + 8));
+		return GetActionMaxCount((ActionPtrAllocator*)((nint)_this + 8));
 	}
 
-	internal static void FreeActionBuffer(NativeOperandG* _this, GeAction** _Ptr, uint count)
+	internal static void FreeActionBuffer(ActionPtrAllocator* _this, GeAction** _Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
 
-	internal static GeAction** AllocateActionBuffer(NativeOperandG* _this, uint _Count)
+	internal static GeAction** AllocateActionBuffer(ActionPtrAllocator* _this, uint _Count)
 	{
 		return AllocateActions(_Count, null);
 	}
@@ -510,7 +510,7 @@ internal unsafe partial class Module1
 		return *(int*)((nint)_this + 4) - *(int*)((nint)_Right + 4) >> 2;
 	}
 
-	internal static uint GetActionMaxCount(NativeOperandG* _this)
+	internal static uint GetActionMaxCount(ActionPtrAllocator* _this)
 	{
 		// 1073741823 × 4 = 4294967292, so the buffer size in bytes still fits in 32 bits.
 		uint maxCount = 1073741823u;
@@ -568,10 +568,10 @@ internal unsafe partial class Module1
 
 	internal static GeAction** CopyActionRange(ActionVector* _this, GeAction** _First, GeAction** _Last, GeAction** _Ptr)
 	{
-		return CopyActionsUnchecked(_First, _Last, _Ptr, (NativeOperandG*)((nint)_this + 8));
+		return CopyActionsUnchecked(_First, _Last, _Ptr, (ActionPtrAllocator*)((nint)_this + 8));
 	}
 
-	internal static AllocatorBase* GetActionAllocatorBase(AllocatorBase* _this, NativeOperandG* other)
+	internal static AllocatorBase* GetActionAllocatorBase(AllocatorBase* _this, ActionPtrAllocator* other)
 	{
 		return _this;
 	}
@@ -581,11 +581,11 @@ internal unsafe partial class Module1
 		return default(_Scalar_ptr_iterator_tag);
 	}
 
-	internal static void DisposeActionRange(GeAction** _First, GeAction** _Last, NativeOperandG* _Al, _Scalar_ptr_iterator_tag tag)
+	internal static void DisposeActionRange(GeAction** _First, GeAction** _Last, ActionPtrAllocator* _Al, _Scalar_ptr_iterator_tag tag)
 	{
 	}
 
-	internal static void FillActionRange(GeAction** _First, uint _Count, GeAction** _Val, NativeOperandG* _Al, _Scalar_ptr_iterator_tag ptrTag, _Range_checked_iterator_tag rangeTag)
+	internal static void FillActionRange(GeAction** _First, uint _Count, GeAction** _Val, ActionPtrAllocator* _Al, _Scalar_ptr_iterator_tag ptrTag, _Range_checked_iterator_tag rangeTag)
 	{
 		FillActionsChecked(_First, _Count, _Val);
 	}
@@ -613,7 +613,7 @@ internal unsafe partial class Module1
 		return default(_Undefined_move_tag);
 	}
 
-	internal static GeAction** MoveActionRange(GeAction** _First, GeAction** _Last, GeAction** _Dest, NativeOperandG* _Al, _Undefined_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
+	internal static GeAction** MoveActionRange(GeAction** _First, GeAction** _Last, GeAction** _Dest, ActionPtrAllocator* _Al, _Undefined_move_tag moveTag, _Range_checked_iterator_tag rangeTag)
 	{
 		return MoveActionsUnchecked(_First, _Last, _Dest, _Al);
 	}
@@ -650,7 +650,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static GeAction** CopyActionsForward(GeAction** _First, GeAction** _Last, GeAction** _Dest, NativeOperandG* _Al, _Scalar_ptr_iterator_tag ptrTag, _Range_checked_iterator_tag rangeTag)
+	internal static GeAction** CopyActionsForward(GeAction** _First, GeAction** _Last, GeAction** _Dest, ActionPtrAllocator* _Al, _Scalar_ptr_iterator_tag ptrTag, _Range_checked_iterator_tag rangeTag)
 	{
 		uint count = (uint)(int)((nint)_Last - (nint)_First >> 2);
 		// A forward copy returns the pointer just past the last slot written, for example _Dest +
@@ -760,7 +760,7 @@ internal unsafe partial class Module1
 	[return: MarshalAsAttribute(UnmanagedType.U2)]
 	internal static char GetWideStringChar(GeWideString* _this, int index)
 	{
-		return (char)*(ushort*)oix((WideCharPointer*)_this, (uint)index);
+		return (char)*(ushort*)GetWideStdStringCharPtr((WideCharPointer*)_this, (uint)index);
 	}
 
 	[return: MarshalAsAttribute(UnmanagedType.U1)]

@@ -101,7 +101,7 @@ internal partial class Module1
         NativeTransformDirection((float*)matrix, (float*)source, (float*)destination);
     }
 
-    internal static float InverseOf(float f)
+    internal static float InverseSquareRoot(float f)
     {
         // Returns 1/sqrt(f), not 1/f. For example, 25 gives 0.2.
         return (float)(1.0 / (double)Module1.SquareRoot(f));
@@ -116,7 +116,7 @@ internal partial class Module1
         {
             // For example, (3, 0, 4) has a squared length of 25, its inverse root is 0.2, the
             // vector becomes (0.6, 0, 0.8), and 0.2 is returned.
-            value = Module1.InverseOf(value);
+            value = Module1.InverseSquareRoot(value);
             *(float*)vector = (float)((double)*(float*)vector * (double)value);
             *(float*)((nint)vector + 4) = (float)((double)*(float*)((nint)vector + 4) * (double)value);
             *(float*)((nint)vector + 8) = (float)((double)*(float*)((nint)vector + 8) * (double)value);
@@ -444,12 +444,12 @@ internal partial class Module1
         Module1.DestroyRenderParameter(_Ptr, 0U);
     }
 
-    internal static unsafe void DestroyParameterAt(StdTypes.NativeOperandK* _Al, GeRenderEffect.GeParameter* _Ptr)
+    internal static unsafe void DestroyParameterAt(StdTypes.ParameterAllocator* _Al, GeRenderEffect.GeParameter* _Ptr)
     {
         Module1.DestroyParameter(_Ptr);
     }
 
-    internal static unsafe void DestroyParameterRange(GeRenderEffect.GeParameter* _First, GeRenderEffect.GeParameter* _Last, StdTypes.NativeOperandK* _Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+    internal static unsafe void DestroyParameterRange(GeRenderEffect.GeParameter* _First, GeRenderEffect.GeParameter* _Last, StdTypes.ParameterAllocator* _Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
     {
         // Steps 40 bytes per parameter. When First equals Last, nothing is destroyed.
         while (_First != _Last)
@@ -466,10 +466,10 @@ internal partial class Module1
 
     internal static unsafe void ClearParameterRange(StdTypes.Vector* vector, GeRenderEffect.GeParameter* _First, GeRenderEffect.GeParameter* _Last)
     {
-        Module1.DestroyParameterRange(_First, _Last, (StdTypes.NativeOperandK*)((nint)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
+        Module1.DestroyParameterRange(_First, _Last, (StdTypes.ParameterAllocator*)((nint)vector + 8), default(StdTypes._Nonscalar_ptr_iterator_tag));
     }
 
-    internal static unsafe void DeallocateParameters(StdTypes.NativeOperandK* allocator, GeRenderEffect.GeParameter* _Ptr, uint count)
+    internal static unsafe void DeallocateParameters(StdTypes.ParameterAllocator* allocator, GeRenderEffect.GeParameter* _Ptr, uint count)
     {
         Module1.@delete(_Ptr);
     }
@@ -484,7 +484,7 @@ internal partial class Module1
             Module1.ClearParameterRange(vector, (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 12), (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 16));
             // Capacity is (end of storage - begin) / 40, with each parameter taking 40 bytes. For
             // example, 120 bytes gives 3.
-            Module1.DeallocateParameters((StdTypes.NativeOperandK*)((nint)vector + 8), (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 12), (uint)((*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12)) / 40));
+            Module1.DeallocateParameters((StdTypes.ParameterAllocator*)((nint)vector + 8), (GeRenderEffect.GeParameter*)*(int*)((nint)vector + 12), (uint)((*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12)) / 40));
         }
         *(int*)((nint)vector + 12) = 0;
         *(int*)((nint)vector + 16) = 0;

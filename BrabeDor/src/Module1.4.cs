@@ -76,18 +76,18 @@ internal static unsafe StdTypes.random_access_iterator_tag* CopyIteratorTag(StdT
 StdTypes.random_access_iterator_tag* result = tag;
 return result;
 }
-internal static unsafe void CopyKeysUnchecked(BrabeDor.CaTour.CaKey** _First, uint _Count, BrabeDor.CaTour.CaKey** _Val, StdTypes.NativeOperandJ* allocator, StdTypes._Scalar_ptr_iterator_tag scalarTag, StdTypes._Range_checked_iterator_tag rangeTag) {
+internal static unsafe void CopyKeysUnchecked(BrabeDor.CaTour.CaKey** _First, uint _Count, BrabeDor.CaTour.CaKey** _Val, StdTypes.TourKeyPtrAllocator* allocator, StdTypes._Scalar_ptr_iterator_tag scalarTag, StdTypes._Range_checked_iterator_tag rangeTag) {
 FillKeysCore(_First, _Count, _Val);
 }
 internal static unsafe BrabeDor.CaTour.CaKey** FillKeysAndGetEnd(StdTypes.KeyVectorBase* vector, BrabeDor.CaTour.CaKey** _Ptr, uint _Count, BrabeDor.CaTour.CaKey** _Val) {
-UninitializedFillKeys(_Ptr, _Count, _Val, (StdTypes.NativeOperandJ*)((nint)vector + 8));
+UninitializedFillKeys(_Ptr, _Count, _Val, (StdTypes.TourKeyPtrAllocator*)((nint)vector + 8));
 // The returned pointer is one past the last filled slot: _Ptr + _Count * 4. For example, 3 keys
 // end 12 bytes past _Ptr.
 BrabeDor.CaTour.CaKey** result = (BrabeDor.CaTour.CaKey**)((nint)_Ptr + (int)(_Count * 4u));
 return result;
 }
 internal static unsafe BrabeDor.CaTour.CaKey** CopyKeysAndGetEnd(StdTypes.KeyVectorBase* vector, BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, BrabeDor.CaTour.CaKey** _Ptr) {
-BrabeDor.CaTour.CaKey** result = UninitializedCopyKeys(_First, _Last, _Ptr, (StdTypes.NativeOperandJ*)((nint)vector + 8));
+BrabeDor.CaTour.CaKey** result = UninitializedCopyKeys(_First, _Last, _Ptr, (StdTypes.TourKeyPtrAllocator*)((nint)vector + 8));
 return result;
 }
 internal static unsafe BrabeDor.CaTour.CaKey** MoveKeysBackward(BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, BrabeDor.CaTour.CaKey** _Dest, StdTypes.random_access_iterator_tag iteratorTag, StdTypes._Scalar_ptr_iterator_tag scalarTag, StdTypes._Range_checked_iterator_tag rangeTag) {

@@ -223,17 +223,17 @@ internal partial class Module1
         return segment;
     }
 
-    internal static unsafe StdTypes.AllocatorBase* InitAllocatorFrom(StdTypes.AllocatorBase* allocator, StdTypes.NativeOperandI* other)
+    internal static unsafe StdTypes.AllocatorBase* InitAllocatorFrom(StdTypes.AllocatorBase* allocator, StdTypes.UIntAllocator* other)
     {
         return allocator;
     }
 
-    internal static unsafe StdTypes.NativeOperandI* InitNativeOperandI(StdTypes.NativeOperandI* allocator)
+    internal static unsafe StdTypes.UIntAllocator* InitNativeOperandI(StdTypes.UIntAllocator* allocator)
     {
         return allocator;
     }
 
-    internal static unsafe uint MaxUIntCount(StdTypes.NativeOperandI* allocator)
+    internal static unsafe uint MaxUIntCount(StdTypes.UIntAllocator* allocator)
     {
         // This is the largest element count whose byte size, at 4 bytes each, still fits in 32
         // bits: 1073741823 × 4 = 4294967292.
@@ -243,10 +243,10 @@ internal partial class Module1
 
     internal static unsafe uint UIntVectorMaxSize(StdTypes.UIntVector* vector)
     {
-        return MaxUIntCount((StdTypes.NativeOperandI*)((byte*)vector + 8));
+        return MaxUIntCount((StdTypes.UIntAllocator*)((byte*)vector + 8));
     }
 
-    internal static unsafe uint* AllocateUInts(StdTypes.NativeOperandI* allocator, uint _Count)
+    internal static unsafe uint* AllocateUInts(StdTypes.UIntAllocator* allocator, uint _Count)
     {
         return AllocateUIntBlock(_Count, (uint*)null);
     }
@@ -265,7 +265,7 @@ internal partial class Module1
             }
             else
             {
-                *(uint**)((byte*)vector + 12) = AllocateUInts((StdTypes.NativeOperandI*)((byte*)vector + 8), _Capacity);
+                *(uint**)((byte*)vector + 12) = AllocateUInts((StdTypes.UIntAllocator*)((byte*)vector + 8), _Capacity);
                 *(uint**)((byte*)vector + 16) = *(uint**)((byte*)vector + 12);
                 *(uint**)((byte*)vector + 20) = *(uint**)((byte*)vector + 12) + _Capacity;
             }
@@ -376,7 +376,7 @@ internal partial class Module1
         DestroyContainerHolderBase((StdTypes.ContainerHolderBase*)holder);
     }
 
-    internal static unsafe void DeallocateUInts(StdTypes.NativeOperandI* allocator, uint* _Ptr, uint _Count)
+    internal static unsafe void DeallocateUInts(StdTypes.UIntAllocator* allocator, uint* _Ptr, uint _Count)
     {
         delete(_Ptr);
     }
@@ -390,7 +390,7 @@ internal partial class Module1
             DestroyUIntVectorRange(vector, *(uint**)((byte*)vector + 12), *(uint**)((byte*)vector + 16));
             // The element count passed to the release is the storage-end pointer minus the start
             // pointer, divided by 4.
-            DeallocateUInts((StdTypes.NativeOperandI*)((byte*)vector + 8), *(uint**)((byte*)vector + 12), (uint)((int)((nint)(*(uint**)((byte*)vector + 20)) - (nint)(*(uint**)((byte*)vector + 12))) >> 2));
+            DeallocateUInts((StdTypes.UIntAllocator*)((byte*)vector + 8), *(uint**)((byte*)vector + 12), (uint)((int)((nint)(*(uint**)((byte*)vector + 20)) - (nint)(*(uint**)((byte*)vector + 12))) >> 2));
         }
         *(int*)((byte*)vector + 12) = 0;
         *(int*)((byte*)vector + 16) = 0;
@@ -444,7 +444,7 @@ internal partial class Module1
         return CheckedBaseUInt(_It, default(StdTypes._Unchanged_checked_iterator_base_type_tag));
     }
 
-    internal static unsafe void DestroyUInts(uint* _First, uint* _Last, StdTypes.NativeOperandI* _Al, StdTypes._Scalar_ptr_iterator_tag _PtrCategory)
+    internal static unsafe void DestroyUInts(uint* _First, uint* _Last, StdTypes.UIntAllocator* _Al, StdTypes._Scalar_ptr_iterator_tag _PtrCategory)
     {
     }
 
@@ -455,7 +455,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyUIntVectorRange(StdTypes.UIntVector* vector, uint* _First, uint* _Last)
     {
-        DestroyUInts(_First, _Last, (StdTypes.NativeOperandI*)((byte*)vector + 8), default(StdTypes._Scalar_ptr_iterator_tag));
+        DestroyUInts(_First, _Last, (StdTypes.UIntAllocator*)((byte*)vector + 8), default(StdTypes._Scalar_ptr_iterator_tag));
     }
 
     internal static unsafe StdTypes.UIntIterator* UIntVectorEnd(StdTypes.UIntVector* vector, StdTypes.UIntIterator* result)

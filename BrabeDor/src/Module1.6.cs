@@ -134,7 +134,7 @@ internal partial class Module1 {
     /// value, and false for 33 through 122.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsPrintableCharacter(GeASCIIFile* self,
+    internal static unsafe bool IsSeparatorCharacter(GeASCIIFile* self,
                                                      sbyte Character) {
         int flag;
         if (Character > 32 && Character <= 122) {
@@ -723,16 +723,16 @@ internal partial class Module1 {
         *(int*)(self) = (*(int*)(self) & 1073741823) | ((C & 3) << 30);
     }
     internal static unsafe StdTypes.AllocatorBase* GetMeshMaterialAllocatorBase(StdTypes.AllocatorBase* self,
-                                                                                StdTypes.ContainerTypeMo* allocator) {
+                                                                                StdTypes.MeshMaterialAllocator* allocator) {
         return self;
     }
-    internal static unsafe StdTypes.ContainerTypeMo* GetMeshMaterialAllocator(StdTypes.ContainerTypeMo* self) {
+    internal static unsafe StdTypes.MeshMaterialAllocator* GetMeshMaterialAllocator(StdTypes.MeshMaterialAllocator* self) {
         return self;
     }
     /// <summary>
     /// Always returns 9850842.
     /// </summary>
-    internal static unsafe uint GetMaterialMaxSize(StdTypes.ContainerTypeMo* self) {
+    internal static unsafe uint GetMaterialMaxSize(StdTypes.MeshMaterialAllocator* self) {
         uint maxCount = 9850842u;
         uint limit;
         if (0u < maxCount) {
@@ -744,10 +744,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe uint GetMaterialCapacity(StdTypes.MeshMaterialVector* self) {
-        uint result = GetMaterialMaxSize((StdTypes.ContainerTypeMo*)((nint)(self) + 8));
+        uint result = GetMaterialMaxSize((StdTypes.MeshMaterialAllocator*)((nint)(self) + 8));
         return result;
     }
-    internal static unsafe GeMeshMaterial* AllocateMeshMaterials(StdTypes.ContainerTypeMo* self,
+    internal static unsafe GeMeshMaterial* AllocateMeshMaterials(StdTypes.MeshMaterialAllocator* self,
                                                                  uint _Count) {
         GeMeshMaterial *result = AllocateMeshMaterialBlock(_Count,
                                                            0);
@@ -772,7 +772,7 @@ internal partial class Module1 {
         if (GetMaterialCapacity(self) < _Capacity) {
             ThrowMeshMaterialLengthError();
         } else {
-            *first = (int)AllocateMeshMaterials((StdTypes.ContainerTypeMo*)((nint)(self) + 8),
+            *first = (int)AllocateMeshMaterials((StdTypes.MeshMaterialAllocator*)((nint)(self) + 8),
                                                 _Capacity);
             *last = *first;
             *end = *first + (int)_Capacity * 436;
@@ -799,13 +799,13 @@ internal partial class Module1 {
         DeleteMeshMaterialBuffer(_Ptr,
                                  0u);
     }
-    internal static unsafe void DestroyMeshMaterialElement(StdTypes.ContainerTypeMo* self,
+    internal static unsafe void DestroyMeshMaterialElement(StdTypes.MeshMaterialAllocator* self,
                                                            GeMeshMaterial* _Ptr) {
         DestroyMeshMaterial(_Ptr);
     }
     internal static unsafe void DestroyMeshMaterialRange(GeMeshMaterial* _First,
                                                          GeMeshMaterial* _Last,
-                                                         StdTypes.ContainerTypeMo* _Al,
+                                                         StdTypes.MeshMaterialAllocator* _Al,
                                                          StdTypes._Nonscalar_ptr_iterator_tag
                                                              tag) {
         for (; (nint)(_First) != (nint)(_Last);
@@ -827,10 +827,10 @@ internal partial class Module1 {
                                                            GeMeshMaterial* _Last) {
         DestroyMeshMaterialRange(_First,
                                  _Last,
-                                 (StdTypes.ContainerTypeMo*)((nint)(self) + 8),
+                                 (StdTypes.MeshMaterialAllocator*)((nint)(self) + 8),
                                  default(StdTypes._Nonscalar_ptr_iterator_tag));
     }
-    internal static unsafe void DeallocateMeshMaterials(StdTypes.ContainerTypeMo* self,
+    internal static unsafe void DeallocateMeshMaterials(StdTypes.MeshMaterialAllocator* self,
                                                         GeMeshMaterial* _Ptr,
                                                         uint count) {
         delete(_Ptr);
@@ -847,7 +847,7 @@ internal partial class Module1 {
             DestroyMeshMaterialRangeOf(self,
                                        (GeMeshMaterial*)(*first),
                                        (GeMeshMaterial*)(*last));
-            DeallocateMeshMaterials((StdTypes.ContainerTypeMo*)((nint)(self) + 8),
+            DeallocateMeshMaterials((StdTypes.MeshMaterialAllocator*)((nint)(self) + 8),
                                     (GeMeshMaterial*)(*first),
                                     (uint)((*end - *first) / 436));
         }
@@ -856,16 +856,16 @@ internal partial class Module1 {
         *end = 0;
     }
     internal static unsafe StdTypes.AllocatorBase* GetMeshTextureAllocatorBase(StdTypes.AllocatorBase* self,
-                                                                               StdTypes.ContainerTypeMk* allocator) {
+                                                                               StdTypes.MeshTextureAllocator* allocator) {
         return self;
     }
-    internal static unsafe StdTypes.ContainerTypeMk* GetMeshTextureAllocator(StdTypes.ContainerTypeMk* self) {
+    internal static unsafe StdTypes.MeshTextureAllocator* GetMeshTextureAllocator(StdTypes.MeshTextureAllocator* self) {
         return self;
     }
     /// <summary>
     /// Always returns 3807595.
     /// </summary>
-    internal static unsafe uint GetTextureMaxSize(StdTypes.ContainerTypeMk* self) {
+    internal static unsafe uint GetTextureMaxSize(StdTypes.MeshTextureAllocator* self) {
         uint maxCount = 3807595u;
         uint limit;
         if (0u < maxCount) {
@@ -877,10 +877,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe uint GetTextureCapacity(StdTypes.MeshTextureVector* self) {
-        uint result = GetTextureMaxSize((StdTypes.ContainerTypeMk*)((nint)(self) + 8));
+        uint result = GetTextureMaxSize((StdTypes.MeshTextureAllocator*)((nint)(self) + 8));
         return result;
     }
-    internal static unsafe GeMeshTexture* AllocateMeshTextures(StdTypes.ContainerTypeMk* self,
+    internal static unsafe GeMeshTexture* AllocateMeshTextures(StdTypes.MeshTextureAllocator* self,
                                                                uint _Count) {
         GeMeshTexture *result = AllocateMeshTextureBlock(_Count,
                                                          0);
@@ -905,7 +905,7 @@ internal partial class Module1 {
         if (GetTextureCapacity(self) < _Capacity) {
             ThrowMeshTextureLengthError();
         } else {
-            *first = (int)AllocateMeshTextures((StdTypes.ContainerTypeMk*)((nint)(self) + 8),
+            *first = (int)AllocateMeshTextures((StdTypes.MeshTextureAllocator*)((nint)(self) + 8),
                                                _Capacity);
             *last = *first;
             *end = *first + (int)_Capacity * 1128;
@@ -920,13 +920,13 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void DestroyMeshTextureNoop(GeMeshTexture* _Ptr) {
     }
-    internal static unsafe void DestroyMeshTexture(StdTypes.ContainerTypeMk* self,
+    internal static unsafe void DestroyMeshTexture(StdTypes.MeshTextureAllocator* self,
                                                    GeMeshTexture* _Ptr) {
         DestroyMeshTextureNoop(_Ptr);
     }
     internal static unsafe void DestroyMeshTextureRange(GeMeshTexture* _First,
                                                         GeMeshTexture* _Last,
-                                                        StdTypes.ContainerTypeMk* _Al,
+                                                        StdTypes.MeshTextureAllocator* _Al,
                                                         StdTypes._Nonscalar_ptr_iterator_tag
                                                             tag) {
         for (; (nint)(_First) != (nint)(_Last);
@@ -948,10 +948,10 @@ internal partial class Module1 {
                                                           GeMeshTexture* _Last) {
         DestroyMeshTextureRange(_First,
                                 _Last,
-                                (StdTypes.ContainerTypeMk*)((nint)(self) + 8),
+                                (StdTypes.MeshTextureAllocator*)((nint)(self) + 8),
                                 default(StdTypes._Nonscalar_ptr_iterator_tag));
     }
-    internal static unsafe void DeallocateMeshTextures(StdTypes.ContainerTypeMk* self,
+    internal static unsafe void DeallocateMeshTextures(StdTypes.MeshTextureAllocator* self,
                                                        GeMeshTexture* _Ptr,
                                                        uint count) {
         delete(_Ptr);
@@ -968,7 +968,7 @@ internal partial class Module1 {
             DestroyMeshTextureRangeOf(self,
                                       (GeMeshTexture*)(*first),
                                       (GeMeshTexture*)(*last));
-            DeallocateMeshTextures((StdTypes.ContainerTypeMk*)((nint)(self) + 8),
+            DeallocateMeshTextures((StdTypes.MeshTextureAllocator*)((nint)(self) + 8),
                                    (GeMeshTexture*)(*first),
                                    (uint)((*end - *first) / 1128));
         }
@@ -977,16 +977,16 @@ internal partial class Module1 {
         *end = 0;
     }
     internal static unsafe StdTypes.AllocatorBase* GetNodeAllocatorBase(StdTypes.AllocatorBase* self,
-                                                                        StdTypes.ContainerTypeLm* allocator) {
+                                                                        StdTypes.NodePtrAllocator* allocator) {
         return self;
     }
-    internal static unsafe StdTypes.ContainerTypeLm* GetNodeAllocator(StdTypes.ContainerTypeLm* self) {
+    internal static unsafe StdTypes.NodePtrAllocator* GetNodeAllocator(StdTypes.NodePtrAllocator* self) {
         return self;
     }
     /// <summary>
     /// Always returns 1073741823 (2^30 - 1) elements of 4 bytes each.
     /// </summary>
-    internal static unsafe uint GetNodeMaxSize(StdTypes.ContainerTypeLm* self) {
+    internal static unsafe uint GetNodeMaxSize(StdTypes.NodePtrAllocator* self) {
         uint maxCount = 1073741823u;
         uint limit;
         if (0u < maxCount) {
@@ -998,10 +998,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe uint GetNodeCapacity(StdTypes.NodeVector* self) {
-        uint result = GetNodeMaxSize((StdTypes.ContainerTypeLm*)((nint)(self) + 8));
+        uint result = GetNodeMaxSize((StdTypes.NodePtrAllocator*)((nint)(self) + 8));
         return result;
     }
-    internal static unsafe GeNode** AllocateNodes(StdTypes.ContainerTypeLm* self,
+    internal static unsafe GeNode** AllocateNodes(StdTypes.NodePtrAllocator* self,
                                                   uint _Count) {
         GeNode **result = AllocateNodeBlock(_Count,
                                             0);
@@ -1026,7 +1026,7 @@ internal partial class Module1 {
         if (GetNodeCapacity(self) < _Capacity) {
             ThrowNodeLengthError();
         } else {
-            *first = (int)AllocateNodes((StdTypes.ContainerTypeLm*)((nint)(self) + 8),
+            *first = (int)AllocateNodes((StdTypes.NodePtrAllocator*)((nint)(self) + 8),
                                         _Capacity);
             *last = *first;
             *end = *first + (int)_Capacity * 4;
@@ -1042,7 +1042,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe void DestroyNodeRangeNoop(GeNode** _First,
                                                      GeNode** _Last,
-                                                     StdTypes.ContainerTypeLm* _Al,
+                                                     StdTypes.NodePtrAllocator* _Al,
                                                      StdTypes._Scalar_ptr_iterator_tag tag) {
     }
     internal static unsafe StdTypes._Scalar_ptr_iterator_tag GetNodeScalarTag(GeNode*** first,
@@ -1056,10 +1056,10 @@ internal partial class Module1 {
                                                    GeNode** _Last) {
         DestroyNodeRangeNoop(_First,
                              _Last,
-                             (StdTypes.ContainerTypeLm*)((nint)(self) + 8),
+                             (StdTypes.NodePtrAllocator*)((nint)(self) + 8),
                              default(StdTypes._Scalar_ptr_iterator_tag));
     }
-    internal static unsafe void DeallocateNodes(StdTypes.ContainerTypeLm* self,
+    internal static unsafe void DeallocateNodes(StdTypes.NodePtrAllocator* self,
                                                 GeNode** _Ptr,
                                                 uint count) {
         delete(_Ptr);
@@ -1075,7 +1075,7 @@ internal partial class Module1 {
             DestroyNodeRangeOf(self,
                                (GeNode**)(*first),
                                (GeNode**)(*last));
-            DeallocateNodes((StdTypes.ContainerTypeLm*)((nint)(self) + 8),
+            DeallocateNodes((StdTypes.NodePtrAllocator*)((nint)(self) + 8),
                             (GeNode**)(*first),
                             (uint)((*end - *first) / 4));
         }
@@ -1084,16 +1084,16 @@ internal partial class Module1 {
         *end = 0;
     }
     internal static unsafe StdTypes.AllocatorBase* GetMeshAllocatorBase(StdTypes.AllocatorBase* self,
-                                                                        StdTypes.ContainerTypeMs* allocator) {
+                                                                        StdTypes.DccMeshPtrAllocator* allocator) {
         return self;
     }
-    internal static unsafe StdTypes.ContainerTypeMs* GetMeshAllocator(StdTypes.ContainerTypeMs* self) {
+    internal static unsafe StdTypes.DccMeshPtrAllocator* GetMeshAllocator(StdTypes.DccMeshPtrAllocator* self) {
         return self;
     }
     /// <summary>
     /// Always returns 1073741823 (2^30 - 1) mesh pointer slots.
     /// </summary>
-    internal static unsafe uint GetMeshMaxSize(StdTypes.ContainerTypeMs* self) {
+    internal static unsafe uint GetMeshMaxSize(StdTypes.DccMeshPtrAllocator* self) {
         uint maxCount = 1073741823u;
         uint limit;
         if (0u < maxCount) {
@@ -1105,10 +1105,10 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe uint GetMeshCapacity(StdTypes.MeshVector* self) {
-        uint result = GetMeshMaxSize((StdTypes.ContainerTypeMs*)((nint)(self) + 8));
+        uint result = GetMeshMaxSize((StdTypes.DccMeshPtrAllocator*)((nint)(self) + 8));
         return result;
     }
-    internal static unsafe GeMesh** AllocateMeshes(StdTypes.ContainerTypeMs* self,
+    internal static unsafe GeMesh** AllocateMeshes(StdTypes.DccMeshPtrAllocator* self,
                                                    uint _Count) {
         GeMesh **result = AllocateMeshBlock(_Count,
                                             0);

@@ -6,7 +6,7 @@ internal partial class Module1
 	/// nothing.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ReserveMeshes(StdTypes.lg *meshes, uint _Capacity)
+	internal static unsafe bool ReserveMeshes(StdTypes.DccMeshPtrVector *meshes, uint _Capacity)
 	{
 		*(int*)((nint)meshes + 12) = 0;
 		*(int*)((nint)meshes + 16) = 0;
@@ -18,36 +18,36 @@ internal partial class Module1
 		}
 		else
 		{
-			// When the request is above GetMeshCapacity, ihr is called instead of allocating, and
+			// When the request is above GetMeshCapacity, DccMeshVectorLengthError is called instead of allocating, and
 			// the words stay zero.
 			if (GetMeshCapacity((StdTypes.MeshVector*)meshes) < _Capacity)
 			{
-				ihr();
+				DccMeshVectorLengthError();
 			}
 			else
 			{
-				*(libdcc.GeMesh***)((nint)meshes + 12) = AllocateMeshes((StdTypes.ContainerTypeMs*)((nint)meshes + 8), _Capacity);
+				*(libdcc.GeMesh***)((nint)meshes + 12) = AllocateMeshes((StdTypes.DccMeshPtrAllocator*)((nint)meshes + 8), _Capacity);
 				*(int*)((nint)meshes + 16) = *(int*)((nint)meshes + 12);
 				*(int*)((nint)meshes + 20) = (*(int*)((nint)meshes + 12)) + (int)_Capacity * 4;
 			}
-			// This path returns true both after an allocation and after the ihr call.
+			// This path returns true both after an allocation and after the DccMeshVectorLengthError call.
 			result = true;
 		}
 		return result;
 	}
 
 	/// <summary>
-	/// Hands the block to ihw as a StdTypes.np; the two layouts must stay compatible for this cast.
+	/// Hands the block to DestroyDccMeshVectorBase as a StdTypes.DccMeshPtrVectorStorage; the two layouts must stay compatible for this cast.
 	/// </summary>
-	internal static unsafe void ResetMeshes(StdTypes.mv *meshes)
+	internal static unsafe void ResetMeshes(StdTypes.DccMeshPtrVectorHolder *meshes)
 	{
-		ihw((StdTypes.np*)meshes);
+		DestroyDccMeshVectorBase((StdTypes.DccMeshPtrVectorStorage*)meshes);
 	}
 
 	/// <summary>
 	/// Mesh slots are plain pointers, so destroying a range has nothing to do per element.
 	/// </summary>
-	internal static unsafe void DestroyMeshRange(libdcc.GeMesh **_First, libdcc.GeMesh **_Last, StdTypes.ContainerTypeMs *_Al, StdTypes._Scalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyMeshRange(libdcc.GeMesh **_First, libdcc.GeMesh **_Last, StdTypes.DccMeshPtrAllocator *_Al, StdTypes._Scalar_ptr_iterator_tag tag)
 	{
 	}
 
@@ -67,15 +67,15 @@ internal partial class Module1
 	/// Destroys from the first element up to last, not up to the capacity end, so slots past last
 	/// are never touched.
 	/// </summary>
-	internal static unsafe void DestroyMeshes(StdTypes.lg *meshes, libdcc.GeMesh **_First, libdcc.GeMesh **_Last)
+	internal static unsafe void DestroyMeshes(StdTypes.DccMeshPtrVector *meshes, libdcc.GeMesh **_First, libdcc.GeMesh **_Last)
 	{
-		ihy(_First, _Last, (StdTypes.ContainerTypeMs*)((nint)meshes + 8));
+		DestroyDccMeshPointerElements(_First, _Last, (StdTypes.DccMeshPtrAllocator*)((nint)meshes + 8));
 	}
 
 	/// <summary>
 	/// The count is not used; delete releases the whole buffer.
 	/// </summary>
-	internal static unsafe void FreeMeshBuffer(StdTypes.ContainerTypeMs *allocator, libdcc.GeMesh **_Ptr, uint count)
+	internal static unsafe void FreeMeshBuffer(StdTypes.DccMeshPtrAllocator *allocator, libdcc.GeMesh **_Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
@@ -84,26 +84,26 @@ internal partial class Module1
 	/// Acts only when begin is non-zero, so calling it on an empty or already freed block is
 	/// harmless. The words are zeroed afterwards so a second call does nothing.
 	/// </summary>
-	internal static unsafe void FreeMeshes(StdTypes.lg *meshes)
+	internal static unsafe void FreeMeshes(StdTypes.DccMeshPtrVector *meshes)
 	{
 		if (*(int*)((nint)meshes + 12) != 0)
 		{
 			DestroyMeshes(meshes, *(libdcc.GeMesh***)((nint)meshes + 12), *(libdcc.GeMesh***)((nint)meshes + 16));
 			// The slot count is (end - begin) >> 2 because each slot is 4 bytes. For example, a
 			// 40-byte span gives 10 slots.
-			FreeMeshBuffer((StdTypes.ContainerTypeMs*)((nint)meshes + 8), *(libdcc.GeMesh***)((nint)meshes + 12), (uint)((*(int*)((nint)meshes + 20)) - (*(int*)((nint)meshes + 12)) >> 2));
+			FreeMeshBuffer((StdTypes.DccMeshPtrAllocator*)((nint)meshes + 8), *(libdcc.GeMesh***)((nint)meshes + 12), (uint)((*(int*)((nint)meshes + 20)) - (*(int*)((nint)meshes + 12)) >> 2));
 		}
 		*(int*)((nint)meshes + 12) = 0;
 		*(int*)((nint)meshes + 16) = 0;
 		*(int*)((nint)meshes + 20) = 0;
 	}
 
-	internal static unsafe StdTypes.AllocatorBase* LightAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.ContainerTypeMg *other)
+	internal static unsafe StdTypes.AllocatorBase* LightAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.DccLightAllocator *other)
 	{
 		return allocator;
 	}
 
-	internal static unsafe StdTypes.ContainerTypeMg* LightAllocatorPointer(StdTypes.ContainerTypeMg *allocator)
+	internal static unsafe StdTypes.DccLightAllocator* LightAllocatorPointer(StdTypes.DccLightAllocator *allocator)
 	{
 		return allocator;
 	}
@@ -112,7 +112,7 @@ internal partial class Module1
 	/// Returns the fixed upper bound on a light request. The branch falls back to 1 only if that
 	/// bound is zero.
 	/// </summary>
-	internal static unsafe uint GetMaxLightCount(StdTypes.ContainerTypeMg *allocator)
+	internal static unsafe uint GetMaxLightCount(StdTypes.DccLightAllocator *allocator)
 	{
 		uint maxCount = 23860929u;
 		var result = default(uint);
@@ -131,15 +131,15 @@ internal partial class Module1
 	/// Reads the light allocator at offset 8, the same place the reserve, destroy and free steps
 	/// use.
 	/// </summary>
-	internal static unsafe uint GetLightCapacityLimit(StdTypes.ld *lights)
+	internal static unsafe uint GetLightCapacityLimit(StdTypes.DccLightVector *lights)
 	{
-		uint limit = GetMaxLightCount((StdTypes.ContainerTypeMg*)((nint)lights + 8));
+		uint limit = GetMaxLightCount((StdTypes.DccLightAllocator*)((nint)lights + 8));
 		return limit;
 	}
 
-	internal static unsafe libdcc.GeLight* AllocateLights(StdTypes.ContainerTypeMg *allocator, uint _Count)
+	internal static unsafe libdcc.GeLight* AllocateLights(StdTypes.DccLightAllocator *allocator, uint _Count)
 	{
-		var buffer = iik(_Count, 0);
+		var buffer = AllocateDccLightMemory(_Count, 0);
 		return buffer;
 	}
 
@@ -148,7 +148,7 @@ internal partial class Module1
 	/// false with all three words zeroed.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ReserveLights(StdTypes.ld *lights, uint _Capacity)
+	internal static unsafe bool ReserveLights(StdTypes.DccLightVector *lights, uint _Capacity)
 	{
 		*(int*)((nint)lights + 12) = 0;
 		*(int*)((nint)lights + 16) = 0;
@@ -160,15 +160,15 @@ internal partial class Module1
 		}
 		else
 		{
-			// Above the limit, iij is called instead of allocating, and the words stay zero.
+			// Above the limit, DccLightVectorLengthError is called instead of allocating, and the words stay zero.
 			if (GetLightCapacityLimit(lights) < _Capacity)
 			{
 				// Nothing is allocated on this branch.
-				iij();
+				DccLightVectorLengthError();
 			}
 			else
 			{
-				*(libdcc.GeLight**)((nint)lights + 12) = AllocateLights((StdTypes.ContainerTypeMg*)((nint)lights + 8), _Capacity);
+				*(libdcc.GeLight**)((nint)lights + 12) = AllocateLights((StdTypes.DccLightAllocator*)((nint)lights + 8), _Capacity);
 				*(int*)((nint)lights + 16) = *(int*)((nint)lights + 12);
 				*(int*)((nint)lights + 20) = (*(int*)((nint)lights + 12)) + (int)_Capacity * 180;
 			}
@@ -177,16 +177,16 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ResetLights(StdTypes.mj *lights)
+	internal static unsafe void ResetLights(StdTypes.DccLightVectorHolder *lights)
 	{
-		iio((StdTypes.nm*)lights);
+		DestroyDccLightVectorBase((StdTypes.DccLightVectorStorage*)lights);
 	}
 
 	internal static unsafe void DestroyLight(libdcc.GeLight *_Ptr)
 	{
 	}
 
-	internal static unsafe void DestroyLightElement(StdTypes.ContainerTypeMg *allocator, libdcc.GeLight *_Ptr)
+	internal static unsafe void DestroyLightElement(StdTypes.DccLightAllocator *allocator, libdcc.GeLight *_Ptr)
 	{
 		DestroyLight(_Ptr);
 	}
@@ -195,7 +195,7 @@ internal partial class Module1
 	/// Steps 180 bytes at a time, so first and last must be exactly a whole number of lights apart.
 	/// Otherwise the != test never matches and the loop runs past the range.
 	/// </summary>
-	internal static unsafe void DestroyLightRange(libdcc.GeLight *_First, libdcc.GeLight *_Last, StdTypes.ContainerTypeMg *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyLightRange(libdcc.GeLight *_First, libdcc.GeLight *_Last, StdTypes.DccLightAllocator *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
 	{
 		while ((nint)_First != (nint)_Last)
 		{
@@ -212,12 +212,12 @@ internal partial class Module1
 		return tag;
 	}
 
-	internal static unsafe void DestroyLights(StdTypes.ld *lights, libdcc.GeLight *_First, libdcc.GeLight *_Last)
+	internal static unsafe void DestroyLights(StdTypes.DccLightVector *lights, libdcc.GeLight *_First, libdcc.GeLight *_Last)
 	{
-		iis(_First, _Last, (StdTypes.ContainerTypeMg*)((nint)lights + 8));
+		DestroyDccLightElements(_First, _Last, (StdTypes.DccLightAllocator*)((nint)lights + 8));
 	}
 
-	internal static unsafe void FreeLightBuffer(StdTypes.ContainerTypeMg *allocator, libdcc.GeLight *_Ptr, uint count)
+	internal static unsafe void FreeLightBuffer(StdTypes.DccLightAllocator *allocator, libdcc.GeLight *_Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
@@ -225,25 +225,25 @@ internal partial class Module1
 	/// <summary>
 	/// Releases lights only when begin is non-zero, then zeroes all three words.
 	/// </summary>
-	internal static unsafe void FreeLights(StdTypes.ld *lights)
+	internal static unsafe void FreeLights(StdTypes.DccLightVector *lights)
 	{
 		if (*(int*)((nint)lights + 12) != 0)
 		{
 			DestroyLights(lights, *(libdcc.GeLight**)((nint)lights + 12), *(libdcc.GeLight**)((nint)lights + 16));
 			// The count is the byte span / 180. For example, 540 bytes give 3.
-			FreeLightBuffer((StdTypes.ContainerTypeMg*)((nint)lights + 8), *(libdcc.GeLight**)((nint)lights + 12), (uint)((*(int*)((nint)lights + 20)) - (*(int*)((nint)lights + 12))) / 180u);
+			FreeLightBuffer((StdTypes.DccLightAllocator*)((nint)lights + 8), *(libdcc.GeLight**)((nint)lights + 12), (uint)((*(int*)((nint)lights + 20)) - (*(int*)((nint)lights + 12))) / 180u);
 		}
 		*(int*)((nint)lights + 12) = 0;
 		*(int*)((nint)lights + 16) = 0;
 		*(int*)((nint)lights + 20) = 0;
 	}
 
-	internal static unsafe StdTypes.AllocatorBase* CameraAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.ContainerTypeLq *other)
+	internal static unsafe StdTypes.AllocatorBase* CameraAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.DccCameraAllocator *other)
 	{
 		return allocator;
 	}
 
-	internal static unsafe StdTypes.ContainerTypeLq* CameraAllocatorPointer(StdTypes.ContainerTypeLq *allocator)
+	internal static unsafe StdTypes.DccCameraAllocator* CameraAllocatorPointer(StdTypes.DccCameraAllocator *allocator)
 	{
 		return allocator;
 	}
@@ -252,7 +252,7 @@ internal partial class Module1
 	/// Returns the fixed upper bound on a camera request. The 1 is only a fallback for a zero
 	/// bound.
 	/// </summary>
-	internal static unsafe uint GetMaxCameraCount(StdTypes.ContainerTypeLq *allocator)
+	internal static unsafe uint GetMaxCameraCount(StdTypes.DccCameraAllocator *allocator)
 	{
 		uint maxCount = 63161283u;
 		var result = default(uint);
@@ -267,15 +267,15 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe uint GetCameraCapacityLimit(StdTypes.ky *cameras)
+	internal static unsafe uint GetCameraCapacityLimit(StdTypes.DccCameraVector *cameras)
 	{
-		uint limit = GetMaxCameraCount((StdTypes.ContainerTypeLq*)((nint)cameras + 8));
+		uint limit = GetMaxCameraCount((StdTypes.DccCameraAllocator*)((nint)cameras + 8));
 		return limit;
 	}
 
-	internal static unsafe libdcc.GeCamera* AllocateCameras(StdTypes.ContainerTypeLq *allocator, uint _Count)
+	internal static unsafe libdcc.GeCamera* AllocateCameras(StdTypes.DccCameraAllocator *allocator, uint _Count)
 	{
-		var buffer = ije(_Count, 0);
+		var buffer = AllocateDccCameraMemory(_Count, 0);
 		return buffer;
 	}
 
@@ -283,7 +283,7 @@ internal partial class Module1
 	/// Same block layout as lights, with 68-byte cameras.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ReserveCameras(StdTypes.ky *cameras, uint _Capacity)
+	internal static unsafe bool ReserveCameras(StdTypes.DccCameraVector *cameras, uint _Capacity)
 	{
 		*(int*)((nint)cameras + 12) = 0;
 		*(int*)((nint)cameras + 16) = 0;
@@ -295,14 +295,14 @@ internal partial class Module1
 		}
 		else
 		{
-			// Above the limit, ijd is called instead of allocating, and the words stay zero.
+			// Above the limit, DccCameraVectorLengthError is called instead of allocating, and the words stay zero.
 			if (GetCameraCapacityLimit(cameras) < _Capacity)
 			{
-				ijd();
+				DccCameraVectorLengthError();
 			}
 			else
 			{
-				*(libdcc.GeCamera**)((nint)cameras + 12) = AllocateCameras((StdTypes.ContainerTypeLq*)((nint)cameras + 8), _Capacity);
+				*(libdcc.GeCamera**)((nint)cameras + 12) = AllocateCameras((StdTypes.DccCameraAllocator*)((nint)cameras + 8), _Capacity);
 				*(int*)((nint)cameras + 16) = *(int*)((nint)cameras + 12);
 				*(int*)((nint)cameras + 20) = (*(int*)((nint)cameras + 12)) + (int)_Capacity * 68;
 			}
@@ -311,16 +311,16 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ResetCameras(StdTypes.lt *cameras)
+	internal static unsafe void ResetCameras(StdTypes.DccCameraVectorHolder *cameras)
 	{
-		iji((StdTypes.ni*)cameras);
+		DestroyDccCameraVectorBase((StdTypes.DccCameraVectorStorage*)cameras);
 	}
 
 	internal static unsafe void DestroyCamera(libdcc.GeCamera *_Ptr)
 	{
 	}
 
-	internal static unsafe void DestroyCameraElement(StdTypes.ContainerTypeLq *allocator, libdcc.GeCamera *_Ptr)
+	internal static unsafe void DestroyCameraElement(StdTypes.DccCameraAllocator *allocator, libdcc.GeCamera *_Ptr)
 	{
 		DestroyCamera(_Ptr);
 	}
@@ -328,7 +328,7 @@ internal partial class Module1
 	/// <summary>
 	/// Steps 68 bytes at a time; first and last must be a whole number of cameras apart.
 	/// </summary>
-	internal static unsafe void DestroyCameraRange(libdcc.GeCamera *_First, libdcc.GeCamera *_Last, StdTypes.ContainerTypeLq *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyCameraRange(libdcc.GeCamera *_First, libdcc.GeCamera *_Last, StdTypes.DccCameraAllocator *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
 	{
 		while ((nint)_First != (nint)_Last)
 		{
@@ -345,35 +345,35 @@ internal partial class Module1
 		return tag;
 	}
 
-	internal static unsafe void DestroyCameras(StdTypes.ky *cameras, libdcc.GeCamera *_First, libdcc.GeCamera *_Last)
+	internal static unsafe void DestroyCameras(StdTypes.DccCameraVector *cameras, libdcc.GeCamera *_First, libdcc.GeCamera *_Last)
 	{
-		ijm(_First, _Last, (StdTypes.ContainerTypeLq*)((nint)cameras + 8));
+		DestroyDccCameraElements(_First, _Last, (StdTypes.DccCameraAllocator*)((nint)cameras + 8));
 	}
 
-	internal static unsafe void FreeCameraBuffer(StdTypes.ContainerTypeLq *allocator, libdcc.GeCamera *_Ptr, uint count)
+	internal static unsafe void FreeCameraBuffer(StdTypes.DccCameraAllocator *allocator, libdcc.GeCamera *_Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
 
-	internal static unsafe void FreeCameras(StdTypes.ky *cameras)
+	internal static unsafe void FreeCameras(StdTypes.DccCameraVector *cameras)
 	{
 		if (*(int*)((nint)cameras + 12) != 0)
 		{
 			DestroyCameras(cameras, *(libdcc.GeCamera**)((nint)cameras + 12), *(libdcc.GeCamera**)((nint)cameras + 16));
 			// The count is the byte span / 68. For example, 340 bytes give 5.
-			FreeCameraBuffer((StdTypes.ContainerTypeLq*)((nint)cameras + 8), *(libdcc.GeCamera**)((nint)cameras + 12), (uint)((*(int*)((nint)cameras + 20)) - (*(int*)((nint)cameras + 12))) / 68u);
+			FreeCameraBuffer((StdTypes.DccCameraAllocator*)((nint)cameras + 8), *(libdcc.GeCamera**)((nint)cameras + 12), (uint)((*(int*)((nint)cameras + 20)) - (*(int*)((nint)cameras + 12))) / 68u);
 		}
 		*(int*)((nint)cameras + 12) = 0;
 		*(int*)((nint)cameras + 16) = 0;
 		*(int*)((nint)cameras + 20) = 0;
 	}
 
-	internal static unsafe StdTypes.AllocatorBase* NodeAnimationAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.ContainerTypeMc *other)
+	internal static unsafe StdTypes.AllocatorBase* NodeAnimationAllocatorIdentity(StdTypes.AllocatorBase *allocator, StdTypes.NodeAnimationAllocator *other)
 	{
 		return allocator;
 	}
 
-	internal static unsafe StdTypes.ContainerTypeMc* NodeAnimationAllocatorPointer(StdTypes.ContainerTypeMc *allocator)
+	internal static unsafe StdTypes.NodeAnimationAllocator* NodeAnimationAllocatorPointer(StdTypes.NodeAnimationAllocator *allocator)
 	{
 		return allocator;
 	}
@@ -381,7 +381,7 @@ internal partial class Module1
 	/// <summary>
 	/// Returns the fixed upper bound on a node animation request.
 	/// </summary>
-	internal static unsafe uint GetMaxNodeAnimationCount(StdTypes.ContainerTypeMc *allocator)
+	internal static unsafe uint GetMaxNodeAnimationCount(StdTypes.NodeAnimationAllocator *allocator)
 	{
 		uint maxCount = 76695844u;
 		var result = default(uint);
@@ -396,15 +396,15 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe uint GetNodeAnimationCapacityLimit(StdTypes.lc *animations)
+	internal static unsafe uint GetNodeAnimationCapacityLimit(StdTypes.NodeAnimationVector *animations)
 	{
-		uint limit = GetMaxNodeAnimationCount((StdTypes.ContainerTypeMc*)((nint)animations + 8));
+		uint limit = GetMaxNodeAnimationCount((StdTypes.NodeAnimationAllocator*)((nint)animations + 8));
 		return limit;
 	}
 
-	internal static unsafe GeNodeAnimation* AllocateNodeAnimations(StdTypes.ContainerTypeMc *allocator, uint _Count)
+	internal static unsafe GeNodeAnimation* AllocateNodeAnimations(StdTypes.NodeAnimationAllocator *allocator, uint _Count)
 	{
-		var buffer = ijy(_Count, 0);
+		var buffer = AllocateNodeAnimationMemory(_Count, 0);
 		return buffer;
 	}
 
@@ -412,7 +412,7 @@ internal partial class Module1
 	/// Same block layout, with 56-byte node animations.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal static unsafe bool ReserveNodeAnimations(StdTypes.lc *animations, uint _Capacity)
+	internal static unsafe bool ReserveNodeAnimations(StdTypes.NodeAnimationVector *animations, uint _Capacity)
 	{
 		*(int*)((nint)animations + 12) = 0;
 		*(int*)((nint)animations + 16) = 0;
@@ -424,14 +424,14 @@ internal partial class Module1
 		}
 		else
 		{
-			// Above the limit, ijx is called instead of allocating, and the words stay zero.
+			// Above the limit, NodeAnimationVectorLengthError is called instead of allocating, and the words stay zero.
 			if (GetNodeAnimationCapacityLimit(animations) < _Capacity)
 			{
-				ijx();
+				NodeAnimationVectorLengthError();
 			}
 			else
 			{
-				*(GeNodeAnimation**)((nint)animations + 12) = AllocateNodeAnimations((StdTypes.ContainerTypeMc*)((nint)animations + 8), _Capacity);
+				*(GeNodeAnimation**)((nint)animations + 12) = AllocateNodeAnimations((StdTypes.NodeAnimationAllocator*)((nint)animations + 8), _Capacity);
 				*(int*)((nint)animations + 16) = *(int*)((nint)animations + 12);
 				*(int*)((nint)animations + 20) = (*(int*)((nint)animations + 12)) + (int)_Capacity * 56;
 			}
@@ -440,26 +440,26 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ResetAnimationChannels(StdTypes.mf *channels)
+	internal static unsafe void ResetAnimationChannels(StdTypes.NodeAnimationVectorHolder *channels)
 	{
-		ikc((StdTypes.nl*)channels);
+		DestroyNodeAnimationVectorBase((StdTypes.NodeAnimationVectorStorage*)channels);
 	}
 
-	internal static unsafe void ResetAnimationTracks(StdTypes.mb *tracks)
+	internal static unsafe void ResetAnimationTracks(StdTypes.NodeAnimationKeysVectorHolder *tracks)
 	{
-		ike((StdTypes.nk*)tracks);
+		DestroyNodeAnimationKeysVectorBase((StdTypes.NodeAnimationKeysVectorStorage*)tracks);
 	}
 
-	internal static unsafe void ResetAnimationBlocks(StdTypes.lx *blocks)
+	internal static unsafe void ResetAnimationBlocks(StdTypes.AnimationKeyVectorHolder *blocks)
 	{
-		ikg((StdTypes.nj*)blocks);
+		DestroyAnimationKeyVectorBase((StdTypes.AnimationKeyVectorStorage*)blocks);
 	}
 
 	internal static unsafe void DestroyAnimationKey(GeAnimationKey *_Ptr)
 	{
 	}
 
-	internal static unsafe void DestroyAnimationKeyElement(StdTypes.ContainerTypeLu *allocator, GeAnimationKey *_Ptr)
+	internal static unsafe void DestroyAnimationKeyElement(StdTypes.AnimationKeyAllocator *allocator, GeAnimationKey *_Ptr)
 	{
 		DestroyAnimationKey(_Ptr);
 	}
@@ -467,7 +467,7 @@ internal partial class Module1
 	/// <summary>
 	/// Animation keys are 12 bytes each, and their destroy step does nothing per key.
 	/// </summary>
-	internal static unsafe void DestroyAnimationKeyRange(GeAnimationKey *_First, GeAnimationKey *_Last, StdTypes.ContainerTypeLu *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyAnimationKeyRange(GeAnimationKey *_First, GeAnimationKey *_Last, StdTypes.AnimationKeyAllocator *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
 	{
 		while ((nint)_First != (nint)_Last)
 		{
@@ -484,23 +484,23 @@ internal partial class Module1
 		return tag;
 	}
 
-	internal static unsafe void DestroyAnimationKeys(StdTypes.kz *keys, GeAnimationKey *_First, GeAnimationKey *_Last)
+	internal static unsafe void DestroyAnimationKeys(StdTypes.AnimationKeyVector *keys, GeAnimationKey *_First, GeAnimationKey *_Last)
 	{
-		ikk(_First, _Last, (StdTypes.ContainerTypeLu*)((nint)keys + 8));
+		DestroyAnimationKeyElements(_First, _Last, (StdTypes.AnimationKeyAllocator*)((nint)keys + 8));
 	}
 
-	internal static unsafe void FreeAnimationKeyBuffer(StdTypes.ContainerTypeLu *allocator, GeAnimationKey *_Ptr, uint count)
+	internal static unsafe void FreeAnimationKeyBuffer(StdTypes.AnimationKeyAllocator *allocator, GeAnimationKey *_Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
 
-	internal static unsafe void FreeAnimationKeys(StdTypes.kz *keys)
+	internal static unsafe void FreeAnimationKeys(StdTypes.AnimationKeyVector *keys)
 	{
 		if (*(int*)((nint)keys + 12) != 0)
 		{
 			DestroyAnimationKeys(keys, *(GeAnimationKey**)((nint)keys + 12), *(GeAnimationKey**)((nint)keys + 16));
 			// The count is the byte span / 12.
-			FreeAnimationKeyBuffer((StdTypes.ContainerTypeLu*)((nint)keys + 8), *(GeAnimationKey**)((nint)keys + 12), (uint)((*(int*)((nint)keys + 20)) - (*(int*)((nint)keys + 12))) / 12u);
+			FreeAnimationKeyBuffer((StdTypes.AnimationKeyAllocator*)((nint)keys + 8), *(GeAnimationKey**)((nint)keys + 12), (uint)((*(int*)((nint)keys + 20)) - (*(int*)((nint)keys + 12))) / 12u);
 		}
 		*(int*)((nint)keys + 12) = 0;
 		*(int*)((nint)keys + 16) = 0;
@@ -508,12 +508,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Always runs ikq. Bit 0 of flags also frees the storage itself. The return value is the
+	/// Always runs DestructNodeAnimationKeys. Bit 0 of flags also frees the storage itself. The return value is the
 	/// incoming pointer, which after a delete must not be dereferenced.
 	/// </summary>
 	internal static unsafe void* DisposeNodeAnimationKeys(GeNodeAnimationKeys *keys, uint flags)
 	{
-		ikq(keys);
+		DestructNodeAnimationKeys(keys);
 		if ((flags & 1) != 0u)
 		{
 			delete(keys);
@@ -524,20 +524,20 @@ internal partial class Module1
 
 	internal static unsafe void DestroyNodeAnimationKeys(GeNodeAnimationKeys *_Ptr)
 	{
-		// Passes flag 0 so only ikq runs and the storage is kept; the enclosing buffer is freed as
+		// Passes flag 0 so only DestructNodeAnimationKeys runs and the storage is kept; the enclosing buffer is freed as
 		// a whole later.
 		DisposeNodeAnimationKeys(_Ptr, 0u);
 	}
 
-	internal static unsafe void DestroyNodeAnimationKeysElement(StdTypes.ContainerTypeLy *allocator, GeNodeAnimationKeys *_Ptr)
+	internal static unsafe void DestroyNodeAnimationKeysElement(StdTypes.NodeAnimationKeysAllocator *allocator, GeNodeAnimationKeys *_Ptr)
 	{
 		DestroyNodeAnimationKeys(_Ptr);
 	}
 
 	/// <summary>
-	/// Each entry is 244 bytes, and each entry gets the ikq cleanup before the buffer is released.
+	/// Each entry is 244 bytes, and each entry gets the DestructNodeAnimationKeys cleanup before the buffer is released.
 	/// </summary>
-	internal static unsafe void DestroyNodeAnimationKeysRange(GeNodeAnimationKeys *_First, GeNodeAnimationKeys *_Last, StdTypes.ContainerTypeLy *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyNodeAnimationKeysRange(GeNodeAnimationKeys *_First, GeNodeAnimationKeys *_Last, StdTypes.NodeAnimationKeysAllocator *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
 	{
 		while ((nint)_First != (nint)_Last)
 		{
@@ -554,12 +554,12 @@ internal partial class Module1
 		return tag;
 	}
 
-	internal static unsafe void DestroyNodeAnimationKeysArray(StdTypes.la *list, GeNodeAnimationKeys *_First, GeNodeAnimationKeys *_Last)
+	internal static unsafe void DestroyNodeAnimationKeysArray(StdTypes.NodeAnimationKeysVector *list, GeNodeAnimationKeys *_First, GeNodeAnimationKeys *_Last)
 	{
-		iku(_First, _Last, (StdTypes.ContainerTypeLy*)((nint)list + 8));
+		DestroyNodeAnimationKeysElements(_First, _Last, (StdTypes.NodeAnimationKeysAllocator*)((nint)list + 8));
 	}
 
-	internal static unsafe void FreeNodeAnimationKeysBuffer(StdTypes.ContainerTypeLy *allocator, GeNodeAnimationKeys *_Ptr, uint count)
+	internal static unsafe void FreeNodeAnimationKeysBuffer(StdTypes.NodeAnimationKeysAllocator *allocator, GeNodeAnimationKeys *_Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
@@ -568,13 +568,13 @@ internal partial class Module1
 	/// Destroys every entry from first to last before deleting the buffer; this order is required
 	/// because the entries are unreachable once the buffer is gone.
 	/// </summary>
-	internal static unsafe void FreeNodeAnimationKeysList(StdTypes.la *list)
+	internal static unsafe void FreeNodeAnimationKeysList(StdTypes.NodeAnimationKeysVector *list)
 	{
 		if (*(int*)((nint)list + 12) != 0)
 		{
 			DestroyNodeAnimationKeysArray(list, *(GeNodeAnimationKeys**)((nint)list + 12), *(GeNodeAnimationKeys**)((nint)list + 16));
 			// The count is the byte span / 244.
-			FreeNodeAnimationKeysBuffer((StdTypes.ContainerTypeLy*)((nint)list + 8), *(GeNodeAnimationKeys**)((nint)list + 12), (uint)((*(int*)((nint)list + 20)) - (*(int*)((nint)list + 12))) / 244u);
+			FreeNodeAnimationKeysBuffer((StdTypes.NodeAnimationKeysAllocator*)((nint)list + 8), *(GeNodeAnimationKeys**)((nint)list + 12), (uint)((*(int*)((nint)list + 20)) - (*(int*)((nint)list + 12))) / 244u);
 		}
 		*(int*)((nint)list + 12) = 0;
 		*(int*)((nint)list + 16) = 0;
@@ -582,12 +582,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same pattern as DisposeNodeAnimationKeys: ila always runs, and bit 0 of flags frees the
+	/// Same pattern as DisposeNodeAnimationKeys: DestructNodeAnimation always runs, and bit 0 of flags frees the
 	/// storage.
 	/// </summary>
 	internal static unsafe void* DisposeNodeAnimation(GeNodeAnimation *animation, uint flags)
 	{
-		ila(animation);
+		DestructNodeAnimation(animation);
 		if ((flags & 1) != 0u)
 		{
 			delete(animation);
@@ -601,17 +601,17 @@ internal partial class Module1
 		DisposeNodeAnimation(_Ptr, 0u);
 	}
 
-	internal static unsafe void DestroyNodeAnimationElement(StdTypes.ContainerTypeMc *allocator, GeNodeAnimation *_Ptr)
+	internal static unsafe void DestroyNodeAnimationElement(StdTypes.NodeAnimationAllocator *allocator, GeNodeAnimation *_Ptr)
 	{
 		DestroyNodeAnimation(_Ptr);
 	}
 
-	internal static unsafe void DestroyNodeAnimationRange(GeNodeAnimation *_First, GeNodeAnimation *_Last, StdTypes.ContainerTypeMc *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
+	internal static unsafe void DestroyNodeAnimationRange(GeNodeAnimation *_First, GeNodeAnimation *_Last, StdTypes.NodeAnimationAllocator *_Al, StdTypes._Nonscalar_ptr_iterator_tag tag)
 	{
 		while ((nint)_First != (nint)_Last)
 		{
 			DestroyNodeAnimationElement(_Al, _First);
-			// Steps 56 bytes at a time, and each animation gets ila cleanup.
+			// Steps 56 bytes at a time, and each animation gets DestructNodeAnimation cleanup.
 			_First = (GeNodeAnimation*)((nint)_First + 56);
 		}
 	}
@@ -624,12 +624,12 @@ internal partial class Module1
 		return tag;
 	}
 
-	internal static unsafe void DestroyNodeAnimations(StdTypes.lc *animations, GeNodeAnimation *_First, GeNodeAnimation *_Last)
+	internal static unsafe void DestroyNodeAnimations(StdTypes.NodeAnimationVector *animations, GeNodeAnimation *_First, GeNodeAnimation *_Last)
 	{
-		ile(_First, _Last, (StdTypes.ContainerTypeMc*)((nint)animations + 8));
+		DestroyNodeAnimationElements(_First, _Last, (StdTypes.NodeAnimationAllocator*)((nint)animations + 8));
 	}
 
-	internal static unsafe void FreeNodeAnimationBuffer(StdTypes.ContainerTypeMc *allocator, GeNodeAnimation *_Ptr, uint count)
+	internal static unsafe void FreeNodeAnimationBuffer(StdTypes.NodeAnimationAllocator *allocator, GeNodeAnimation *_Ptr, uint count)
 	{
 		delete(_Ptr);
 	}
@@ -637,12 +637,12 @@ internal partial class Module1
 	/// <summary>
 	/// Each animation is disposed before the buffer is deleted, then the block words are zeroed.
 	/// </summary>
-	internal static unsafe void FreeNodeAnimations(StdTypes.lc *animations)
+	internal static unsafe void FreeNodeAnimations(StdTypes.NodeAnimationVector *animations)
 	{
 		if (*(int*)((nint)animations + 12) != 0)
 		{
 			DestroyNodeAnimations(animations, *(GeNodeAnimation**)((nint)animations + 12), *(GeNodeAnimation**)((nint)animations + 16));
-			FreeNodeAnimationBuffer((StdTypes.ContainerTypeMc*)((nint)animations + 8), *(GeNodeAnimation**)((nint)animations + 12), (uint)((*(int*)((nint)animations + 20)) - (*(int*)((nint)animations + 12))) / 56u);
+			FreeNodeAnimationBuffer((StdTypes.NodeAnimationAllocator*)((nint)animations + 8), *(GeNodeAnimation**)((nint)animations + 12), (uint)((*(int*)((nint)animations + 20)) - (*(int*)((nint)animations + 12))) / 56u);
 		}
 		*(int*)((nint)animations + 12) = 0;
 		*(int*)((nint)animations + 16) = 0;
@@ -737,7 +737,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector2* TransformVector2Into(libmaths.GeMatrix33 *matrix, libmaths.GeVector2 *destination, libmaths.GeVector2 *vector)
 	{
-		omz(matrix, destination, vector);
+		MultiplyMatrixVector2(matrix, destination, vector);
 		var result = default(libmaths.GeVector2*);
 		var value = destination;
 		result = value;
@@ -754,12 +754,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// odi takes sine before cosine, so the two out-pointers are passed in swapped order on
+	/// SinCos takes sine before cosine, so the two out-pointers are passed in swapped order on
 	/// purpose.
 	/// </summary>
 	internal static unsafe void ComputeSinCos(float f, float *c, float *s)
 	{
-		odi(f, s, c);
+		SinCos(f, s, c);
 	}
 
 	internal static unsafe float* GetMatrix33ElementPointer(libmaths.GeMatrix33 *matrix, int row, int column)
@@ -784,7 +784,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeVector3* TransformVector3Into(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *destination, libmaths.GeVector3 *vector)
 	{
-		omv(matrix, destination, vector);
+		MultiplyMatrixVector3(matrix, destination, vector);
 		var result = default(libmaths.GeVector3*);
 		var value = destination;
 		result = value;
@@ -855,7 +855,7 @@ internal partial class Module1
 
 	internal static unsafe libmaths.GeMatrix44* ScaleMatrix44Into(libmaths.GeMatrix44 *matrix, libmaths.GeMatrix44 *destination, float scale)
 	{
-		imc(matrix, destination, scale);
+		ScaleMatrix44Elements(matrix, destination, scale);
 		var result = default(libmaths.GeMatrix44*);
 		var value = destination;
 		result = value;
@@ -941,21 +941,21 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Creates the textures before imk, so imk runs with them present.
+	/// Creates the textures before EnableGalleriaReflections, so EnableGalleriaReflections runs with them present.
 	/// </summary>
 	internal static unsafe void EnableReflections(cGalleria *galleria)
 	{
 		CreateReflectionTextures();
-		imk(galleria, true);
+		EnableGalleriaReflections(galleria, true);
 	}
 
 	/// <summary>
-	/// Calls iml before destroying the textures, the reverse of the enable order, so nothing refers
+	/// Calls DisableGalleriaReflections before destroying the textures, the reverse of the enable order, so nothing refers
 	/// to them when they go away.
 	/// </summary>
 	internal static unsafe void DisableReflections(cGalleria *galleria)
 	{
-		iml(galleria, true);
+		DisableGalleriaReflections(galleria, true);
 		DestroyReflectionTextures();
 	}
 
@@ -970,7 +970,7 @@ internal partial class Module1
 
 	internal static unsafe libcore.WideBuffer1000* CopyStringLeft(libcore.WideBuffer1000 *source, libcore.WideBuffer1000 *destination, uint length)
 	{
-		inf(source, destination, 0u, length);
+		CopyWideBufferSubstring(source, destination, 0u, length);
 		var result = destination;
 		return result;
 	}
@@ -993,7 +993,7 @@ internal partial class Module1
 		{
 			length = sourceLength;
 		}
-		inf(source, destination, sourceLength-length, length);
+		CopyWideBufferSubstring(source, destination, sourceLength-length, length);
 		var result = destination;
 		return result;
 	}
@@ -1019,16 +1019,16 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// When the squared length is not above bwo, the vector is left unchanged and the squared
-	/// length is returned. Otherwise both components are scaled by InverseOf of the squared length,
+	/// When the squared length is not above NormalizeThresholdVector2, the vector is left unchanged and the squared
+	/// length is returned. Otherwise both components are scaled by InverseSquareRoot of the squared length,
 	/// and that factor is returned.
 	/// </summary>
 	internal static unsafe float NormalizeVector2(libmaths.GeVector2 *vector)
 	{
 		var factor = GetVector2LengthSquared(vector);
-		if ((double)factor > (bwo))
+		if ((double)factor > (NormalizeThresholdVector2))
 		{
-			factor = InverseOf(factor);
+			factor = InverseSquareRoot(factor);
 			*(float*)vector = (float)((*(float*)vector) * (double)factor);
 			*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))*(double)factor);
 		}

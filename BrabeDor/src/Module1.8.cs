@@ -98,12 +98,12 @@ internal partial class Module1 {
     /// </summary>
     internal unsafe static CaGalleryLayout.CaVisibility* InitVisibility(CaGalleryLayout.CaVisibility* visibility) {
         *(int*)visibility = -1;
-        isc((StdTypes.ek*)((byte*)visibility + 4));
+        ConstructRoomIdVector((StdTypes.RoomIdVector*)((byte*)visibility + 4));
         return visibility;
     }
 
     internal unsafe static void DisposeVisibility(CaGalleryLayout.CaVisibility* visibility) {
-        isd((StdTypes.ek*)((byte*)visibility + 4));
+        DestroyRoomIdVector((StdTypes.RoomIdVector*)((byte*)visibility + 4));
     }
 
     /// <summary>
@@ -115,7 +115,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static bool VisibilityContainsRoom(CaGalleryLayout.CaVisibility* visibility, int RoomID) {
-        StdTypes.ek* rooms = (StdTypes.ek*)((byte*)visibility + 4);
+        StdTypes.RoomIdVector* rooms = (StdTypes.RoomIdVector*)((byte*)visibility + 4);
         for (uint i = 0; i < GetIntVectorCount(rooms); i++) {
             if (*GetIntVectorAt(rooms, i) == RoomID)
                 return true;
@@ -180,7 +180,7 @@ internal partial class Module1 {
         *(int*)((byte*)customObject + 4) = -1;
         *((byte*)customObject + 8) = 0;
         *((byte*)customObject + 9) = 0;
-        jdj((libcore.il*)((byte*)customObject + 10));
+        ClearFixedByteString((libcore.FixedNarrowName*)((byte*)customObject + 10));
         *(int*)((byte*)customObject + 140) = 0;
         *(int*)((byte*)customObject + 144) = 0;
         return customObject;
@@ -214,7 +214,7 @@ internal partial class Module1 {
     /// directly as that vector.
     /// </summary>
     internal unsafe static int GetLayoutCount(CaGalleryLayout* layout) {
-        return (int)GetModelCount((StdTypes.el*)layout);
+        return (int)GetModelCount((StdTypes.ModelPtrVector*)layout);
     }
 
     /// <summary>
@@ -287,7 +287,7 @@ internal partial class Module1 {
     internal unsafe static void RenderLayoutObjectIfNamed(CaGalleryLayoutObject* layoutObject) {
         // The object is rendered only when IsWideStringEmpty reports false for the wide string at +9740.
         if (!IsWideStringEmpty((libcore.GeWideString*)((byte*)layoutObject + 9740)))
-            hgi(gpRenderer, 1, (GeEntity*)layoutObject, 0, 0);
+            RenderLayoutEntity(gpRenderer, 1, (GeEntity*)layoutObject, 0, 0);
     }
 
     internal unsafe static void OnLayoutObjectEvent(CaGalleryLayoutObject* layoutObject, void* parameter) {
@@ -302,28 +302,28 @@ internal partial class Module1 {
         if (!append) {
             FreeEntryStorage(names);
         }
-        StdTypes.el* models = (StdTypes.el*)((byte*)layoutObject + 56);
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)((byte*)layoutObject + 56);
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             // Models contribute a name only when their flag is set and they carry an entity, so
             // unflagged or unbound models never appear in the list.
             if (IsModelFlagSet(model) && GetModelEntity(model) != null) {
-                gfa(names, gny((GeEntity*)GetModelEntity(model)));
+                AppendEntryName(names, GetEntityName((GeEntity*)GetModelEntity(model)));
             }
         }
         if (optionalGeometry) {
-            StdTypes.et* roomObjects = (StdTypes.et*)((byte*)layoutObject + 152);
+            StdTypes.RoomObjectPtrVector* roomObjects = (StdTypes.RoomObjectPtrVector*)((byte*)layoutObject + 152);
             for (uint i = 0; i < GetRoomObjectCount(roomObjects); i++) {
                 CaGalleryLayout.CaRoomObject* roomObject = *GetRoomObjectSlotAt(roomObjects, i);
                 if (IsRoomObjectSelected(roomObject) && GetRoomObjectEntity(roomObject) != null) {
-                    gfa(names, gny((GeEntity*)GetRoomObjectEntity(roomObject)));
+                    AppendEntryName(names, GetEntityName((GeEntity*)GetRoomObjectEntity(roomObject)));
                 }
             }
-            StdTypes.ev* customObjects = (StdTypes.ev*)((byte*)layoutObject + 176);
+            StdTypes.CustomObjectPtrVector* customObjects = (StdTypes.CustomObjectPtrVector*)((byte*)layoutObject + 176);
             for (uint i = 0; i < GetCustomObjectCount(customObjects); i++) {
                 CaGalleryLayout.CaCustomObject* customObject = *GetCustomObjectSlotAt(customObjects, i);
                 if (IsCustomObjectActive(customObject) && GetCustomObjectEntity(customObject) != null) {
-                    gfa(names, gny(GetCustomObjectEntity(customObject)));
+                    AppendEntryName(names, GetEntityName(GetCustomObjectEntity(customObject)));
                 }
             }
         }
@@ -334,7 +334,7 @@ internal partial class Module1 {
     /// renderer. Running this twice creates the lights again.
     /// </summary>
     internal unsafe static void CreateLightsForLayout(CaGalleryLayoutObject* layoutObject) {
-        StdTypes.el* models = (StdTypes.el*)((byte*)layoutObject + 56);
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)((byte*)layoutObject + 56);
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelEntity(model) != null && GetRendererOfEntity((GeEntity*)GetModelEntity(model)) != null) {
@@ -359,7 +359,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static int CountRoomObjects(CaGalleryLayout* layout, int Room) {
-        StdTypes.et* roomObjects = (StdTypes.et*)((byte*)layout + 96);
+        StdTypes.RoomObjectPtrVector* roomObjects = (StdTypes.RoomObjectPtrVector*)((byte*)layout + 96);
         int count = 0;
         for (uint i = 0; i < GetRoomObjectCount(roomObjects); i++) {
             if (GetRoomObjectRoomId(*GetRoomObjectSlotAt(roomObjects, i)) == Room) {
@@ -370,7 +370,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static char* GetModelTextAt(CaGalleryLayout* layout, int Index) {
-        return GetModelText(*GetModelSlotAt((StdTypes.el*)layout, (uint)Index));
+        return GetModelText(*GetModelSlotAt((StdTypes.ModelPtrVector*)layout, (uint)Index));
     }
 
     /// <summary>
@@ -379,7 +379,7 @@ internal partial class Module1 {
     /// element. A null result means fewer than Index + 1 matches were found.
     /// </summary>
     internal unsafe static char* GetRoomObjectTextAt(CaGalleryLayout* layout, int Room, int Index) {
-        StdTypes.et* roomObjects = (StdTypes.et*)((byte*)layout + 96);
+        StdTypes.RoomObjectPtrVector* roomObjects = (StdTypes.RoomObjectPtrVector*)((byte*)layout + 96);
         int found = 0;
         for (uint i = 0; i < GetRoomObjectCount(roomObjects); i++) {
             CaGalleryLayout.CaRoomObject* roomObject = *GetRoomObjectSlotAt(roomObjects, i);
@@ -398,7 +398,7 @@ internal partial class Module1 {
     /// cannot tell apart from an object whose id is 0.
     /// </summary>
     internal unsafe static int GetRoomObjectIdAt(CaGalleryLayout* layout, int Room, int Index) {
-        StdTypes.et* roomObjects = (StdTypes.et*)((byte*)layout + 96);
+        StdTypes.RoomObjectPtrVector* roomObjects = (StdTypes.RoomObjectPtrVector*)((byte*)layout + 96);
         int found = 0;
         for (uint i = 0; i < GetRoomObjectCount(roomObjects); i++) {
             CaGalleryLayout.CaRoomObject* roomObject = *GetRoomObjectSlotAt(roomObjects, i);
@@ -413,7 +413,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static bool HasLinkBetween(CaGalleryLayout* layout, int X, int Y) {
-        StdTypes.ep* links = (StdTypes.ep*)((byte*)layout + 48);
+        StdTypes.LinkPtrVector* links = (StdTypes.LinkPtrVector*)((byte*)layout + 48);
         for (uint i = 0; i < GetLinkCount(links); i++) {
             if (LinkConnects(*GetLinkSlotAt(links, i), X, Y))
                 return true;
@@ -427,11 +427,11 @@ internal partial class Module1 {
     /// fails the bounds check in the slot accessor.
     /// </summary>
     internal unsafe static CaGalleryLayout.CaLinkModel* GetLinkModelBetween(CaGalleryLayout* layout, int X, int Y, bool Active) {
-        StdTypes.ep* links = (StdTypes.ep*)((byte*)layout + 48);
+        StdTypes.LinkPtrVector* links = (StdTypes.LinkPtrVector*)((byte*)layout + 48);
         for (uint i = 0; i < GetLinkCount(links); i++) {
             CaGalleryLayout.CaLink* link = *GetLinkSlotAt(links, i);
             if (LinkConnects(link, X, Y))
-                return *GetLinkModelSlotAt((StdTypes.en*)((byte*)layout + 24), (uint)GetLinkIndexForState(link, Active));
+                return *GetLinkModelSlotAt((StdTypes.LinkModelPtrVector*)((byte*)layout + 24), (uint)GetLinkIndexForState(link, Active));
         }
         return null;
     }
@@ -447,19 +447,19 @@ internal partial class Module1 {
     internal unsafe static int FindModelIndexAtPosition(CaGalleryLayout* layout, libmaths.GeVector3Lite* Position) {
         if (*((byte*)layout + 1208) == 0)
             return 0;
-        StdTypes.el* models = (StdTypes.el*)layout;
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)layout;
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             // Only models that pass IsModelFlagSet are tested. The first hit in vector order wins,
             // so overlapping models resolve to the earlier one.
-            if (IsModelFlagSet(model) && irc(model, Position))
+            if (IsModelFlagSet(model) && ModelContainsPosition(model, Position))
                 return GetModelRoomId(model);
         }
         return -1;
     }
 
     internal unsafe static CaGalleryLayout.CaVisibility* FindVisibilityForRoom(CaGalleryLayout* layout, int RoomID) {
-        StdTypes.er* visibilities = (StdTypes.er*)((byte*)layout + 72);
+        StdTypes.VisibilityPtrVector* visibilities = (StdTypes.VisibilityPtrVector*)((byte*)layout + 72);
         for (uint i = 0; i < GetVisibilityCount(visibilities); i++) {
             CaGalleryLayout.CaVisibility* visibility = *GetVisibilitySlotAt(visibilities, i);
             if (VisibilityMatchesRoom(visibility, RoomID))
@@ -473,7 +473,7 @@ internal partial class Module1 {
     /// later model for the same room has the flag set.
     /// </summary>
     internal unsafe static bool HasModelForRoom(CaGalleryLayout* layout, int RoomID) {
-        StdTypes.el* models = (StdTypes.el*)layout;
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)layout;
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelRoomId(model) == RoomID)
@@ -488,7 +488,7 @@ internal partial class Module1 {
     /// counts.
     /// </summary>
     internal unsafe static bool IsRoomEntityVisible(CaGalleryLayout* layout, int RoomID) {
-        StdTypes.el* models = (StdTypes.el*)layout;
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)layout;
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelRoomId(model) == RoomID) {
@@ -503,7 +503,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static bool IsRoomModelFlagOne(CaGalleryLayout* layout, int RoomID) {
-        StdTypes.el* models = (StdTypes.el*)layout;
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)layout;
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelRoomId(model) == RoomID)
@@ -513,7 +513,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static bool IsRoomModelFlagTwo(CaGalleryLayout* layout, int RoomID) {
-        StdTypes.el* models = (StdTypes.el*)layout;
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)layout;
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelRoomId(model) == RoomID)
@@ -523,7 +523,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static bool IsRoomObjectEnabledById(CaGalleryLayout* layout, int ObjectID) {
-        StdTypes.et* roomObjects = (StdTypes.et*)((byte*)layout + 96);
+        StdTypes.RoomObjectPtrVector* roomObjects = (StdTypes.RoomObjectPtrVector*)((byte*)layout + 96);
         for (uint i = 0; i < GetRoomObjectCount(roomObjects); i++) {
             CaGalleryLayout.CaRoomObject* roomObject = *GetRoomObjectSlotAt(roomObjects, i);
             if (GetRoomObjectId(roomObject) == ObjectID)
@@ -539,7 +539,7 @@ internal partial class Module1 {
     /// </summary>
     internal unsafe static bool ApplyPictureToRoom(CaGalleryLayout* layout, CaGalleryArtwork* pPicture) {
         int roomId = *(int*)((byte*)GetArtworkProperties(pPicture) + 11536);
-        StdTypes.el* models = (StdTypes.el*)layout;
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)layout;
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelRoomId(model) == roomId) {
@@ -553,7 +553,7 @@ internal partial class Module1 {
     }
 
     internal unsafe static void ResetAllModels(CaGalleryLayout* layout) {
-        StdTypes.el* models = (StdTypes.el*)layout;
+        StdTypes.ModelPtrVector* models = (StdTypes.ModelPtrVector*)layout;
         for (uint i = 0; i < GetModelCount(models); i++) {
             CaGalleryLayout.CaModel* model = *GetModelSlotAt(models, i);
             if (GetModelEntity(model) != null) {
@@ -562,14 +562,14 @@ internal partial class Module1 {
         }
     }
 
-    internal unsafe static uint GetCameraCount(StdTypes.ky* vector) {
+    internal unsafe static uint GetCameraCount(StdTypes.DccCameraVector* vector) {
         // The element stride is 68 bytes, so a span of 136 bytes between the begin pointer at +12
         // and the end pointer at +16 gives a count of 2. A partial trailing element is dropped by
         // the integer division.
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) / 68);
     }
 
-    internal unsafe static libdcc.GeCamera* GetCameraAt(StdTypes.ky* vector, uint _Pos) {
+    internal unsafe static libdcc.GeCamera* GetCameraAt(StdTypes.DccCameraVector* vector, uint _Pos) {
         // Only an index at or past the count reaches the invalid-parameter handler. Whether
         // control returns afterwards depends on that handler, and if it does, the pointer is still
         // computed from the out-of-range index.
@@ -579,40 +579,40 @@ internal partial class Module1 {
         return (libdcc.GeCamera*)(*(byte**)((byte*)vector + 12) + _Pos * 68);
     }
 
-    internal unsafe static uint GetIntVectorCount(StdTypes.ek* vector) {
+    internal unsafe static uint GetIntVectorCount(StdTypes.RoomIdVector* vector) {
         // The byte span is shifted right by 2 because each element is a 4-byte int, so a span of
         // 20 bytes gives 5 elements.
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
     }
 
-    internal unsafe static int* GetIntVectorAt(StdTypes.ek* vector, uint _Pos) {
+    internal unsafe static int* GetIntVectorAt(StdTypes.RoomIdVector* vector, uint _Pos) {
         if (_Pos >= GetIntVectorCount(vector)) {
             _invalid_parameter_noinfo();
         }
         return *(int**)((byte*)vector + 12) + _Pos;
     }
 
-    internal unsafe static sbyte* GetByteBuffer(libcore.il* buffer) {
-        return ivj((libcore.iw*)buffer);
+    internal unsafe static sbyte* GetByteBuffer(libcore.FixedNarrowName* buffer) {
+        return GetFixedByteStringData((libcore.FixedNarrowString*)buffer);
     }
 
-    internal unsafe static bool IsEqualStringRef(libcore.iw* value, libcore.iw* rhs) {
-        return ivk(value, ivi(rhs)) == 0;
+    internal unsafe static bool IsEqualStringRef(libcore.FixedNarrowString* value, libcore.FixedNarrowString* rhs) {
+        return CompareFixedByteString(value, GetFixedByteStringChars(rhs)) == 0;
     }
 
-    internal unsafe static StdTypes.em* CopyModelIterator(StdTypes.el* vector, StdTypes.em* iterator) {
-        iyd(iterator, *(CaGalleryLayout.CaModel***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
+    internal unsafe static StdTypes.ModelPtrIterator* CopyModelIterator(StdTypes.ModelPtrVector* vector, StdTypes.ModelPtrIterator* iterator) {
+        ConstructModelIterator(iterator, *(CaGalleryLayout.CaModel***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
-    internal unsafe static uint GetModelCount(StdTypes.el* vector) {
+    internal unsafe static uint GetModelCount(StdTypes.ModelPtrVector* vector) {
         // Each slot holds one 4-byte pointer, so the count is the byte span between begin (+12)
         // and end (+16) shifted right by 2. Every vector accessor below uses this same begin/end
         // layout.
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
     }
 
-    internal unsafe static CaGalleryLayout.CaModel** GetModelSlotAt(StdTypes.el* vector, uint _Pos) {
+    internal unsafe static CaGalleryLayout.CaModel** GetModelSlotAt(StdTypes.ModelPtrVector* vector, uint _Pos) {
         // The index is checked against the live count on every call. A loop that adds or removes
         // models while iterating must re-read the count each pass.
         if (_Pos >= GetModelCount(vector)) {
@@ -621,108 +621,108 @@ internal partial class Module1 {
         return *(CaGalleryLayout.CaModel***)((byte*)vector + 12) + _Pos;
     }
 
-    internal unsafe static StdTypes.eo* CopyLinkModelIterator(StdTypes.en* vector, StdTypes.eo* iterator) {
-        iyb(iterator, *(CaGalleryLayout.CaLinkModel***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
+    internal unsafe static StdTypes.LinkModelPtrIterator* CopyLinkModelIterator(StdTypes.LinkModelPtrVector* vector, StdTypes.LinkModelPtrIterator* iterator) {
+        ConstructLinkModelIterator(iterator, *(CaGalleryLayout.CaLinkModel***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
-    internal unsafe static uint GetLinkModelCount(StdTypes.en* vector) {
+    internal unsafe static uint GetLinkModelCount(StdTypes.LinkModelPtrVector* vector) {
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
     }
 
-    internal unsafe static CaGalleryLayout.CaLinkModel** GetLinkModelSlotAt(StdTypes.en* vector, uint _Pos) {
+    internal unsafe static CaGalleryLayout.CaLinkModel** GetLinkModelSlotAt(StdTypes.LinkModelPtrVector* vector, uint _Pos) {
         if (_Pos >= GetLinkModelCount(vector)) {
             _invalid_parameter_noinfo();
         }
         return *(CaGalleryLayout.CaLinkModel***)((byte*)vector + 12) + _Pos;
     }
 
-    internal unsafe static StdTypes.eq* CopyLinkIterator(StdTypes.ep* vector, StdTypes.eq* iterator) {
-        ixz(iterator, *(CaGalleryLayout.CaLink***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
+    internal unsafe static StdTypes.LinkPtrIterator* CopyLinkIterator(StdTypes.LinkPtrVector* vector, StdTypes.LinkPtrIterator* iterator) {
+        ConstructLinkIterator(iterator, *(CaGalleryLayout.CaLink***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
-    internal unsafe static uint GetLinkCount(StdTypes.ep* vector) {
+    internal unsafe static uint GetLinkCount(StdTypes.LinkPtrVector* vector) {
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
     }
 
-    internal unsafe static CaGalleryLayout.CaLink** GetLinkSlotAt(StdTypes.ep* vector, uint _Pos) {
+    internal unsafe static CaGalleryLayout.CaLink** GetLinkSlotAt(StdTypes.LinkPtrVector* vector, uint _Pos) {
         if (_Pos >= GetLinkCount(vector)) {
             _invalid_parameter_noinfo();
         }
         return *(CaGalleryLayout.CaLink***)((byte*)vector + 12) + _Pos;
     }
 
-    internal unsafe static StdTypes.es* CopyVisibilityIterator(StdTypes.er* vector, StdTypes.es* iterator) {
-        ixx(iterator, *(CaGalleryLayout.CaVisibility***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
+    internal unsafe static StdTypes.VisibilityPtrIterator* CopyVisibilityIterator(StdTypes.VisibilityPtrVector* vector, StdTypes.VisibilityPtrIterator* iterator) {
+        ConstructVisibilityIterator(iterator, *(CaGalleryLayout.CaVisibility***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
-    internal unsafe static uint GetVisibilityCount(StdTypes.er* vector) {
+    internal unsafe static uint GetVisibilityCount(StdTypes.VisibilityPtrVector* vector) {
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
     }
 
-    internal unsafe static CaGalleryLayout.CaVisibility** GetVisibilitySlotAt(StdTypes.er* vector, uint _Pos) {
+    internal unsafe static CaGalleryLayout.CaVisibility** GetVisibilitySlotAt(StdTypes.VisibilityPtrVector* vector, uint _Pos) {
         if (_Pos >= GetVisibilityCount(vector)) {
             _invalid_parameter_noinfo();
         }
         return *(CaGalleryLayout.CaVisibility***)((byte*)vector + 12) + _Pos;
     }
 
-    internal unsafe static StdTypes.eu* CopyRoomObjectIterator(StdTypes.et* vector, StdTypes.eu* iterator) {
-        ixv(iterator, *(CaGalleryLayout.CaRoomObject***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
+    internal unsafe static StdTypes.RoomObjectPtrIterator* CopyRoomObjectIterator(StdTypes.RoomObjectPtrVector* vector, StdTypes.RoomObjectPtrIterator* iterator) {
+        ConstructRoomObjectIterator(iterator, *(CaGalleryLayout.CaRoomObject***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
-    internal unsafe static uint GetRoomObjectCount(StdTypes.et* vector) {
+    internal unsafe static uint GetRoomObjectCount(StdTypes.RoomObjectPtrVector* vector) {
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
     }
 
-    internal unsafe static CaGalleryLayout.CaRoomObject** GetRoomObjectSlotAt(StdTypes.et* vector, uint _Pos) {
+    internal unsafe static CaGalleryLayout.CaRoomObject** GetRoomObjectSlotAt(StdTypes.RoomObjectPtrVector* vector, uint _Pos) {
         if (_Pos >= GetRoomObjectCount(vector)) {
             _invalid_parameter_noinfo();
         }
         return *(CaGalleryLayout.CaRoomObject***)((byte*)vector + 12) + _Pos;
     }
 
-    internal unsafe static StdTypes.ew* CopyCustomObjectIterator(StdTypes.ev* vector, StdTypes.ew* iterator) {
-        ixt(iterator, *(CaGalleryLayout.CaCustomObject***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
+    internal unsafe static StdTypes.CustomObjectPtrIterator* CopyCustomObjectIterator(StdTypes.CustomObjectPtrVector* vector, StdTypes.CustomObjectPtrIterator* iterator) {
+        ConstructCustomObjectIterator(iterator, *(CaGalleryLayout.CaCustomObject***)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
         return iterator;
     }
 
-    internal unsafe static uint GetCustomObjectCount(StdTypes.ev* vector) {
+    internal unsafe static uint GetCustomObjectCount(StdTypes.CustomObjectPtrVector* vector) {
         return (uint)((*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) >> 2);
     }
 
-    internal unsafe static CaGalleryLayout.CaCustomObject** GetCustomObjectSlotAt(StdTypes.ev* vector, uint _Pos) {
+    internal unsafe static CaGalleryLayout.CaCustomObject** GetCustomObjectSlotAt(StdTypes.CustomObjectPtrVector* vector, uint _Pos) {
         if (_Pos >= GetCustomObjectCount(vector)) {
             _invalid_parameter_noinfo();
         }
         return *(CaGalleryLayout.CaCustomObject***)((byte*)vector + 12) + _Pos;
     }
 
-    internal unsafe static CaGalleryLayout.CaCustomObject** GetCustomObjectBegin(StdTypes.ew* iterator) {
-        return ixu((StdTypes.dh*)iterator);
+    internal unsafe static CaGalleryLayout.CaCustomObject** GetCustomObjectBegin(StdTypes.CustomObjectPtrIterator* iterator) {
+        return GetCustomObjectIteratorPointer((StdTypes.CustomObjectPtrConstIterator*)iterator);
     }
 
-    internal unsafe static CaGalleryLayout.CaRoomObject** GetRoomObjectBegin(StdTypes.eu* iterator) {
-        return ixw((StdTypes.di*)iterator);
+    internal unsafe static CaGalleryLayout.CaRoomObject** GetRoomObjectBegin(StdTypes.RoomObjectPtrIterator* iterator) {
+        return GetRoomObjectIteratorPointer((StdTypes.RoomObjectPtrConstIterator*)iterator);
     }
 
-    internal unsafe static CaGalleryLayout.CaVisibility** GetVisibilityBegin(StdTypes.es* iterator) {
-        return ixy((StdTypes.dj*)iterator);
+    internal unsafe static CaGalleryLayout.CaVisibility** GetVisibilityBegin(StdTypes.VisibilityPtrIterator* iterator) {
+        return GetVisibilityIteratorPointer((StdTypes.VisibilityPtrConstIterator*)iterator);
     }
 
-    internal unsafe static CaGalleryLayout.CaLink** GetLinkBegin(StdTypes.eq* iterator) {
-        return iya((StdTypes.dk*)iterator);
+    internal unsafe static CaGalleryLayout.CaLink** GetLinkBegin(StdTypes.LinkPtrIterator* iterator) {
+        return GetLinkIteratorPointer((StdTypes.LinkPtrConstIterator*)iterator);
     }
 
-    internal unsafe static CaGalleryLayout.CaLinkModel** GetLinkModelBegin(StdTypes.eo* iterator) {
-        return iyc((StdTypes.dl*)iterator);
+    internal unsafe static CaGalleryLayout.CaLinkModel** GetLinkModelBegin(StdTypes.LinkModelPtrIterator* iterator) {
+        return GetLinkModelIteratorPointer((StdTypes.LinkModelPtrConstIterator*)iterator);
     }
 
-    internal unsafe static CaGalleryLayout.CaModel** GetModelBegin(StdTypes.em* iterator) {
-        return iye((StdTypes.dm*)iterator);
+    internal unsafe static CaGalleryLayout.CaModel** GetModelBegin(StdTypes.ModelPtrIterator* iterator) {
+        return GetModelIteratorPointer((StdTypes.ModelPtrConstIterator*)iterator);
     }
 
     internal unsafe static CaLayoutDescriptor* GetDescriptorData(StdTypes.LayoutIterator* iterator) {
@@ -738,35 +738,35 @@ internal partial class Module1 {
         return !LayoutIteratorEquals(iterator, _Right);
     }
 
-    internal unsafe static void ReleaseFkBuffer(StdTypes.fk* buffer) {
-        ivh((StdTypes.gu*)buffer);
+    internal unsafe static void ReleaseFkBuffer(StdTypes.IntVectorHolder* buffer) {
+        DestroyRoomIdVectorBase((StdTypes.IntVectorStorage*)buffer);
     }
 
-    internal unsafe static void ReleaseFoBuffer(StdTypes.fo* buffer) {
-        ivu((StdTypes.gv*)buffer);
+    internal unsafe static void ReleaseFoBuffer(StdTypes.ModelPtrVectorHolder* buffer) {
+        DestroyModelVectorBase((StdTypes.ModelPtrVectorStorage*)buffer);
     }
 
-    internal unsafe static void ReleaseFsBuffer(StdTypes.fs* buffer) {
-        iwe((StdTypes.gw*)buffer);
+    internal unsafe static void ReleaseFsBuffer(StdTypes.LinkModelPtrVectorHolder* buffer) {
+        DestroyLinkModelVectorBase((StdTypes.LinkModelPtrVectorStorage*)buffer);
     }
 
-    internal unsafe static void ReleaseFwBuffer(StdTypes.fw* buffer) {
-        iwo((StdTypes.gx*)buffer);
+    internal unsafe static void ReleaseFwBuffer(StdTypes.LinkPtrVectorHolder* buffer) {
+        DestroyLinkVectorBase((StdTypes.LinkPtrVectorStorage*)buffer);
     }
 
-    internal unsafe static void ReleaseGaBuffer(StdTypes.ga* buffer) {
-        iwy((StdTypes.gy*)buffer);
+    internal unsafe static void ReleaseGaBuffer(StdTypes.VisibilityPtrVectorHolder* buffer) {
+        DestroyVisibilityVectorBase((StdTypes.VisibilityPtrVectorStorage*)buffer);
     }
 
-    internal unsafe static void ReleaseGeBuffer(StdTypes.ge* buffer) {
-        ixi((StdTypes.gz*)buffer);
+    internal unsafe static void ReleaseGeBuffer(StdTypes.RoomObjectPtrVectorHolder* buffer) {
+        DestroyRoomObjectVectorBase((StdTypes.RoomObjectPtrVectorStorage*)buffer);
     }
 
-    internal unsafe static void ReleaseGiBuffer(StdTypes.gi* buffer) {
-        ixs((StdTypes.ha*)buffer);
+    internal unsafe static void ReleaseGiBuffer(StdTypes.CustomObjectPtrVectorHolder* buffer) {
+        DestroyCustomObjectVectorBase((StdTypes.CustomObjectPtrVectorStorage*)buffer);
     }
 
-    internal unsafe static void ReleaseRrBuffer(StdTypes.rr* buffer) {
-        iyn((StdTypes.rs*)buffer);
+    internal unsafe static void ReleaseRrBuffer(StdTypes.LayoutVectorHolder* buffer) {
+        DestroyLayoutVectorBase((StdTypes.LayoutVectorStorage*)buffer);
     }
 }

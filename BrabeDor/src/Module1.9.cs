@@ -174,7 +174,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void ModelVectorDestroyRange(StdTypes.ModelVector* vector, CaGalleryLayout.CaModel** _First, CaGalleryLayout.CaModel** _Last)
     {
-        ModelDestroyElements(_First, _Last, (StdTypes.NativeOperandA*)((byte*)vector + 8));
+        ModelDestroyElements(_First, _Last, (StdTypes.ModelPtrAllocator*)((byte*)vector + 8));
     }
 
     /// <summary>
@@ -186,7 +186,7 @@ internal partial class Module1
         if (*(int*)((byte*)vector + 12) != 0)
         {
             ModelVectorDestroyRange(vector, (CaGalleryLayout.CaModel**)*(int*)((byte*)vector + 12), (CaGalleryLayout.CaModel**)*(int*)((byte*)vector + 16));
-            ModelVectorFreeBuffer((StdTypes.NativeOperandA*)((byte*)vector + 8), (CaGalleryLayout.CaModel**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+            ModelVectorFreeBuffer((StdTypes.ModelPtrAllocator*)((byte*)vector + 8), (CaGalleryLayout.CaModel**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
         }
 
         *(int*)((byte*)vector + 12) = 0;
@@ -196,12 +196,12 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaModel** ModelVectorUninitializedFill(StdTypes.ModelVector* vector, CaGalleryLayout.CaModel** _Ptr, uint _Count, CaGalleryLayout.CaModel** _Val)
     {
-        ModelUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.NativeOperandA*)((byte*)vector + 8));
+        ModelUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.ModelPtrAllocator*)((byte*)vector + 8));
         CaGalleryLayout.CaModel** result = (CaGalleryLayout.CaModel**)((byte*)_Ptr + (int)(_Count * 4u));
         return result;
     }
 
-    internal unsafe static StdTypes.NativeOperandA* AsModelAllocator(StdTypes.NativeOperandA* allocator)
+    internal unsafe static StdTypes.ModelPtrAllocator* AsModelAllocator(StdTypes.ModelPtrAllocator* allocator)
     {
         return allocator;
     }
@@ -231,7 +231,7 @@ internal partial class Module1
 
     internal unsafe static void LinkModelVectorDestroyRange(StdTypes.LinkModelVector* vector, CaGalleryLayout.CaLinkModel** _First, CaGalleryLayout.CaLinkModel** _Last)
     {
-        LinkModelDestroyElements(_First, _Last, (StdTypes.NativeOperandB*)((byte*)vector + 8));
+        LinkModelDestroyElements(_First, _Last, (StdTypes.LinkModelPtrAllocator*)((byte*)vector + 8));
     }
 
     internal unsafe static void LinkModelVectorRelease(StdTypes.LinkModelVector* vector)
@@ -239,7 +239,7 @@ internal partial class Module1
         if (*(int*)((byte*)vector + 12) != 0)
         {
             LinkModelVectorDestroyRange(vector, (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)vector + 12), (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)vector + 16));
-            LinkModelVectorFreeBuffer((StdTypes.NativeOperandB*)((byte*)vector + 8), (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+            LinkModelVectorFreeBuffer((StdTypes.LinkModelPtrAllocator*)((byte*)vector + 8), (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
         }
 
         *(int*)((byte*)vector + 12) = 0;
@@ -250,12 +250,12 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaLinkModel** LinkModelVectorUninitializedFill(StdTypes.LinkModelVector* vector, CaGalleryLayout.CaLinkModel** _Ptr, uint _Count, CaGalleryLayout.CaLinkModel** _Val)
     {
-        LinkModelUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.NativeOperandB*)((byte*)vector + 8));
+        LinkModelUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.LinkModelPtrAllocator*)((byte*)vector + 8));
         CaGalleryLayout.CaLinkModel** result = (CaGalleryLayout.CaLinkModel**)((byte*)_Ptr + (int)(_Count * 4u));
         return result;
     }
 
-    internal unsafe static StdTypes.NativeOperandB* AsLinkModelAllocator(StdTypes.NativeOperandB* allocator)
+    internal unsafe static StdTypes.LinkModelPtrAllocator* AsLinkModelAllocator(StdTypes.LinkModelPtrAllocator* allocator)
     {
         return allocator;
     }
@@ -285,7 +285,7 @@ internal partial class Module1
 
     internal unsafe static void LinkVectorDestroyRange(StdTypes.LinkVector* vector, CaGalleryLayout.CaLink** _First, CaGalleryLayout.CaLink** _Last)
     {
-        LinkDestroyElements(_First, _Last, (StdTypes.NativeOperandC*)((byte*)vector + 8));
+        LinkDestroyElements(_First, _Last, (StdTypes.LinkPtrAllocator*)((byte*)vector + 8));
     }
 
     internal unsafe static void LinkVectorRelease(StdTypes.LinkVector* vector)
@@ -293,7 +293,7 @@ internal partial class Module1
         if (*(int*)((byte*)vector + 12) != 0)
         {
             LinkVectorDestroyRange(vector, (CaGalleryLayout.CaLink**)*(int*)((byte*)vector + 12), (CaGalleryLayout.CaLink**)*(int*)((byte*)vector + 16));
-            LinkVectorFreeBuffer((StdTypes.NativeOperandC*)((byte*)vector + 8), (CaGalleryLayout.CaLink**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+            LinkVectorFreeBuffer((StdTypes.LinkPtrAllocator*)((byte*)vector + 8), (CaGalleryLayout.CaLink**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
         }
 
         *(int*)((byte*)vector + 12) = 0;
@@ -303,12 +303,12 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaLink** LinkVectorUninitializedFill(StdTypes.LinkVector* vector, CaGalleryLayout.CaLink** _Ptr, uint _Count, CaGalleryLayout.CaLink** _Val)
     {
-        LinkUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.NativeOperandC*)((byte*)vector + 8));
+        LinkUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.LinkPtrAllocator*)((byte*)vector + 8));
         CaGalleryLayout.CaLink** result = (CaGalleryLayout.CaLink**)((byte*)_Ptr + (int)(_Count * 4u));
         return result;
     }
 
-    internal unsafe static StdTypes.NativeOperandC* AsLinkAllocator(StdTypes.NativeOperandC* allocator)
+    internal unsafe static StdTypes.LinkPtrAllocator* AsLinkAllocator(StdTypes.LinkPtrAllocator* allocator)
     {
         return allocator;
     }
@@ -338,7 +338,7 @@ internal partial class Module1
 
     internal unsafe static void VisibilityDestroyRange(StdTypes.VisibilityVector* vector, CaGalleryLayout.CaVisibility** _First, CaGalleryLayout.CaVisibility** _Last)
     {
-        VisibilityDestroyElements(_First, _Last, (StdTypes.NativeOperandD*)((byte*)vector + 8));
+        VisibilityDestroyElements(_First, _Last, (StdTypes.VisibilityPtrAllocator*)((byte*)vector + 8));
     }
 
     internal unsafe static void VisibilityVectorRelease(StdTypes.VisibilityVector* vector)
@@ -346,7 +346,7 @@ internal partial class Module1
         if (*(int*)((byte*)vector + 12) != 0)
         {
             VisibilityDestroyRange(vector, (CaGalleryLayout.CaVisibility**)*(int*)((byte*)vector + 12), (CaGalleryLayout.CaVisibility**)*(int*)((byte*)vector + 16));
-            VisibilityVectorFreeBuffer((StdTypes.NativeOperandD*)((byte*)vector + 8), (CaGalleryLayout.CaVisibility**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+            VisibilityVectorFreeBuffer((StdTypes.VisibilityPtrAllocator*)((byte*)vector + 8), (CaGalleryLayout.CaVisibility**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
         }
 
         *(int*)((byte*)vector + 12) = 0;
@@ -356,12 +356,12 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaVisibility** VisibilityUninitializedFill(StdTypes.VisibilityVector* vector, CaGalleryLayout.CaVisibility** _Ptr, uint _Count, CaGalleryLayout.CaVisibility** _Val)
     {
-        VisibilityUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.NativeOperandD*)((byte*)vector + 8));
+        VisibilityUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.VisibilityPtrAllocator*)((byte*)vector + 8));
         CaGalleryLayout.CaVisibility** result = (CaGalleryLayout.CaVisibility**)((byte*)_Ptr + (int)(_Count * 4u));
         return result;
     }
 
-    internal unsafe static StdTypes.NativeOperandD* AsVisibilityAllocator(StdTypes.NativeOperandD* allocator)
+    internal unsafe static StdTypes.VisibilityPtrAllocator* AsVisibilityAllocator(StdTypes.VisibilityPtrAllocator* allocator)
     {
         return allocator;
     }
@@ -391,7 +391,7 @@ internal partial class Module1
 
     internal unsafe static void RoomObjectDestroyRange(StdTypes.RoomObjectVector* vector, CaGalleryLayout.CaRoomObject** _First, CaGalleryLayout.CaRoomObject** _Last)
     {
-        RoomObjectDestroyElements(_First, _Last, (StdTypes.NativeOperandE*)((byte*)vector + 8));
+        RoomObjectDestroyElements(_First, _Last, (StdTypes.RoomObjectPtrAllocator*)((byte*)vector + 8));
     }
 
     internal unsafe static void RoomObjectVectorRelease(StdTypes.RoomObjectVector* vector)
@@ -399,7 +399,7 @@ internal partial class Module1
         if (*(int*)((byte*)vector + 12) != 0)
         {
             RoomObjectDestroyRange(vector, (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)vector + 12), (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)vector + 16));
-            RoomObjectVectorFreeBuffer((StdTypes.NativeOperandE*)((byte*)vector + 8), (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+            RoomObjectVectorFreeBuffer((StdTypes.RoomObjectPtrAllocator*)((byte*)vector + 8), (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
         }
 
         *(int*)((byte*)vector + 12) = 0;
@@ -409,12 +409,12 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaRoomObject** RoomObjectUninitializedFill(StdTypes.RoomObjectVector* vector, CaGalleryLayout.CaRoomObject** _Ptr, uint _Count, CaGalleryLayout.CaRoomObject** _Val)
     {
-        RoomObjectUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.NativeOperandE*)((byte*)vector + 8));
+        RoomObjectUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.RoomObjectPtrAllocator*)((byte*)vector + 8));
         CaGalleryLayout.CaRoomObject** result = (CaGalleryLayout.CaRoomObject**)((byte*)_Ptr + (int)(_Count * 4u));
         return result;
     }
 
-    internal unsafe static StdTypes.NativeOperandE* AsRoomObjectAllocator(StdTypes.NativeOperandE* allocator)
+    internal unsafe static StdTypes.RoomObjectPtrAllocator* AsRoomObjectAllocator(StdTypes.RoomObjectPtrAllocator* allocator)
     {
         return allocator;
     }
@@ -444,7 +444,7 @@ internal partial class Module1
 
     internal unsafe static void CustomObjectDestroyRange(StdTypes.CustomObjectVector* vector, CaGalleryLayout.CaCustomObject** _First, CaGalleryLayout.CaCustomObject** _Last)
     {
-        CustomObjectDestroyElements(_First, _Last, (StdTypes.NativeOperandF*)((byte*)vector + 8));
+        CustomObjectDestroyElements(_First, _Last, (StdTypes.CustomObjectPtrAllocator*)((byte*)vector + 8));
     }
 
     internal unsafe static void CustomObjectVectorRelease(StdTypes.CustomObjectVector* vector)
@@ -452,7 +452,7 @@ internal partial class Module1
         if (*(int*)((byte*)vector + 12) != 0)
         {
             CustomObjectDestroyRange(vector, (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)vector + 12), (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)vector + 16));
-            CustomObjectVectorFreeBuffer((StdTypes.NativeOperandF*)((byte*)vector + 8), (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
+            CustomObjectVectorFreeBuffer((StdTypes.CustomObjectPtrAllocator*)((byte*)vector + 8), (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)vector + 12), (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2));
         }
         *(int*)((byte*)vector + 12) = 0;
         *(int*)((byte*)vector + 16) = 0;
@@ -461,12 +461,12 @@ internal partial class Module1
 
     internal unsafe static CaGalleryLayout.CaCustomObject** CustomObjectUninitializedFill(StdTypes.CustomObjectVector* vector, CaGalleryLayout.CaCustomObject** _Ptr, uint _Count, CaGalleryLayout.CaCustomObject** _Val)
     {
-        CustomObjectUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.NativeOperandF*)((byte*)vector + 8));
+        CustomObjectUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.CustomObjectPtrAllocator*)((byte*)vector + 8));
         CaGalleryLayout.CaCustomObject** result = (CaGalleryLayout.CaCustomObject**)((byte*)_Ptr + (int)(_Count * 4u));
         return result;
     }
 
-    internal unsafe static StdTypes.NativeOperandF* AsCustomObjectAllocator(StdTypes.NativeOperandF* allocator)
+    internal unsafe static StdTypes.CustomObjectPtrAllocator* AsCustomObjectAllocator(StdTypes.CustomObjectPtrAllocator* allocator)
     {
         return allocator;
     }
@@ -810,7 +810,7 @@ internal partial class Module1
 
             else
             {
-                *(int*)((byte*)vector + 12) = (int)ModelAllocateBuffer((StdTypes.NativeOperandA*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)ModelAllocateBuffer((StdTypes.ModelPtrAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
             }
@@ -820,7 +820,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void ModelVectorFreeBuffer(StdTypes.NativeOperandA* allocator, CaGalleryLayout.CaModel** _Ptr, uint count)
+    internal unsafe static void ModelVectorFreeBuffer(StdTypes.ModelPtrAllocator* allocator, CaGalleryLayout.CaModel** _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -845,7 +845,7 @@ internal partial class Module1
 
             else
             {
-                *(int*)((byte*)vector + 12) = (int)LinkModelAllocateBuffer((StdTypes.NativeOperandB*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)LinkModelAllocateBuffer((StdTypes.LinkModelPtrAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
             }
@@ -855,7 +855,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void LinkModelVectorFreeBuffer(StdTypes.NativeOperandB* allocator, CaGalleryLayout.CaLinkModel** _Ptr, uint count)
+    internal unsafe static void LinkModelVectorFreeBuffer(StdTypes.LinkModelPtrAllocator* allocator, CaGalleryLayout.CaLinkModel** _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -880,7 +880,7 @@ internal partial class Module1
 
             else
             {
-                *(int*)((byte*)vector + 12) = (int)LinkAllocateBuffer((StdTypes.NativeOperandC*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)LinkAllocateBuffer((StdTypes.LinkPtrAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
             }
@@ -890,7 +890,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void LinkVectorFreeBuffer(StdTypes.NativeOperandC* allocator, CaGalleryLayout.CaLink** _Ptr, uint count)
+    internal unsafe static void LinkVectorFreeBuffer(StdTypes.LinkPtrAllocator* allocator, CaGalleryLayout.CaLink** _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -915,7 +915,7 @@ internal partial class Module1
 
             else
             {
-                *(int*)((byte*)vector + 12) = (int)VisibilityAllocateBuffer((StdTypes.NativeOperandD*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)VisibilityAllocateBuffer((StdTypes.VisibilityPtrAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
             }
@@ -925,7 +925,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void VisibilityVectorFreeBuffer(StdTypes.NativeOperandD* allocator, CaGalleryLayout.CaVisibility** _Ptr, uint count)
+    internal unsafe static void VisibilityVectorFreeBuffer(StdTypes.VisibilityPtrAllocator* allocator, CaGalleryLayout.CaVisibility** _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -950,7 +950,7 @@ internal partial class Module1
 
             else
             {
-                *(int*)((byte*)vector + 12) = (int)RoomObjectAllocateBuffer((StdTypes.NativeOperandE*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)RoomObjectAllocateBuffer((StdTypes.RoomObjectPtrAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
             }
@@ -960,7 +960,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void RoomObjectVectorFreeBuffer(StdTypes.NativeOperandE* allocator, CaGalleryLayout.CaRoomObject** _Ptr, uint count)
+    internal unsafe static void RoomObjectVectorFreeBuffer(StdTypes.RoomObjectPtrAllocator* allocator, CaGalleryLayout.CaRoomObject** _Ptr, uint count)
     {
         delete(_Ptr);
     }
@@ -985,7 +985,7 @@ internal partial class Module1
 
             else
             {
-                *(int*)((byte*)vector + 12) = (int)CustomObjectAllocateBuffer((StdTypes.NativeOperandF*)((byte*)vector + 8), _Capacity);
+                *(int*)((byte*)vector + 12) = (int)CustomObjectAllocateBuffer((StdTypes.CustomObjectPtrAllocator*)((byte*)vector + 8), _Capacity);
                 *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
                 *(int*)((byte*)vector + 20) = *(int*)((byte*)vector + 12) + (int)_Capacity * 4;
             }
@@ -994,7 +994,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void CustomObjectVectorFreeBuffer(StdTypes.NativeOperandF* allocator, CaGalleryLayout.CaCustomObject** _Ptr, uint count)
+    internal unsafe static void CustomObjectVectorFreeBuffer(StdTypes.CustomObjectPtrAllocator* allocator, CaGalleryLayout.CaCustomObject** _Ptr, uint count)
     {
         delete(_Ptr);
     }

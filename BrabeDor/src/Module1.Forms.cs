@@ -48,7 +48,7 @@ internal unsafe partial class Module1
     private static cGalleria* galleria;
     /// <summary>Set by nnw once the licence check has failed: the demo restrictions then stay for the session.</summary>
     private static bool licenceNobbled;
-    /// <summary>The location gdu last opened.</summary>
+    /// <summary>The location LoadNewLocation last opened.</summary>
     internal static string currentLocationName;
     /// <summary>The gallery file last saved or opened; null for a new gallery.</summary>
     internal static string currentGalleryFile;
@@ -480,7 +480,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Renames a furnishing.</summary>
-    internal static string icq(string oldName, string newName)
+    internal static string RenameFurnishing(string oldName, string newName)
     {
         return RenameLibraryEntry(FurnitureFolder, oldName, newName);
     }
@@ -510,7 +510,7 @@ internal unsafe partial class Module1
     /// The work of the new-location dialog (ApplicationForm.OpenNewLocation): the location the form
     /// holds becomes the open one, if it is in the library, and the camera goes to its kept position.
     /// </summary>
-    internal static bool gdu(ProcessForm processForm)
+    internal static bool LoadNewLocation(ProcessForm processForm)
     {
         string name = ApplicationForm.Get().NewLocationName();
         if (name == null || !(Directory.Exists(Path.Combine(LocationsFolder, name)) || File.Exists(Path.Combine(LocationsFolder, name)))) {
@@ -649,7 +649,7 @@ internal unsafe partial class Module1
     /// Paints the viewing window: the renderer stand-in draws no scene, so the window shows a plain
     /// black frame.
     /// </summary>
-    internal static void nwh()
+    internal static void PaintViewingWindow()
     {
         ApplicationForm form = ApplicationForm.Get();
         if (form != null) {

@@ -43,10 +43,10 @@ internal unsafe partial class Module1
     internal static void ApplySpotLightSize(CaGallerySpotLight* light, float size) => SetObjectScale(light, size);
     internal static void UpdateFurnitureLayout(CaGalleryFurniture* furniture) { }
     internal static void UpdateArtwork(CaGalleryArtwork* artwork, bool reloadArtwork, bool reloadFrame, bool updateModel) { }
-    internal static void jwc(CaGalleryArtwork* artwork, bool reloadArtwork, bool reloadFrame, bool updateModel) => UpdateArtwork(artwork, reloadArtwork, reloadFrame, updateModel);
-    internal static void jwd(CaGalleryArtwork* artwork, bool releaseArtwork, bool releaseFrame, bool releaseModel) { }
+    internal static void RefreshArtwork(CaGalleryArtwork* artwork, bool reloadArtwork, bool reloadFrame, bool updateModel) => UpdateArtwork(artwork, reloadArtwork, reloadFrame, updateModel);
+    internal static void ReleaseArtworkResources(CaGalleryArtwork* artwork, bool releaseArtwork, bool releaseFrame, bool releaseModel) { }
     internal static void SetLightEffectPosition(cLightEffect* effect, GeVector3Lite* position) { }
-    internal static void hzf(cGalleryEnvironment* environment, char* relatedName, bool overrideRelated) { }
+    internal static void SetEnvironmentRelatedOverride(cGalleryEnvironment* environment, char* relatedName, bool overrideRelated) { }
 
     /// <summary>A parent link's copy: the parent's name (24 bytes) and the matrix at 28.</summary>
     internal static CaParentObject* InitParentObject(CaParentObject* target, CaParentObject* source)
@@ -56,10 +56,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The artwork's property block (the 32-bit slot at 56).</summary>
-    internal static CaGalleryArtworkPropertiesV3* gnp(CaGalleryArtwork* artwork) => (CaGalleryArtworkPropertiesV3*)*(uint*)((byte*)artwork + 56);
+    internal static CaGalleryArtworkPropertiesV3* GetArtworkPropertiesBlock(CaGalleryArtwork* artwork) => (CaGalleryArtworkPropertiesV3*)*(uint*)((byte*)artwork + 56);
 
     /// <summary>The gallery's properties (at 200).</summary>
-    internal static void* grc(cGalleria* galleria) => GetGalleryProperties(galleria);
+    internal static void* GetGalleryPropertiesBlock(cGalleria* galleria) => GetGalleryProperties(galleria);
 
     /// <summary>The gallery's layout object: none is loaded into the stand-in's galleria.</summary>
     internal static CaGalleryLayoutObject* GetGalleryLayoutObject(cGalleria* galleria) => null;
@@ -68,8 +68,8 @@ internal unsafe partial class Module1
     internal static void AssignArtworkProperties(CaGalleryArtworkPropertiesV3* target, CaGalleryArtworkPropertiesV3* source) => Buffer.MemoryCopy(source, target, 0x31a0, 0x31a0);
 
     /// <summary>Light properties: the point light's 128 bytes, the spot light's 152 (their light models follow).</summary>
-    internal static void jti(GePointLightProperties* target, GePointLightProperties* source) => InitPointLightProperties(target, source);
-    internal static void jtn(GeSpotLightProperties* target, GeSpotLightProperties* source) => InitSpotLightProperties(target, source);
+    internal static void AssignPointLightBaseProperties(GePointLightProperties* target, GePointLightProperties* source) => InitPointLightProperties(target, source);
+    internal static void AssignSpotLightBaseProperties(GeSpotLightProperties* target, GeSpotLightProperties* source) => InitSpotLightProperties(target, source);
 
     /// <summary>A light model with no file or name, no rotation (w = 1 at 1060), size 1, and no parent.</summary>
     internal static void InitLightModel(CaLightModelV4* model)
@@ -81,19 +81,19 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Layout properties, version 2 (1236 bytes): from a gallery name, the rest cleared.</summary>
-    internal static void gbi(CaGalleryLayoutPropertiesV2* target, char* galleryName)
+    internal static void InitLayoutPropertiesV2(CaGalleryLayoutPropertiesV2* target, char* galleryName)
     {
         memset(target, 0, 1236);
         wcsncpy_s((char*)target, 512u, galleryName, 511u);
     }
 
     /// <summary>From version 1 (the gallery name), the rest cleared.</summary>
-    internal static void gbi(CaGalleryLayoutPropertiesV2* target, CaGalleryLayoutPropertiesV1* source) => gbi(target, (char*)source);
+    internal static void InitLayoutPropertiesV2(CaGalleryLayoutPropertiesV2* target, CaGalleryLayoutPropertiesV1* source) => InitLayoutPropertiesV2(target, (char*)source);
 
-    internal static void gbi(CaGalleryLayoutPropertiesV2* target, CaGalleryLayoutPropertiesV2* source) => Buffer.MemoryCopy(source, target, 1236, 1236);
+    internal static void InitLayoutPropertiesV2(CaGalleryLayoutPropertiesV2* target, CaGalleryLayoutPropertiesV2* source) => Buffer.MemoryCopy(source, target, 1236, 1236);
 
     /// <summary>Gallery properties from version 3 (5300 bytes); what later versions add starts reset.</summary>
-    internal static void knw(CaGalleryPropertiesV5* target, CaGalleryPropertiesV3* source)
+    internal static void InitGalleryPropertiesV5FromV3(CaGalleryPropertiesV5* target, CaGalleryPropertiesV3* source)
     {
         ResetPropertiesV4((CaGalleryPropertiesV4*)target);
         Buffer.MemoryCopy(source, target, 5300, 5300);
@@ -108,14 +108,14 @@ internal unsafe partial class Module1
     internal static void ReleaseUndoableTextureSwaps(CaUndoableTextureSwapList* swaps) => DestroyVector(swaps);
 
     /// <summary>Drops a swap record: its renderer handle is released and its memory freed.</summary>
-    internal static void krs(CaTextureSwap* swap, StdTypes.ListBase* allocator)
+    internal static void DestroyUndoableTextureSwap(CaTextureSwap* swap, StdTypes.ListBase* allocator)
     {
         ReleaseRenderHandle(swap);
         delete(swap);
     }
 
     /// <summary>The index of a vertex equal to v in the list, or -1.</summary>
-    internal static int mky(cShadowMapVertexList* list, GeVector3Lite* v)
+    internal static int FindShadowMapVertex(cShadowMapVertexList* list, GeVector3Lite* v)
     {
         for (int i = 0; i < GetSimpleCount((GeSimpleList*)list); i++) {
             float* p = (float*)GetSimpleElement((GeSimpleList*)list, i);
@@ -128,7 +128,7 @@ internal unsafe partial class Module1
 
     // The selection: a vector (at 168 of the galleria) of 12-byte records: entity, part, flag.
     /// <summary>Takes the entity out of the selection: false when it was not selected.</summary>
-    internal static bool kof(cGalleria* galleria, GeApplicationEntity* entity)
+    internal static bool DeselectEntity(cGalleria* galleria, GeApplicationEntity* entity)
     {
         StdTypes.SelectionVector* selection = (StdTypes.SelectionVector*)((byte*)galleria + 168);
         int* slots = (int*)((byte*)selection + 12);
@@ -143,7 +143,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Adds the entity (and the part of it picked) to the selection.</summary>
-    internal static void kod(cGalleria* galleria, GeApplicationEntity* entity, int part, bool flag)
+    internal static void SelectEntity(cGalleria* galleria, GeApplicationEntity* entity, int part, bool flag)
     {
         int* record = stackalloc int[3];
         record[0] = (int)entity;

@@ -5,20 +5,20 @@
 // stubs/Engine/Module1.EngineGlobals.cs.
 internal unsafe partial class Module1
 {
-    internal static cGalleryApplication* dwe;
+    internal static cGalleryApplication* ActiveGalleryApplication;
 
     /// <summary>Resume point and last index of the sequential scene-object search.</summary>
-    internal static int dgw;
-    internal static int dgx;
+    internal static int FastScanResumePosition;
+    internal static int FastScanPreviousIndex;
 
     /// <summary>Hit-test modes passed to the ray intersection of models.</summary>
-    internal static int crq;
-    internal static int crr = crq;
+    internal static int DefaultModelHitTestMode;
+    internal static int ModelHitTestMode = DefaultModelHitTestMode;
     internal static int HitTestMode;
 
     /// <summary>Artwork textures are released by handle unless set.</summary>
-    internal static bool dbo;
-    internal static bool ekz;
+    internal static bool UseSplitMipArtworkTextures;
+    internal static bool TransitionFading;
 
     internal static float crv = 2f;
     internal static float crw = (float)(3.0 * crv);

@@ -13,22 +13,22 @@ using libmaths;
 
 internal unsafe partial class Module1
 {
-    /// <summary>The first line of a library package, which gcr looks for in dropped files.</summary>
+    /// <summary>The first line of a library package, which IsLibraryPackage looks for in dropped files.</summary>
     internal const string PackageHeader = "Gallery library package 1";
 
     /// <summary>
-    /// Reads the next number of an ASCII file: separators (IsPrintableCharacter) are skipped, the
+    /// Reads the next number of an ASCII file: separators (IsSeparatorCharacter) are skipped, the
     /// characters up to the next separator are read as a number, as C's atof reads them (the longest
     /// leading number, 0 when none). The read position (GetFilePosition) stops at the end (52).
     /// </summary>
     internal static float ReadFloat(GeASCIIFile* file)
     {
         sbyte* position = GetFilePosition(file), end = (sbyte*)*(uint*)((byte*)file + 52);
-        while (position < end && IsPrintableCharacter(file, *position)) {
+        while (position < end && IsSeparatorCharacter(file, *position)) {
             position++;
         }
         StringBuilder token = new StringBuilder();
-        while (position < end && !IsPrintableCharacter(file, *position)) {
+        while (position < end && !IsSeparatorCharacter(file, *position)) {
             token.Append((char)*position++);
         }
         SetFilePosition(file, position);
@@ -72,7 +72,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>An 8-bit text as a JSON string, in quotes when asked, with quotes, backslashes and control characters escaped.</summary>
-    internal static void jyf(JSONWriter* writer, sbyte* text, bool includeQuotes)
+    internal static void WriteJsonAnsiString(JSONWriter* writer, sbyte* text, bool includeQuotes)
     {
         StringBuilder json = new StringBuilder(includeQuotes ? "\"" : "");
         foreach (char c in new string(text, 0, (int)strlen(text), Encoding.Default)) {
@@ -95,7 +95,7 @@ internal unsafe partial class Module1
     /// bit count (two words) at 16, the 64-byte block buffer at 24. A context with no bits counted
     /// and a zero state starts from the initial state.
     /// </summary>
-    internal static void ogq(GeMD5Checksum* checksum, void* data, int size)
+    internal static void UpdateMD5Checksum(GeMD5Checksum* checksum, void* data, int size)
     {
         uint* state = (uint*)checksum, count = state + 4;
         byte* buffer = (byte*)checksum + 24;

@@ -105,15 +105,15 @@ internal unsafe partial class Module1
 
     internal static void NativeTransformPoint(float* matrix, float* source, float* destination) => TransformRow(matrix, source, destination, true);
     internal static void NativeTransformDirection(float* matrix, float* source, float* destination) => TransformRow(matrix, source, destination, false);
-    internal static void nzv(GeMatrix44* matrix, float* source, float* destination) => TransformRow((float*)matrix, source, destination, true);
+    internal static void TransformPoint3DRaw(GeMatrix44* matrix, float* source, float* destination) => TransformRow((float*)matrix, source, destination, true);
     internal static void MultiplyMatrixVector3Lite(GeMatrix44* matrix, GeVector3Lite* result, GeVector3Lite* vector) => TransformRow((float*)matrix, (float*)vector, (float*)result, true);
-    internal static void omv(GeMatrix44* matrix, GeVector3* destination, GeVector3* vector) => TransformRow((float*)matrix, (float*)vector, (float*)destination, true);
+    internal static void MultiplyMatrixVector3(GeMatrix44* matrix, GeVector3* destination, GeVector3* vector) => TransformRow((float*)matrix, (float*)vector, (float*)destination, true);
 
     /// <summary>A 2D point times a 3x3 matrix (translation in row 2): the program's TransformPoint2DRaw.</summary>
-    internal static void omz(GeMatrix33* matrix, GeVector2* destination, GeVector2* vector) => TransformPoint2DRaw(matrix, (float*)vector, (float*)destination);
+    internal static void MultiplyMatrixVector2(GeMatrix33* matrix, GeVector2* destination, GeVector2* vector) => TransformPoint2DRaw(matrix, (float*)vector, (float*)destination);
 
     /// <summary>Every element of matrix times scale, into destination.</summary>
-    internal static void imc(GeMatrix44* matrix, GeMatrix44* destination, float scale)
+    internal static void ScaleMatrix44Elements(GeMatrix44* matrix, GeMatrix44* destination, float scale)
     {
         for (int i = 0; i < 16; i++) {
             ((float*)destination)[i] = ((float*)matrix)[i] * scale;
@@ -158,7 +158,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The right-handed spherical (radius, azimuth from x in the xy plane, inclination from z) as a vector.</summary>
-    internal static void gzj(GeVector3* v, GeSpherical3RH* rhs)
+    internal static void ConvertSphericalToVector(GeVector3* v, GeSpherical3RH* rhs)
     {
         float* s = (float*)rhs;
         double r = s[0], azimuth = s[1], inclination = s[2];

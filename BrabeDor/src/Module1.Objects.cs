@@ -31,7 +31,7 @@ internal unsafe partial class Module1
         GeApplicationEntity* entity = CreateEntityFromFile(galleria, (sGalleryFileItem*)item, true);
         core_free(item);
         ClearGalleriaSelection(galleria);
-        EnsureEntitySelected(galleria, entity, 0);
+        ToggleEntitySelection(galleria, entity, 0);
         RefreshViewingWindow();
         MarkGalleryChanged();
         return entity;

@@ -24,7 +24,7 @@ internal unsafe partial class Module1
     internal static int CompareStdString(StdTypes.StdStringBase* text, sbyte* other) => strcmp(GetStdStringData(text), other);
 
     /// <summary>A string that holds characters.</summary>
-    internal static bool oim(StdTypes.StdStringBase* text) => GetStdStringSize(text) != 0;
+    internal static bool HasStdStringChars(StdTypes.StdStringBase* text) => GetStdStringSize(text) != 0;
 
     /// <summary>True when the fixed wide string holds characters: not IsWideStringEmpty.</summary>
     internal static bool IsFixedWideStringSet(FixedWideString* text) => !IsWideStringEmpty(text);
@@ -44,7 +44,7 @@ internal unsafe partial class Module1
 
     internal static void CopyWideSubstring(FixedWideString* dest, FixedWideString* source, uint start, uint length) => CopyWideRange((char*)source, (char*)dest, start, length, 512);
     internal static void CopySubstring(FixedWideString* source, FixedWideString* dest, uint start, uint length) => CopyWideRange((char*)source, (char*)dest, start, length, 512);
-    internal static void inf(WideBuffer1000* source, WideBuffer1000* dest, uint start, uint length) => CopyWideRange((char*)source, (char*)dest, start, length, 1000);
+    internal static void CopyWideBufferSubstring(WideBuffer1000* source, WideBuffer1000* dest, uint start, uint length) => CopyWideRange((char*)source, (char*)dest, start, length, 1000);
 
     /// <summary>The most recent conversions stay valid: each takes the oldest of eight slots.</summary>
     private static readonly int[] conversionSlots = new int[8];
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static char* oam(sbyte* text, bool temporary) => ConvertToWideString(text, temporary);
+    internal static char* AnsiToWide(sbyte* text, bool temporary) => ConvertToWideString(text, temporary);
 
     /// <summary>TinyXML's string: a pointer to its representation (size, capacity, characters); none is the empty string.</summary>
     internal static sbyte* GetTiXmlStringChars(TiXmlString* text)
@@ -92,10 +92,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>The fixed byte strings (il, iw): terminated characters in place.</summary>
-    internal static sbyte* ivi(iw* text) => (sbyte*)text;
-    internal static sbyte* ivj(iw* text) => (sbyte*)text;
-    internal static int ivk(iw* text, sbyte* other) => strcmp((sbyte*)text, other);
-    internal static void jdj(il* text) => *(byte*)text = 0;
+    internal static sbyte* GetFixedByteStringChars(FixedNarrowString* text) => (sbyte*)text;
+    internal static sbyte* GetFixedByteStringData(FixedNarrowString* text) => (sbyte*)text;
+    internal static int CompareFixedByteString(FixedNarrowString* text, sbyte* other) => strcmp((sbyte*)text, other);
+    internal static void ClearFixedByteString(FixedNarrowName* text) => *(byte*)text = 0;
 
     /// <summary>The undo action's description: the wstring at 4.</summary>
     internal static void SetActionName(BrabeDor.GeAction* action, string name)
@@ -106,7 +106,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A file the library takes when dropped: a package that CreatePackage wrote.</summary>
-    internal static bool gcr(string fileName)
+    internal static bool IsLibraryPackage(string fileName)
     {
         try {
             using (StreamReader reader = new StreamReader(fileName)) {
@@ -120,7 +120,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A file whose extension (any case) is one of the video extensions.</summary>
-    internal static bool gcz(string fileName)
+    internal static bool IsVideoFile(string fileName)
     {
         string extension = Path.GetExtension(fileName).TrimStart('.');
         for (int i = 0; i < GetSupportedFormatCount(); i++) {
@@ -150,5 +150,5 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Adds a name to the list.</summary>
-    internal static void gfa(StdTypes.EntryVector* names, ObjectName* name) => VectorPushBack(names, name, 24);
+    internal static void AppendEntryName(StdTypes.EntryVector* names, ObjectName* name) => VectorPushBack(names, name, 24);
 }

@@ -197,18 +197,18 @@ internal unsafe partial class Module1
 	}
 	internal static bool IsLightDescriptorLess(CaLightDescriptor* a, CaLightDescriptor* rhs)
 	{
-		bool b = gsq((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
+		bool b = CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 		return b;
 	}
 	internal static CaGalleryLayoutPropertiesV3* CopyGalleryLayout(CaGalleryLayoutPropertiesV3* a, char* pGalleryName)
 	{
-		gbi((CaGalleryLayoutPropertiesV2*)a, pGalleryName);
+		InitLayoutPropertiesV2((CaGalleryLayoutPropertiesV2*)a, pGalleryName);
 		ClearBitmapName((libcore.BitmapName*)((byte*)a + 1236));
 		return a;
 	}
 	internal static bool IsLayoutDescriptorLess(CaLayoutDescriptor* a, CaLayoutDescriptor* rhs)
 	{
-		bool b = gsq((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
+		bool b = CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 		return b;
 	}
 	internal static BrabeDor.CaGalleryFurniturePropertiesV3* GetFurnitureProperties(BrabeDor.CaGalleryFurniture* a)
@@ -218,7 +218,7 @@ internal unsafe partial class Module1
 	}
 	internal static bool IsFurnitureDescriptorLess(BrabeDor.CaFurnitureDescriptor* a, BrabeDor.CaFurnitureDescriptor* rhs)
 	{
-		bool b = gsq((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
+		bool b = CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 		return b;
 	}
 	internal static bool IsEntityClass(GeApplicationEntity* a, sbyte* pClass)
@@ -319,7 +319,7 @@ internal unsafe partial class Module1
 		for (i = 0; i < fileNames.Length; i += 1)
 		{
 			string fileName = fileNames[i];
-			if (gcr(fileName))
+			if (IsLibraryPackage(fileName))
 			{
 				return true;
 			}
@@ -400,7 +400,7 @@ internal unsafe partial class Module1
 		for (i = 0; i < fileNames.Length; i += 1)
 		{
 			string fileName = fileNames[i];
-			if (gcz(fileName))
+			if (IsVideoFile(fileName))
 			{
 				return true;
 			}
@@ -410,7 +410,7 @@ internal unsafe partial class Module1
 
 	internal static CaGalleryLRUList* ClearLruList(CaGalleryLRUList* pLRUList)
 	{
-		ged((StdTypes.BlockVector*)pLRUList);
+		ClearBlockVector((StdTypes.BlockVector*)pLRUList);
 		return pLRUList;
 	}
 

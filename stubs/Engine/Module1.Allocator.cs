@@ -204,7 +204,7 @@ internal unsafe partial class Module1
     internal static GeNode** AllocateNodeBlock(uint _Count, int hint) => (GeNode**)AllocateElements(_Count, 4);
     internal static GeMesh** AllocateMeshBlock(uint _Count, int hint) => (GeMesh**)AllocateElements(_Count, 4);
     internal static cGalleryCollision.cCollisionTriangle** AllocateTriangleRefMemory(uint _Count, int hint) => (cGalleryCollision.cCollisionTriangle**)AllocateElements(_Count, 4);
-    internal static BrabeDor.JSONTexture** AllocateTextureBlock(StdTypes.vw* allocator, uint _Count) => (BrabeDor.JSONTexture**)AllocateElements(_Count, 4);
+    internal static BrabeDor.JSONTexture** AllocateTextureBlock(StdTypes.JsonTexturePtrAllocator* allocator, uint _Count) => (BrabeDor.JSONTexture**)AllocateElements(_Count, 4);
     internal static GeCollisionSphere** AllocateSpheres(StdTypes.IntAllocator* allocator, uint _Count) => (GeCollisionSphere**)AllocateElements(_Count, 4);
     internal static libcore.ObjectName* AllocateEntryArray(uint _Count, int hint) => (libcore.ObjectName*)AllocateElements(_Count, 24);
     internal static StdTypes.ListHead* AllocateListHeadArray(uint _Count, int hint) => (StdTypes.ListHead*)AllocateElements(_Count, 24);
@@ -218,12 +218,12 @@ internal unsafe partial class Module1
     internal static CaLightDescriptor* AllocateLightDescriptorArray(uint _Count, CaLightDescriptor* hint) => (CaLightDescriptor*)AllocateElements(_Count, 2172);
 
     // The matching deallocate helpers, and the buffer a frame-model list holds in a 32-bit slot.
-    internal static void FreeTextureBlock(StdTypes.vw* allocator, BrabeDor.JSONTexture** _Ptr, uint count) => ArenaFree(_Ptr);
+    internal static void FreeTextureBlock(StdTypes.JsonTexturePtrAllocator* allocator, BrabeDor.JSONTexture** _Ptr, uint count) => ArenaFree(_Ptr);
     internal static void DeallocateSphereBuffer(StdTypes.IntAllocator* allocator, GeCollisionSphere** _Ptr, uint count) => ArenaFree(_Ptr);
     internal static void FreeBuffer(int pointer) => ArenaFree((void*)pointer);
 
     /// <summary>operator new[] and delete[], called by their three-letter names.</summary>
-    internal static void* nyu(uint size) => ArenaAllocate(size);
+    internal static void* NewArray(uint size) => ArenaAllocate(size);
 
-    internal static void nxa(int pointer) => ArenaFree((void*)pointer);
+    internal static void DeleteArrayBlock(int pointer) => ArenaFree((void*)pointer);
 }

@@ -187,25 +187,25 @@ internal unsafe partial class Module1
     internal static double pow(double x, double y) => Math.Pow(x, y);
 
     /// <summary>floorf.</summary>
-    internal static float gup(float x) => (float)Math.Floor(x);
+    internal static float floorf(float x) => (float)Math.Floor(x);
 
     /// <summary>acosf.</summary>
-    internal static float nyr(float x) => (float)Math.Acos(x);
+    internal static float acosf(float x) => (float)Math.Acos(x);
 
     /// <summary>The compiler's float-to-int conversion (_ftol): truncates toward zero.</summary>
-    internal static int guq(float x) => (int)x;
+    internal static int TruncateToInt(float x) => (int)x;
 
-    internal static int gwb(float x) => (int)x;
+    internal static int TruncateFloatToInt(float x) => (int)x;
 
     /// <summary>sincos: the sine to the first pointer, the cosine to the second.</summary>
-    internal static void odi(float angle, float* sine, float* cosine)
+    internal static void SinCos(float angle, float* sine, float* cosine)
     {
         *sine = (float)Math.Sin(angle);
         *cosine = (float)Math.Cos(angle);
     }
 
     /// <summary>wcsstr: the first place find occurs in text, or null; an empty find matches at once.</summary>
-    internal static char* omj(char* text, char* find)
+    internal static char* wcsstr(char* text, char* find)
     {
         for (; ; text++) {
             int i = 0;

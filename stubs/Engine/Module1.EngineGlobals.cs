@@ -11,7 +11,7 @@ internal unsafe partial class Module1
     internal static cApplication* applicationInstance;
     internal static libcore.ObjectName* nameTable;
     internal static int nameCount;
-    internal static GeRenderTarget* fsv;
+    internal static GeRenderTarget* gpRenderTarget;
 
     internal static float Pi = (float)Math.PI;
     internal static float TwoPi = (float)(2d * Pi);
@@ -19,15 +19,15 @@ internal unsafe partial class Module1
     internal static float degreesToRadiansFactor = (float)(piValue / 180d);
     internal static float angleConstant = (float)Math.PI;
     internal static float tripleAngleConstant = (float)(3d * angleConstant);
-    internal static float avu = (float)Math.PI;
-    internal static float avs = (float)(180.0 / avu);
-    internal static float avv = (float)(avu / 180.0);
-    internal static float ayl = (float)Math.PI;
-    internal static float axz = (float)(ayl / 180.0);
-    internal static float axn = (float)(180.0 / ayl);
-    internal static float ayb = (float)(2.0 * ayl);
-    internal static float axv = (float)(ayl / 2.0);
-    internal static float axx = (float)(2.0 / ayl);
+    internal static float degreeConversionPi = (float)Math.PI;
+    internal static float degreesPerRadian = (float)(180.0 / degreeConversionPi);
+    internal static float radiansPerDegree = (float)(degreeConversionPi / 180.0);
+    internal static float derivedAnglesPi = (float)Math.PI;
+    internal static float piOver180 = (float)(derivedAnglesPi / 180.0);
+    internal static float oneEightyOverPi = (float)(180.0 / derivedAnglesPi);
+    internal static float twoTimesPi = (float)(2.0 * derivedAnglesPi);
+    internal static float halfPi = (float)(derivedAnglesPi / 2.0);
+    internal static float twoOverPi = (float)(2.0 / derivedAnglesPi);
 
     internal static float EpsilonBase = 1e-6f;
     internal static float Epsilon = (float)(3.0 * EpsilonBase);
@@ -35,6 +35,6 @@ internal unsafe partial class Module1
     internal static float Tolerance = 1e-6f;
     internal static float TripleTolerance = (float)(3d * Tolerance);
     /// <summary>Squared lengths at or below these are too short to normalise.</summary>
-    internal static float azf = 1e-12f;
-    internal static float bwo = 1e-12f;
+    internal static float NormalizeThresholdVector3Lite = 1e-12f;
+    internal static float NormalizeThresholdVector2 = 1e-12f;
 }

@@ -47,23 +47,23 @@ internal unsafe partial class Module1
     internal static void AddRenderCallback(GeRenderManager* renderer, int layer, void* callbackObject, float depth, int flags) { }
     internal static void SubmitEntity(GeRenderManager* renderer, int layer, GeEntity* entity, int cache, int pass) { }
     internal static void RenderEntity(GeRenderManager* renderer, int layer, GeEntity* entity, int cache, int pass) { }
-    internal static void hgi(GeRenderManager* renderer, int layer, GeEntity* entity, int cache, int pass) { }
-    internal static void kdp(CaGalleryModel* model, GeRenderGroup* group, GeNode* node) { }
-    internal static void kdq(CaGalleryModel* model, GeRenderGroup* group) { }
-    internal static void jsk(CaGalleryModel* model, GeMeshGeometry* geometry, GeNode* node) { }
+    internal static void RenderLayoutEntity(GeRenderManager* renderer, int layer, GeEntity* entity, int cache, int pass) { }
+    internal static void ApplyRenderGroupMaterial(CaGalleryModel* model, GeRenderGroup* group, GeNode* node) { }
+    internal static void ResetRenderGroupMaterial(CaGalleryModel* model, GeRenderGroup* group) { }
+    internal static void ApplyTransparentGeometry(CaGalleryModel* model, GeMeshGeometry* geometry, GeNode* node) { }
     internal static void UpdateClouds(cClouds* clouds) { }
     internal static void SwapTechniqueEffect(GeD3D9RenderTechniques* techniques, int fromEffectID, int toEffectID) { }
     internal static void CreateReflectionTextures() { }
     internal static void DestroyReflectionTextures() { }
-    internal static void imk(cGalleria* galleria, bool reflections) { }
-    internal static void iml(cGalleria* galleria, bool reflections) { }
+    internal static void EnableGalleriaReflections(cGalleria* galleria, bool reflections) { }
+    internal static void DisableGalleriaReflections(cGalleria* galleria, bool reflections) { }
     internal static void RemoveReflectionPlane(int plane) { }
-    internal static void mmc(void* staticLighting, GePhase2ThreadParams* threadParams) { }
-    internal static void mme(void* staticLighting, GePhase4ThreadParams* threadParams) { }
-    internal static void ofq(void* staticLighting, ObjectName* name) { }
+    internal static void RunStaticLightingPhase2(void* staticLighting, GePhase2ThreadParams* threadParams) { }
+    internal static void RunStaticLightingPhase4(void* staticLighting, GePhase4ThreadParams* threadParams) { }
+    internal static void RemoveStaticLightingObject(void* staticLighting, ObjectName* name) { }
     internal static void* GetLightMapSystem(GeRenderManager* renderer) => renderer;
     internal static void RegenerateLightMaps(void* lightMapSystem) { }
-    internal static void* gqj(GeRenderManager* renderer) => renderer;
+    internal static void* GetStaticLighting(GeRenderManager* renderer) => renderer;
 
     /// <summary>The depth of a point in front of the scene camera: along its view direction (row 2 of its world matrix) from its position (row 3).</summary>
     internal static float GetSortDepth(GeRenderManager* renderer, GeVector3* point)
@@ -85,20 +85,20 @@ internal unsafe partial class Module1
     internal static int GetLightResource(int index, BitmapName* uniqueName) => -1;
     internal static int GetShadowResource(int index, BitmapName* uniqueName) => -1;
     internal static void DestroyRenderGroup(GeRenderGroup* group) { }
-    internal static void hea(GeRenderEffect* effect) { }
-    internal static void lno(JSONTexture* texture) { }
+    internal static void DestructRenderEffect(GeRenderEffect* effect) { }
+    internal static void DestructJsonTexture(JSONTexture* texture) { }
     internal static void DestroyMovieTexture(GeDirectShowMovieTexture* texture) { }
     internal static void DestroyScreenTransitions(cScreenTransitions* transitions) { }
     internal static void DestructSpatialiser(GeRectangleSpacialiser* spatialiser) { }
-    internal static void kax(GeMeshRenderer* renderer, bool release) { }
+    internal static void DestroyMeshRenderer(GeMeshRenderer* renderer, bool release) { }
     internal static void krv(CaTextureSwap* swap, bool newId) { }
     internal static void krw(CaTextureSwap* swap) { }
-    internal static void lau(cGalleria* galleria, int reason, BitmapName* patternFileName, BitmapName* textureFileName) { }
-    internal static void gnx(cGalleria* galleria, int reason, BitmapName* patternFileName) { }
-    internal static void ogw(libaudio.GeTrackList* trackList) { }
+    internal static void LoadPatternAndTexture(cGalleria* galleria, int reason, BitmapName* patternFileName, BitmapName* textureFileName) { }
+    internal static void LoadPattern(cGalleria* galleria, int reason, BitmapName* patternFileName) { }
+    internal static void DestructTrackList(libaudio.GeTrackList* trackList) { }
 
     /// <summary>A texture's handle by file name: the same name always gives the same handle.</summary>
-    internal static int ocs(GeRenderManager* renderer, BitmapName* fileName, int flags)
+    internal static int GetTextureHandle(GeRenderManager* renderer, BitmapName* fileName, int flags)
     {
         string name = new string((char*)fileName);
         if (!rendererTextures.TryGetValue(name, out int handle)) {
@@ -107,14 +107,14 @@ internal unsafe partial class Module1
         return handle;
     }
 
-    internal static void oat(GeRenderManager* renderer, int texture) { }
-    internal static void oat(GeRenderManager* renderer, GeSplitMipBitmapTexture* texture) { }
+    internal static void ReleaseTexture(GeRenderManager* renderer, int texture) { }
+    internal static void ReleaseTexture(GeRenderManager* renderer, GeSplitMipBitmapTexture* texture) { }
 
     /// <summary>The material of a render group: its id at 0.</summary>
-    internal static int goc(GeRenderGroup* group) => *(int*)group;
+    internal static int GetRenderGroupMaterialId(GeRenderGroup* group) => *(int*)group;
 
     /// <summary>A material by id: a visible default material (flag bit 27 at 0x4c) made on first use.</summary>
-    internal static GeMaterial* goe(GeRenderManager* renderer, int materialId)
+    internal static GeMaterial* GetMaterialById(GeRenderManager* renderer, int materialId)
     {
         if (!rendererMaterials.TryGetValue(materialId, out int material)) {
             rendererMaterials[materialId] = material = (int)ArenaAllocate(128);
@@ -124,10 +124,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>A sampler's texture index (the short at 4 that SetSamplerTextureIndex writes).</summary>
-    internal static int gnz(GeRenderEffectSampler* sampler) => *(short*)((byte*)sampler + 4);
+    internal static int GetSamplerTextureIndex(GeRenderEffectSampler* sampler) => *(short*)((byte*)sampler + 4);
 
     /// <summary>Sets up an effect: its id (the short at 0) is the first argument.</summary>
-    internal static void jwh(GeRenderEffect* effect, int effectID, GeRenderEffect.GeBasicEffect basicEffect, int flags) => SetRenderEffectId(effect, effectID);
+    internal static void InitRenderEffect(GeRenderEffect* effect, int effectID, GeRenderEffect.GeBasicEffect basicEffect, int flags) => SetRenderEffectId(effect, effectID);
 
     /// <summary>A parameter's destructor: its name (a std::string at 0) and its value buffer (at 32).</summary>
     internal static void DestructParameter(GeRenderEffect.GeParameter* parameter)
@@ -200,13 +200,13 @@ internal unsafe partial class Module1
     }
 
     // Render targets
-    internal static void* gco() => gpRenderer;
-    internal static void* kcx(GeRenderTarget* target, int level) => null;
-    internal static void kcr(void* surface) { }
-    internal static void ofj(void* manager, GeRenderTarget* target) { }
+    internal static void* GetRenderManager() => gpRenderer;
+    internal static void* GetRenderTargetSurface(GeRenderTarget* target, int level) => null;
+    internal static void ReleaseSurface(void* surface) { }
+    internal static void RemoveRenderTarget(void* manager, GeRenderTarget* target) { }
 
     /// <summary>A render target's destructor; bit 0 of flags frees it.</summary>
-    internal static void* kdl(GeRenderTarget* target, uint flags)
+    internal static void* DestroyRenderTarget(GeRenderTarget* target, uint flags)
     {
         if ((flags & 1) != 0) {
             delete(target);
@@ -219,8 +219,8 @@ internal unsafe partial class Module1
 
     // Picking: nothing is drawn, so no ray meets the scene's geometry.
     internal static bool IntersectRay(GeVector3* position, GeVector3* direction, GeVector3* intersection, GeVector3* normal, GeRenderGroup** group, GeMeshRenderer* renderer, int mode) => false;
-    internal static bool gyf(GeVector3* position, GeVector3* direction, GeVector3* intersection, GeVector3* normal, GeRenderGroup** group, GeMeshRenderer* renderer, int mode) => false;
-    internal static bool irc(CaGalleryLayout.CaModel* model, GeVector3Lite* position) => false;
+    internal static bool IntersectModelRay(GeVector3* position, GeVector3* direction, GeVector3* intersection, GeVector3* normal, GeRenderGroup** group, GeMeshRenderer* renderer, int mode) => false;
+    internal static bool ModelContainsPosition(CaGalleryLayout.CaModel* model, GeVector3Lite* position) => false;
 
     // Static lighting: the lights applied, by name.
     internal static bool CanApplyStaticLight(GeStaticLightManager* manager, BitmapName* uniqueName, bool extractName) => File.Exists(StaticLightName(uniqueName, extractName));
@@ -267,8 +267,8 @@ internal unsafe partial class Module1
     internal static void RefreshGalleriaTarget(void* target) { }
 
     // Containers the renderer hands over: vectors of 4-byte slots (begin, end, capacity end at 12, 16, 20).
-    internal static uint hva(StdTypes.kx* vector) => (uint)(*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) / 4;
-    internal static uint CapacityVo(StdTypes.vo* vector) => (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12)) / 4;
+    internal static uint GetPointerVectorSize(StdTypes.kx* vector) => (uint)(*(int*)((byte*)vector + 16) - *(int*)((byte*)vector + 12)) / 4;
+    internal static uint CapacityVo(StdTypes.JsonTexturePtrVector* vector) => (uint)(*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12)) / 4;
 
     internal static void ClearVectorStorage(StdTypes.VectorBaseImpl* vector)
     {

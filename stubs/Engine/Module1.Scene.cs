@@ -65,7 +65,7 @@ internal unsafe partial class Module1
     /// owned by the scene from now on). With uniquelyName, a name already in use gets " 2", " 3", ...
     /// (the name cut short where the 23 characters would not hold it)
     /// </summary>
-    internal static GeApplicationEntity* jua(cGalleria* galleria, ObjectName* objectClass, ObjectName* objectSubClass, GeEntityProperties* properties, int size, bool uniquelyName)
+    internal static GeApplicationEntity* AddSceneEntity(cGalleria* galleria, ObjectName* objectClass, ObjectName* objectSubClass, GeEntityProperties* properties, int size, bool uniquelyName)
     {
         byte[] record = new byte[Math.Max(size, 28)];
         for (int i = 0; i < size; i++) {
@@ -113,14 +113,14 @@ internal unsafe partial class Module1
     /// TheGallerySceneObjects handed out (filled again), so a caller walking that vector sees it
     /// gone: false when it is not in the scene.
     /// </summary>
-    internal static bool khn(cGalleria* galleria, GeApplicationEntity* entity)
+    internal static bool RemoveSceneEntity(cGalleria* galleria, GeApplicationEntity* entity)
     {
         SceneObject o = FindSceneObject(entity);
         if (o == null) {
             return false;
         }
         sceneObjects.Remove(o);
-        kof(galleria, entity);
+        DeselectEntity(galleria, entity);
         TheGallerySceneObjects();
         ArenaFree((void*)*(uint*)((byte*)o.Entity + 52));
         ArenaFree(o.Object);
@@ -129,7 +129,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>An object's name: that of the scene object it is, else an empty name.</summary>
-    internal static ObjectName* gny(GeEntity* entity)
+    internal static ObjectName* GetEntityName(GeEntity* entity)
     {
         SceneObject o = FindSceneObject(entity);
         if (o != null) {
@@ -251,7 +251,7 @@ internal unsafe partial class Module1
     internal static GeMatrix44* GetTransformMatrix(int node) => (GeMatrix44*)(node + 64);
 
     /// <summary>Sets a node's matrix; with updateWorld its world matrix too (nodes of the stand-in have no parent transform).</summary>
-    internal static void mgf(GeNode* node, GeMatrix44* matrix, bool updateWorld)
+    internal static void SetNodeMatrix(GeNode* node, GeMatrix44* matrix, bool updateWorld)
     {
         Buffer.MemoryCopy(matrix, node, 64, 64);
         if (updateWorld) {
@@ -269,30 +269,30 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void SetCameraMatrix(GeCamera* camera, GeMatrix44* matrix) => mgf((GeNode*)*(uint*)((byte*)camera + 60), matrix, true);
+    internal static void SetCameraMatrix(GeCamera* camera, GeMatrix44* matrix) => SetNodeMatrix((GeNode*)*(uint*)((byte*)camera + 60), matrix, true);
 
     /// <summary>Unlinks a child from its parent: the stand-in's nodes keep no child lists.</summary>
-    internal static void oij(GeNode* parent, GeNode* child) { }
+    internal static void RemoveChildNode(GeNode* parent, GeNode* child) { }
 
     /// <summary>Hangs an object on its parent object: the stand-in's objects stay where their own matrices put them.</summary>
     internal static void AttachParentObject(CaParentObject* parent, GeMeshRenderer* renderer) { }
 
-    internal static void nhi(CaParentObject* parent, GeMeshRenderer* renderer, GeMatrix44* matrix) { }
+    internal static void AttachParentObjectWithMatrix(CaParentObject* parent, GeMeshRenderer* renderer, GeMatrix44* matrix) { }
 
     // Entities, statics and lights: the stand-in keeps no state for them beyond their records.
     internal static void UpdateEntity(GeEntity* entity) { }
     internal static void DestroyEntity(GeEntity* entity) { }
     internal static void DisposeEntity(GeEntity* entity) { }
     internal static void ReleaseEntity(GeEntity* entity) { }
-    internal static void obb(GeEntity* entity) { }
+    internal static void ReleaseLightEntity(GeEntity* entity) { }
     internal static void DestroyGeneralStatic(GeGeneralStatic* model) { }
     internal static void ClearStaticLayout(GeGeneralStatic* model) { }
     internal static void RefreshStaticLayout(GeGeneralStatic* model) { }
     internal static void SyncStaticFromNode(GeGeneralStatic* model) { }
     internal static void odm(GeGeneralStatic* model) { }
     internal static void odn(GeGeneralStatic* model) { }
-    internal static void ogm(GeCamera* camera) { }
-    internal static void oio(GeScene* scene) { }
+    internal static void DestructCamera(GeCamera* camera) { }
+    internal static void DestructScene(GeScene* scene) { }
     internal static void InvalidateLight(GeLight* light) { }
     internal static void ReleaseLight(GeLight* light) { }
     internal static void SetLightColor(GeLight* light, ColorHdr* colour) { }
@@ -302,11 +302,11 @@ internal unsafe partial class Module1
     internal static void SetSpotLightCone(GeSpotLight* light, GeLightCone* cone) { }
     internal static void UpdatePointLightTransform(GePointLight* light) { }
     internal static void UpdateSpotLightTransform(GeSpotLight* light) { }
-    internal static void oev(GeDirectionalLight* light) { }
-    internal static void oew(GeAmbientLight* light) { }
+    internal static void UpdateDirectionalLightTransform(GeDirectionalLight* light) { }
+    internal static void UpdateAmbientLightTransform(GeAmbientLight* light) { }
     internal static void NewLight(GeMeshLight* light) { }
 
     /// <summary>libdcc's animation destructors: the stand-in's imports hold no animation data to free.</summary>
-    internal static void ikq(GeNodeAnimationKeys* keys) { }
-    internal static void ila(GeNodeAnimation* animation) { }
+    internal static void DestructNodeAnimationKeys(GeNodeAnimationKeys* keys) { }
+    internal static void DestructNodeAnimation(GeNodeAnimation* animation) { }
 }

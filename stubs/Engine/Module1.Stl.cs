@@ -124,47 +124,47 @@ internal unsafe partial class Module1
     internal static uint LayoutVectorMaxSize(StdTypes.LayoutVector* vector) => uint.MaxValue / 1052;
 
     // allocate
-    internal static CaGalleryLayout.CaModel** ModelAllocateBuffer(StdTypes.NativeOperandA* allocator, uint count) => (CaGalleryLayout.CaModel**)AllocateElements(count, 4);
-    internal static CaGalleryLayout.CaLinkModel** LinkModelAllocateBuffer(StdTypes.NativeOperandB* allocator, uint count) => (CaGalleryLayout.CaLinkModel**)AllocateElements(count, 4);
-    internal static CaGalleryLayout.CaLink** LinkAllocateBuffer(StdTypes.NativeOperandC* allocator, uint count) => (CaGalleryLayout.CaLink**)AllocateElements(count, 4);
-    internal static CaGalleryLayout.CaVisibility** VisibilityAllocateBuffer(StdTypes.NativeOperandD* allocator, uint count) => (CaGalleryLayout.CaVisibility**)AllocateElements(count, 4);
-    internal static CaGalleryLayout.CaRoomObject** RoomObjectAllocateBuffer(StdTypes.NativeOperandE* allocator, uint count) => (CaGalleryLayout.CaRoomObject**)AllocateElements(count, 4);
-    internal static CaGalleryLayout.CaCustomObject** CustomObjectAllocateBuffer(StdTypes.NativeOperandF* allocator, uint count) => (CaGalleryLayout.CaCustomObject**)AllocateElements(count, 4);
+    internal static CaGalleryLayout.CaModel** ModelAllocateBuffer(StdTypes.ModelPtrAllocator* allocator, uint count) => (CaGalleryLayout.CaModel**)AllocateElements(count, 4);
+    internal static CaGalleryLayout.CaLinkModel** LinkModelAllocateBuffer(StdTypes.LinkModelPtrAllocator* allocator, uint count) => (CaGalleryLayout.CaLinkModel**)AllocateElements(count, 4);
+    internal static CaGalleryLayout.CaLink** LinkAllocateBuffer(StdTypes.LinkPtrAllocator* allocator, uint count) => (CaGalleryLayout.CaLink**)AllocateElements(count, 4);
+    internal static CaGalleryLayout.CaVisibility** VisibilityAllocateBuffer(StdTypes.VisibilityPtrAllocator* allocator, uint count) => (CaGalleryLayout.CaVisibility**)AllocateElements(count, 4);
+    internal static CaGalleryLayout.CaRoomObject** RoomObjectAllocateBuffer(StdTypes.RoomObjectPtrAllocator* allocator, uint count) => (CaGalleryLayout.CaRoomObject**)AllocateElements(count, 4);
+    internal static CaGalleryLayout.CaCustomObject** CustomObjectAllocateBuffer(StdTypes.CustomObjectPtrAllocator* allocator, uint count) => (CaGalleryLayout.CaCustomObject**)AllocateElements(count, 4);
     internal static CaLayoutDescriptor* LayoutAllocateBuffer(StdTypes.NativeRecordHandle* allocator, uint count) => (CaLayoutDescriptor*)AllocateElements(count, 1052);
 
     // destroy: plain data, nothing to do
     internal static void IntDestroyElements(int* first, int* last, StdTypes.StreamHandle* allocator) { }
-    internal static void ModelDestroyElements(CaGalleryLayout.CaModel** first, CaGalleryLayout.CaModel** last, StdTypes.NativeOperandA* allocator) { }
-    internal static void LinkModelDestroyElements(CaGalleryLayout.CaLinkModel** first, CaGalleryLayout.CaLinkModel** last, StdTypes.NativeOperandB* allocator) { }
-    internal static void LinkDestroyElements(CaGalleryLayout.CaLink** first, CaGalleryLayout.CaLink** last, StdTypes.NativeOperandC* allocator) { }
-    internal static void VisibilityDestroyElements(CaGalleryLayout.CaVisibility** first, CaGalleryLayout.CaVisibility** last, StdTypes.NativeOperandD* allocator) { }
-    internal static void RoomObjectDestroyElements(CaGalleryLayout.CaRoomObject** first, CaGalleryLayout.CaRoomObject** last, StdTypes.NativeOperandE* allocator) { }
-    internal static void CustomObjectDestroyElements(CaGalleryLayout.CaCustomObject** first, CaGalleryLayout.CaCustomObject** last, StdTypes.NativeOperandF* allocator) { }
+    internal static void ModelDestroyElements(CaGalleryLayout.CaModel** first, CaGalleryLayout.CaModel** last, StdTypes.ModelPtrAllocator* allocator) { }
+    internal static void LinkModelDestroyElements(CaGalleryLayout.CaLinkModel** first, CaGalleryLayout.CaLinkModel** last, StdTypes.LinkModelPtrAllocator* allocator) { }
+    internal static void LinkDestroyElements(CaGalleryLayout.CaLink** first, CaGalleryLayout.CaLink** last, StdTypes.LinkPtrAllocator* allocator) { }
+    internal static void VisibilityDestroyElements(CaGalleryLayout.CaVisibility** first, CaGalleryLayout.CaVisibility** last, StdTypes.VisibilityPtrAllocator* allocator) { }
+    internal static void RoomObjectDestroyElements(CaGalleryLayout.CaRoomObject** first, CaGalleryLayout.CaRoomObject** last, StdTypes.RoomObjectPtrAllocator* allocator) { }
+    internal static void CustomObjectDestroyElements(CaGalleryLayout.CaCustomObject** first, CaGalleryLayout.CaCustomObject** last, StdTypes.CustomObjectPtrAllocator* allocator) { }
     internal static void LayoutDestroyElements(CaLayoutDescriptor* first, CaLayoutDescriptor* last, StdTypes.NativeRecordHandle* allocator) { }
-    internal static void DestroyEntries(libcore.ObjectName* first, libcore.ObjectName* last, StdTypes.NativeOperandH* allocator) { }
+    internal static void DestroyEntries(libcore.ObjectName* first, libcore.ObjectName* last, StdTypes.EntryAllocator* allocator) { }
     internal static void DestroyTriangles(cGalleryCollision.cCollisionTriangle* first, cGalleryCollision.cCollisionTriangle* last, StdTypes.Vector84Allocator* allocator) { }
     internal static void DestroyIntersections(cGalleryCollision.GeIntersection* first, cGalleryCollision.GeIntersection* last, StdTypes.IntersectionAllocator* allocator) { }
     internal static void DestroySpherePointers(cGalleryCollision.GeCollisionSphere** first, cGalleryCollision.GeCollisionSphere** last, StdTypes.IntAllocator* allocator) { }
     internal static void DestroyTriangleRefs(cGalleryCollision.cCollisionTriangle** first, cGalleryCollision.cCollisionTriangle** last, StdTypes.TriangleRefAllocator* allocator) { }
     internal static void DestroyVector3(libmaths.GeVector3* vector) { }
     internal static void DestroyBlock(StdTypes.StreamDescriptor* allocator, libcore.BitmapName* block) { }
-    internal static void DeallocateRangeVo(StdTypes.vo* list, BrabeDor.JSONTexture** first, BrabeDor.JSONTexture** last) { }
+    internal static void DeallocateRangeVo(StdTypes.JsonTexturePtrVector* list, BrabeDor.JSONTexture** first, BrabeDor.JSONTexture** last) { }
 
     // uninitialized_fill_n and fill_n
     internal static void IntUninitializedFillN(int* first, uint count, int* value, StdTypes.StreamHandle* allocator) => FillSlots(first, count, value);
-    internal static void ModelUninitializedFillN(CaGalleryLayout.CaModel** first, uint count, CaGalleryLayout.CaModel** value, StdTypes.NativeOperandA* allocator) => FillSlots(first, count, value);
-    internal static void LinkModelUninitializedFillN(CaGalleryLayout.CaLinkModel** first, uint count, CaGalleryLayout.CaLinkModel** value, StdTypes.NativeOperandB* allocator) => FillSlots(first, count, value);
-    internal static void LinkUninitializedFillN(CaGalleryLayout.CaLink** first, uint count, CaGalleryLayout.CaLink** value, StdTypes.NativeOperandC* allocator) => FillSlots(first, count, value);
-    internal static void VisibilityUninitializedFillN(CaGalleryLayout.CaVisibility** first, uint count, CaGalleryLayout.CaVisibility** value, StdTypes.NativeOperandD* allocator) => FillSlots(first, count, value);
-    internal static void RoomObjectUninitializedFillN(CaGalleryLayout.CaRoomObject** first, uint count, CaGalleryLayout.CaRoomObject** value, StdTypes.NativeOperandE* allocator) => FillSlots(first, count, value);
-    internal static void CustomObjectUninitializedFillN(CaGalleryLayout.CaCustomObject** first, uint count, CaGalleryLayout.CaCustomObject** value, StdTypes.NativeOperandF* allocator) => FillSlots(first, count, value);
+    internal static void ModelUninitializedFillN(CaGalleryLayout.CaModel** first, uint count, CaGalleryLayout.CaModel** value, StdTypes.ModelPtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void LinkModelUninitializedFillN(CaGalleryLayout.CaLinkModel** first, uint count, CaGalleryLayout.CaLinkModel** value, StdTypes.LinkModelPtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void LinkUninitializedFillN(CaGalleryLayout.CaLink** first, uint count, CaGalleryLayout.CaLink** value, StdTypes.LinkPtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void VisibilityUninitializedFillN(CaGalleryLayout.CaVisibility** first, uint count, CaGalleryLayout.CaVisibility** value, StdTypes.VisibilityPtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void RoomObjectUninitializedFillN(CaGalleryLayout.CaRoomObject** first, uint count, CaGalleryLayout.CaRoomObject** value, StdTypes.RoomObjectPtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void CustomObjectUninitializedFillN(CaGalleryLayout.CaCustomObject** first, uint count, CaGalleryLayout.CaCustomObject** value, StdTypes.CustomObjectPtrAllocator* allocator) => FillSlots(first, count, value);
     internal static void FillSpherePointersUninitialized(cGalleryCollision.GeCollisionSphere** first, uint count, cGalleryCollision.GeCollisionSphere** value, StdTypes.IntAllocator* allocator) => FillSlots(first, count, value);
     internal static void FillTriangleRefsUninitialized(cGalleryCollision.cCollisionTriangle** first, uint count, cGalleryCollision.cCollisionTriangle** value, StdTypes.TriangleRefAllocator* allocator) => FillSlots(first, count, value);
     internal static void FillKeysCore(BrabeDor.CaTour.CaKey** first, uint count, BrabeDor.CaTour.CaKey** value) => FillSlots(first, count, value);
-    internal static void UninitializedFillKeys(BrabeDor.CaTour.CaKey** first, uint count, BrabeDor.CaTour.CaKey** value, StdTypes.NativeOperandJ* allocator) => FillSlots(first, count, value);
-    internal static void FillActionsUnchecked(BrabeDor.GeAction** first, uint count, BrabeDor.GeAction** value, StdTypes.NativeOperandG* allocator) => FillSlots(first, count, value);
+    internal static void UninitializedFillKeys(BrabeDor.CaTour.CaKey** first, uint count, BrabeDor.CaTour.CaKey** value, StdTypes.TourKeyPtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void FillActionsUnchecked(BrabeDor.GeAction** first, uint count, BrabeDor.GeAction** value, StdTypes.ActionPtrAllocator* allocator) => FillSlots(first, count, value);
     internal static void FillActionsChecked(BrabeDor.GeAction** first, uint count, BrabeDor.GeAction** value) => FillSlots(first, count, value);
-    internal static void FillEntriesUninitialized(libcore.ObjectName* first, uint count, libcore.ObjectName* value, StdTypes.NativeOperandH* allocator) => FillElements(first, count, value, 24);
+    internal static void FillEntriesUninitialized(libcore.ObjectName* first, uint count, libcore.ObjectName* value, StdTypes.EntryAllocator* allocator) => FillElements(first, count, value, 24);
     internal static void FillIntersectionsUninitialized(cGalleryCollision.GeIntersection* first, uint count, cGalleryCollision.GeIntersection* value, StdTypes.IntersectionAllocator* allocator) => FillElements(first, count, value, 28);
     internal static void FillTrianglesUninitialized(cGalleryCollision.cCollisionTriangle* first, uint count, cGalleryCollision.cCollisionTriangle* value, StdTypes.Vector84Allocator* allocator) => FillElements(first, count, value, 84);
     internal static void UninitializedFillBitmapNames(libcore.BitmapName* first, uint count, libcore.BitmapName* value, StdTypes.StreamDescriptor* allocator) => FillElements(first, count, value, 1024);
@@ -182,14 +182,14 @@ internal unsafe partial class Module1
     internal static void ConstructLightDescriptorCopy(CaLightDescriptor* dest, CaLightDescriptor* source) => Buffer.MemoryCopy(source, dest, 2172, 2172);
 
     // uninitialized_copy and the moves into fresh storage: the end of the copy
-    internal static BrabeDor.CaTour.CaKey** UninitializedCopyKeys(BrabeDor.CaTour.CaKey** first, BrabeDor.CaTour.CaKey** last, BrabeDor.CaTour.CaKey** dest, StdTypes.NativeOperandJ* allocator) => (BrabeDor.CaTour.CaKey**)CopyElements(first, last, dest);
-    internal static BrabeDor.GeAction** CopyActionsUnchecked(BrabeDor.GeAction** first, BrabeDor.GeAction** last, BrabeDor.GeAction** dest, StdTypes.NativeOperandG* allocator) => (BrabeDor.GeAction**)CopyElements(first, last, dest);
-    internal static BrabeDor.GeAction** MoveActionsUnchecked(BrabeDor.GeAction** first, BrabeDor.GeAction** last, BrabeDor.GeAction** dest, StdTypes.NativeOperandG* allocator) => (BrabeDor.GeAction**)CopyElements(first, last, dest);
+    internal static BrabeDor.CaTour.CaKey** UninitializedCopyKeys(BrabeDor.CaTour.CaKey** first, BrabeDor.CaTour.CaKey** last, BrabeDor.CaTour.CaKey** dest, StdTypes.TourKeyPtrAllocator* allocator) => (BrabeDor.CaTour.CaKey**)CopyElements(first, last, dest);
+    internal static BrabeDor.GeAction** CopyActionsUnchecked(BrabeDor.GeAction** first, BrabeDor.GeAction** last, BrabeDor.GeAction** dest, StdTypes.ActionPtrAllocator* allocator) => (BrabeDor.GeAction**)CopyElements(first, last, dest);
+    internal static BrabeDor.GeAction** MoveActionsUnchecked(BrabeDor.GeAction** first, BrabeDor.GeAction** last, BrabeDor.GeAction** dest, StdTypes.ActionPtrAllocator* allocator) => (BrabeDor.GeAction**)CopyElements(first, last, dest);
     internal static cGalleryCollision.cCollisionTriangle** UninitializedCopyTrianglePtrs(cGalleryCollision.cCollisionTriangle** first, cGalleryCollision.cCollisionTriangle** last, cGalleryCollision.cCollisionTriangle** dest, StdTypes.TrianglePtrAllocator* allocator) => (cGalleryCollision.cCollisionTriangle**)CopyElements(first, last, dest);
     internal static libcore.BitmapName* UninitializedMoveBitmapNames(libcore.BitmapName* first, libcore.BitmapName* last, libcore.BitmapName* dest, StdTypes.StreamDescriptor* allocator) => (libcore.BitmapName*)CopyElements(first, last, dest);
     internal static libcore.BitmapName* UninitializedCopyBitmapNames(libcore.BitmapName* first, libcore.BitmapName* last, libcore.BitmapName* dest, StdTypes.StreamDescriptor* allocator) => (libcore.BitmapName*)CopyElements(first, last, dest);
-    internal static Thumbnails.CaThumbnail* CopyThumbnailsUnchecked(Thumbnails.CaThumbnail* first, Thumbnails.CaThumbnail* last, Thumbnails.CaThumbnail* dest, StdTypes.NativeRefForwarderFive* allocator) => (Thumbnails.CaThumbnail*)CopyElements(first, last, dest);
-    internal static Thumbnails.CaThumbnail* MoveThumbnailsUnchecked(Thumbnails.CaThumbnail* first, Thumbnails.CaThumbnail* last, Thumbnails.CaThumbnail* dest, StdTypes.NativeRefForwarderFive* allocator) => (Thumbnails.CaThumbnail*)CopyElements(first, last, dest);
+    internal static Thumbnails.CaThumbnail* CopyThumbnailsUnchecked(Thumbnails.CaThumbnail* first, Thumbnails.CaThumbnail* last, Thumbnails.CaThumbnail* dest, StdTypes.ThumbnailAllocator* allocator) => (Thumbnails.CaThumbnail*)CopyElements(first, last, dest);
+    internal static Thumbnails.CaThumbnail* MoveThumbnailsUnchecked(Thumbnails.CaThumbnail* first, Thumbnails.CaThumbnail* last, Thumbnails.CaThumbnail* dest, StdTypes.ThumbnailAllocator* allocator) => (Thumbnails.CaThumbnail*)CopyElements(first, last, dest);
     internal static BrabeDor.CaFurnitureDescriptor* UninitializedCopyFurniture(BrabeDor.CaFurnitureDescriptor* first, BrabeDor.CaFurnitureDescriptor* last, BrabeDor.CaFurnitureDescriptor* dest, StdTypes.FurnitureAllocator* allocator) => (BrabeDor.CaFurnitureDescriptor*)CopyElements(first, last, dest);
     internal static BrabeDor.CaFurnitureDescriptor* UninitializedMoveFurniture(BrabeDor.CaFurnitureDescriptor* first, BrabeDor.CaFurnitureDescriptor* last, BrabeDor.CaFurnitureDescriptor* dest, StdTypes.FurnitureAllocator* allocator) => (BrabeDor.CaFurnitureDescriptor*)CopyElements(first, last, dest);
     internal static CaLightDescriptor* UninitializedCopyLightDescriptors(CaLightDescriptor* first, CaLightDescriptor* last, CaLightDescriptor* dest, StdTypes.LightDescriptorAllocator* allocator) => (CaLightDescriptor*)CopyElements(first, last, dest);
@@ -428,134 +428,134 @@ internal unsafe partial class Module1
         ReleaseAux(vector);
     }
 
-    internal static void isc(StdTypes.ek* vector) => ConstructVector(vector);
-    internal static void isd(StdTypes.ek* vector) => DestroyVector(vector);
+    internal static void ConstructRoomIdVector(StdTypes.RoomIdVector* vector) => ConstructVector(vector);
+    internal static void DestroyRoomIdVector(StdTypes.RoomIdVector* vector) => DestroyVector(vector);
 
     /// <summary>clear() of a vector of plain elements.</summary>
-    internal static void hwa(StdTypes.ef* vector) => *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
-    internal static void ged(StdTypes.BlockVector* vector) => *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
+    internal static void ClearThreadIdVector(StdTypes.ThreadIdVector* vector) => *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
+    internal static void ClearBlockVector(StdTypes.BlockVector* vector) => *(int*)((byte*)vector + 16) = *(int*)((byte*)vector + 12);
 
-    internal static void kiw(StdTypes.EntityVectorStorage* self) => ReleaseAux(self);
-    internal static void knh(StdTypes.nq* self) => ReleaseAux(self);
-    internal static void lkq(StdTypes.ns* self) => ReleaseAux(self);
-    internal static void lqj(StdTypes.wv* self) => ReleaseAux(self);
-    internal static void lqs(StdTypes.wx* self) => ReleaseAux(self);
-    internal static void lsj(StdTypes.xp* self) => ReleaseAux(self);
-    internal static void lsu(StdTypes.xr* self) => ReleaseAux(self);
-    internal static void lri(StdTypes.xf* self) => ReleaseAux(self);
-    internal static void lry(StdTypes.xn* self) => ReleaseAux(self);
-    internal static void mod(StdTypes.zq* self) => ReleaseAux(self);
-    internal static void moo(StdTypes.zs* self) => ReleaseAux(self);
-    internal static void mpa(StdTypes.zu* self) => ReleaseAux(self);
-    internal static void niq(StdTypes.abz* self) => ReleaseAux(self);
-    internal static void npk(StdTypes.aey* self) => ReleaseAux(self);
-    internal static void ihw(StdTypes.np* self) => ReleaseAux(self);
-    internal static void iio(StdTypes.nm* self) => ReleaseAux(self);
-    internal static void iji(StdTypes.ni* self) => ReleaseAux(self);
-    internal static void ikc(StdTypes.nl* self) => ReleaseAux(self);
-    internal static void ike(StdTypes.nk* self) => ReleaseAux(self);
-    internal static void ikg(StdTypes.nj* self) => ReleaseAux(self);
-    internal static void ivh(StdTypes.gu* self) => ReleaseAux(self);
-    internal static void ivu(StdTypes.gv* self) => ReleaseAux(self);
-    internal static void iwe(StdTypes.gw* self) => ReleaseAux(self);
-    internal static void iwo(StdTypes.gx* self) => ReleaseAux(self);
-    internal static void iwy(StdTypes.gy* self) => ReleaseAux(self);
-    internal static void ixi(StdTypes.gz* self) => ReleaseAux(self);
-    internal static void ixs(StdTypes.ha* self) => ReleaseAux(self);
-    internal static void iyn(StdTypes.rs* self) => ReleaseAux(self);
+    internal static void DestroyEntityVectorStorage(StdTypes.EntityVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyTextureSwapListBase(StdTypes.TextureSwapListStorage* self) => ReleaseAux(self);
+    internal static void DestroyTourKeyVectorBase(StdTypes.ns* self) => ReleaseAux(self);
+    internal static void DestroyJsonTextureListBase(StdTypes.wv* self) => ReleaseAux(self);
+    internal static void DestroyStringListBase(StdTypes.wx* self) => ReleaseAux(self);
+    internal static void DestroyJsonMaterialListBase(StdTypes.xp* self) => ReleaseAux(self);
+    internal static void DestroyJsonAnimationListBase(StdTypes.xr* self) => ReleaseAux(self);
+    internal static void DestroyTreeBase(StdTypes.xf* self) => ReleaseAux(self);
+    internal static void DestroySetBase(StdTypes.xn* self) => ReleaseAux(self);
+    internal static void DestroyShadowTriangleVectorBase(StdTypes.ShadowMapTrianglePtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyShadowTriangleListVectorBase(StdTypes.ShadowMapTriangleVectorPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyRendererVectorBase(StdTypes.RendererVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyRedirectionVectorBase(StdTypes.RedirectionVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyThumbnailVectorBase(StdTypes.ThumbnailVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyDccMeshVectorBase(StdTypes.DccMeshPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyDccLightVectorBase(StdTypes.DccLightVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyDccCameraVectorBase(StdTypes.DccCameraVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyNodeAnimationVectorBase(StdTypes.NodeAnimationVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyNodeAnimationKeysVectorBase(StdTypes.NodeAnimationKeysVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyAnimationKeyVectorBase(StdTypes.AnimationKeyVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyRoomIdVectorBase(StdTypes.IntVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyModelVectorBase(StdTypes.ModelPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyLinkModelVectorBase(StdTypes.LinkModelPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyLinkVectorBase(StdTypes.LinkPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyVisibilityVectorBase(StdTypes.VisibilityPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyRoomObjectVectorBase(StdTypes.RoomObjectPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyCustomObjectVectorBase(StdTypes.CustomObjectPtrVectorStorage* self) => ReleaseAux(self);
+    internal static void DestroyLayoutVectorBase(StdTypes.LayoutVectorStorage* self) => ReleaseAux(self);
     internal static void ReleaseActionStorageBase(ActionStorageBase* self) => ReleaseAux(self);
     internal static void DisposeIntersectionStorage(StdTypes.IntersectionVectorStorage* self) => ReleaseAux(self);
     internal static void DisposeSphereStorage(StdTypes.SphereVectorStorage* self) => ReleaseAux(self);
     internal static void DestroyMeshMaterialList(StdTypes.MeshMaterialListBase* self) => ReleaseAux(self);
     internal static void DestroyMeshTextureList(StdTypes.MeshTextureListBase* self) => ReleaseAux(self);
 
-    internal static void jzj() => LengthError();
-    internal static void kjg() => LengthError();
-    internal static void knl() => LengthError();
-    internal static void gou() => LengthError();
-    internal static void ltn() => LengthError();
-    internal static void mpm() => LengthError();
-    internal static void mpu() => LengthError();
-    internal static void mqc() => LengthError();
-    internal static void nio() => LengthError();
-    internal static void npq() => LengthError();
-    internal static void ihr() => LengthError();
-    internal static void iij() => LengthError();
-    internal static void ijd() => LengthError();
-    internal static void ijx() => LengthError();
+    internal static void EffectParameterVectorLengthError() => LengthError();
+    internal static void EntityVectorLengthError() => LengthError();
+    internal static void TextureSwapListLengthError() => LengthError();
+    internal static void TourKeyVectorLengthError() => LengthError();
+    internal static void JsonTextureListLengthError() => LengthError();
+    internal static void ShadowTriangleVectorLengthError() => LengthError();
+    internal static void ShadowTriangleListVectorLengthError() => LengthError();
+    internal static void RendererVectorLengthError() => LengthError();
+    internal static void RedirectionVectorLengthError() => LengthError();
+    internal static void ThumbnailVectorLengthError() => LengthError();
+    internal static void DccMeshVectorLengthError() => LengthError();
+    internal static void DccLightVectorLengthError() => LengthError();
+    internal static void DccCameraVectorLengthError() => LengthError();
+    internal static void NodeAnimationVectorLengthError() => LengthError();
 
-    internal static uint got(StdTypes.jo* vector) => uint.MaxValue / 4;
+    internal static uint TourKeyVectorMaxSize(StdTypes.TourKeyPtrVector* vector) => uint.MaxValue / 4;
     internal static uint GetSphereCapacity(StdTypes.IntVectorBase* vector) => uint.MaxValue / 4;
-    internal static uint mqu(StdTypes.NativeRefForwarderOne* allocator) => uint.MaxValue / 4;
-    internal static uint mqv(StdTypes.NativeRefForwarderTwo* allocator) => uint.MaxValue / 4;
-    internal static uint mpz(StdTypes.zd* vector) => uint.MaxValue / 20;
+    internal static uint ShadowTriangleAllocatorMaxSize(StdTypes.ShadowMapTrianglePtrAllocator* allocator) => uint.MaxValue / 4;
+    internal static uint ShadowTriangleListAllocatorMaxSize(StdTypes.ShadowMapTriangleVectorPtrAllocator* allocator) => uint.MaxValue / 4;
+    internal static uint RendererVectorMaxSize(StdTypes.RendererVector* vector) => uint.MaxValue / 20;
 
-    internal static GeApplicationEntity** kko(uint count, int hint) => (GeApplicationEntity**)AllocateElements(count, 4);
-    internal static BrabeDor.CaTextureSwap** knm(uint count, int hint) => (BrabeDor.CaTextureSwap**)AllocateElements(count, 4);
-    internal static void* gox(StdTypes.NativeOperandJ* allocator, uint count) => AllocateElements(count, 4);
-    internal static int mpx(StdTypes.NativeRefForwarderTwo* allocator, uint count) => (int)AllocateElements(count, 4);
-    internal static sShadowMapTriangle** msc(uint count, int hint) => (sShadowMapTriangle**)AllocateElements(count, 4);
-    internal static GeScene** nnb(uint count, GeScene** hint) => (GeScene**)AllocateElements(count, 4);
-    internal static cGalleria.GeSelectedObject* kqc(uint count, int hint) => (cGalleria.GeSelectedObject*)AllocateElements(count, 12);
-    internal static int mqf(StdTypes.NativeRefForwarderThree* allocator, uint count) => (int)AllocateElements(count, 20);
-    internal static GeRenderEffect.GeParameter* jzm(uint count, int hint) => (GeRenderEffect.GeParameter*)AllocateElements(count, 40);
-    internal static GeNodeAnimation* ijy(uint count, int hint) => (GeNodeAnimation*)AllocateElements(count, 56);
-    internal static libdcc.GeCamera* ije(uint count, int hint) => (libdcc.GeCamera*)AllocateElements(count, 68);
-    internal static libdcc.GeLight* iik(uint count, int hint) => (libdcc.GeLight*)AllocateElements(count, 180);
-    internal static Thumbnails.CaThumbnail* nqm(uint count, Thumbnails.CaThumbnail* hint) => (Thumbnails.CaThumbnail*)AllocateElements(count, 1056);
-    internal static CaFileRedirection* njm(uint count, CaFileRedirection* hint) => (CaFileRedirection*)AllocateElements(count, 2048);
+    internal static GeApplicationEntity** AllocateEntityPointerMemory(uint count, int hint) => (GeApplicationEntity**)AllocateElements(count, 4);
+    internal static BrabeDor.CaTextureSwap** AllocateTextureSwapMemory(uint count, int hint) => (BrabeDor.CaTextureSwap**)AllocateElements(count, 4);
+    internal static void* AllocateTourKeyBuffer(StdTypes.TourKeyPtrAllocator* allocator, uint count) => AllocateElements(count, 4);
+    internal static int AllocateShadowTriangleListBuffer(StdTypes.ShadowMapTriangleVectorPtrAllocator* allocator, uint count) => (int)AllocateElements(count, 4);
+    internal static sShadowMapTriangle** AllocateShadowTriangleMemory(uint count, int hint) => (sShadowMapTriangle**)AllocateElements(count, 4);
+    internal static GeScene** AllocateScenePointerMemory(uint count, GeScene** hint) => (GeScene**)AllocateElements(count, 4);
+    internal static cGalleria.GeSelectedObject* AllocateSelectedObjectMemory(uint count, int hint) => (cGalleria.GeSelectedObject*)AllocateElements(count, 12);
+    internal static int AllocateRendererBuffer(StdTypes.RendererAllocator* allocator, uint count) => (int)AllocateElements(count, 20);
+    internal static GeRenderEffect.GeParameter* AllocateEffectParameterMemory(uint count, int hint) => (GeRenderEffect.GeParameter*)AllocateElements(count, 40);
+    internal static GeNodeAnimation* AllocateNodeAnimationMemory(uint count, int hint) => (GeNodeAnimation*)AllocateElements(count, 56);
+    internal static libdcc.GeCamera* AllocateDccCameraMemory(uint count, int hint) => (libdcc.GeCamera*)AllocateElements(count, 68);
+    internal static libdcc.GeLight* AllocateDccLightMemory(uint count, int hint) => (libdcc.GeLight*)AllocateElements(count, 180);
+    internal static Thumbnails.CaThumbnail* AllocateThumbnailMemory(uint count, Thumbnails.CaThumbnail* hint) => (Thumbnails.CaThumbnail*)AllocateElements(count, 1056);
+    internal static CaFileRedirection* AllocateRedirectionMemory(uint count, CaFileRedirection* hint) => (CaFileRedirection*)AllocateElements(count, 2048);
 
-    internal static void gpr(StdTypes.NativeOperandJ* allocator, int pointer, uint count) => delete((void*)pointer);
-    internal static void mpw(StdTypes.NativeRefForwarderTwo* allocator, int pointer, uint count) => delete((void*)pointer);
-    internal static void mqe(StdTypes.NativeRefForwarderThree* allocator, int pointer, uint count) => delete((void*)pointer);
+    internal static void FreeTourKeyBuffer(StdTypes.TourKeyPtrAllocator* allocator, int pointer, uint count) => delete((void*)pointer);
+    internal static void FreeShadowTriangleListBuffer(StdTypes.ShadowMapTriangleVectorPtrAllocator* allocator, int pointer, uint count) => delete((void*)pointer);
+    internal static void FreeRendererBuffer(StdTypes.RendererAllocator* allocator, int pointer, uint count) => delete((void*)pointer);
     internal static void LayoutVectorFreeBuffer(StdTypes.NativeRecordHandle* allocator, CaLayoutDescriptor* buffer, uint count) => delete(buffer);
 
-    internal static void kkf(GeApplicationEntity** first, GeApplicationEntity** last, StdTypes.EntityAllocator* allocator) { }
-    internal static void gpq(StdTypes.jo* vector, int first, int last) { }
-    internal static void mps(StdTypes.zc* vector, int first, int last) { }
-    internal static void mqa(StdTypes.zd* vector, int first, int last) { }
-    internal static void mrx(sShadowMapTriangle** first, sShadowMapTriangle** last, StdTypes.NativeRefForwarderOne* allocator) { }
-    internal static void ihy(libdcc.GeMesh** first, libdcc.GeMesh** last, StdTypes.ContainerTypeMs* allocator) => DestroyMeshRange(first, last, allocator, default(StdTypes._Scalar_ptr_iterator_tag));
-    internal static void iis(libdcc.GeLight* first, libdcc.GeLight* last, StdTypes.ContainerTypeMg* allocator) => DestroyLightRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
-    internal static void ijm(libdcc.GeCamera* first, libdcc.GeCamera* last, StdTypes.ContainerTypeLq* allocator) => DestroyCameraRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
-    internal static void ikk(GeAnimationKey* first, GeAnimationKey* last, StdTypes.ContainerTypeLu* allocator) => DestroyAnimationKeyRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
-    internal static void iku(GeNodeAnimationKeys* first, GeNodeAnimationKeys* last, StdTypes.ContainerTypeLy* allocator) => DestroyNodeAnimationKeysRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
-    internal static void ile(GeNodeAnimation* first, GeNodeAnimation* last, StdTypes.ContainerTypeMc* allocator) => DestroyNodeAnimationRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void DestroyEntityPointerElements(GeApplicationEntity** first, GeApplicationEntity** last, StdTypes.EntityAllocator* allocator) { }
+    internal static void DestroyTourKeyVectorRange(StdTypes.TourKeyPtrVector* vector, int first, int last) { }
+    internal static void DestroyShadowTriangleListVectorRange(StdTypes.ShadowMapTriangleVectorPtrVector* vector, int first, int last) { }
+    internal static void DestroyRendererVectorRange(StdTypes.RendererVector* vector, int first, int last) { }
+    internal static void DestroyShadowTrianglePointerElements(sShadowMapTriangle** first, sShadowMapTriangle** last, StdTypes.ShadowMapTrianglePtrAllocator* allocator) { }
+    internal static void DestroyDccMeshPointerElements(libdcc.GeMesh** first, libdcc.GeMesh** last, StdTypes.DccMeshPtrAllocator* allocator) => DestroyMeshRange(first, last, allocator, default(StdTypes._Scalar_ptr_iterator_tag));
+    internal static void DestroyDccLightElements(libdcc.GeLight* first, libdcc.GeLight* last, StdTypes.DccLightAllocator* allocator) => DestroyLightRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void DestroyDccCameraElements(libdcc.GeCamera* first, libdcc.GeCamera* last, StdTypes.DccCameraAllocator* allocator) => DestroyCameraRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void DestroyAnimationKeyElements(GeAnimationKey* first, GeAnimationKey* last, StdTypes.AnimationKeyAllocator* allocator) => DestroyAnimationKeyRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void DestroyNodeAnimationKeysElements(GeNodeAnimationKeys* first, GeNodeAnimationKeys* last, StdTypes.NodeAnimationKeysAllocator* allocator) => DestroyNodeAnimationKeysRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
+    internal static void DestroyNodeAnimationElements(GeNodeAnimation* first, GeNodeAnimation* last, StdTypes.NodeAnimationAllocator* allocator) => DestroyNodeAnimationRange(first, last, allocator, default(StdTypes._Nonscalar_ptr_iterator_tag));
 
-    internal static void kke(BrabeDor.CaTextureSwap** first, uint count, BrabeDor.CaTextureSwap** value, StdTypes.Allocator* allocator) => FillSlots(first, count, value);
-    internal static void klv(BrabeDor.CaTextureSwap** first, uint count, BrabeDor.CaTextureSwap** value) => FillSlots(first, count, value);
-    internal static void kkg(GeApplicationEntity** first, uint count, GeApplicationEntity** value, StdTypes.EntityAllocator* allocator) => FillSlots(first, count, value);
-    internal static void klw(GeApplicationEntity** first, uint count, GeApplicationEntity** value) => FillSlots(first, count, value);
-    internal static void lyy(BrabeDor.JSONTexture** first, uint count, BrabeDor.JSONTexture** value, StdTypes.vw* allocator) => FillSlots(first, count, value);
-    internal static void mro(uint* first, uint count, uint* value, StdTypes.NativeOperandI* allocator) => FillSlots(first, count, value);
-    internal static void mrp(sShadowMapTriangle** first, uint count, sShadowMapTriangle** value, StdTypes.NativeRefForwarderOne* allocator) => FillSlots(first, count, value);
-    internal static void mrr(StdTypes.za** first, uint count, StdTypes.za** value, StdTypes.NativeRefForwarderTwo* allocator) => FillSlots(first, count, value);
-    internal static void nmw(GeScene** first, uint count, GeScene** value, StdTypes.ia* allocator) => FillSlots(first, count, value);
-    internal static void nnk(GeScene** first, uint count, GeScene** value) => FillSlots(first, count, value);
-    internal static void kpy(cGalleria.GeSelectedObject* first, uint count, cGalleria.GeSelectedObject* value, StdTypes.SelectionAllocator* allocator) => FillElements(first, count, value, 12);
-    internal static void kqr(cGalleria.GeSelectedObject* dest, cGalleria.GeSelectedObject* source) => Buffer.MemoryCopy(source, dest, 12, 12);
-    internal static void mrt(GeRenderer* first, uint count, GeRenderer* value, StdTypes.NativeRefForwarderThree* allocator) => FillElements(first, count, value, 20);
-    internal static void nqg(Thumbnails.CaThumbnail* first, uint count, Thumbnails.CaThumbnail* value, StdTypes.NativeRefForwarderFive* allocator) => FillElements(first, count, value, 1056);
-    internal static void njl(CaFileRedirection* first, uint count, CaFileRedirection* value, StdTypes.NativeRefForwarderFour* allocator) => FillElements(first, count, value, 2048);
+    internal static void UninitializedFillTextureSwaps(BrabeDor.CaTextureSwap** first, uint count, BrabeDor.CaTextureSwap** value, StdTypes.Allocator* allocator) => FillSlots(first, count, value);
+    internal static void FillTextureSwapsChecked(BrabeDor.CaTextureSwap** first, uint count, BrabeDor.CaTextureSwap** value) => FillSlots(first, count, value);
+    internal static void UninitializedFillEntityPointers(GeApplicationEntity** first, uint count, GeApplicationEntity** value, StdTypes.EntityAllocator* allocator) => FillSlots(first, count, value);
+    internal static void FillEntityPointersChecked(GeApplicationEntity** first, uint count, GeApplicationEntity** value) => FillSlots(first, count, value);
+    internal static void UninitializedFillJsonTextures(BrabeDor.JSONTexture** first, uint count, BrabeDor.JSONTexture** value, StdTypes.JsonTexturePtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void UninitializedFillThreadIds(uint* first, uint count, uint* value, StdTypes.UIntAllocator* allocator) => FillSlots(first, count, value);
+    internal static void UninitializedFillShadowTrianglePointers(sShadowMapTriangle** first, uint count, sShadowMapTriangle** value, StdTypes.ShadowMapTrianglePtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void UninitializedFillShadowTriangleListPointers(StdTypes.ShadowMapTrianglePtrVector** first, uint count, StdTypes.ShadowMapTrianglePtrVector** value, StdTypes.ShadowMapTriangleVectorPtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void UninitializedFillScenePointers(GeScene** first, uint count, GeScene** value, StdTypes.ScenePtrAllocator* allocator) => FillSlots(first, count, value);
+    internal static void FillScenePointersChecked(GeScene** first, uint count, GeScene** value) => FillSlots(first, count, value);
+    internal static void UninitializedFillSelectedObjects(cGalleria.GeSelectedObject* first, uint count, cGalleria.GeSelectedObject* value, StdTypes.SelectionAllocator* allocator) => FillElements(first, count, value, 12);
+    internal static void ConstructSelectedObjectAt(cGalleria.GeSelectedObject* dest, cGalleria.GeSelectedObject* source) => Buffer.MemoryCopy(source, dest, 12, 12);
+    internal static void UninitializedFillRenderers(GeRenderer* first, uint count, GeRenderer* value, StdTypes.RendererAllocator* allocator) => FillElements(first, count, value, 20);
+    internal static void UninitializedFillThumbnails(Thumbnails.CaThumbnail* first, uint count, Thumbnails.CaThumbnail* value, StdTypes.ThumbnailAllocator* allocator) => FillElements(first, count, value, 1056);
+    internal static void UninitializedFillRedirections(CaFileRedirection* first, uint count, CaFileRedirection* value, StdTypes.RedirectionAllocator* allocator) => FillElements(first, count, value, 2048);
 
-    internal static BrabeDor.CaTextureSwap** klg(BrabeDor.CaTextureSwap** first, BrabeDor.CaTextureSwap** last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements(first, last, dest);
-    internal static BrabeDor.CaTextureSwap** kmk(BrabeDor.CaTextureSwap** first, BrabeDor.CaTextureSwap** last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements(first, last, dest);
-    internal static BrabeDor.CaTextureSwap** kmf(StdTypes.TextureRange first, StdTypes.TextureRange last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
-    internal static GeApplicationEntity** klk(GeApplicationEntity** first, GeApplicationEntity** last, GeApplicationEntity** dest, StdTypes.EntityAllocator* allocator) => (GeApplicationEntity**)CopyElements(first, last, dest);
-    internal static GeApplicationEntity** kml(GeApplicationEntity** first, GeApplicationEntity** last, GeApplicationEntity** dest, StdTypes.EntityAllocator* allocator) => (GeApplicationEntity**)CopyElements(first, last, dest);
-    internal static cGalleria.GeSelectedObject* kqi(cGalleria.GeSelectedObject* first, cGalleria.GeSelectedObject* last, cGalleria.GeSelectedObject* dest, StdTypes.SelectionAllocator* allocator) => (cGalleria.GeSelectedObject*)CopyElements(first, last, dest);
-    internal static cGalleria.GeSelectedObject* kqt(cGalleria.GeSelectedObject* first, cGalleria.GeSelectedObject* last, cGalleria.GeSelectedObject* dest, StdTypes.SelectionAllocator* allocator) => (cGalleria.GeSelectedObject*)CopyElements(first, last, dest);
-    internal static GeReplaceTexture* kvr(GeReplaceTexture* first, GeReplaceTexture* last, GeReplaceTexture* dest) => (GeReplaceTexture*)CopyElements(first, last, dest);
-    internal static GeReplaceTexture* kvs(StdTypes.ReplaceTextureList* list, GeReplaceTexture* first, GeReplaceTexture* last, GeReplaceTexture* dest) => (GeReplaceTexture*)CopyElements(first, last, dest);
-    internal static CaFileRedirection* njr(StdTypes.abr first, StdTypes.abr last, CaFileRedirection* dest, StdTypes.NativeRefForwarderFour* allocator) => (CaFileRedirection*)CopyElements((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
-    internal static CaFileRedirection* njx(CaFileRedirection* first, CaFileRedirection* last, CaFileRedirection* dest, StdTypes.NativeRefForwarderFour* allocator) => (CaFileRedirection*)CopyElements(first, last, dest);
-    internal static CaFileRedirection* nkk(CaFileRedirection* first, CaFileRedirection* last, CaFileRedirection* dest, StdTypes.NativeRefForwarderFour* allocator) => (CaFileRedirection*)CopyElements(first, last, dest);
-    internal static GeScene** nne(GeScene** first, GeScene** last, GeScene** dest, StdTypes.ia* allocator) => (GeScene**)CopyElements(first, last, dest);
-    internal static libcore.ObjectName* CopyEntries(libcore.ObjectName* first, libcore.ObjectName* last, libcore.ObjectName* dest, StdTypes.NativeOperandH* allocator) => (libcore.ObjectName*)CopyElements(first, last, dest);
-    internal static GeScene** nnp(GeScene** first, GeScene** last, GeScene** dest, StdTypes.ia* allocator) => (GeScene**)CopyElements(first, last, dest);
+    internal static BrabeDor.CaTextureSwap** UninitializedCopyTextureSwaps(BrabeDor.CaTextureSwap** first, BrabeDor.CaTextureSwap** last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements(first, last, dest);
+    internal static BrabeDor.CaTextureSwap** MoveTextureSwapsUnchecked(BrabeDor.CaTextureSwap** first, BrabeDor.CaTextureSwap** last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements(first, last, dest);
+    internal static BrabeDor.CaTextureSwap** UninitializedCopyTextureSwapIterators(StdTypes.TextureRange first, StdTypes.TextureRange last, BrabeDor.CaTextureSwap** dest, StdTypes.Allocator* allocator) => (BrabeDor.CaTextureSwap**)CopyElements((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
+    internal static GeApplicationEntity** UninitializedCopyEntityPointers(GeApplicationEntity** first, GeApplicationEntity** last, GeApplicationEntity** dest, StdTypes.EntityAllocator* allocator) => (GeApplicationEntity**)CopyElements(first, last, dest);
+    internal static GeApplicationEntity** MoveEntityPointersUnchecked(GeApplicationEntity** first, GeApplicationEntity** last, GeApplicationEntity** dest, StdTypes.EntityAllocator* allocator) => (GeApplicationEntity**)CopyElements(first, last, dest);
+    internal static cGalleria.GeSelectedObject* UninitializedMoveSelectedObjects(cGalleria.GeSelectedObject* first, cGalleria.GeSelectedObject* last, cGalleria.GeSelectedObject* dest, StdTypes.SelectionAllocator* allocator) => (cGalleria.GeSelectedObject*)CopyElements(first, last, dest);
+    internal static cGalleria.GeSelectedObject* MoveSelectedObjectsUnchecked(cGalleria.GeSelectedObject* first, cGalleria.GeSelectedObject* last, cGalleria.GeSelectedObject* dest, StdTypes.SelectionAllocator* allocator) => (cGalleria.GeSelectedObject*)CopyElements(first, last, dest);
+    internal static GeReplaceTexture* CopyReplaceTextures(GeReplaceTexture* first, GeReplaceTexture* last, GeReplaceTexture* dest) => (GeReplaceTexture*)CopyElements(first, last, dest);
+    internal static GeReplaceTexture* UninitializedCopyReplaceTextures(StdTypes.ReplaceTextureList* list, GeReplaceTexture* first, GeReplaceTexture* last, GeReplaceTexture* dest) => (GeReplaceTexture*)CopyElements(first, last, dest);
+    internal static CaFileRedirection* UninitializedCopyRedirectionIterators(StdTypes.RedirectionIterator first, StdTypes.RedirectionIterator last, CaFileRedirection* dest, StdTypes.RedirectionAllocator* allocator) => (CaFileRedirection*)CopyElements((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
+    internal static CaFileRedirection* UninitializedMoveRedirections(CaFileRedirection* first, CaFileRedirection* last, CaFileRedirection* dest, StdTypes.RedirectionAllocator* allocator) => (CaFileRedirection*)CopyElements(first, last, dest);
+    internal static CaFileRedirection* MoveRedirectionsUnchecked(CaFileRedirection* first, CaFileRedirection* last, CaFileRedirection* dest, StdTypes.RedirectionAllocator* allocator) => (CaFileRedirection*)CopyElements(first, last, dest);
+    internal static GeScene** UninitializedMoveScenePointers(GeScene** first, GeScene** last, GeScene** dest, StdTypes.ScenePtrAllocator* allocator) => (GeScene**)CopyElements(first, last, dest);
+    internal static libcore.ObjectName* CopyEntries(libcore.ObjectName* first, libcore.ObjectName* last, libcore.ObjectName* dest, StdTypes.EntryAllocator* allocator) => (libcore.ObjectName*)CopyElements(first, last, dest);
+    internal static GeScene** MoveScenePointersUnchecked(GeScene** first, GeScene** last, GeScene** dest, StdTypes.ScenePtrAllocator* allocator) => (GeScene**)CopyElements(first, last, dest);
 
     /// <summary>vector&lt;GeReplaceTexture&gt;::_Buy: fresh storage for count 24-byte elements.</summary>
-    internal static bool ksx(StdTypes.ReplaceTextureList* list, uint count)
+    internal static bool AllocateReplaceTextureStorage(StdTypes.ReplaceTextureList* list, uint count)
     {
         *(int*)((byte*)list + 12) = 0;
         *(int*)((byte*)list + 16) = 0;
@@ -596,40 +596,40 @@ internal unsafe partial class Module1
         return dest;
     }
 
-    internal static void jzs(GeRenderEffect.GeParameter* dest, GeRenderEffect.GeParameter* source) => CopyParameter(dest, source);
+    internal static void ConstructEffectParameterAt(GeRenderEffect.GeParameter* dest, GeRenderEffect.GeParameter* source) => CopyParameter(dest, source);
 
-    internal static void jzq(GeRenderEffect.GeParameter* first, uint count, GeRenderEffect.GeParameter* value, StdTypes.NativeOperandK* allocator)
+    internal static void UninitializedFillEffectParameters(GeRenderEffect.GeParameter* first, uint count, GeRenderEffect.GeParameter* value, StdTypes.ParameterAllocator* allocator)
     {
         for (uint i = 0; i < count; i++) {
             CopyParameter((GeRenderEffect.GeParameter*)((byte*)first + i * 40), value);
         }
     }
 
-    internal static GeRenderEffect.GeParameter* jzv(GeRenderEffect.GeParameter* first, GeRenderEffect.GeParameter* last, GeRenderEffect.GeParameter* dest, StdTypes.NativeOperandK* allocator) => CopyParameters(first, last, dest);
-    internal static GeRenderEffect.GeParameter* jxw(StdTypes.be first, StdTypes.be last, GeRenderEffect.GeParameter* dest, StdTypes.NativeOperandK* allocator) => CopyParameters((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
+    internal static GeRenderEffect.GeParameter* MoveEffectParametersUnchecked(GeRenderEffect.GeParameter* first, GeRenderEffect.GeParameter* last, GeRenderEffect.GeParameter* dest, StdTypes.ParameterAllocator* allocator) => CopyParameters(first, last, dest);
+    internal static GeRenderEffect.GeParameter* UninitializedCopyEffectParameterIterators(StdTypes.ParameterConstIterator first, StdTypes.ParameterConstIterator last, GeRenderEffect.GeParameter* dest, StdTypes.ParameterAllocator* allocator) => CopyParameters((void*)*(int*)((byte*)&first + 4), (void*)*(int*)((byte*)&last + 4), dest);
 
     // vector iterators at a position, and the position an iterator holds
-    internal static void kaq(StdTypes.be* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
-    internal static void kum(StdTypes.ub* iterator, GeReplaceTexture* ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static void mqj(StdTypes.zr* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
-    internal static void mqn(StdTypes.zt* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
-    internal static void mqh(StdTypes.yx* iterator, sShadowMapTriangle** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static void iyd(StdTypes.em* iterator, CaGalleryLayout.CaModel** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static void iyb(StdTypes.eo* iterator, CaGalleryLayout.CaLinkModel** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static void ixz(StdTypes.eq* iterator, CaGalleryLayout.CaLink** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static void ixx(StdTypes.es* iterator, CaGalleryLayout.CaVisibility** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static void ixv(StdTypes.eu* iterator, CaGalleryLayout.CaRoomObject** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static void ixt(StdTypes.ew* iterator, CaGalleryLayout.CaCustomObject** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
-    internal static CaGalleryLayout.CaCustomObject** ixu(StdTypes.dh* iterator) => (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)iterator + 4);
-    internal static CaGalleryLayout.CaRoomObject** ixw(StdTypes.di* iterator) => (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)iterator + 4);
-    internal static CaGalleryLayout.CaVisibility** ixy(StdTypes.dj* iterator) => (CaGalleryLayout.CaVisibility**)*(int*)((byte*)iterator + 4);
-    internal static CaGalleryLayout.CaLink** iya(StdTypes.dk* iterator) => (CaGalleryLayout.CaLink**)*(int*)((byte*)iterator + 4);
-    internal static CaGalleryLayout.CaLinkModel** iyc(StdTypes.dl* iterator) => (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)iterator + 4);
-    internal static CaGalleryLayout.CaModel** iye(StdTypes.dm* iterator) => (CaGalleryLayout.CaModel**)*(int*)((byte*)iterator + 4);
+    internal static void InitEffectParameterIterator(StdTypes.ParameterConstIterator* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
+    internal static void InitReplaceTextureIterator(StdTypes.ReplaceTextureIterator* iterator, GeReplaceTexture* ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void InitShadowTriangleListIterator(StdTypes.ShadowMapTriangleVectorPtrIterator* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
+    internal static void InitRendererIterator(StdTypes.RendererIterator* iterator, int ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, (void*)ptr, container);
+    internal static void InitShadowTriangleConstIterator(StdTypes.ShadowMapTrianglePtrConstIterator* iterator, sShadowMapTriangle** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ConstructModelIterator(StdTypes.ModelPtrIterator* iterator, CaGalleryLayout.CaModel** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ConstructLinkModelIterator(StdTypes.LinkModelPtrIterator* iterator, CaGalleryLayout.CaLinkModel** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ConstructLinkIterator(StdTypes.LinkPtrIterator* iterator, CaGalleryLayout.CaLink** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ConstructVisibilityIterator(StdTypes.VisibilityPtrIterator* iterator, CaGalleryLayout.CaVisibility** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ConstructRoomObjectIterator(StdTypes.RoomObjectPtrIterator* iterator, CaGalleryLayout.CaRoomObject** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static void ConstructCustomObjectIterator(StdTypes.CustomObjectPtrIterator* iterator, CaGalleryLayout.CaCustomObject** ptr, StdTypes._Container_base_aux* container) => VectorIteratorAt(iterator, ptr, container);
+    internal static CaGalleryLayout.CaCustomObject** GetCustomObjectIteratorPointer(StdTypes.CustomObjectPtrConstIterator* iterator) => (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaRoomObject** GetRoomObjectIteratorPointer(StdTypes.RoomObjectPtrConstIterator* iterator) => (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaVisibility** GetVisibilityIteratorPointer(StdTypes.VisibilityPtrConstIterator* iterator) => (CaGalleryLayout.CaVisibility**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaLink** GetLinkIteratorPointer(StdTypes.LinkPtrConstIterator* iterator) => (CaGalleryLayout.CaLink**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaLinkModel** GetLinkModelIteratorPointer(StdTypes.LinkModelPtrConstIterator* iterator) => (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)iterator + 4);
+    internal static CaGalleryLayout.CaModel** GetModelIteratorPointer(StdTypes.ModelPtrConstIterator* iterator) => (CaGalleryLayout.CaModel**)*(int*)((byte*)iterator + 4);
 
     // strings
     /// <summary>A checked wstring operator[]: an index past the length is invalid.</summary>
-    internal static char* oix(StdTypes.WideCharPointer* text, uint index)
+    internal static char* GetWideStdStringCharPtr(StdTypes.WideCharPointer* text, uint index)
     {
         if (index > *(uint*)((byte*)text + 20)) {
             _invalid_parameter_noinfo();
@@ -638,5 +638,5 @@ internal unsafe partial class Module1
     }
 
     /// <summary>wstring::compare with a terminated text: the sign orders the two.</summary>
-    internal static int gsq(libcore.GeWideString* text, char* other) => wcscmp(GetWideStdStringData((StdTypes.WideCharPointer*)text), other);
+    internal static int CompareWideStdString(libcore.GeWideString* text, char* other) => wcscmp(GetWideStdStringData((StdTypes.WideCharPointer*)text), other);
 }

@@ -275,7 +275,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>GetFileSize of a file handle (files stay below 4 GB); 0xFFFFFFFF for no open file.</summary>
-    internal static uint nyv(int handle)
+    internal static uint GetHandleFileSize(int handle)
     {
         var stream = GetHandleObject(handle) as FileStream;
         return stream == null ? InvalidFilePointer : (uint)stream.Length;

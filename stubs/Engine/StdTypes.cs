@@ -25,16 +25,16 @@ namespace StdTypes
     public struct ContainerHolderBase { }
     public struct ContainerStateA { }
     public struct ContainerStateB { }
-    public struct ContainerTypeLm { }
-    public struct ContainerTypeLq { }
-    public struct ContainerTypeLu { }
-    public struct ContainerTypeLy { }
-    public struct ContainerTypeMc { }
-    public struct ContainerTypeMg { }
-    public struct ContainerTypeMk { }
-    public struct ContainerTypeMo { }
-    public struct ContainerTypeMs { }
-    public struct ContainerTypeNa { }
+    public struct NodePtrAllocator { }
+    public struct DccCameraAllocator { }
+    public struct AnimationKeyAllocator { }
+    public struct NodeAnimationKeysAllocator { }
+    public struct NodeAnimationAllocator { }
+    public struct DccLightAllocator { }
+    public struct MeshTextureAllocator { }
+    public struct MeshMaterialAllocator { }
+    public struct DccMeshPtrAllocator { }
+    public struct ListHeadAllocator { }
     public struct CustomObjectIterator { }
     public struct CustomObjectIteratorBase { }
     public struct CustomObjectVector { }
@@ -111,23 +111,23 @@ namespace StdTypes
     public struct ModelIterator { }
     public struct ModelVector { }
     public struct ModelVectorIterator { }
-    public struct NativeOperandA { }
-    public struct NativeOperandB { }
-    public struct NativeOperandC { }
-    public struct NativeOperandD { }
-    public struct NativeOperandE { }
-    public struct NativeOperandF { }
-    public struct NativeOperandG { }
-    public struct NativeOperandH { }
-    public struct NativeOperandI { }
-    public struct NativeOperandJ { }
-    public struct NativeOperandK { }
+    public struct ModelPtrAllocator { }
+    public struct LinkModelPtrAllocator { }
+    public struct LinkPtrAllocator { }
+    public struct VisibilityPtrAllocator { }
+    public struct RoomObjectPtrAllocator { }
+    public struct CustomObjectPtrAllocator { }
+    public struct ActionPtrAllocator { }
+    public struct EntryAllocator { }
+    public struct UIntAllocator { }
+    public struct TourKeyPtrAllocator { }
+    public struct ParameterAllocator { }
     public struct NativeRecordHandle { }
-    public struct NativeRefForwarderFive { }
-    public struct NativeRefForwarderFour { }
-    public struct NativeRefForwarderOne { }
-    public struct NativeRefForwarderThree { }
-    public struct NativeRefForwarderTwo { }
+    public struct ThumbnailAllocator { }
+    public struct RedirectionAllocator { }
+    public struct ShadowMapTrianglePtrAllocator { }
+    public struct RendererAllocator { }
+    public struct ShadowMapTriangleVectorPtrAllocator { }
     public struct NodeList { }
     public struct NodeListBase { }
     public struct NodePtrVector { }
@@ -204,93 +204,93 @@ namespace StdTypes
     public struct _Undefined_move_tag { }
     /// <summary>A checked iterator (container, pointer), passed by value.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct abr { }
-    public struct abt { }
-    public struct abu { }
-    public struct aby { }
-    public struct abz { }
-    public struct aca { }
-    public struct acb { }
-    public struct aew { }
-    public struct aex { }
-    public struct aey { }
+    public struct RedirectionIterator { }
+    public struct RedirectionConstIterator { }
+    public struct RedirectionVector { }
+    public struct RedirectionVectorHolder { }
+    public struct RedirectionVectorStorage { }
+    public struct RedirectionIteratorBase { }
+    public struct RedirectionIteratorCore { }
+    public struct ThumbnailVectorProxy { }
+    public struct ThumbnailMutableIterator { }
+    public struct ThumbnailVectorStorage { }
     /// <summary>A checked iterator (container, pointer), passed by value.</summary>
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    public struct be { }
+    public struct ParameterConstIterator { }
     public struct bf { }
     public struct bg { }
-    public struct dh { }
-    public struct di { }
-    public struct dj { }
-    public struct dk { }
-    public struct dl { }
-    public struct dm { }
-    public struct ec { }
-    public struct ef { }
-    public struct ek { }
-    public struct el { }
-    public struct em { }
-    public struct en { }
-    public struct eo { }
-    public struct ep { }
-    public struct eq { }
-    public struct er { }
-    public struct es { }
-    public struct et { }
-    public struct eu { }
-    public struct ev { }
-    public struct ew { }
-    public struct fa { }
-    public struct fc { }
-    public struct fk { }
-    public struct fo { }
+    public struct CustomObjectPtrConstIterator { }
+    public struct RoomObjectPtrConstIterator { }
+    public struct VisibilityPtrConstIterator { }
+    public struct LinkPtrConstIterator { }
+    public struct LinkModelPtrConstIterator { }
+    public struct ModelPtrConstIterator { }
+    public struct ScenePtrConstIterator { }
+    public struct ThreadIdVector { }
+    public struct RoomIdVector { }
+    public struct ModelPtrVector { }
+    public struct ModelPtrIterator { }
+    public struct LinkModelPtrVector { }
+    public struct LinkModelPtrIterator { }
+    public struct LinkPtrVector { }
+    public struct LinkPtrIterator { }
+    public struct VisibilityPtrVector { }
+    public struct VisibilityPtrIterator { }
+    public struct RoomObjectPtrVector { }
+    public struct RoomObjectPtrIterator { }
+    public struct CustomObjectPtrVector { }
+    public struct CustomObjectPtrIterator { }
+    public struct SceneEntityPtrVector { }
+    public struct ScenePtrVector { }
+    public struct IntVectorHolder { }
+    public struct ModelPtrVectorHolder { }
     public struct forward_iterator_tag { }
-    public struct fs { }
-    public struct fw { }
-    public struct ga { }
-    public struct ge { }
-    public struct gi { }
-    public struct gu { }
-    public struct gv { }
-    public struct gw { }
-    public struct gx { }
-    public struct gy { }
-    public struct gz { }
-    public struct ha { }
-    public struct hc { }
-    public struct ia { }
-    public struct ig { }
-    public struct ij { }
-    public struct jo { }
+    public struct LinkModelPtrVectorHolder { }
+    public struct LinkPtrVectorHolder { }
+    public struct VisibilityPtrVectorHolder { }
+    public struct RoomObjectPtrVectorHolder { }
+    public struct CustomObjectPtrVectorHolder { }
+    public struct IntVectorStorage { }
+    public struct ModelPtrVectorStorage { }
+    public struct LinkModelPtrVectorStorage { }
+    public struct LinkPtrVectorStorage { }
+    public struct VisibilityPtrVectorStorage { }
+    public struct RoomObjectPtrVectorStorage { }
+    public struct CustomObjectPtrVectorStorage { }
+    public struct ScenePtrIterator { }
+    public struct ScenePtrAllocator { }
+    public struct ScenePtrIteratorBase { }
+    public struct ScenePtrIteratorCore { }
+    public struct TourKeyPtrVector { }
     public struct kx { }
-    public struct ky { }
-    public struct kz { }
-    public struct la { }
-    public struct lc { }
-    public struct ld { }
-    public struct lg { }
-    public struct lt { }
-    public struct lx { }
-    public struct mb { }
-    public struct mf { }
-    public struct mj { }
-    public struct mv { }
-    public struct mz { }
+    public struct DccCameraVector { }
+    public struct AnimationKeyVector { }
+    public struct NodeAnimationKeysVector { }
+    public struct NodeAnimationVector { }
+    public struct DccLightVector { }
+    public struct DccMeshPtrVector { }
+    public struct DccCameraVectorHolder { }
+    public struct AnimationKeyVectorHolder { }
+    public struct NodeAnimationKeysVectorHolder { }
+    public struct NodeAnimationVectorHolder { }
+    public struct DccLightVectorHolder { }
+    public struct DccMeshPtrVectorHolder { }
+    public struct TextureSwapListHolder { }
     public struct ne { }
-    public struct ni { }
-    public struct nj { }
-    public struct nk { }
-    public struct nl { }
-    public struct nm { }
-    public struct np { }
-    public struct nq { }
+    public struct DccCameraVectorStorage { }
+    public struct AnimationKeyVectorStorage { }
+    public struct NodeAnimationKeysVectorStorage { }
+    public struct NodeAnimationVectorStorage { }
+    public struct DccLightVectorStorage { }
+    public struct DccMeshPtrVectorStorage { }
+    public struct TextureSwapListStorage { }
     public struct ns { }
     public struct random_access_iterator_tag { }
-    public struct rr { }
-    public struct rs { }
-    public struct tq { }
-    public struct tr { }
-    public struct ub { }
+    public struct LayoutVectorHolder { }
+    public struct LayoutVectorStorage { }
+    public struct SelectionIteratorBase { }
+    public struct SelectionIteratorCore { }
+    public struct ReplaceTextureIterator { }
     public struct vj
     {
         public struct const_iterator { }
@@ -301,16 +301,16 @@ namespace StdTypes
         public struct const_iterator { }
         public struct iterator { }
     }
-    public struct vl { }
+    public struct BitmapNameLess { }
     public struct vm { }
     public struct vn { }
-    public struct vo { }
-    public struct vp { }
+    public struct JsonTexturePtrVector { }
+    public struct GeStringVector { }
     public struct vr { }
     public struct vt { }
-    public struct vu { }
-    public struct vv { }
-    public struct vw { }
+    public struct JsonMaterialVector { }
+    public struct JsonAnimationVector { }
+    public struct JsonTexturePtrAllocator { }
     public struct vz { }
     public struct wd { }
     public struct we { }
@@ -323,24 +323,24 @@ namespace StdTypes
     public struct wr { }
     public struct ws { }
     public struct wt { }
-    public struct wu { }
+    public struct JsonTexturePtrIterator { }
     public struct wv { }
     public struct wx { }
     public struct xf { }
     public struct xn { }
     public struct xp { }
     public struct xr { }
-    public struct yx { }
-    public struct za { }
-    public struct zb { }
-    public struct zc { }
-    public struct zd { }
-    public struct zh { }
-    public struct zl { }
-    public struct zp { }
-    public struct zq { }
-    public struct zr { }
-    public struct zs { }
-    public struct zt { }
-    public struct zu { }
+    public struct ShadowMapTrianglePtrConstIterator { }
+    public struct ShadowMapTrianglePtrVector { }
+    public struct ShadowMapTrianglePtrIterator { }
+    public struct ShadowMapTriangleVectorPtrVector { }
+    public struct RendererVector { }
+    public struct ShadowMapTrianglePtrVectorHolder { }
+    public struct ShadowMapTriangleVectorPtrVectorHolder { }
+    public struct RendererVectorHolder { }
+    public struct ShadowMapTrianglePtrVectorStorage { }
+    public struct ShadowMapTriangleVectorPtrIterator { }
+    public struct ShadowMapTriangleVectorPtrVectorStorage { }
+    public struct RendererIterator { }
+    public struct RendererVectorStorage { }
 }

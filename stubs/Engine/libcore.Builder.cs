@@ -26,6 +26,6 @@ namespace libcore
     public struct PropertyBlockSmall { }
     public struct StringBuffer { }
     public struct WideBuffer1000 { }
-    public struct il { }
-    public struct iw { }
+    public struct FixedNarrowName { }
+    public struct FixedNarrowString { }
 }

@@ -133,13 +133,13 @@ public unsafe class DetailsTests
             RibbonItem(form, 3082).Text = "Leonardo";
             InDialog<ArtworkDetailsForm>(form, "LaunchArtworkDetails", c =>
                 second = new[] { c("m_Title").Text, c("m_Author").Text, ((CheckBox)c("m_AuthorCheck")).Checked.ToString() }, "m_CancelButton");
-            Module1.kof(Module1.TheGalleria(), artwork);
+            Module1.DeselectEntity(Module1.TheGalleria(), artwork);
             form.SetupPropertiesInterface();
             Assert.Null(RibbonItem(form, 3081));
         }
         finally
         {
-            Module1.kof(Module1.TheGalleria(), artwork);
+            Module1.DeselectEntity(Module1.TheGalleria(), artwork);
             Module1.sceneObjects.Clear();
             CloseBuilder(form);
         }

@@ -109,7 +109,7 @@ public unsafe class LibraryTests : IDisposable
         Select("m_FurnishingsListView", "Chair");
         ChooseFile("Save As", package, "Save");
         Run("DoPackageFurniture");
-        Assert.True(Module1.gcr(package));
+        Assert.True(Module1.IsLibraryPackage(package));
         Assert.Contains(package, Status());
         File.Delete(package);
     }

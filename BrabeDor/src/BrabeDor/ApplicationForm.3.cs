@@ -156,7 +156,7 @@ namespace BrabeDor
 
 		protected void DoViewingWindowPaint( System.Object sender, System.Windows.Forms.PaintEventArgs e )
 		{
-			Module1.nwh( );
+			Module1.PaintViewingWindow( );
 		}
 
 		protected unsafe void ChangeTheme_Executed( System.Object sender, System.EventArgs e )
@@ -570,9 +570,9 @@ namespace BrabeDor
 
 			if ( e.Label != null && list.SelectedItems.Count > 0 )
 			{
-				// icq is handled in the same way as the rename calls: null means failure and
+				// RenameFurnishing is handled in the same way as the rename calls: null means failure and
 				// cancels the edit.
-				name = Module1.icq( list.SelectedItems[ 0 ].Name, e.Label );
+				name = Module1.RenameFurnishing( list.SelectedItems[ 0 ].Name, e.Label );
 
 				if ( name != null )
 				{
@@ -806,12 +806,12 @@ namespace BrabeDor
 		internal unsafe void OpenNewLocation( string name )
 		{
 			// The new location is opened only if ntn succeeds. The name is kept so the dialog's
-			// work, gdu, can read it.
+			// work, LoadNewLocation, can read it.
 			if ( Module1.QuerySaveChanges( Module1.GetUndoRedo( ), false, false ) )
 			{
 				m_NewLocationName = name;
 
-				new ProcessForm( Module1.GetLocalizedText( "IAB-361" ), Module1.GetLocalizedText( "IAB-362" ), true, false, false, Module1.gdu ).ShowDialog( this );
+				new ProcessForm( Module1.GetLocalizedText( "IAB-361" ), Module1.GetLocalizedText( "IAB-362" ), true, false, false, Module1.LoadNewLocation ).ShowDialog( this );
 
 				// Changes saved or dropped at the prompt leave nothing unsaved
 				Module1.RefreshUndoInterface( Module1.GetUndoRedo( ) );

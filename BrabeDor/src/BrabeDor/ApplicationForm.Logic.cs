@@ -925,7 +925,7 @@ namespace BrabeDor
 
 		/// <summary>
 		/// Add From File of the Objects bar: asks for a file of the kind, a picture for artwork, which
-		/// is placed, or a library package of that kind (Module1.gcr, its second line the kind, as
+		/// is placed, or a library package of that kind (Module1.IsLibraryPackage, its second line the kind, as
 		/// CreatePackage writes it) for the others, which is unpacked into its library (listed again)
 		/// and whose entry is placed.
 		/// </summary>
@@ -946,7 +946,7 @@ namespace BrabeDor
 				{
 					Module1.PlaceObject( objectClass, dialog.FileName );
 				}
-				else if ( Module1.gcr( dialog.FileName ) && File.ReadLines( dialog.FileName ).ElementAtOrDefault( 1 ) == objectClass )
+				else if ( Module1.IsLibraryPackage( dialog.FileName ) && File.ReadLines( dialog.FileName ).ElementAtOrDefault( 1 ) == objectClass )
 				{
 					string entry = Module1.OpenPackage( dialog.FileName );
 					RefillLibraryList( objectClass == "Light" ? m_LightsListView : m_FurnishingsListView );

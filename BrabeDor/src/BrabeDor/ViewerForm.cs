@@ -20,7 +20,7 @@ namespace BrabeDor
 			ShowInTaskbar = false;
 			KeyPreview = true;
 			Module1.SetUseFullScreen( Module1.TheDisplayCharacteristics( ), true );
-			Paint += ( sender, e ) => Module1.nwh( );
+			Paint += ( sender, e ) => Module1.PaintViewingWindow( );
 			KeyDown += ( sender, e ) => { if ( e.KeyCode == Keys.Escape ) Close( ); };
 			FormClosed += ( sender, e ) => Module1.SetUseFullScreen( Module1.TheDisplayCharacteristics( ), false );
 		}
