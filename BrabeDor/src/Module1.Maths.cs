@@ -9,7 +9,7 @@ using libmaths;
 
 internal unsafe partial class Module1
 {
-    /// <summary>The base values of the scaled constants Module1.3 derives; 1 where none is given.</summary>
+    /// <summary>The base values of the scaled constants Module1.RenderGroups.cs derives; 1 where none is given.</summary>
     internal static float BaseConstantA = 1f, BaseConstantB = 1f, BaseConstantC = 1f, BaseConstantD = 1f, BaseConstantE = 1f, BaseConstantF = 1f;
     internal static float ScaledConstantA = (float)(3.0 * BaseConstantA), ScaledConstantB = (float)(2.0 * BaseConstantB);
     internal static float ScaledConstantC = (float)(3.0 * BaseConstantC), ScaledConstantD = (float)(2.0 * BaseConstantD);
