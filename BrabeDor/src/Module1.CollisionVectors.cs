@@ -4,8 +4,7 @@ internal partial class Module1 {
 /// </summary>
 internal static unsafe libmaths.GeVector3* CopyCameraPosition(cGalleryCamera* camera, libmaths.GeVector3* position) {
 GetCameraPosition((GeCamera*)camera, position);
-libmaths.GeVector3* result = position;
-return result;
+return position;
 }
 /// <summary>
 /// Writes x, y and z as three comma-separated floats without brackets. When flipZ is set, z is
@@ -42,16 +41,14 @@ internal static unsafe bool ReadCameraTransform(BrabeDor.CaTour.CaCameraTransfor
 ReadKeyHeader((BrabeDor.CaTour.CaKey*)transform, file);
 // After the 8-byte key header read into offsets 4 and 8, the 64-byte transform body follows at
 // offset 12. That is sixteen 4-byte values, the size of a 4x4 float matrix.
-bool result = ReadFileBytes(file, (void*)((nint)transform + 12), 64u);
-return result;
+return ReadFileBytes(file, (void*)((nint)transform + 12), 64u);
 }
 internal static unsafe libmaths.GeMatrix44* SetMatrixRotation(libmaths.GeMatrix44* matrix, libmaths.GeQuaternion* rotation) {
 SetRotationFromQuaternion(matrix, rotation);
 return matrix;
 }
 internal static unsafe float GetRecordingDuration(BrabeDor.CaTourRecording* recording) {
-float result = *(float*)((nint)recording + 12);
-return result;
+return *(float*)((nint)recording + 12);
 }
 internal static unsafe int IteratorDifference(StdTypes.KeyConstIterator* iterator, StdTypes.KeyConstIterator* _Right) {
 if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
@@ -60,8 +57,7 @@ _invalid_parameter_noinfo();
 // The byte gap between the two positions is shifted right by 2 to count 4-byte key pointers. For
 // example, a 20-byte gap gives 5. Both iterators must belong to the same container, or the
 // invalid-parameter handler runs.
-int result = *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
-return result;
+return *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
 }
 internal static unsafe void CopyKeysUninitialized(BrabeDor.CaTour.CaKey** _First, uint _Count, BrabeDor.CaTour.CaKey** _Val, StdTypes._Range_checked_iterator_tag rangeTag) {
 // This copies the same 4-byte key pointer into _Count consecutive slots. A count of zero writes
@@ -73,8 +69,7 @@ _First = (BrabeDor.CaTour.CaKey**)((nint)_First + 4);
 }
 }
 internal static unsafe StdTypes.random_access_iterator_tag* CopyIteratorTag(StdTypes.random_access_iterator_tag* tag, BrabeDor.CaTour.CaKey*** iterator) {
-StdTypes.random_access_iterator_tag* result = tag;
-return result;
+return tag;
 }
 internal static unsafe void CopyKeysUnchecked(BrabeDor.CaTour.CaKey** _First, uint _Count, BrabeDor.CaTour.CaKey** _Val, StdTypes.TourKeyPtrAllocator* allocator, StdTypes._Scalar_ptr_iterator_tag scalarTag, StdTypes._Range_checked_iterator_tag rangeTag) {
 FillKeysCore(_First, _Count, _Val);
@@ -83,12 +78,10 @@ internal static unsafe BrabeDor.CaTour.CaKey** FillKeysAndGetEnd(StdTypes.KeyVec
 UninitializedFillKeys(_Ptr, _Count, _Val, (StdTypes.TourKeyPtrAllocator*)((nint)vector + 8));
 // The returned pointer is one past the last filled slot: _Ptr + _Count * 4. For example, 3 keys
 // end 12 bytes past _Ptr.
-BrabeDor.CaTour.CaKey** result = (BrabeDor.CaTour.CaKey**)((nint)_Ptr + (int)(_Count * 4u));
-return result;
+return (BrabeDor.CaTour.CaKey**)((nint)_Ptr + (int)(_Count * 4u));
 }
 internal static unsafe BrabeDor.CaTour.CaKey** CopyKeysAndGetEnd(StdTypes.KeyVectorBase* vector, BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, BrabeDor.CaTour.CaKey** _Ptr) {
-BrabeDor.CaTour.CaKey** result = UninitializedCopyKeys(_First, _Last, _Ptr, (StdTypes.TourKeyPtrAllocator*)((nint)vector + 8));
-return result;
+return UninitializedCopyKeys(_First, _Last, _Ptr, (StdTypes.TourKeyPtrAllocator*)((nint)vector + 8));
 }
 internal static unsafe BrabeDor.CaTour.CaKey** MoveKeysBackward(BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, BrabeDor.CaTour.CaKey** _Dest, StdTypes.random_access_iterator_tag iteratorTag, StdTypes._Scalar_ptr_iterator_tag scalarTag, StdTypes._Range_checked_iterator_tag rangeTag) {
 // The element count is the byte span >> 2. The destination block ends at _Dest, so it starts count
@@ -100,8 +93,7 @@ BrabeDor.CaTour.CaKey** destination = (BrabeDor.CaTour.CaKey**)((nint)_Dest - co
 if (count > 0) {
 memmove_s(destination, (uint)(count * 4), _First, (uint)(count * 4));
 }
-BrabeDor.CaTour.CaKey** result = destination;
-return result;
+return destination;
 }
 internal static unsafe void FillKeyRange(BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, BrabeDor.CaTour.CaKey** _Val) {
 // Every slot from _First up to but not including _Last receives the value.
@@ -121,21 +113,17 @@ if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (uint)(*(int*)((nint)GetIte
 _invalid_parameter_noinfo();
 }
 *(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
-StdTypes.KeyConstIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe StdTypes.KeyIterator* AdvanceIteratorBase(StdTypes.KeyIterator* iterator, int _Off) {
 AdvanceIterator((StdTypes.KeyConstIterator*)iterator, _Off);
-StdTypes.KeyIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe uint GetStringLength(libcore.GeString* text) {
-uint result = GetStdStringSize((StdTypes.StdStringBase*)text);
-return result;
+return GetStdStringSize((StdTypes.StdStringBase*)text);
 }
 internal static unsafe sbyte GetStringCharAt(libcore.GeString* text, int index) {
-sbyte result = *GetStdStringCharPtr((StdTypes.StdStringBase*)text, (uint)index);
-return result;
+return *GetStdStringCharPtr((StdTypes.StdStringBase*)text, (uint)index);
 }
 /// <summary>
 /// Reads the two 4-byte header fields at offsets 4 and 8, in file order. The result is always true
@@ -144,22 +132,19 @@ return result;
 internal static unsafe bool ReadKeyHeader(BrabeDor.CaTour.CaKey* key, libcore.GeFile* file) {
 ReadFileBytes(file, (void*)((nint)key + 4), 4u);
 ReadFileBytes(file, (void*)((nint)key + 8), 4u);
-bool result = true;
-return result;
+return true;
 }
 internal static unsafe bool ReadArtworkSelection(BrabeDor.CaTour.CaArtworkSelection* selection, libcore.GeFile* file) {
 ReadKeyHeader((BrabeDor.CaTour.CaKey*)selection, file);
 // The 24-byte selection body follows the key header at offset 12.
-bool result = ReadFileBytes(file, (void*)((nint)selection + 12), 24u);
-return result;
+return ReadFileBytes(file, (void*)((nint)selection + 12), 24u);
 }
 internal static unsafe void SetGallerySelected(cGalleria* gallery, bool selected) {
 *(bool*)((nint)gallery + 69) = selected;
 }
 internal static unsafe libmaths.GeMatrix44* ApplyRotation(libmaths.GeMatrix44* matrix, libmaths.GeQuaternion* rhs) {
 SetRotationFromQuaternion(matrix, rhs);
-libmaths.GeMatrix44* result = matrix;
-return result;
+return matrix;
 }
 internal static unsafe bool HasPendingItems(cGalleria* gallery) {
 int flag;
@@ -169,52 +154,43 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe void TransformVector(libmaths.GeMatrix44* matrix, libmaths.GeVector3* source, libmaths.GeVector3* destination) {
 TransformPoint(matrix, source, destination);
 }
 internal static unsafe libmaths.GeVector3* GetMeshPosition(GeMeshRenderer* renderer, libmaths.GeVector3* position) {
 GetMatrixTranslation(GetTransformMatrix(*(int*)((nint)renderer + 76)), position);
-libmaths.GeVector3* result = position;
-return result;
+return position;
 }
 internal static unsafe bool IsGallerySelected(cGalleria* gallery) {
-bool result = *(byte*)((nint)gallery + 69) != 0;
-return result;
+return *(byte*)((nint)gallery + 69) != 0;
 }
 internal static unsafe float GetFrameTime(libcore.GeFrameTimer* timer) {
-float result = *(float*)((nint)timer + 4);
-return result;
+return *(float*)((nint)timer + 4);
 }
 internal static unsafe libmaths.GeVector3* AddVector3(libmaths.GeVector3* vector, libmaths.GeVector3* rhs) {
 *(float*)vector += *(float*)rhs;
 *(float*)((nint)vector + 4) += *(float*)((nint)rhs + 4);
 *(float*)((nint)vector + 8) += *(float*)((nint)rhs + 8);
-libmaths.GeVector3* result = vector;
-return result;
+return vector;
 }
 internal static unsafe libmaths.GeMatrix44* GetCameraMatrix(GeCamera* camera) {
-libmaths.GeMatrix44* result = GetTransformMatrix(*(int*)((nint)camera + 60));
-return result;
+return GetTransformMatrix(*(int*)((nint)camera + 60));
 }
 internal static unsafe float GetArtworkWidth(CaGalleryArtwork* artwork) {
 // The width is the Y difference between the corner at offset 64 and the corner at offset 96. The
 // height, below, is the X difference between the corners at offsets 80 and 64. The sums are done
 // in double and then narrowed to float.
-float result = (float)((double)GetVector3Y((libmaths.GeVector3*)((nint)artwork + 64)) - (double)GetVector3Y((libmaths.GeVector3*)((nint)artwork + 96)));
-return result;
+return (float)((double)GetVector3Y((libmaths.GeVector3*)((nint)artwork + 64)) - (double)GetVector3Y((libmaths.GeVector3*)((nint)artwork + 96)));
 }
 internal static unsafe float GetArtworkHeight(CaGalleryArtwork* artwork) {
-float result = (float)((double)GetVector3X((libmaths.GeVector3*)((nint)artwork + 80)) - (double)GetVector3X((libmaths.GeVector3*)((nint)artwork + 64)));
-return result;
+return (float)((double)GetVector3X((libmaths.GeVector3*)((nint)artwork + 80)) - (double)GetVector3X((libmaths.GeVector3*)((nint)artwork + 64)));
 }
 internal static unsafe cGalleryCollision* GetCollision(cGalleria* gallery) {
 // The collision data is embedded in the gallery at a fixed offset and is not separately allocated,
 // so it must never be deleted on its own.
-cGalleryCollision* result = (cGalleryCollision*)((nint)gallery + 57548);
-return result;
+return (cGalleryCollision*)((nint)gallery + 57548);
 }
 internal static unsafe void SetCameraFlag(GeCamera* camera, bool InVal) {
 *(bool*)((nint)camera + 112) = InVal;
@@ -232,8 +208,7 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe void ResetCollision(cGalleryCollision* collision) {
 }
@@ -262,13 +237,11 @@ DisposeSphere(sphere);
 if ((flags & 1u) != 0u) {
 delete(sphere);
 }
-void* result = sphere;
-return result;
+return sphere;
 }
 internal static unsafe libmaths.GeVector3* GetSphereCenter(cGalleryCollision.GeCollisionSphere* sphere, libmaths.GeVector3* center) {
 CopyVector(center, SphereAsVector((libmaths.GeSphere*)((nint)sphere + 16)));
-libmaths.GeVector3* result = center;
-return result;
+return center;
 }
 internal static unsafe void SetSpherePosition(cGalleryCollision.GeCollisionSphere* sphere, libmaths.GeVector3* position) {
 SetSphereCenter((libmaths.GeSphere*)((nint)sphere + 16), position);
@@ -278,90 +251,75 @@ CopyVector((libmaths.GeVector3*)sphere, velocity);
 }
 internal static unsafe uint GetVectorSize(StdTypes.UIntVector* vector) {
 // The used count of 4-byte entries is (last - first) >> 2. For example, 12 bytes gives 3.
-uint result = (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 2);
-return result;
+return (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 2);
 }
 internal static unsafe uint* GetVectorItem(StdTypes.UIntVector* vector, uint _Pos) {
 // Indexes equal to or above the used count are rejected before the element address is formed.
 if (_Pos >= GetVectorSize(vector)) {
 _invalid_parameter_noinfo();
 }
-uint* result = (uint*)(*(int*)((nint)vector + 12) + (int)(_Pos * 4u));
-return result;
+return (uint*)(*(int*)((nint)vector + 12) + (int)(_Pos * 4u));
 }
 internal static unsafe uint GetTriangleCount(StdTypes.Vector84List* list) {
 // The used count is (last - first) / 84, because each collision triangle takes 84 bytes. For
 // example, 168 bytes gives 2.
-uint result = (uint)((*(int*)((nint)list + 16) - *(int*)((nint)list + 12)) / 84);
-return result;
+return (uint)((*(int*)((nint)list + 16) - *(int*)((nint)list + 12)) / 84);
 }
 internal static unsafe cGalleryCollision.cCollisionTriangle* GetTriangleAt(StdTypes.Vector84List* list, uint _Pos) {
 if (_Pos >= GetTriangleCount(list)) {
 _invalid_parameter_noinfo();
 }
 // The element address is first + _Pos * 84. Index 2 lands 168 bytes in.
-cGalleryCollision.cCollisionTriangle* result = (cGalleryCollision.cCollisionTriangle*)(*(int*)((nint)list + 12) + (int)(_Pos * 84u));
-return result;
+return (cGalleryCollision.cCollisionTriangle*)(*(int*)((nint)list + 12) + (int)(_Pos * 84u));
 }
 internal static unsafe StdTypes.IntersectionIterator* GetIntersectionListBegin(StdTypes.IntersectionVector* list, StdTypes.IntersectionIterator* iterator) {
 ConstructIntersectionIterator(iterator, (cGalleryCollision.GeIntersection*)(*(int*)((nint)list + 12)), (StdTypes._Container_base_aux*)list);
-StdTypes.IntersectionIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe StdTypes.IntersectionIterator* GetIntersectionListEnd(StdTypes.IntersectionVector* list, StdTypes.IntersectionIterator* iterator) {
 ConstructIntersectionIterator(iterator, (cGalleryCollision.GeIntersection*)(*(int*)((nint)list + 16)), (StdTypes._Container_base_aux*)list);
-StdTypes.IntersectionIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe cGalleryCollision.GeIntersection* GetIntersectionAt(StdTypes.IntersectionVector* list, uint _Pos) {
 if (_Pos >= IntersectionCount(list)) {
 _invalid_parameter_noinfo();
 }
 // Intersections are 28 bytes apart, so index 3 lies 84 bytes past the first element.
-cGalleryCollision.GeIntersection* result = (cGalleryCollision.GeIntersection*)(*(int*)((nint)list + 12) + (int)(_Pos * 28u));
-return result;
+return (cGalleryCollision.GeIntersection*)(*(int*)((nint)list + 12) + (int)(_Pos * 28u));
 }
 internal static unsafe StdTypes.SphereIterator* GetSphereListBegin(StdTypes.IntVectorBase* list, StdTypes.SphereIterator* iterator) {
 ConstructSphereIterator(iterator, (cGalleryCollision.GeCollisionSphere**)(*(int*)((nint)list + 12)), (StdTypes._Container_base_aux*)list);
-StdTypes.SphereIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe StdTypes.SphereIterator* GetSphereListEnd(StdTypes.IntVectorBase* list, StdTypes.SphereIterator* iterator) {
 ConstructSphereIterator(iterator, (cGalleryCollision.GeCollisionSphere**)(*(int*)((nint)list + 16)), (StdTypes._Container_base_aux*)list);
-StdTypes.SphereIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe uint GetSphereCount(StdTypes.IntVectorBase* list) {
-uint result = (uint)(*(int*)((nint)list + 16) - *(int*)((nint)list + 12) >> 2);
-return result;
+return (uint)(*(int*)((nint)list + 16) - *(int*)((nint)list + 12) >> 2);
 }
 internal static unsafe cGalleryCollision.GeCollisionSphere** GetSphereAt(StdTypes.IntVectorBase* list, uint _Pos) {
 if (_Pos >= GetSphereCount(list)) {
 _invalid_parameter_noinfo();
 }
-cGalleryCollision.GeCollisionSphere** result = (cGalleryCollision.GeCollisionSphere**)(*(int*)((nint)list + 12) + (int)(_Pos * 4u));
-return result;
+return (cGalleryCollision.GeCollisionSphere**)(*(int*)((nint)list + 12) + (int)(_Pos * 4u));
 }
 internal static unsafe StdTypes.TriangleRefIterator* GetTriangleRefBegin(StdTypes.TriangleRefVector* list, StdTypes.TriangleRefIterator* iterator) {
 ConstructTriangleRefIterator(iterator, (cGalleryCollision.cCollisionTriangle**)(*(int*)((nint)list + 12)), (StdTypes._Container_base_aux*)list);
-StdTypes.TriangleRefIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe StdTypes.TriangleRefIterator* GetTriangleRefEnd(StdTypes.TriangleRefVector* list, StdTypes.TriangleRefIterator* iterator) {
 ConstructTriangleRefIterator(iterator, (cGalleryCollision.cCollisionTriangle**)(*(int*)((nint)list + 16)), (StdTypes._Container_base_aux*)list);
-StdTypes.TriangleRefIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe uint GetTriangleRefCount(StdTypes.TriangleRefVector* list) {
-uint result = (uint)(*(int*)((nint)list + 16) - *(int*)((nint)list + 12) >> 2);
-return result;
+return (uint)(*(int*)((nint)list + 16) - *(int*)((nint)list + 12) >> 2);
 }
 internal static unsafe cGalleryCollision.cCollisionTriangle** GetTriangleRefAt(StdTypes.TriangleRefVector* list, uint _Pos) {
 if (_Pos >= GetTriangleRefCount(list)) {
 _invalid_parameter_noinfo();
 }
-cGalleryCollision.cCollisionTriangle** result = (cGalleryCollision.cCollisionTriangle**)(*(int*)((nint)list + 12) + (int)(_Pos * 4u));
-return result;
+return (cGalleryCollision.cCollisionTriangle**)(*(int*)((nint)list + 12) + (int)(_Pos * 4u));
 }
 internal static unsafe bool IsIteratorEqual(StdTypes.TriangleRefConstIterator* iterator, StdTypes.TriangleRefConstIterator* _Right) {
 if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
@@ -374,8 +332,7 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe bool IsIteratorNotEqual(StdTypes.SphereConstIterator* iterator, StdTypes.SphereConstIterator* _Right) {
 int flag;
@@ -384,8 +341,7 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe void DisposeIntersectionListBase(StdTypes.IntersectionVectorHolder* holder) {
 DisposeIntersectionStorage((StdTypes.IntersectionVectorStorage*)holder);
@@ -403,22 +359,18 @@ size = 0;
 } else {
 size = (*(int*)((nint)list + 20) - *(int*)((nint)list + 12)) / 84;
 }
-uint result = (uint)size;
-return result;
+return (uint)size;
 }
 internal static unsafe StdTypes.TriangleIterator* GetTriangleBegin(StdTypes.Vector84List* list, StdTypes.TriangleIterator* iterator) {
 InitializeTriangleIterator(iterator, (cGalleryCollision.cCollisionTriangle*)(*(int*)((nint)list + 12)), (StdTypes._Container_base_aux*)list);
-StdTypes.TriangleIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe StdTypes.TriangleIterator* GetTriangleEnd(StdTypes.Vector84List* list, StdTypes.TriangleIterator* iterator) {
 InitializeTriangleIterator(iterator, (cGalleryCollision.cCollisionTriangle*)(*(int*)((nint)list + 16)), (StdTypes._Container_base_aux*)list);
-StdTypes.TriangleIterator* result = iterator;
-return result;
+return iterator;
 }
 internal static unsafe uint GetTriangleCapacity(StdTypes.Vector84List* list) {
-uint result = GetMaxTriangleCount((StdTypes.Vector84Allocator*)((nint)list + 8));
-return result;
+return GetMaxTriangleCount((StdTypes.Vector84Allocator*)((nint)list + 8));
 }
 internal static unsafe void DestroyTriangleRange(StdTypes.Vector84List* list, cGalleryCollision.cCollisionTriangle* _First, cGalleryCollision.cCollisionTriangle* _Last) {
 DestroyTriangles(_First, _Last, (StdTypes.Vector84Allocator*)((nint)list + 8));
@@ -426,15 +378,13 @@ DestroyTriangles(_First, _Last, (StdTypes.Vector84Allocator*)((nint)list + 8));
 internal static unsafe cGalleryCollision.cCollisionTriangle* UninitializedFillTriangles(StdTypes.Vector84List* list, cGalleryCollision.cCollisionTriangle* _Ptr, uint _Count, cGalleryCollision.cCollisionTriangle* _Val) {
 FillTrianglesUninitialized(_Ptr, _Count, _Val, (StdTypes.Vector84Allocator*)((nint)list + 8));
 // One past the filled triangles: _Ptr + _Count * 84.
-cGalleryCollision.cCollisionTriangle* result = (cGalleryCollision.cCollisionTriangle*)((nint)_Ptr + (int)(_Count * 84u));
-return result;
+return (cGalleryCollision.cCollisionTriangle*)((nint)_Ptr + (int)(_Count * 84u));
 }
 internal static unsafe void DeallocateTriangleBuffer(StdTypes.Vector84Allocator* allocator, cGalleryCollision.cCollisionTriangle* _Ptr, uint count) {
 delete(_Ptr);
 }
 internal static unsafe cGalleryCollision.cCollisionTriangle* AllocateTriangles(StdTypes.Vector84Allocator* allocator, uint _Count) {
-cGalleryCollision.cCollisionTriangle* result = AllocateTriangleMemory(_Count, 0);
-return result;
+return AllocateTriangleMemory(_Count, 0);
 }
 internal static unsafe uint GetIntersectionListSize(StdTypes.IntersectionVector* list) {
 int size;
@@ -445,8 +395,7 @@ size = 0;
 } else {
 size = (*(int*)((nint)list + 20) - *(int*)((nint)list + 12)) / 28;
 }
-uint result = (uint)size;
-return result;
+return (uint)size;
 }
 /// <summary>
 /// The three storage words (first, last, end of capacity) are cleared before anything else. So a
@@ -492,8 +441,7 @@ DeallocateIntersections((StdTypes.IntersectionAllocator*)((nint)list + 8), (cGal
 internal static unsafe cGalleryCollision.GeIntersection* UninitializedFillIntersections(StdTypes.IntersectionVector* list, cGalleryCollision.GeIntersection* _Ptr, uint _Count, cGalleryCollision.GeIntersection* _Val) {
 FillIntersectionsUninitialized(_Ptr, _Count, _Val, (StdTypes.IntersectionAllocator*)((nint)list + 8));
 // One past the filled intersections: _Ptr + _Count * 28.
-cGalleryCollision.GeIntersection* result = (cGalleryCollision.GeIntersection*)((nint)_Ptr + (int)(_Count * 28u));
-return result;
+return (cGalleryCollision.GeIntersection*)((nint)_Ptr + (int)(_Count * 28u));
 }
 internal static unsafe StdTypes.IntersectionAllocator* GetAllocator(StdTypes.IntersectionAllocator* allocator) {
 return allocator;
@@ -510,16 +458,14 @@ size = 0;
 } else {
 size = *(int*)((nint)list + 20) - *(int*)((nint)list + 12) >> 2;
 }
-uint result = (uint)size;
-return result;
+return (uint)size;
 }
 internal static unsafe void DestroySphereRange(StdTypes.IntVectorBase* list, cGalleryCollision.GeCollisionSphere** _First, cGalleryCollision.GeCollisionSphere** _Last) {
 DestroySpherePointers(_First, _Last, (StdTypes.IntAllocator*)((nint)list + 8));
 }
 internal static unsafe cGalleryCollision.GeCollisionSphere** UninitializedFillSpheres(StdTypes.IntVectorBase* list, cGalleryCollision.GeCollisionSphere** _Ptr, uint _Count, cGalleryCollision.GeCollisionSphere** _Val) {
 FillSpherePointersUninitialized(_Ptr, _Count, _Val, (StdTypes.IntAllocator*)((nint)list + 8));
-cGalleryCollision.GeCollisionSphere** result = (cGalleryCollision.GeCollisionSphere**)((nint)_Ptr + (int)(_Count * 4u));
-return result;
+return (cGalleryCollision.GeCollisionSphere**)((nint)_Ptr + (int)(_Count * 4u));
 }
 internal static unsafe uint GetTriangleRefListSize(StdTypes.TriangleRefVector* list) {
 int size;
@@ -529,8 +475,7 @@ size = 0;
 } else {
 size = *(int*)((nint)list + 20) - *(int*)((nint)list + 12) >> 2;
 }
-uint result = (uint)size;
-return result;
+return (uint)size;
 }
 internal static unsafe bool ReserveTriangleRefs(StdTypes.TriangleRefVector* list, uint _Capacity) {
 *(int*)((nint)list + 12) = 0;
@@ -567,8 +512,7 @@ DeallocateTriangleRefs((StdTypes.TriangleRefAllocator*)((nint)list + 8), (cGalle
 }
 internal static unsafe cGalleryCollision.cCollisionTriangle** UninitializedFillTriangleRefs(StdTypes.TriangleRefVector* list, cGalleryCollision.cCollisionTriangle** _Ptr, uint _Count, cGalleryCollision.cCollisionTriangle** _Val) {
 FillTriangleRefsUninitialized(_Ptr, _Count, _Val, (StdTypes.TriangleRefAllocator*)((nint)list + 8));
-cGalleryCollision.cCollisionTriangle** result = (cGalleryCollision.cCollisionTriangle**)((nint)_Ptr + (int)(_Count * 4u));
-return result;
+return (cGalleryCollision.cCollisionTriangle**)((nint)_Ptr + (int)(_Count * 4u));
 }
 internal static unsafe StdTypes.TriangleRefAllocator* GetTriangleRefAllocator(StdTypes.TriangleRefAllocator* allocator) {
 return allocator;
@@ -588,8 +532,7 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe StdTypes.TriangleRefIterator* ConstructTriangleRefIterator(StdTypes.TriangleRefIterator* iterator, cGalleryCollision.cCollisionTriangle** _Ptr, StdTypes._Container_base_aux* _Pvector) {
 InitializeTriangleRefIterator((StdTypes.TriangleRefConstIterator*)iterator, _Ptr, _Pvector);
@@ -602,8 +545,7 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe StdTypes.SphereIterator* ConstructSphereIterator(StdTypes.SphereIterator* iterator, cGalleryCollision.GeCollisionSphere** _Ptr, StdTypes._Container_base_aux* _Pvector) {
 InitializeSphereIterator((StdTypes.SphereConstIterator*)iterator, _Ptr, _Pvector);
@@ -619,8 +561,7 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe uint GetMaxTriangleCount(StdTypes.Vector84Allocator* allocator) {
 // This fixed upper bound is returned as is. The fallback to 1 applies only when the bound is zero.
@@ -631,30 +572,25 @@ clamped = maxCount;
 } else {
 clamped = 1u;
 }
-uint result = clamped;
-return result;
+return clamped;
 }
 internal static unsafe uint GetIntersectionCapacity(StdTypes.IntersectionVector* list) {
-uint result = GetIntersectionMaxSize((StdTypes.IntersectionAllocator*)((nint)list + 8));
-return result;
+return GetIntersectionMaxSize((StdTypes.IntersectionAllocator*)((nint)list + 8));
 }
 internal static unsafe void DeallocateIntersections(StdTypes.IntersectionAllocator* allocator, cGalleryCollision.GeIntersection* _Ptr, uint count) {
 delete(_Ptr);
 }
 internal static unsafe cGalleryCollision.GeIntersection* AllocateIntersections(StdTypes.IntersectionAllocator* allocator, uint _Count) {
-cGalleryCollision.GeIntersection* result = AllocateIntersectionMemory(_Count, 0);
-return result;
+return AllocateIntersectionMemory(_Count, 0);
 }
 internal static unsafe uint GetTriangleRefCapacity(StdTypes.TriangleRefVector* list) {
-uint result = GetTriangleRefMaxSize((StdTypes.TriangleRefAllocator*)((nint)list + 8));
-return result;
+return GetTriangleRefMaxSize((StdTypes.TriangleRefAllocator*)((nint)list + 8));
 }
 internal static unsafe void DeallocateTriangleRefs(StdTypes.TriangleRefAllocator* allocator, cGalleryCollision.cCollisionTriangle** _Ptr, uint count) {
 delete(_Ptr);
 }
 internal static unsafe cGalleryCollision.cCollisionTriangle** AllocateTriangleRefs(StdTypes.TriangleRefAllocator* allocator, uint _Count) {
-cGalleryCollision.cCollisionTriangle** result = AllocateTriangleRefMemory(_Count, 0);
-return result;
+return AllocateTriangleRefMemory(_Count, 0);
 }
 internal static unsafe StdTypes.IntersectionConstIterator* InitializeIntersectionIterator(StdTypes.IntersectionConstIterator* iterator, cGalleryCollision.GeIntersection* _Ptr, StdTypes._Container_base_aux* _Pvector) {
 InitializeIntersectionIteratorBase((StdTypes.IntersectionIteratorBase*)iterator);
@@ -673,8 +609,7 @@ if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals
 _invalid_parameter_noinfo();
 }
 // The byte gap is divided by the 28-byte intersection size. For example, 56 bytes gives 2.
-int result = (*(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4)) / 28;
-return result;
+return (*(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4)) / 28;
 }
 internal static unsafe bool IsIntersectionIteratorEqual(StdTypes.IntersectionConstIterator* iterator, StdTypes.IntersectionConstIterator* _Right) {
 if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
@@ -686,8 +621,7 @@ flag = 1;
 } else {
 flag = 0;
 }
-bool result = flag != 0;
-return result;
+return flag != 0;
 }
 internal static unsafe StdTypes.TriangleRefConstIterator* InitializeTriangleRefIterator(StdTypes.TriangleRefConstIterator* iterator, cGalleryCollision.cCollisionTriangle** _Ptr, StdTypes._Container_base_aux* _Pvector) {
 InitializeTriangleRefIteratorBase((StdTypes.TriangleRefIteratorBase*)iterator);
@@ -704,7 +638,6 @@ internal static unsafe int GetTriangleRefIteratorDistance(StdTypes.TriangleRefCo
 if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right)) {
 _invalid_parameter_noinfo();
 }
-int result = *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
-return result;
+return *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
 }
 }

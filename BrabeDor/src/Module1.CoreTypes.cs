@@ -19,8 +19,7 @@ internal partial class Module1
     internal static unsafe StdTypes.KeyIterator* GetKeysBegin(StdTypes.KeyPointerVector* self, StdTypes.KeyIterator* iterator)
     {
         InitKeyIterator(iterator, (BrabeDor.CaTour.CaKey**)*(int*)((nint)self + 12), (StdTypes._Container_base_aux*)self);
-        StdTypes.KeyIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe void DestroyKeyRange(BrabeDor.CaTour.CaKey** _First, BrabeDor.CaTour.CaKey** _Last, StdTypes.TourKeyPtrAllocator* _Al, StdTypes._Scalar_ptr_iterator_tag iteratorTag)
@@ -105,8 +104,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool WriteFileData(libcore.GeFile* self, void* pData, uint dataSize)
     {
-        bool result = WriteHandleData(*(int*)self, pData, dataSize);
-        return result;
+        return WriteHandleData(*(int*)self, pData, dataSize);
     }
 
     /// <summary>
@@ -120,8 +118,7 @@ internal partial class Module1
         }
         // Slots are 4 bytes wide because the pointers are 32-bit. For example, _Pos 3 gives begin
         // + 12.
-        BrabeDor.CaTour.CaKey** result = (BrabeDor.CaTour.CaKey**)(*(int*)((nint)self + 12) + (int)(_Pos * 4u));
-        return result;
+        return (BrabeDor.CaTour.CaKey**)(*(int*)((nint)self + 12) + (int)(_Pos * 4u));
     }
 
     /// <summary>
@@ -130,8 +127,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetKeyCount(StdTypes.KeyPointerVector* self)
     {
-        uint result = (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12) >> 2);
-        return result;
+        return (uint)(*(int*)((nint)self + 16) - *(int*)((nint)self + 12) >> 2);
     }
 
     /// <summary>
@@ -146,8 +142,7 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     /// <summary>
@@ -155,8 +150,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe BrabeDor.CaTour* GetTour(BrabeDor.CaTourRecording* self)
     {
-        BrabeDor.CaTour* result = (BrabeDor.CaTour*)((nint)self + 16);
-        return result;
+        return (BrabeDor.CaTour*)((nint)self + 16);
     }
 
     /// <summary>
@@ -185,8 +179,7 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     /// <summary>
@@ -195,20 +188,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe libcore.BitmapName* GetFourthPreferenceName(CaGalleryPreferences* self)
     {
-        libcore.BitmapName* result = (libcore.BitmapName*)((nint)self + 7168);
-        return result;
+        return (libcore.BitmapName*)((nint)self + 7168);
     }
 
     internal static unsafe libcore.BitmapName* GetSecondPreferenceName(CaGalleryPreferences* self)
     {
-        libcore.BitmapName* result = (libcore.BitmapName*)((nint)self + 2048);
-        return result;
+        return (libcore.BitmapName*)((nint)self + 2048);
     }
 
     internal static unsafe libcore.BitmapName* GetThirdPreferenceName(CaGalleryPreferences* self)
     {
-        libcore.BitmapName* result = (libcore.BitmapName*)((nint)self + 3072);
-        return result;
+        return (libcore.BitmapName*)((nint)self + 3072);
     }
 
     /// <summary>
@@ -216,8 +206,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe GeStaticLightManager* GetStaticLightManager(GeRenderManager* self)
     {
-        GeStaticLightManager* result = (GeStaticLightManager*)*(int*)((nint)self + 532);
-        return result;
+        return (GeStaticLightManager*)*(int*)((nint)self + 532);
     }
 
     /// <summary>
@@ -229,14 +218,12 @@ internal partial class Module1
         if (applicationInstance == null) {
             applicationInstance = CreateApplication();
         }
-        cApplication* result = applicationInstance;
-        return result;
+        return applicationInstance;
     }
 
     internal static unsafe libcore.BitmapName* GetFirstPreferenceName(CaGalleryPreferences* self)
     {
-        libcore.BitmapName* result = (libcore.BitmapName*)self;
-        return result;
+        return (libcore.BitmapName*)self;
     }
 
     /// <summary>
@@ -244,8 +231,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe libcore.BitmapName* GetLastPreferenceName(CaGalleryPreferences* self)
     {
-        libcore.BitmapName* result = (libcore.BitmapName*)((nint)self + 29892);
-        return result;
+        return (libcore.BitmapName*)((nint)self + 29892);
     }
 
     /// <summary>
@@ -253,8 +239,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe float GetMatrixElement(libmaths.GeMatrix44* self, int row, int column)
     {
-        float result = *(float*)((nint)self + row * 4 * 4 + column * 4);
-        return result;
+        return *(float*)((nint)self + row * 4 * 4 + column * 4);
     }
 
     /// <summary>
@@ -263,14 +248,12 @@ internal partial class Module1
     internal static unsafe libmaths.GeVector3* GetMatrixTranslation(libmaths.GeMatrix44* self, libmaths.GeVector3* translation)
     {
         SetVector3(translation, GetMatrixElement(self, 3, 0), GetMatrixElement(self, 3, 1), GetMatrixElement(self, 3, 2));
-        libmaths.GeVector3* result = translation;
-        return result;
+        return translation;
     }
 
     internal static unsafe libmaths.GeMatrix44* GetNodeMatrix(GeNode* self)
     {
-        libmaths.GeMatrix44* result = (libmaths.GeMatrix44*)((nint)self + 64);
-        return result;
+        return (libmaths.GeMatrix44*)((nint)self + 64);
     }
 
     /// <summary>
@@ -280,8 +263,7 @@ internal partial class Module1
     internal static unsafe libmaths.GeVector3* GetCameraPosition(GeCamera* self, libmaths.GeVector3* position)
     {
         GetMatrixTranslation(GetNodeMatrix((GeNode*)*(int*)((nint)self + 60)), position);
-        libmaths.GeVector3* result = position;
-        return result;
+        return position;
     }
 
     /// <summary>
@@ -297,20 +279,17 @@ internal partial class Module1
 
     internal static unsafe float GetVectorLiteX(libmaths.GeVector3Lite* self)
     {
-        float result = *(float*)self;
-        return result;
+        return *(float*)self;
     }
 
     internal static unsafe float GetVectorLiteY(libmaths.GeVector3Lite* self)
     {
-        float result = *(float*)((nint)self + 4);
-        return result;
+        return *(float*)((nint)self + 4);
     }
 
     internal static unsafe float GetVectorLiteZ(libmaths.GeVector3Lite* self)
     {
-        float result = *(float*)((nint)self + 8);
-        return result;
+        return *(float*)((nint)self + 8);
     }
 
     /// <summary>
@@ -327,8 +306,7 @@ internal partial class Module1
 
     internal static unsafe BrabeDor.CaTourRecording* GetTourRecording(cGalleria* self)
     {
-        BrabeDor.CaTourRecording* result = (BrabeDor.CaTourRecording*)((nint)self + 57724);
-        return result;
+        return (BrabeDor.CaTourRecording*)((nint)self + 57724);
     }
 
     /// <summary>
@@ -343,8 +321,7 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     internal static unsafe void SetGalleryIndex(cGalleria* self, int index)
@@ -356,20 +333,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetMonitorVectorSize(StdTypes.SelectionVector* self)
     {
-        uint result = (uint)((*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 12);
-        return result;
+        return (uint)((*(int*)((nint)self + 16) - *(int*)((nint)self + 12)) / 12);
     }
 
     internal static unsafe int GetMonitorCount(cGalleria* self)
     {
-        int result = (int)GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)self + 168));
-        return result;
+        return (int)GetMonitorVectorSize((StdTypes.SelectionVector*)((nint)self + 168));
     }
 
     internal static unsafe CaGalleryPropertiesV5* GetGalleryProperties(cGalleria* self)
     {
-        CaGalleryPropertiesV5* result = (CaGalleryPropertiesV5*)((nint)self + 200);
-        return result;
+        return (CaGalleryPropertiesV5*)((nint)self + 200);
     }
 
     /// <summary>
@@ -377,8 +351,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int GetWideLength(libcore.FixedWideString* self)
     {
-        int result = (int)wcslen((char*)self);
-        return result;
+        return (int)wcslen((char*)self);
     }
 
     /// <summary>
@@ -435,8 +408,7 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     internal static unsafe void CloseFile(libcore.GeFile* self)
@@ -497,8 +469,7 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -510,8 +481,7 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     /// <summary>
@@ -521,14 +491,12 @@ internal partial class Module1
     internal static unsafe libcore.FixedWideString* AppendWideString(libcore.FixedWideString* self, char* rhs)
     {
         wcscat_s((char*)self, 512u, rhs);
-        libcore.FixedWideString* result = self;
-        return result;
+        return self;
     }
 
     internal static unsafe byte* GetBitmapData(libimage.GeBitmap* self)
     {
-        byte* result = (byte*)*(int*)((nint)self + 4);
-        return result;
+        return (byte*)*(int*)((nint)self + 4);
     }
 
     /// <summary>
@@ -536,20 +504,17 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int GetBytesPerPixel(libimage.GeBitmap* self)
     {
-        int result = *(int*)((nint)self + 68) >> 3;
-        return result;
+        return *(int*)((nint)self + 68) >> 3;
     }
 
     internal static unsafe int GetBitmapWidth(libimage.GeBitmap* self)
     {
-        int result = *(int*)((nint)self + 8);
-        return result;
+        return *(int*)((nint)self + 8);
     }
 
     internal static unsafe int GetBitmapHeight(libimage.GeBitmap* self)
     {
-        int result = *(int*)((nint)self + 12);
-        return result;
+        return *(int*)((nint)self + 12);
     }
 
     internal static unsafe libmaths.GeVector2* ZeroVector2(libmaths.GeVector2* self)
@@ -603,8 +568,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetNarrowChars(libcore.GeString* self)
     {
-        sbyte* result = GetStdStringData((StdTypes.StdStringBase*)self);
-        return result;
+        return GetStdStringData((StdTypes.StdStringBase*)self);
     }
 
     /// <summary>
@@ -630,8 +594,7 @@ internal partial class Module1
 
     internal static unsafe char* GetWideText(libcore.GeWideString* self)
     {
-        char* result = GetWideStringData(self);
-        return result;
+        return GetWideStringData(self);
     }
 
     internal static unsafe libcore.GeWideString* CopyWideString(libcore.GeWideString* self, libcore.GeWideString* other)
@@ -653,8 +616,7 @@ internal partial class Module1
 
     internal static unsafe StdTypes._Aux_cont* AllocateAuxContainer(StdTypes.AllocatorBase* self, uint _Count)
     {
-        StdTypes._Aux_cont* result = AllocateAux(_Count, 0);
-        return result;
+        return AllocateAux(_Count, 0);
     }
 
     internal static unsafe void delete(void* pointer, void* place)
@@ -701,8 +663,7 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -714,20 +675,17 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     internal static unsafe char* GetFixedWideChars(libcore.FixedWideString* self)
     {
-        char* result = (char*)self;
-        return result;
+        return (char*)self;
     }
 
     internal static unsafe char* GetFixedWideText(libcore.FixedWideString* self)
     {
-        char* result = GetFixedWideChars(self);
-        return result;
+        return GetFixedWideChars(self);
     }
 
     internal static unsafe StdTypes._Iterator_base_aux* InitIteratorBase(StdTypes._Iterator_base_aux* self)
@@ -778,14 +736,12 @@ internal partial class Module1
         } else {
             c = 0;
         }
-        bool result = c != 0;
-        return result;
+        return c != 0;
     }
 
     internal static unsafe char* GetBitmapNameText(libcore.BitmapName* self)
     {
-        char* result = GetFixedWideText((libcore.FixedWideString*)self);
-        return result;
+        return GetFixedWideText((libcore.FixedWideString*)self);
     }
 
     internal static unsafe void ReleaseString(libcore.GeString* self)
@@ -795,14 +751,12 @@ internal partial class Module1
 
     internal static unsafe char* GetWideCString(libcore.GeWideString* self)
     {
-        char* result = GetWideStdStringData((StdTypes.WideCharPointer*)self);
-        return result;
+        return GetWideStdStringData((StdTypes.WideCharPointer*)self);
     }
 
     internal static unsafe char* GetWideStringData(libcore.GeWideString* self)
     {
-        char* result = GetWideStdStringData((StdTypes.WideCharPointer*)self);
-        return result;
+        return GetWideStdStringData((StdTypes.WideCharPointer*)self);
     }
 
     /// <summary>
@@ -811,8 +765,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe int CompareNoCase(libcore.GeWideString* self, char* text)
     {
-        int result = _wcsicmp(GetWideStringData(self), text);
-        return result;
+        return _wcsicmp(GetWideStringData(self), text);
     }
 
     /// <summary>
@@ -846,8 +799,7 @@ internal partial class Module1
         *(int*)self = *(int*)rhs;
         *(int*)((nint)self + 4) = *(int*)((nint)rhs + 4);
         *(int*)((nint)self + 8) = *(int*)((nint)rhs + 8);
-        libmaths.GeVector3Lite* result = self;
-        return result;
+        return self;
     }
 
     internal static unsafe libmaths.GeVector4* ZeroVector4(libmaths.GeVector4* self)
@@ -885,20 +837,17 @@ internal partial class Module1
 
     internal static unsafe float GetColourBlue(ColorHdr* self)
     {
-        float result = *(float*)((nint)self + 8);
-        return result;
+        return *(float*)((nint)self + 8);
     }
 
     internal static unsafe float GetColourGreen(ColorHdr* self)
     {
-        float result = *(float*)((nint)self + 4);
-        return result;
+        return *(float*)((nint)self + 4);
     }
 
     internal static unsafe float GetColourRed(ColorHdr* self)
     {
-        float result = *(float*)self;
-        return result;
+        return *(float*)self;
     }
 
     internal static unsafe void SetColourRed(ColorHdr* self, float value)
@@ -908,8 +857,7 @@ internal partial class Module1
 
     internal static unsafe float GetHdrRed(libimage.ColorRgbaHdr* self)
     {
-        float result = *(float*)((nint)self + 8);
-        return result;
+        return *(float*)((nint)self + 8);
     }
 
     internal static unsafe void SetColourGreen(ColorHdr* self, float value)
@@ -919,8 +867,7 @@ internal partial class Module1
 
     internal static unsafe float GetHdrGreen(libimage.ColorRgbaHdr* self)
     {
-        float result = *(float*)((nint)self + 4);
-        return result;
+        return *(float*)((nint)self + 4);
     }
 
     internal static unsafe void SetColourBlue(ColorHdr* self, float value)
@@ -930,8 +877,7 @@ internal partial class Module1
 
     internal static unsafe float GetHdrBlue(libimage.ColorRgbaHdr* self)
     {
-        float result = *(float*)self;
-        return result;
+        return *(float*)self;
     }
 
     internal static unsafe void SetColourAlpha(ColorHdr* self, float value)
@@ -941,8 +887,7 @@ internal partial class Module1
 
     internal static unsafe float GetHdrAlpha(libimage.ColorRgbaHdr* self)
     {
-        float result = *(float*)((nint)self + 12);
-        return result;
+        return *(float*)((nint)self + 12);
     }
 
     /// <summary>
@@ -1022,26 +967,22 @@ internal partial class Module1
     internal static unsafe libmaths.GeVector3Lite* ResetVectorLite(libmaths.GeVector3Lite* self)
     {
         SetVectorLite(self, 0f, 0f, 0f);
-        libmaths.GeVector3Lite* result = self;
-        return result;
+        return self;
     }
 
     internal static unsafe float GetVector3X(libmaths.GeVector3* self)
     {
-        float result = *(float*)self;
-        return result;
+        return *(float*)self;
     }
 
     internal static unsafe float GetVector3Y(libmaths.GeVector3* self)
     {
-        float result = *(float*)((nint)self + 4);
-        return result;
+        return *(float*)((nint)self + 4);
     }
 
     internal static unsafe float GetVector3Z(libmaths.GeVector3* self)
     {
-        float result = *(float*)((nint)self + 8);
-        return result;
+        return *(float*)((nint)self + 8);
     }
 
     internal static unsafe libmaths.GeQuaternion* SetQuaternion(libmaths.GeQuaternion* self, libmaths.GeVector3* vector, float scalar)
@@ -1102,8 +1043,7 @@ internal partial class Module1
 
     internal static float DegreesToRadians(float degrees)
     {
-        float result = (float)((double)degrees * degreesToRadiansFactor);
-        return result;
+        return (float)((double)degrees * degreesToRadiansFactor);
     }
 
     /// <summary>
@@ -1118,8 +1058,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetByteStringText(libcore.ByteString* self)
     {
-        sbyte* result = GetByteStringChars(self);
-        return result;
+        return GetByteStringChars(self);
     }
 
     /// <summary>
@@ -1138,14 +1077,12 @@ internal partial class Module1
             index = index - 1;
         }
         SetImageProperty(fileName, (sbyte*)((nint)GetByteStringChars((libcore.ByteString*)self) + index));
-        libcore.ImageProperty* result = fileName;
-        return result;
+        return fileName;
     }
 
     internal static unsafe int GetByteStringLength(libcore.ByteString* self)
     {
-        int result = (int)strlen((sbyte*)self);
-        return result;
+        return (int)strlen((sbyte*)self);
     }
 
     internal static unsafe libcore.ImageProperty* SetImageProperty(libcore.ImageProperty* self, sbyte* pString)
@@ -1168,20 +1105,17 @@ internal partial class Module1
 
     internal static unsafe sbyte* GetByteStringChars(libcore.ByteString* self)
     {
-        sbyte* result = (sbyte*)self;
-        return result;
+        return (sbyte*)self;
     }
 
     internal static unsafe sbyte* GetStringChars(libcore.GeString* self)
     {
-        sbyte* result = GetStdStringData((StdTypes.StdStringBase*)self);
-        return result;
+        return GetStdStringData((StdTypes.StdStringBase*)self);
     }
 
     internal static unsafe sbyte* GetAnsiText(libcore.GeString* self)
     {
-        sbyte* result = GetStringChars(self);
-        return result;
+        return GetStringChars(self);
     }
 
     internal static unsafe libcore.GeString* AssignString(libcore.GeString* self, libcore.GeString* other)
@@ -1192,8 +1126,7 @@ internal partial class Module1
 
     internal static unsafe int GetStaticLightCount(GeStaticLightManager* self)
     {
-        int result = *(int*)((nint)self + 52);
-        return result;
+        return *(int*)((nint)self + 52);
     }
 
     /// <summary>
@@ -1206,14 +1139,12 @@ internal partial class Module1
 
     internal static unsafe GeApplicationEntity* GetLightEntity(cStaticLight* self)
     {
-        GeApplicationEntity* result = (GeApplicationEntity*)*(int*)((nint)self + 4);
-        return result;
+        return (GeApplicationEntity*)*(int*)((nint)self + 4);
     }
 
     internal static unsafe GeLight.GeType GetLightType(cStaticLight* self)
     {
-        GeLight.GeType result = (GeLight.GeType)(*(int*)((nint)self + 8));
-        return result;
+        return (GeLight.GeType)(*(int*)((nint)self + 8));
     }
 
     internal static unsafe void SetLightOn(cStaticLight* self, [MarshalAs(UnmanagedType.U1)] bool On)

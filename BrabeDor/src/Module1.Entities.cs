@@ -5,8 +5,7 @@ internal unsafe partial class Module1
 	{
 		// The managed flag is one byte at offset 60 of the entity, and any nonzero byte counts as
 		// true.
-		bool managed = *(byte*)((nint)entity + 60) != 0;
-		return managed;
+		return *(byte*)((nint)entity + 60) != 0;
 	}
 	/// <summary>
 	/// This writes the same byte that IsManaged reads, so both must use the same offset.
@@ -166,8 +165,7 @@ internal unsafe partial class Module1
 			flag = 1;
 		else
 			flag = 0;
-		bool matches = flag != 0;
-		return matches;
+		return flag != 0;
 	}
 	internal unsafe static libcore.PropertyBlockSmall* ClearPropertyBlockSmall(libcore.PropertyBlockSmall* block)
 	{
@@ -188,21 +186,18 @@ internal unsafe partial class Module1
 	internal unsafe static StdTypes.TextureRange* GetBeginRange(StdTypes.TextureSwapList* list, StdTypes.TextureRange* range)
 	{
 		InitTextureRange(&*range, *(BrabeDor.CaTextureSwap***)((nint)list + 12), &*(StdTypes._Container_base_aux*)list);
-		StdTypes.TextureRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	internal unsafe static StdTypes.TextureRange* GetEndRange(StdTypes.TextureSwapList* list, StdTypes.TextureRange* range)
 	{
 		InitTextureRange(&*range, *(BrabeDor.CaTextureSwap***)((nint)list + 16), &*(StdTypes._Container_base_aux*)list);
-		StdTypes.TextureRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	internal unsafe static uint GetTextureCount(StdTypes.TextureSwapList* list)
 	{
 		// Pointers are 4 bytes, so the byte span is shifted right by 2 to get a count. For
 		// example, begin 0x1000 and last 0x1010 give 4 elements.
-		uint count = (uint)(*(int*)((nint)list + 16) - *(int*)((nint)list + 12) >> 2);
-		return count;
+		return (uint)(*(int*)((nint)list + 16) - *(int*)((nint)list + 12) >> 2);
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** GetTextureSwapAt(StdTypes.TextureSwapList* list, uint _Pos)
 	{
@@ -210,25 +205,21 @@ internal unsafe partial class Module1
 		// arithmetic is done.
 		if (_Pos >= GetTextureCount(list))
 			_invalid_parameter_noinfo();
-		BrabeDor.CaTextureSwap** element = *(BrabeDor.CaTextureSwap***)((nint)list + 12) + _Pos;
-		return element;
+		return *(BrabeDor.CaTextureSwap***)((nint)list + 12) + _Pos;
 	}
 	internal unsafe static StdTypes.EntityRange* GetEntityBeginRange(StdTypes.EntityPointerVector* vector, StdTypes.EntityRange* range)
 	{
 		InitEntityRange(&*range, *(GeApplicationEntity***)((nint)vector + 12), &*(StdTypes._Container_base_aux*)vector);
-		StdTypes.EntityRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	internal unsafe static StdTypes.EntityRange* GetEntityEndRange(StdTypes.EntityPointerVector* vector, StdTypes.EntityRange* range)
 	{
 		InitEntityRange(&*range, *(GeApplicationEntity***)((nint)vector + 16), &*(StdTypes._Container_base_aux*)vector);
-		StdTypes.EntityRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	internal unsafe static GeApplicationEntity** GetEntityRangeStart(StdTypes.EntityRange* range)
 	{
-		GeApplicationEntity** element = DereferenceEntityIterator(&*(StdTypes.EntityIterator*)range);
-		return element;
+		return DereferenceEntityIterator(&*(StdTypes.EntityIterator*)range);
 	}
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsNotEqual(StdTypes.EntityIterator* iterator, StdTypes.EntityIterator* _Right)
@@ -238,8 +229,7 @@ internal unsafe partial class Module1
 			flag = 1;
 		else
 			flag = 0;
-		bool notEqual = flag != 0;
-		return notEqual;
+		return flag != 0;
 	}
 
 	internal unsafe static void DestroyEntityVectorProxy(StdTypes.EntityVectorProxy* proxy)
@@ -255,16 +245,14 @@ internal unsafe partial class Module1
 			capacity = 0;
 		else
 			capacity = *(int*)((nint)list + 20) - *(int*)((nint)list + 12) >> 2;
-		uint result = (uint)capacity;
-		return result;
+		return (uint)capacity;
 	}
 
 	internal unsafe static BrabeDor.CaTextureSwap** UninitFillTexturesEnd(StdTypes.TextureSwapList* list, BrabeDor.CaTextureSwap** _Ptr, uint _Count, BrabeDor.CaTextureSwap** _Val)
 	{
 		UninitializedFillTextureSwaps(_Ptr, _Count, _Val, &*(StdTypes.Allocator*)((nint)list + 8));
 		// The returned end is the position just past the _Count pointers that were filled.
-		BrabeDor.CaTextureSwap** end = (BrabeDor.CaTextureSwap**)((nint)_Ptr + (int)(_Count * 4));
-		return end;
+		return (BrabeDor.CaTextureSwap**)((nint)_Ptr + (int)(_Count * 4));
 	}
 	internal unsafe static uint GetEntityCount(StdTypes.EntityPointerVector* vector)
 	{
@@ -275,8 +263,7 @@ internal unsafe partial class Module1
 			capacity = 0;
 		else
 			capacity = *(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 2;
-		uint result = (uint)capacity;
-		return result;
+		return (uint)capacity;
 	}
 
 	/// <summary>
@@ -329,8 +316,7 @@ internal unsafe partial class Module1
 	internal unsafe static GeApplicationEntity** UninitFillEntitiesEnd(StdTypes.EntityPointerVector* vector, GeApplicationEntity** _Ptr, uint _Count, GeApplicationEntity** _Val)
 	{
 		UninitializedFillEntityPointers(_Ptr, _Count, _Val, &*(StdTypes.EntityAllocator*)((nint)vector + 8));
-		GeApplicationEntity** end = (GeApplicationEntity**)((nint)_Ptr + (int)(_Count * 4));
-		return end;
+		return (GeApplicationEntity**)((nint)_Ptr + (int)(_Count * 4));
 	}
 	internal unsafe static StdTypes.EntityAllocator* GetEntityAllocator(StdTypes.EntityAllocator* allocator)
 	{
@@ -341,21 +327,18 @@ internal unsafe partial class Module1
 	[System.Runtime.CompilerServices.SpecialName]
 	internal unsafe static StdTypes.EntityAllocator* AssignEntityAllocator(StdTypes.EntityAllocator* allocator, StdTypes.EntityAllocator* other)
 	{
-		StdTypes.EntityAllocator* return_value = &*allocator;
-		return return_value;
+		return &*allocator;
 	}
 
 	internal unsafe static StdTypes.EntityRange* InitEntityRange(StdTypes.EntityRange* range, GeApplicationEntity** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
 		InitEntityIterator(&*(StdTypes.EntityIterator*)range, _Ptr, _Pvector);
-		StdTypes.EntityRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	internal unsafe static StdTypes.EntityRange* OffsetEntityRange(StdTypes.EntityRange* range, int _Off)
 	{
 		OffsetEntityIterator(&*(StdTypes.EntityIterator*)range, _Off);
-		StdTypes.EntityRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	internal unsafe static GeApplicationEntity** DereferenceEntityIterator(StdTypes.EntityIterator* iterator)
 	{
@@ -365,8 +348,7 @@ internal unsafe partial class Module1
 		// cannot be read through.
 		if ((uint)(*(int*)((nint)iterator + 4)) >= (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)))
 			_invalid_parameter_noinfo();
-		GeApplicationEntity** element = *(GeApplicationEntity***)((nint)iterator + 4);
-		return element;
+		return *(GeApplicationEntity***)((nint)iterator + 4);
 	}
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsEntityIteratorEqual(StdTypes.EntityIterator* iterator, StdTypes.EntityIterator* _Right)
@@ -380,20 +362,17 @@ internal unsafe partial class Module1
 			flag = 1;
 		else
 			flag = 0;
-		bool equal = flag != 0;
-		return equal;
+		return flag != 0;
 	}
 
 	internal unsafe static StdTypes.TextureRange* InitTextureRange(StdTypes.TextureRange* range, BrabeDor.CaTextureSwap** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
 		InitTextureIterator(&*(StdTypes.TextureIterator*)range, _Ptr, _Pvector);
-		StdTypes.TextureRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	internal unsafe static uint GetEntityMaxSize(StdTypes.EntityPointerVector* vector)
 	{
-		uint maxSize = GetAllocatorMaxSize(&*(StdTypes.EntityAllocator*)((nint)vector + 8));
-		return maxSize;
+		return GetAllocatorMaxSize(&*(StdTypes.EntityAllocator*)((nint)vector + 8));
 	}
 	internal unsafe static void DeallocateEntityBuffer(StdTypes.EntityAllocator* allocator, GeApplicationEntity** _Ptr, uint count)
 	{
@@ -401,8 +380,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static GeApplicationEntity** AllocateEntityBuffer(StdTypes.EntityAllocator* allocator, uint _Count)
 	{
-		GeApplicationEntity** buffer = AllocateEntityPointerMemory(_Count, 0);
-		return buffer;
+		return AllocateEntityPointerMemory(_Count, 0);
 	}
 	internal unsafe static StdTypes.EntityIterator* InitEntityIterator(StdTypes.EntityIterator* iterator, GeApplicationEntity** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
@@ -413,8 +391,7 @@ internal unsafe partial class Module1
 			_invalid_parameter_noinfo();
 		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
 		*(GeApplicationEntity***)((nint)iterator + 4) = _Ptr;
-		StdTypes.EntityIterator* return_value = &*iterator;
-		return return_value;
+		return &*iterator;
 	}
 	internal unsafe static StdTypes.EntityIterator* OffsetEntityIterator(StdTypes.EntityIterator* iterator, int _Off)
 	{
@@ -425,8 +402,7 @@ internal unsafe partial class Module1
 		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
-		StdTypes.EntityIterator* return_value = &*iterator;
-		return return_value;
+		return &*iterator;
 	}
 	internal unsafe static int EntityIteratorDistance(StdTypes.EntityIterator* iterator, StdTypes.EntityIterator* _Right)
 	{
@@ -434,8 +410,7 @@ internal unsafe partial class Module1
 			_invalid_parameter_noinfo();
 		// The result is a signed element count. It is negative when the left iterator comes before
 		// the right one.
-		int distance = *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
-		return distance;
+		return *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
 	}
 	internal unsafe static StdTypes.TextureIterator* InitTextureIterator(StdTypes.TextureIterator* iterator, BrabeDor.CaTextureSwap** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
@@ -444,15 +419,13 @@ internal unsafe partial class Module1
 			_invalid_parameter_noinfo();
 		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
 		*(BrabeDor.CaTextureSwap***)((nint)iterator + 4) = _Ptr;
-		StdTypes.TextureIterator* return_value = &*iterator;
-		return return_value;
+		return &*iterator;
 	}
 	internal unsafe static int TextureIteratorDistance(StdTypes.TextureIterator* iterator, StdTypes.TextureIterator* _Right)
 	{
 		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
-		int distance = *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
-		return distance;
+		return *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
 	}
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsTextureIteratorNotEqual(StdTypes.TextureIterator* iterator, StdTypes.TextureIterator* _Right)
@@ -462,32 +435,27 @@ internal unsafe partial class Module1
 			flag = 1;
 		else
 			flag = 0;
-		bool notEqual = flag != 0;
-		return notEqual;
+		return flag != 0;
 	}
 	internal unsafe static StdTypes.EntityIteratorProxy* ResetEntityIteratorProxy(StdTypes.EntityIteratorProxy* proxy)
 	{
 		ResetEntityIteratorBase(&*(StdTypes.EntityIteratorBase*)proxy);
-		StdTypes.EntityIteratorProxy* return_value = &*proxy;
-		return return_value;
+		return &*proxy;
 	}
 	internal unsafe static StdTypes.TextureIteratorProxy* ResetTextureIteratorProxy(StdTypes.TextureIteratorProxy* proxy)
 	{
 		ResetTextureIteratorBase(&*(StdTypes.TextureIteratorBase*)proxy);
-		StdTypes.TextureIteratorProxy* return_value = &*proxy;
-		return return_value;
+		return &*proxy;
 	}
 	internal unsafe static StdTypes.EntityIteratorBase* ResetEntityIteratorBase(StdTypes.EntityIteratorBase* iteratorBase)
 	{
 		InitIteratorBase(&*(StdTypes._Iterator_base_aux*)iteratorBase);
-		StdTypes.EntityIteratorBase* return_value = &*iteratorBase;
-		return return_value;
+		return &*iteratorBase;
 	}
 	internal unsafe static StdTypes.TextureIteratorBase* ResetTextureIteratorBase(StdTypes.TextureIteratorBase* iteratorBase)
 	{
 		InitIteratorBase(&*(StdTypes._Iterator_base_aux*)iteratorBase);
-		StdTypes.TextureIteratorBase* return_value = &*iteratorBase;
-		return return_value;
+		return &*iteratorBase;
 	}
 	internal unsafe static uint GetAllocatorMaxSize(StdTypes.EntityAllocator* allocator)
 	{
@@ -499,14 +467,12 @@ internal unsafe partial class Module1
 			chosen = limit;
 		else
 			chosen = 1;
-		uint maxSize = chosen;
-		return maxSize;
+		return chosen;
 	}
 	internal unsafe static StdTypes.TextureRange* OffsetTextureRange(StdTypes.TextureRange* range, int _Off)
 	{
 		OffsetTextureIterator(&*(StdTypes.TextureIterator*)range, _Off);
-		StdTypes.TextureRange* return_value = &*range;
-		return return_value;
+		return &*range;
 	}
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsTextureIteratorEqual(StdTypes.TextureIterator* iterator, StdTypes.TextureIterator* _Right)
@@ -518,8 +484,7 @@ internal unsafe partial class Module1
 			flag = 1;
 		else
 			flag = 0;
-		bool equal = flag != 0;
-		return equal;
+		return flag != 0;
 	}
 	internal unsafe static StdTypes.TextureIterator* OffsetTextureIterator(StdTypes.TextureIterator* iterator, int _Off)
 	{
@@ -528,8 +493,7 @@ internal unsafe partial class Module1
 		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
-		StdTypes.TextureIterator* return_value = &*iterator;
-		return return_value;
+		return &*iterator;
 	}
 
 	/// <summary>
@@ -558,13 +522,11 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.AllocatorBase* RebindAllocator(StdTypes.AllocatorBase* allocator, StdTypes.EntityAllocator* other)
 	{
-		StdTypes.AllocatorBase* return_value = &*allocator;
-		return return_value;
+		return &*allocator;
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetIteratorTag(StdTypes.random_access_iterator_tag* tag, StdTypes.TextureRange* range)
 	{
-		StdTypes.random_access_iterator_tag* result = &*tag;
-		return result;
+		return &*tag;
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UncheckedTextureBegin(StdTypes.TextureRange* _It)
 	{
@@ -584,8 +546,7 @@ internal unsafe partial class Module1
 				break;
 			_First = (BrabeDor.CaTextureSwap**)((nint)_First + 4);
 		}
-		BrabeDor.CaTextureSwap** return_value = _First;
-		return return_value;
+		return _First;
 	}
 	internal unsafe static void SetTextureRangeBase(StdTypes.TextureRange* _Dest, BrabeDor.CaTextureSwap*** _Src)
 	{
@@ -605,8 +566,7 @@ internal unsafe partial class Module1
 				break;
 			_First = (GeApplicationEntity**)((nint)_First + 4);
 		}
-		GeApplicationEntity** return_value = _First;
-		return return_value;
+		return _First;
 	}
 	internal unsafe static void SetEntityRangeBase(StdTypes.EntityRange* _Dest, GeApplicationEntity*** _Src)
 	{
@@ -621,8 +581,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetTextureIteratorTagCopy(StdTypes.random_access_iterator_tag* tag, BrabeDor.CaTextureSwap*** first, BrabeDor.CaTextureSwap*** last)
 	{
-		StdTypes.random_access_iterator_tag* result = &*tag;
-		return result;
+		return &*tag;
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** CopyTexturesForward(BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last, BrabeDor.CaTextureSwap** _Dest, StdTypes.random_access_iterator_tag iteratorCategory, StdTypes._Scalar_ptr_iterator_tag pointerCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
@@ -645,13 +604,11 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetEntityIteratorTagCopy(StdTypes.random_access_iterator_tag* tag, GeApplicationEntity*** first, GeApplicationEntity*** last)
 	{
-		StdTypes.random_access_iterator_tag* result = &*tag;
-		return result;
+		return &*tag;
 	}
 	internal unsafe static StdTypes._Scalar_ptr_iterator_tag GetScalarPtrTag(GeApplicationEntity*** first, GeApplicationEntity*** last)
 	{
-		StdTypes._Scalar_ptr_iterator_tag tag = default;
-		return tag;
+		return default;
 	}
 	internal unsafe static GeApplicationEntity** CopyEntitiesForward(GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Dest, StdTypes.random_access_iterator_tag iteratorCategory, StdTypes._Scalar_ptr_iterator_tag pointerCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
@@ -683,8 +640,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes._Undefined_move_tag GetUndefinedMoveTag(BrabeDor.CaTextureSwap*** first)
 	{
-		StdTypes._Undefined_move_tag tag = default;
-		return tag;
+		return default;
 	}
 	internal unsafe static void FillEntities(GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Val)
 	{
@@ -695,8 +651,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes._Undefined_move_tag GetEntityUndefinedMoveTag(GeApplicationEntity*** first)
 	{
-		StdTypes._Undefined_move_tag tag = default;
-		return tag;
+		return default;
 	}
 	internal unsafe static void ReverseTextures(StdTypes.TextureSwapList* list, BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last)
 	{
@@ -720,33 +675,27 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UninitCopyTexturesRange(StdTypes.TextureSwapList* list, StdTypes.TextureRange _First, StdTypes.TextureRange _Last, BrabeDor.CaTextureSwap** _Ptr)
 	{
-		BrabeDor.CaTextureSwap** end = UninitializedCopyTextureSwapIterators(_First, _Last, _Ptr, (StdTypes.Allocator*)((nint)list + 8));
-		return end;
+		return UninitializedCopyTextureSwapIterators(_First, _Last, _Ptr, (StdTypes.Allocator*)((nint)list + 8));
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UncheckedTextureBeginDifferent(StdTypes.TextureRange* _It, StdTypes._Different_checked_iterator_base_type_tag baseCategory)
 	{
-		BrabeDor.CaTextureSwap** current = GetTextureRangeBase(_It);
-		return current;
+		return GetTextureRangeBase(_It);
 	}
 	internal unsafe static GeApplicationEntity** UncheckedEntityBeginDifferent(StdTypes.EntityRange* _It, StdTypes._Different_checked_iterator_base_type_tag baseCategory)
 	{
-		GeApplicationEntity** current = GetEntityRangeBase(_It);
-		return current;
+		return GetEntityRangeBase(_It);
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UncheckedTextureBaseTag(BrabeDor.CaTextureSwap*** _It, StdTypes._Unchanged_checked_iterator_base_type_tag baseCategory)
 	{
-		BrabeDor.CaTextureSwap** current = *_It;
-		return current;
+		return *_It;
 	}
 	internal unsafe static GeApplicationEntity** UncheckedEntityBaseTag(GeApplicationEntity*** _It, StdTypes._Unchanged_checked_iterator_base_type_tag baseCategory)
 	{
-		GeApplicationEntity** current = *_It;
-		return current;
+		return *_It;
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** MoveTexturesUninit(BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last, BrabeDor.CaTextureSwap** _Dest, StdTypes.Allocator* _Al, StdTypes._Undefined_move_tag moveCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
-		BrabeDor.CaTextureSwap** end = MoveTextureSwapsUnchecked(_First, _Last, _Dest, _Al);
-		return end;
+		return MoveTextureSwapsUnchecked(_First, _Last, _Dest, _Al);
 	}
 	/// <summary>
 	/// _Dest is the end of the destination. The block is copied so that it ends there, and the
@@ -759,13 +708,11 @@ internal unsafe partial class Module1
 		BrabeDor.CaTextureSwap** start = (BrabeDor.CaTextureSwap**)((nint)_Dest - count * 4);
 		if (count > 0)
 			memmove_s(start, (uint)(count * 4), _First, (uint)(count * 4));
-		BrabeDor.CaTextureSwap** result = start;
-		return result;
+		return start;
 	}
 	internal unsafe static GeApplicationEntity** MoveEntitiesUninit(GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Dest, StdTypes.EntityAllocator* _Al, StdTypes._Undefined_move_tag moveCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
-		GeApplicationEntity** end = MoveEntityPointersUnchecked(_First, _Last, _Dest, _Al);
-		return end;
+		return MoveEntityPointersUnchecked(_First, _Last, _Dest, _Al);
 	}
 	internal unsafe static GeApplicationEntity** MoveEntitiesBackward(GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Dest, StdTypes.random_access_iterator_tag iteratorCategory, StdTypes._Scalar_ptr_iterator_tag pointerCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
@@ -773,8 +720,7 @@ internal unsafe partial class Module1
 		GeApplicationEntity** start = (GeApplicationEntity**)((nint)_Dest - count * 4);
 		if (count > 0)
 			memmove_s(start, (uint)(count * 4), _First, (uint)(count * 4));
-		GeApplicationEntity** result = start;
-		return result;
+		return start;
 	}
 	internal unsafe static void SwapTextures(BrabeDor.CaTextureSwap** _Left, BrabeDor.CaTextureSwap** _Right)
 	{
@@ -782,23 +728,19 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static GeApplicationEntity** GetEntityRangeBase(StdTypes.EntityRange* range)
 	{
-		GeApplicationEntity** current = *(GeApplicationEntity***)((nint)range + 4);
-		return current;
+		return *(GeApplicationEntity***)((nint)range + 4);
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** GetTextureRangeBase(StdTypes.TextureRange* range)
 	{
-		BrabeDor.CaTextureSwap** current = *(BrabeDor.CaTextureSwap***)((nint)range + 4);
-		return current;
+		return *(BrabeDor.CaTextureSwap***)((nint)range + 4);
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetTextureIteratorTag(StdTypes.random_access_iterator_tag* tag, BrabeDor.CaTextureSwap*** first)
 	{
-		StdTypes.random_access_iterator_tag* result = &*tag;
-		return result;
+		return &*tag;
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetEntityIteratorTag(StdTypes.random_access_iterator_tag* tag, GeApplicationEntity*** first)
 	{
-		StdTypes.random_access_iterator_tag* result = &*tag;
-		return result;
+		return &*tag;
 	}
 	internal unsafe static void SwapTextureValues(BrabeDor.CaTextureSwap** _Left, BrabeDor.CaTextureSwap** _Right)
 	{
@@ -811,7 +753,6 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static int TextureRangeDistance(StdTypes.TextureRange* range, StdTypes.TextureIterator* _Right)
 	{
-		int distance = TextureIteratorDistance(&*(StdTypes.TextureIterator*)range, &*_Right);
-		return distance;
+		return TextureIteratorDistance(&*(StdTypes.TextureIterator*)range, &*_Right);
 	}
 }

@@ -210,8 +210,7 @@ internal partial class Module1
         {
             chosen = 1u;
         }
-        uint result = chosen;
-        return result;
+        return chosen;
     }
 
     internal static unsafe StdTypes.RedirectionIterator* MakeIterator(StdTypes.RedirectionIterator* iterator, CaFileRedirection* _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -632,8 +631,7 @@ internal partial class Module1
         {
             chosen = 1u;
         }
-        uint result = chosen;
-        return result;
+        return chosen;
     }
 
     /// <summary>
@@ -1101,8 +1099,7 @@ internal partial class Module1
         {
             chosen = 1u;
         }
-        uint result = chosen;
-        return result;
+        return chosen;
     }
 
     internal static unsafe StdTypes.ThumbnailMutableIterator* AdvanceThumbnailIterator(StdTypes.ThumbnailMutableIterator* iterator, int _Off)

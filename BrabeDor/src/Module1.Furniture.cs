@@ -25,16 +25,14 @@ internal partial class Module1 {
         *(float*)(self) = v0;
     }
     internal static unsafe float GetVector2X(GeVector2* self) {
-        float result = *(float*)(self);
-        return result;
+        return *(float*)(self);
     }
     internal static unsafe void SetVector2Y(GeVector2* self,
                                             float v0) {
         *(float*)((nint)(self) + 4) = v0;
     }
     internal static unsafe float GetVector2Y(GeVector2* self) {
-        float result = *(float*)((nint)(self) + 4);
-        return result;
+        return *(float*)((nint)(self) + 4);
     }
     /// <summary>
     /// Writes one texture-coordinate set into all four corners of the quad. Corners are 32 bytes
@@ -86,8 +84,7 @@ internal partial class Module1 {
     /// </summary>
     internal static unsafe float NextSingleScaled(GeMTRandom* self,
                                                   float rhs) {
-        float result = (float)((double)NextSingle(self) * (double)rhs);
-        return result;
+        return (float)((double)NextSingle(self) * (double)rhs);
     }
     /// <summary>
     /// Writes the same byte into the first three channels and makes the colour fully opaque with
@@ -142,8 +139,7 @@ internal partial class Module1 {
         } else {
             flag = 1;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
     /// <summary>
     /// The layout is radius, azimuth, inclination, which differs from the parameter order.
@@ -204,8 +200,7 @@ internal partial class Module1 {
     /// does.
     /// </summary>
     internal static unsafe GeRect* GetViewRect(GeSceneView* self) {
-        GeRect* result = (GeRect*)((nint)(self) + 108);
-        return result;
+        return (GeRect*)((nint)(self) + 108);
     }
     internal static unsafe void InvokeFurnitureTransformAction(GeActionFurnitureTransform* self) {
         InvokeAction((GeAction*)(self));
@@ -297,8 +292,7 @@ internal partial class Module1 {
         } else {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsEmptyFlag(ObjectName* self) {
@@ -308,8 +302,7 @@ internal partial class Module1 {
         } else {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
     /// <summary>
     /// A position at or beyond the count is reported as an invalid parameter. Elements are 4-byte
@@ -343,8 +336,7 @@ internal partial class Module1 {
         } else {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
     internal static unsafe void DisposeFurnitureList(StdTypes.FurnitureList* self) {
         DestroyFurnitureListBase((StdTypes.FurnitureListBase*)(self));
@@ -362,8 +354,7 @@ internal partial class Module1 {
             count = (*(int*)((nint)(self) + 20) - *(int*)((nint)(self) +
                              12)) / 2084;
         }
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ReserveFurniture(StdTypes.FurnitureVector* self,
@@ -496,12 +487,10 @@ internal partial class Module1 {
         } else {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
     internal static unsafe uint GetFurnitureCapacity(StdTypes.FurnitureVector* self) {
-        uint result = GetMaxFurnitureAllocation((StdTypes.FurnitureAllocator*)((nint)(self) + 8));
-        return result;
+        return GetMaxFurnitureAllocation((StdTypes.FurnitureAllocator*)((nint)(self) + 8));
     }
     internal static unsafe void DeallocateFurniture(StdTypes.FurnitureAllocator* self,
                                                     CaFurnitureDescriptor* _Ptr,
@@ -525,8 +514,7 @@ internal partial class Module1 {
         } else {
             limit = 1u;
         }
-        uint result = limit;
-        return result;
+        return limit;
     }
     internal static unsafe StdTypes.FurnitureIterator* AdvanceFurnitureIteratorBy(StdTypes.FurnitureIterator* self,
                                                                                   int _Off) {
@@ -694,16 +682,13 @@ internal partial class Module1 {
         } else {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
     internal static unsafe GeConversionControl GetConversionControl(GeConversionParameters* self) {
-        GeConversionControl result = (GeConversionControl)(*(int*)(self));
-        return result;
+        return (GeConversionControl)(*(int*)(self));
     }
     internal static unsafe float GetConversionScale(GeConversionParameters* self) {
-        float result = *(float*)((nint)(self) + 4);
-        return result;
+        return *(float*)((nint)(self) + 4);
     }
     /// <summary>
     /// Defaults are control 0 and a scale of 1.
@@ -740,12 +725,10 @@ internal partial class Module1 {
         } else {
             limit = 1u;
         }
-        uint result = limit;
-        return result;
+        return limit;
     }
     internal static unsafe uint GetMaterialCapacity(StdTypes.MeshMaterialVector* self) {
-        uint result = GetMaterialMaxSize((StdTypes.MeshMaterialAllocator*)((nint)(self) + 8));
-        return result;
+        return GetMaterialMaxSize((StdTypes.MeshMaterialAllocator*)((nint)(self) + 8));
     }
     internal static unsafe GeMeshMaterial* AllocateMeshMaterials(StdTypes.MeshMaterialAllocator* self,
                                                                  uint _Count) {
@@ -873,12 +856,10 @@ internal partial class Module1 {
         } else {
             limit = 1u;
         }
-        uint result = limit;
-        return result;
+        return limit;
     }
     internal static unsafe uint GetTextureCapacity(StdTypes.MeshTextureVector* self) {
-        uint result = GetTextureMaxSize((StdTypes.MeshTextureAllocator*)((nint)(self) + 8));
-        return result;
+        return GetTextureMaxSize((StdTypes.MeshTextureAllocator*)((nint)(self) + 8));
     }
     internal static unsafe GeMeshTexture* AllocateMeshTextures(StdTypes.MeshTextureAllocator* self,
                                                                uint _Count) {
@@ -994,12 +975,10 @@ internal partial class Module1 {
         } else {
             limit = 1u;
         }
-        uint result = limit;
-        return result;
+        return limit;
     }
     internal static unsafe uint GetNodeCapacity(StdTypes.NodeVector* self) {
-        uint result = GetNodeMaxSize((StdTypes.NodePtrAllocator*)((nint)(self) + 8));
-        return result;
+        return GetNodeMaxSize((StdTypes.NodePtrAllocator*)((nint)(self) + 8));
     }
     internal static unsafe GeNode** AllocateNodes(StdTypes.NodePtrAllocator* self,
                                                   uint _Count) {
@@ -1101,12 +1080,10 @@ internal partial class Module1 {
         } else {
             limit = 1u;
         }
-        uint result = limit;
-        return result;
+        return limit;
     }
     internal static unsafe uint GetMeshCapacity(StdTypes.MeshVector* self) {
-        uint result = GetMeshMaxSize((StdTypes.DccMeshPtrAllocator*)((nint)(self) + 8));
-        return result;
+        return GetMeshMaxSize((StdTypes.DccMeshPtrAllocator*)((nint)(self) + 8));
     }
     internal static unsafe GeMesh** AllocateMeshes(StdTypes.DccMeshPtrAllocator* self,
                                                    uint _Count) {

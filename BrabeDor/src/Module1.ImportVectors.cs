@@ -57,10 +57,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe StdTypes._Scalar_ptr_iterator_tag GetMeshIteratorTag(libdcc.GeMesh ***first, libdcc.GeMesh ***last)
 	{
-		var tag = default(StdTypes._Scalar_ptr_iterator_tag);
-		var category = default(StdTypes._Scalar_ptr_iterator_tag);
-		tag = category;
-		return tag;
+		return default(StdTypes._Scalar_ptr_iterator_tag);
 	}
 
 	/// <summary>
@@ -133,14 +130,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint GetLightCapacityLimit(StdTypes.DccLightVector *lights)
 	{
-		uint limit = GetMaxLightCount((StdTypes.DccLightAllocator*)((nint)lights + 8));
-		return limit;
+		return GetMaxLightCount((StdTypes.DccLightAllocator*)((nint)lights + 8));
 	}
 
 	internal static unsafe libdcc.GeLight* AllocateLights(StdTypes.DccLightAllocator *allocator, uint _Count)
 	{
-		var buffer = AllocateDccLightMemory(_Count, 0);
-		return buffer;
+		return AllocateDccLightMemory(_Count, 0);
 	}
 
 	/// <summary>
@@ -206,10 +201,7 @@ internal partial class Module1
 
 	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetLightIteratorTag(libdcc.GeLight **first, libdcc.GeLight **last)
 	{
-		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		tag = category;
-		return tag;
+		return default(StdTypes._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe void DestroyLights(StdTypes.DccLightVector *lights, libdcc.GeLight *_First, libdcc.GeLight *_Last)
@@ -269,14 +261,12 @@ internal partial class Module1
 
 	internal static unsafe uint GetCameraCapacityLimit(StdTypes.DccCameraVector *cameras)
 	{
-		uint limit = GetMaxCameraCount((StdTypes.DccCameraAllocator*)((nint)cameras + 8));
-		return limit;
+		return GetMaxCameraCount((StdTypes.DccCameraAllocator*)((nint)cameras + 8));
 	}
 
 	internal static unsafe libdcc.GeCamera* AllocateCameras(StdTypes.DccCameraAllocator *allocator, uint _Count)
 	{
-		var buffer = AllocateDccCameraMemory(_Count, 0);
-		return buffer;
+		return AllocateDccCameraMemory(_Count, 0);
 	}
 
 	/// <summary>
@@ -339,10 +329,7 @@ internal partial class Module1
 
 	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetCameraIteratorTag(libdcc.GeCamera **first, libdcc.GeCamera **last)
 	{
-		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		tag = category;
-		return tag;
+		return default(StdTypes._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe void DestroyCameras(StdTypes.DccCameraVector *cameras, libdcc.GeCamera *_First, libdcc.GeCamera *_Last)
@@ -398,14 +385,12 @@ internal partial class Module1
 
 	internal static unsafe uint GetNodeAnimationCapacityLimit(StdTypes.NodeAnimationVector *animations)
 	{
-		uint limit = GetMaxNodeAnimationCount((StdTypes.NodeAnimationAllocator*)((nint)animations + 8));
-		return limit;
+		return GetMaxNodeAnimationCount((StdTypes.NodeAnimationAllocator*)((nint)animations + 8));
 	}
 
 	internal static unsafe GeNodeAnimation* AllocateNodeAnimations(StdTypes.NodeAnimationAllocator *allocator, uint _Count)
 	{
-		var buffer = AllocateNodeAnimationMemory(_Count, 0);
-		return buffer;
+		return AllocateNodeAnimationMemory(_Count, 0);
 	}
 
 	/// <summary>
@@ -478,10 +463,7 @@ internal partial class Module1
 
 	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetAnimationKeyIteratorTag(GeAnimationKey **first, GeAnimationKey **last)
 	{
-		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		tag = category;
-		return tag;
+		return default(StdTypes._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe void DestroyAnimationKeys(StdTypes.AnimationKeyVector *keys, GeAnimationKey *_First, GeAnimationKey *_Last)
@@ -548,10 +530,7 @@ internal partial class Module1
 
 	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetNodeAnimationKeysIteratorTag(GeNodeAnimationKeys **first, GeNodeAnimationKeys **last)
 	{
-		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		tag = category;
-		return tag;
+		return default(StdTypes._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe void DestroyNodeAnimationKeysArray(StdTypes.NodeAnimationKeysVector *list, GeNodeAnimationKeys *_First, GeNodeAnimationKeys *_Last)
@@ -618,10 +597,7 @@ internal partial class Module1
 
 	internal static unsafe StdTypes._Nonscalar_ptr_iterator_tag GetNodeAnimationIteratorTag(GeNodeAnimation **first, GeNodeAnimation **last)
 	{
-		var tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		var category = default(StdTypes._Nonscalar_ptr_iterator_tag);
-		tag = category;
-		return tag;
+		return default(StdTypes._Nonscalar_ptr_iterator_tag);
 	}
 
 	internal static unsafe void DestroyNodeAnimations(StdTypes.NodeAnimationVector *animations, GeNodeAnimation *_First, GeNodeAnimation *_Last)
@@ -676,10 +652,7 @@ internal partial class Module1
 	internal static unsafe libmaths.GeVector3* ComputeVector3Into(libmaths.GeVector3 *vector, libmaths.GeVector3 *destination, libmaths.GeVector3 *rhs)
 	{
 		CrossVector3(vector, destination, rhs);
-		var result = default(libmaths.GeVector3*);
-		var value = destination;
-		result = value;
-		return result;
+		return destination;
 	}
 
 	/// <summary>
@@ -687,8 +660,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe float GetVector2LengthSquared(libmaths.GeVector2 *vector)
 	{
-		var lengthSquared = (float)((*(float*)vector) * (double)(*(float*)vector) + (*(float*)((nint)vector + 4)) * (double)(*(float*)((nint)vector + 4)));
-		return lengthSquared;
+		return (float)((*(float*)vector) * (double)(*(float*)vector) + (*(float*)((nint)vector + 4)) * (double)(*(float*)((nint)vector + 4)));
 	}
 
 	internal static void CopyCachedValue()
@@ -699,10 +671,7 @@ internal partial class Module1
 	internal static unsafe libmaths.GeVector2* SubtractVector2Into(libmaths.GeVector2 *vector, libmaths.GeVector2 *destination, libmaths.GeVector2 *rhs)
 	{
 		SetVector2(destination, (float)((*(float*)vector) - (double)(*(float*)rhs)), (float)((*(float*)((nint)vector + 4))-(double)(*(float*)((nint)rhs + 4))));
-		var result = default(libmaths.GeVector2*);
-		var value = destination;
-		result = value;
-		return result;
+		return destination;
 	}
 
 	/// <summary>
@@ -711,8 +680,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe float GetMatrix33Element(libmaths.GeMatrix33 *matrix, int row, int column)
 	{
-		var element = (float)(*(float*)((nint)matrix + row * 12 + column * 4));
-		return element;
+		return (float)(*(float*)((nint)matrix + row * 12 + column * 4));
 	}
 
 	/// <summary>
@@ -738,19 +706,13 @@ internal partial class Module1
 	internal static unsafe libmaths.GeVector2* TransformVector2Into(libmaths.GeMatrix33 *matrix, libmaths.GeVector2 *destination, libmaths.GeVector2 *vector)
 	{
 		MultiplyMatrixVector2(matrix, destination, vector);
-		var result = default(libmaths.GeVector2*);
-		var value = destination;
-		result = value;
-		return result;
+		return destination;
 	}
 
 	internal static unsafe libmaths.GeVector2* MultiplyVector2ByMatrix33(libmaths.GeVector2 *vector, libmaths.GeVector2 *destination, libmaths.GeMatrix33 *rhs)
 	{
 		TransformVector2Into(rhs, destination, vector);
-		var result = default(libmaths.GeVector2*);
-		var value = destination;
-		result = value;
-		return result;
+		return destination;
 	}
 
 	/// <summary>
@@ -764,8 +726,7 @@ internal partial class Module1
 
 	internal static unsafe float* GetMatrix33ElementPointer(libmaths.GeMatrix33 *matrix, int row, int column)
 	{
-		var element = (float*)((nint)matrix + row * 12 + column * 4);
-		return element;
+		return (float*)((nint)matrix + row * 12 + column * 4);
 	}
 
 	internal static unsafe libmaths.GeMatrix33* SetMatrix33Elements(libmaths.GeMatrix33 *matrix, float m00, float m01, float m02, float m10, float m11, float m12, float m20, float m21, float m22)
@@ -785,19 +746,13 @@ internal partial class Module1
 	internal static unsafe libmaths.GeVector3* TransformVector3Into(libmaths.GeMatrix44 *matrix, libmaths.GeVector3 *destination, libmaths.GeVector3 *vector)
 	{
 		MultiplyMatrixVector3(matrix, destination, vector);
-		var result = default(libmaths.GeVector3*);
-		var value = destination;
-		result = value;
-		return result;
+		return destination;
 	}
 
 	internal static unsafe libmaths.GeVector3* MultiplyVector3ByMatrix44(libmaths.GeVector3 *vector, libmaths.GeVector3 *destination, libmaths.GeMatrix44 *rhs)
 	{
 		TransformVector3Into(rhs, destination, vector);
-		var result = default(libmaths.GeVector3*);
-		var value = destination;
-		result = value;
-		return result;
+		return destination;
 	}
 
 	/// <summary>
@@ -806,8 +761,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe BrabeDor.CaUserInterfaceWidgets* GetUserInterfaceWidgets(cGalleria *galleria)
 	{
-		var widgets = (BrabeDor.CaUserInterfaceWidgets*)((nint)galleria + 56100);
-		return widgets;
+		return (BrabeDor.CaUserInterfaceWidgets*)((nint)galleria + 56100);
 	}
 
 	/// <summary>
@@ -842,34 +796,26 @@ internal partial class Module1
 
 	internal static unsafe GeNode* GetRendererNode(GeMeshRenderer *renderer)
 	{
-		var node = *(GeNode**)((nint)renderer + 76);
-		return node;
+		return *(GeNode**)((nint)renderer + 76);
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool HasRendererFlag(GeMeshRenderer *renderer)
 	{
-		var flag = ((((*(int*)((nint)renderer + 12)) >> 2) & 1) != 0) ? true : false;
-		return flag;
+		return ((((*(int*)((nint)renderer + 12)) >> 2) & 1) != 0) ? true : false;
 	}
 
 	internal static unsafe libmaths.GeMatrix44* ScaleMatrix44Into(libmaths.GeMatrix44 *matrix, libmaths.GeMatrix44 *destination, float scale)
 	{
 		ScaleMatrix44Elements(matrix, destination, scale);
-		var result = default(libmaths.GeMatrix44*);
-		var value = destination;
-		result = value;
-		return result;
+		return destination;
 	}
 
 	internal static unsafe libmaths.GeVector2* MultiplyVector2Components(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
 	{
 		*(float*)vector = (float)((*(float*)vector) * (double)(*(float*)rhs));
 		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))*(double)(*(float*)((nint)rhs + 4)));
-		var result = default(libmaths.GeVector2*);
-		var value = vector;
-		result = value;
-		return result;
+		return vector;
 	}
 
 	/// <summary>
@@ -892,8 +838,7 @@ internal partial class Module1
 
 	internal static unsafe int GetModelId(CaGalleryModel *model)
 	{
-		var id = *(int*)((nint)model + 56);
-		return id;
+		return *(int*)((nint)model + 56);
 	}
 
 	/// <summary>
@@ -964,22 +909,19 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int GetStringLength(libcore.WideBuffer1000 *text)
 	{
-		var length = (int)wcslen((char*)text);
-		return length;
+		return (int)wcslen((char*)text);
 	}
 
 	internal static unsafe libcore.WideBuffer1000* CopyStringLeft(libcore.WideBuffer1000 *source, libcore.WideBuffer1000 *destination, uint length)
 	{
 		CopyWideBufferSubstring(source, destination, 0u, length);
-		var result = destination;
-		return result;
+		return destination;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U2)]
 	internal static unsafe char GetCharAt(libcore.WideBuffer1000 *text, int index)
 	{
-		var character = (char)(*(ushort*)((nint)text + index * 2));
-		return character;
+		return (char)(*(ushort*)((nint)text + index * 2));
 	}
 
 	/// <summary>
@@ -994,28 +936,21 @@ internal partial class Module1
 			length = sourceLength;
 		}
 		CopyWideBufferSubstring(source, destination, sourceLength-length, length);
-		var result = destination;
-		return result;
+		return destination;
 	}
 
 	internal static unsafe libmaths.GeVector2* AddVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
 	{
 		*(float*)vector = (float)((*(float*)vector) + (double)(*(float*)rhs));
 		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))+(double)(*(float*)((nint)rhs + 4)));
-		var result = default(libmaths.GeVector2*);
-		var value = vector;
-		result = value;
-		return result;
+		return vector;
 	}
 
 	internal static unsafe libmaths.GeVector2* ScaleVector2(libmaths.GeVector2 *vector, float rhs)
 	{
 		*(float*)vector = (float)((*(float*)vector) * (double)rhs);
 		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4)) * (double)rhs);
-		var result = default(libmaths.GeVector2*);
-		var value = vector;
-		result = value;
-		return result;
+		return vector;
 	}
 
 	/// <summary>
@@ -1032,28 +967,21 @@ internal partial class Module1
 			*(float*)vector = (float)((*(float*)vector) * (double)factor);
 			*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))*(double)factor);
 		}
-		float result = factor;
-		return result;
+		return factor;
 	}
 
 	internal static unsafe libmaths.GeVector2* SubtractVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
 	{
 		*(float*)vector = (float)((*(float*)vector) - (double)(*(float*)rhs));
 		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))-(double)(*(float*)((nint)rhs + 4)));
-		var result = default(libmaths.GeVector2*);
-		var value = vector;
-		result = value;
-		return result;
+		return vector;
 	}
 
 	internal static unsafe libmaths.GeVector2* MultiplyVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *scale)
 	{
 		*(float*)vector = (float)((*(float*)vector) * (double)(*(float*)scale));
 		*(float*)((nint)vector + 4) = (float)((*(float*)((nint)vector + 4))*(double)(*(float*)((nint)scale + 4)));
-		var result = default(libmaths.GeVector2*);
-		var value = vector;
-		result = value;
-		return result;
+		return vector;
 	}
 
 	/// <summary>
@@ -1079,8 +1007,7 @@ internal partial class Module1
 		{
 			flag = 0;
 		}
-		var result = (flag != 0) ? true : false;
-		return result;
+		return (flag != 0) ? true : false;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1095,8 +1022,7 @@ internal partial class Module1
 		{
 			flag = 0;
 		}
-		var result = (flag != 0) ? true : false;
-		return result;
+		return (flag != 0) ? true : false;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1111,14 +1037,12 @@ internal partial class Module1
 		{
 			flag = 0;
 		}
-		var result = ((flag) != 0) ? true : false;
-		return result;
+		return ((flag) != 0) ? true : false;
 	}
 
 	internal static unsafe CaGalleryArtworkPropertiesV3* GetArtworkProperties(CaGalleryArtwork *artwork)
 	{
-		var properties = *(CaGalleryArtworkPropertiesV3**)((nint)artwork + 56);
-		return properties;
+		return *(CaGalleryArtworkPropertiesV3**)((nint)artwork + 56);
 	}
 
 	internal static unsafe void SetRect(FRECT *rect, float Left, float Top, float Right, float Bottom)
@@ -1132,8 +1056,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IsGalleryEnabled(cGalleria *galleria)
 	{
-		var enabled = (((*(byte*)((nint)galleria + 62)) != 0) ? true : false);
-		return enabled;
+		return (((*(byte*)((nint)galleria + 62)) != 0) ? true : false);
 	}
 
 	/// <summary>
@@ -1182,7 +1105,6 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal static unsafe bool IsModelFlagSet(CaGalleryLayout.CaModel *model)
 	{
-		var flag = (((*(byte*)((nint)model + 4102)) != 0) ? true : false);
-		return flag;
+		return (((*(byte*)((nint)model + 4102)) != 0) ? true : false);
 	}
 }

@@ -16,8 +16,7 @@ internal partial class Module1
             count = *(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     /// <summary>
@@ -27,15 +26,13 @@ internal partial class Module1
     internal unsafe static StdTypes.IntIterator* IntVectorBegin(StdTypes.IntVector* vector, StdTypes.IntIterator* iterator)
     {
         IntIteratorInit(iterator, (int*)*(int*)((byte*)vector + 12), (StdTypes._Container_base_aux*)vector);
-        StdTypes.IntIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal unsafe static StdTypes.IntIterator* IntVectorEnd(StdTypes.IntVector* vector, StdTypes.IntIterator* iterator)
     {
         IntIteratorInit(iterator, (int*)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
-        StdTypes.IntIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     /// <summary>
@@ -104,8 +101,7 @@ internal partial class Module1
     internal unsafe static int* IntVectorUninitializedFill(StdTypes.IntVector* vector, int* _Ptr, uint _Count, int* _Val)
     {
         IntUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.StreamHandle*)((byte*)vector + 8));
-        int* result = (int*)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (int*)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     /// <summary>
@@ -123,14 +119,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static sbyte* NativeTextData(libcore.NativeText* text)
     {
-        sbyte* result = (sbyte*)text;
-        return result;
+        return (sbyte*)text;
     }
 
     internal unsafe static sbyte* NativeTextPointer(libcore.NativeText* text)
     {
-        sbyte* result = (sbyte*)text;
-        return result;
+        return (sbyte*)text;
     }
 
 
@@ -139,8 +133,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int NativeTextCompare(libcore.NativeText* text, sbyte* other)
     {
-        int result = strcmp(NativeTextPointer(text), other);
-        return result;
+        return strcmp(NativeTextPointer(text), other);
     }
 
     /// <summary>
@@ -158,15 +151,13 @@ internal partial class Module1
             count = *(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     internal unsafe static StdTypes.ModelIterator* ModelVectorBegin(StdTypes.ModelVector* vector, StdTypes.ModelIterator* iterator)
     {
         ModelIteratorInit(iterator, (CaGalleryLayout.CaModel**)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
-        StdTypes.ModelIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     /// <summary>
@@ -197,8 +188,7 @@ internal partial class Module1
     internal unsafe static CaGalleryLayout.CaModel** ModelVectorUninitializedFill(StdTypes.ModelVector* vector, CaGalleryLayout.CaModel** _Ptr, uint _Count, CaGalleryLayout.CaModel** _Val)
     {
         ModelUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.ModelPtrAllocator*)((byte*)vector + 8));
-        CaGalleryLayout.CaModel** result = (CaGalleryLayout.CaModel**)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (CaGalleryLayout.CaModel**)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     internal unsafe static StdTypes.ModelPtrAllocator* AsModelAllocator(StdTypes.ModelPtrAllocator* allocator)
@@ -218,15 +208,13 @@ internal partial class Module1
             count = *(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     internal unsafe static StdTypes.LinkModelIterator* LinkModelVectorBegin(StdTypes.LinkModelVector* vector, StdTypes.LinkModelIterator* iterator)
     {
         LinkModelIteratorInit(iterator, (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
-        StdTypes.LinkModelIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal unsafe static void LinkModelVectorDestroyRange(StdTypes.LinkModelVector* vector, CaGalleryLayout.CaLinkModel** _First, CaGalleryLayout.CaLinkModel** _Last)
@@ -251,8 +239,7 @@ internal partial class Module1
     internal unsafe static CaGalleryLayout.CaLinkModel** LinkModelVectorUninitializedFill(StdTypes.LinkModelVector* vector, CaGalleryLayout.CaLinkModel** _Ptr, uint _Count, CaGalleryLayout.CaLinkModel** _Val)
     {
         LinkModelUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.LinkModelPtrAllocator*)((byte*)vector + 8));
-        CaGalleryLayout.CaLinkModel** result = (CaGalleryLayout.CaLinkModel**)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (CaGalleryLayout.CaLinkModel**)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     internal unsafe static StdTypes.LinkModelPtrAllocator* AsLinkModelAllocator(StdTypes.LinkModelPtrAllocator* allocator)
@@ -272,15 +259,13 @@ internal partial class Module1
             count = *(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     internal unsafe static StdTypes.LinkIterator* LinkVectorBegin(StdTypes.LinkVector* vector, StdTypes.LinkIterator* iterator)
     {
         LinkIteratorInit(iterator, (CaGalleryLayout.CaLink**)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
-        StdTypes.LinkIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal unsafe static void LinkVectorDestroyRange(StdTypes.LinkVector* vector, CaGalleryLayout.CaLink** _First, CaGalleryLayout.CaLink** _Last)
@@ -304,8 +289,7 @@ internal partial class Module1
     internal unsafe static CaGalleryLayout.CaLink** LinkVectorUninitializedFill(StdTypes.LinkVector* vector, CaGalleryLayout.CaLink** _Ptr, uint _Count, CaGalleryLayout.CaLink** _Val)
     {
         LinkUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.LinkPtrAllocator*)((byte*)vector + 8));
-        CaGalleryLayout.CaLink** result = (CaGalleryLayout.CaLink**)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (CaGalleryLayout.CaLink**)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     internal unsafe static StdTypes.LinkPtrAllocator* AsLinkAllocator(StdTypes.LinkPtrAllocator* allocator)
@@ -325,15 +309,13 @@ internal partial class Module1
             count = *(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     internal unsafe static StdTypes.VisibilityIterator* VisibilityVectorBegin(StdTypes.VisibilityVector* vector, StdTypes.VisibilityIterator* iterator)
     {
         VisibilityIteratorInit(iterator, (CaGalleryLayout.CaVisibility**)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
-        StdTypes.VisibilityIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal unsafe static void VisibilityDestroyRange(StdTypes.VisibilityVector* vector, CaGalleryLayout.CaVisibility** _First, CaGalleryLayout.CaVisibility** _Last)
@@ -357,8 +339,7 @@ internal partial class Module1
     internal unsafe static CaGalleryLayout.CaVisibility** VisibilityUninitializedFill(StdTypes.VisibilityVector* vector, CaGalleryLayout.CaVisibility** _Ptr, uint _Count, CaGalleryLayout.CaVisibility** _Val)
     {
         VisibilityUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.VisibilityPtrAllocator*)((byte*)vector + 8));
-        CaGalleryLayout.CaVisibility** result = (CaGalleryLayout.CaVisibility**)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (CaGalleryLayout.CaVisibility**)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     internal unsafe static StdTypes.VisibilityPtrAllocator* AsVisibilityAllocator(StdTypes.VisibilityPtrAllocator* allocator)
@@ -378,15 +359,13 @@ internal partial class Module1
             count = *(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     internal unsafe static StdTypes.RoomObjectIterator* RoomObjectVectorBegin(StdTypes.RoomObjectVector* vector, StdTypes.RoomObjectIterator* iterator)
     {
         RoomObjectIteratorInit(iterator, (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
-        StdTypes.RoomObjectIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal unsafe static void RoomObjectDestroyRange(StdTypes.RoomObjectVector* vector, CaGalleryLayout.CaRoomObject** _First, CaGalleryLayout.CaRoomObject** _Last)
@@ -410,8 +389,7 @@ internal partial class Module1
     internal unsafe static CaGalleryLayout.CaRoomObject** RoomObjectUninitializedFill(StdTypes.RoomObjectVector* vector, CaGalleryLayout.CaRoomObject** _Ptr, uint _Count, CaGalleryLayout.CaRoomObject** _Val)
     {
         RoomObjectUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.RoomObjectPtrAllocator*)((byte*)vector + 8));
-        CaGalleryLayout.CaRoomObject** result = (CaGalleryLayout.CaRoomObject**)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (CaGalleryLayout.CaRoomObject**)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     internal unsafe static StdTypes.RoomObjectPtrAllocator* AsRoomObjectAllocator(StdTypes.RoomObjectPtrAllocator* allocator)
@@ -431,15 +409,13 @@ internal partial class Module1
             count = *(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12) >> 2;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     internal unsafe static StdTypes.CustomObjectIterator* CustomObjectVectorBegin(StdTypes.CustomObjectVector* vector, StdTypes.CustomObjectIterator* iterator)
     {
         CustomObjectIteratorInit(iterator, (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)vector + 16), (StdTypes._Container_base_aux*)vector);
-        StdTypes.CustomObjectIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal unsafe static void CustomObjectDestroyRange(StdTypes.CustomObjectVector* vector, CaGalleryLayout.CaCustomObject** _First, CaGalleryLayout.CaCustomObject** _Last)
@@ -462,8 +438,7 @@ internal partial class Module1
     internal unsafe static CaGalleryLayout.CaCustomObject** CustomObjectUninitializedFill(StdTypes.CustomObjectVector* vector, CaGalleryLayout.CaCustomObject** _Ptr, uint _Count, CaGalleryLayout.CaCustomObject** _Val)
     {
         CustomObjectUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.CustomObjectPtrAllocator*)((byte*)vector + 8));
-        CaGalleryLayout.CaCustomObject** result = (CaGalleryLayout.CaCustomObject**)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (CaGalleryLayout.CaCustomObject**)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     internal unsafe static StdTypes.CustomObjectPtrAllocator* AsCustomObjectAllocator(StdTypes.CustomObjectPtrAllocator* allocator)
@@ -494,8 +469,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        CaGalleryLayout.CaCustomObject** result = (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)iterator + 4);
-        return result;
+        return (CaGalleryLayout.CaCustomObject**)*(int*)((byte*)iterator + 4);
     }
 
     internal unsafe static StdTypes.RoomObjectIterator* RoomObjectIteratorInit(StdTypes.RoomObjectIterator* iterator, CaGalleryLayout.CaRoomObject** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -514,8 +488,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        CaGalleryLayout.CaRoomObject** result = (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)iterator + 4);
-        return result;
+        return (CaGalleryLayout.CaRoomObject**)*(int*)((byte*)iterator + 4);
     }
 
     internal unsafe static StdTypes.VisibilityIterator* VisibilityIteratorInit(StdTypes.VisibilityIterator* iterator, CaGalleryLayout.CaVisibility** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -534,8 +507,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        CaGalleryLayout.CaVisibility** result = (CaGalleryLayout.CaVisibility**)*(int*)((byte*)iterator + 4);
-        return result;
+        return (CaGalleryLayout.CaVisibility**)*(int*)((byte*)iterator + 4);
     }
 
     internal unsafe static StdTypes.LinkIterator* LinkIteratorInit(StdTypes.LinkIterator* iterator, CaGalleryLayout.CaLink** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -554,8 +526,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        CaGalleryLayout.CaLink** result = (CaGalleryLayout.CaLink**)*(int*)((byte*)iterator + 4);
-        return result;
+        return (CaGalleryLayout.CaLink**)*(int*)((byte*)iterator + 4);
     }
 
     internal unsafe static StdTypes.LinkModelIterator* LinkModelIteratorInit(StdTypes.LinkModelIterator* iterator, CaGalleryLayout.CaLinkModel** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -574,8 +545,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        CaGalleryLayout.CaLinkModel** result = (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)iterator + 4);
-        return result;
+        return (CaGalleryLayout.CaLinkModel**)*(int*)((byte*)iterator + 4);
     }
 
     internal unsafe static StdTypes.ModelIterator* ModelIteratorInit(StdTypes.ModelIterator* iterator, CaGalleryLayout.CaModel** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -594,8 +564,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        CaGalleryLayout.CaModel** result = (CaGalleryLayout.CaModel**)*(int*)((byte*)iterator + 4);
-        return result;
+        return (CaGalleryLayout.CaModel**)*(int*)((byte*)iterator + 4);
     }
 
     internal unsafe static uint LayoutVectorCount(StdTypes.LayoutVector* vector)
@@ -613,8 +582,7 @@ internal partial class Module1
             count = (*(int*)((byte*)vector + 20) - *(int*)((byte*)vector + 12)) / 1052;
         }
 
-        uint result = (uint)count;
-        return result;
+        return (uint)count;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -675,8 +643,7 @@ internal partial class Module1
     internal unsafe static CaLayoutDescriptor* LayoutUninitializedFill(StdTypes.LayoutVector* vector, CaLayoutDescriptor* _Ptr, uint _Count, CaLayoutDescriptor* _Val)
     {
         LayoutUninitializedFillN(_Ptr, _Count, _Val, (StdTypes.NativeRecordHandle*)((byte*)vector + 8));
-        CaLayoutDescriptor* result = (CaLayoutDescriptor*)((byte*)_Ptr + (int)(_Count * 1052u));
-        return result;
+        return (CaLayoutDescriptor*)((byte*)_Ptr + (int)(_Count * 1052u));
     }
 
     internal unsafe static StdTypes.NativeRecordHandle* AsLayoutAllocator(StdTypes.NativeRecordHandle* allocator)
@@ -706,8 +673,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        CaLayoutDescriptor* result = (CaLayoutDescriptor*)*(int*)((byte*)iterator + 4);
-        return result;
+        return (CaLayoutDescriptor*)*(int*)((byte*)iterator + 4);
     }
 
     /// <summary>
@@ -726,8 +692,7 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
         *(int*)((byte*)iterator + 4) = *(int*)((byte*)iterator + 4) + 1052;
-        StdTypes.CheckedLayoutIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     /// <summary>
@@ -752,8 +717,7 @@ internal partial class Module1
             equal = 0;
         }
 
-        bool result = equal != 0;
-        return result;
+        return equal != 0;
     }
 
     /// <summary>
@@ -762,8 +726,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static uint IntVectorCapacity(StdTypes.IntVector* vector)
     {
-        uint result = IntAllocatorMaxSize((StdTypes.StreamHandle*)((byte*)vector + 8));
-        return result;
+        return IntAllocatorMaxSize((StdTypes.StreamHandle*)((byte*)vector + 8));
     }
 
     internal unsafe static void IntVectorDestroyRange(StdTypes.IntVector* vector, int* _First, int* _Last)
@@ -782,8 +745,7 @@ internal partial class Module1
 
     internal unsafe static int* IntAllocateBuffer(StdTypes.StreamHandle* allocator, uint _Count)
     {
-        int* result = IntAllocate(_Count, 0);
-        return result;
+        return IntAllocate(_Count, 0);
     }
 
     /// <summary>
@@ -1031,8 +993,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        int result = *(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4) >> 2;
-        return result;
+        return *(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4) >> 2;
     }
 
     internal unsafe static StdTypes.RoomObjectVectorIterator* RoomObjectIteratorCreate(StdTypes.RoomObjectVectorIterator* iterator, CaGalleryLayout.CaRoomObject** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -1055,8 +1016,7 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        int result = *(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4) >> 2;
-        return result;
+        return *(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4) >> 2;
     }
 
     internal unsafe static StdTypes.VisibilityVectorIterator* VisibilityIteratorCreate(StdTypes.VisibilityVectorIterator* iterator, CaGalleryLayout.CaVisibility** _Ptr, StdTypes._Container_base_aux* _Pvector)
@@ -1079,7 +1039,6 @@ internal partial class Module1
         {
             _invalid_parameter_noinfo();
         }
-        int result = *(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4) >> 2;
-        return result;
+        return *(int*)((byte*)iterator + 4) - *(int*)((byte*)_Right + 4) >> 2;
     }
 }

@@ -606,8 +606,7 @@ internal unsafe partial class Module1 {
     }
 
     internal static StdTypes._Nonscalar_ptr_iterator_tag GetIteratorTag(StdTypes.ParameterConstIterator* iterator, GeRenderEffect.GeParameter** parameter) {
-        var tag = new StdTypes._Nonscalar_ptr_iterator_tag();
-        return tag;
+        return new StdTypes._Nonscalar_ptr_iterator_tag();
     }
 
     internal static GeRenderEffect.GeParameter* UncheckedIteratorPointer(StdTypes.ParameterConstIterator* _It, StdTypes._Different_checked_iterator_base_type_tag tag) {

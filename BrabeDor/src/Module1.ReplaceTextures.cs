@@ -75,8 +75,7 @@ internal unsafe partial class Module1
 
     internal static StdTypes._Nonscalar_ptr_iterator_tag GetNonscalarIteratorTag(StdTypes.ListHead** a, StdTypes.ListHead** b)
     {
-        StdTypes._Nonscalar_ptr_iterator_tag c = default;
-        return c;
+        return default;
     }
 
     internal static void DestroyNodeRangeInList(StdTypes.ListBase* a, StdTypes.ListHead* _First, StdTypes.ListHead* _Last)
@@ -219,8 +218,7 @@ internal unsafe partial class Module1
 
     internal static StdTypes._Nonscalar_ptr_iterator_tag GetReplaceTextureIteratorTag(GeReplaceTexture** a, GeReplaceTexture** b)
     {
-        StdTypes._Nonscalar_ptr_iterator_tag c = default;
-        return c;
+        return default;
     }
 
     internal static void DestroyReplaceTextureList(StdTypes.ReplaceTextureList* a, GeReplaceTexture* _First, GeReplaceTexture* _Last)
@@ -284,8 +282,7 @@ internal unsafe partial class Module1
 
     internal static StdTypes._Nonscalar_ptr_iterator_tag GetObjectReplaceTextureIteratorTag(BrabeDor.CaObjectReplaceTexture** a, BrabeDor.CaObjectReplaceTexture** b)
     {
-        StdTypes._Nonscalar_ptr_iterator_tag c = default;
-        return c;
+        return default;
     }
 
     internal static void DestroyObjectReplaceTextureListNodes(StdTypes.ListHead* a, BrabeDor.CaObjectReplaceTexture* _First, BrabeDor.CaObjectReplaceTexture* _Last)
@@ -967,8 +964,7 @@ internal unsafe partial class Module1
 
     internal static GeApplicationEntity* FindEntity(cApplication* a, libcore.ObjectName* objectName)
     {
-        GeApplicationEntity* b = null;
-        return b;
+        return null;
     }
 
     internal static bool FindEntity(cApplication* a, sbyte* pObjectClass, sbyte* pObjectSubClass, int Index, GeApplicationEntity** pObject)

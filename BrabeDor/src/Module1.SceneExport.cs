@@ -14,44 +14,37 @@ unsafe partial class Module1
 
     internal static int GetGalleryBufferSize(cGalleryApplication* galleryApplication)
     {
-        int result = 10240;
-        return result;
+        return 10240;
     }
 
     internal static int GetInitialMode(cApplication* application)
     {
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static int GetUnitValue(cApplication* application)
     {
-        int result = 1;
-        return result;
+        return 1;
     }
 
     internal static int GetFrameRateLimit(cApplication* application)
     {
-        int result = 60;
-        return result;
+        return 60;
     }
 
     internal static int GetTextureSize(cApplication* application)
     {
-        int result = 256;
-        return result;
+        return 256;
     }
 
     internal static int GetGalleryTextureSize(cGalleryApplication* galleryApplication)
     {
-        int result = 2048;
-        return result;
+        return 2048;
     }
 
     internal static bool IsDefaultEnabled(cApplication* application)
     {
-        bool result = true;
-        return result;
+        return true;
     }
 
     internal static void SetStatusText(cApplication* application, sbyte* String)
@@ -61,26 +54,22 @@ unsafe partial class Module1
 
     internal static bool IsVisibleFlag(cApplication* application)
     {
-        bool result = true;
-        return result;
+        return true;
     }
 
     internal static int GetStartIndex(cApplication* application)
     {
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static int GetMaxItems(cApplication* application)
     {
-        int result = 128;
-        return result;
+        return 128;
     }
 
     internal static int GetDefaultIndex(cApplication* application)
     {
-        int result = 0;
-        return result;
+        return 0;
     }
 
     internal static void SetPaused(cApplication* application, bool Paused)
@@ -90,26 +79,22 @@ unsafe partial class Module1
 
     internal static bool IsPausedFlag(cApplication* application)
     {
-        bool result = false;
-        return result;
+        return false;
     }
 
     internal static bool IsGalleryReady(cGalleryApplication* galleryApplication)
     {
-        bool result = true;
-        return result;
+        return true;
     }
 
     internal static int GetWindowHeight(cApplication* application)
     {
-        int result = 400;
-        return result;
+        return 400;
     }
 
     internal static int GetWindowPadding(cApplication* application)
     {
-        int result = 20;
-        return result;
+        return 20;
     }
 
     /// <summary>
@@ -128,8 +113,7 @@ unsafe partial class Module1
             value = 0;
         }
 
-        int result = value;
-        return result;
+        return value;
     }
 
     internal static void ResetApplicationState(cApplication* application)
@@ -144,8 +128,7 @@ unsafe partial class Module1
 
     internal static cGalleryApplication* GetActiveGalleryApplication()
     {
-        cGalleryApplication* result = ActiveGalleryApplication;
-        return result;
+        return ActiveGalleryApplication;
     }
 
     internal static void SetGalleryFlagB(cGalleryApplication* galleryApplication, bool on)
@@ -158,32 +141,27 @@ unsafe partial class Module1
     /// </summary>
     internal static int GetEntityControlMode(GeEntityControl* control)
     {
-        int result = (int)(*(uint*)control >> 30 & 3);
-        return result;
+        return (int)(*(uint*)control >> 30 & 3);
     }
 
     internal static bool IsEntityControlFlagA(GeEntityControl* control)
     {
-        bool result = (*(int*)control >> 29 &1) != 0;
-        return result;
+        return (*(int*)control >> 29 &1) != 0;
     }
 
     internal static bool IsEntityControlFlagB(GeEntityControl* control)
     {
-        bool result = (*(int*)control >> 28 &1) != 0;
-        return result;
+        return (*(int*)control >> 28 &1) != 0;
     }
 
     internal static libcore.GeWideString* GetEffectWideString(GeRenderEffect* effect)
     {
-        libcore.GeWideString* result = (libcore.GeWideString*)((byte*)effect + 8);
-        return result;
+        return (libcore.GeWideString*)((byte*)effect + 8);
     }
 
     internal static float GetMaterialOpacity(GeMaterialProperties* material)
     {
-        float result = *(float*)((byte*)material + 68);
-        return result;
+        return *(float*)((byte*)material + 68);
     }
 
     internal static bool HasMaterialTexture(GeMaterialProperties* material)
@@ -197,8 +175,7 @@ unsafe partial class Module1
         {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
 
     internal static bool HasMaterialNormalMap(GeMaterialProperties* material)
@@ -212,32 +189,27 @@ unsafe partial class Module1
         {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
 
     internal static ColorHdr* AsHdrColor(GeMaterialProperties* material)
     {
-        ColorHdr* result = (ColorHdr*)material;
-        return result;
+        return (ColorHdr*)material;
     }
 
     internal static bool IsMaterialFlagSix(GeMaterialProperties* material)
     {
-        bool result = (*(int*)((byte*)material + 76) >> 6 &1) != 0;
-        return result;
+        return (*(int*)((byte*)material + 76) >> 6 &1) != 0;
     }
 
     internal static bool IsMaterialFlagTwentyEight(GeMaterialProperties* material)
     {
-        bool result = (*(int*)((byte*)material + 76) >> 28 &1) != 0;
-        return result;
+        return (*(int*)((byte*)material + 76) >> 28 &1) != 0;
     }
 
     internal static ColorHdr* GetMaterialHdrColor(GeMaterialProperties* material)
     {
-        ColorHdr* result = (ColorHdr*)((byte*)material + 32);
-        return result;
+        return (ColorHdr*)((byte*)material + 32);
     }
 
     internal static bool IsPreferenceEnabled(CaGalleryPreferences* preferences)
@@ -249,8 +221,7 @@ unsafe partial class Module1
         } else {
             flag = 0;
         }
-        bool result = flag != 0;
-        return result;
+        return flag != 0;
     }
 
     internal static void ResetDefaultValue()
@@ -273,8 +244,7 @@ unsafe partial class Module1
         *(float*)spherical = GetVector3Length(rhs);
         *(float*)((byte*)spherical + 8) = acosf((float)((double)GetVector3Y(rhs) / *(float*)spherical));
         *(float*)((byte*)spherical + 4) = ComputeAtan2(GetVector3Z(rhs), GetVector3X(rhs));
-        libmaths.GeSpherical3LH* result = spherical;
-        return result;
+        return spherical;
     }
 
     /// <summary>
@@ -290,14 +260,12 @@ unsafe partial class Module1
 
     internal static libmaths.GeMatrix44* GetCameraMatrix(cGalleryCamera* camera)
     {
-        libmaths.GeMatrix44* result = GetCameraMatrix((GeCamera*)camera);
-        return result;
+        return GetCameraMatrix((GeCamera*)camera);
     }
 
     internal static bool IsCameraActive(cGalleryCamera* camera)
     {
-        bool result = *((byte*)camera + 248) != 0;
-        return result;
+        return *((byte*)camera + 248) != 0;
     }
 
     internal static void SetCameraDoubleClick(cGalleryCamera* camera, bool DoubleClick)
@@ -339,8 +307,7 @@ unsafe partial class Module1
     internal static libcore.GeFrameTimer* StartFrameTimer(libcore.GeFrameTimer* timer, float secondsPerFrame)
     {
         UpdateFrameTimer(timer, secondsPerFrame, true);
-        libcore.GeFrameTimer* result = timer;
-        return result;
+        return timer;
     }
 
     /// <summary>
@@ -356,14 +323,12 @@ unsafe partial class Module1
         } else {
             valid = 0;
         }
-        bool result = valid != 0;
-        return result;
+        return valid != 0;
     }
 
     internal static tagRECT* GetPreferenceRect(CaGalleryPreferences* preferences)
     {
-        tagRECT* result = (tagRECT*)((byte*)preferences + 30964);
-        return result;
+        return (tagRECT*)((byte*)preferences + 30964);
     }
 
     /// <summary>
@@ -411,8 +376,7 @@ unsafe partial class Module1
 
     internal static int SetCurrentDirectory(char* lpPathName)
     {
-        int result = SetCurrentDirectoryW(lpPathName);
-        return result;
+        return SetCurrentDirectoryW(lpPathName);
     }
 
     internal static GeOctree* InitializeOctree(GeOctree* octree)
@@ -482,8 +446,7 @@ unsafe partial class Module1
 
     internal static bool IsEnvironmentReady(cGalleryEnvironment* environment)
     {
-        bool result = false;
-        return result;
+        return false;
     }
 
     internal static cGalleryEnvironment.sBillboard* InitializeBillboard(cGalleryEnvironment.sBillboard* billboard)
@@ -491,8 +454,7 @@ unsafe partial class Module1
         ClearBitmapName((libcore.BitmapName*)billboard);
         ClearBitmapName((libcore.BitmapName*)((byte*)billboard + 1028));
         ZeroVectorLite((libmaths.GeVector3Lite*)((byte*)billboard + 2056));
-        cGalleryEnvironment.sBillboard* result = billboard;
-        return result;
+        return billboard;
     }
 
     /// <summary>
@@ -580,8 +542,7 @@ unsafe partial class Module1
 
     internal static float PowerFloat(float _X, float _Y)
     {
-        float result = (float)pow(_X, _Y);
-        return result;
+        return (float)pow(_X, _Y);
     }
 
     internal static uint ClampUnsigned(uint v, uint l, uint h)
@@ -605,8 +566,7 @@ unsafe partial class Module1
             clamped = bounded;
         }
         
-        uint result = clamped;
-        return result;
+        return clamped;
     }
 
     /// <summary>
@@ -624,8 +584,7 @@ unsafe partial class Module1
         *(sbyte*)((byte*)color + 1) = (sbyte)(*((byte*)color + 1) * (int)scale >> 8);
         *(sbyte*)color = (sbyte)(*(byte*)color * (int)scale >> 8);
         *(sbyte*)((byte*)color + 3) = (sbyte)(*((byte*)color + 3) * (int)scale >> 8);
-        libimage.ColorRgba* result = color;
-        return result;
+        return color;
     }
 
     internal static void UpdateScaledDwu()
@@ -671,32 +630,27 @@ unsafe partial class Module1
             value = SquareRoot(magnitude);
         }
         
-        float result = value;
-        return result;
+        return value;
     }
 
     internal static float GetQuaternionW(libmaths.GeQuaternion* quaternion)
     {
-        float result = *(float*)((byte*)quaternion + 12);
-        return result;
+        return *(float*)((byte*)quaternion + 12);
     }
 
     internal static float GetQuaternionZ(libmaths.GeQuaternion* quaternion)
     {
-        float result = *(float*)((byte*)quaternion + 8);
-        return result;
+        return *(float*)((byte*)quaternion + 8);
     }
 
     internal static float GetQuaternionY(libmaths.GeQuaternion* quaternion)
     {
-        float result = *(float*)((byte*)quaternion + 4);
-        return result;
+        return *(float*)((byte*)quaternion + 4);
     }
 
     internal static float GetQuaternionX(libmaths.GeQuaternion* quaternion)
     {
-        float result = *(float*)quaternion;
-        return result;
+        return *(float*)quaternion;
     }
 
     internal static libmaths.GeQuaternion* SetQuaternion(libmaths.GeQuaternion* quaternion, float x, float y, float z, float w)
@@ -710,14 +664,12 @@ unsafe partial class Module1
 
     internal static int GetEntityCount(GeScene* scene)
     {
-        int result = (int)GetEntityListCount((StdTypes.SceneEntityPtrVector*)((byte*)scene + 252));
-        return result;
+        return (int)GetEntityListCount((StdTypes.SceneEntityPtrVector*)((byte*)scene + 252));
     }
 
     internal static GeEntity* GetEntityAt(GeScene* scene, int entityIndex)
     {
-        GeEntity* result = *GetEntityListAt((StdTypes.SceneEntityPtrVector*)((byte*)scene + 252), (uint)entityIndex);
-        return result;
+        return *GetEntityListAt((StdTypes.SceneEntityPtrVector*)((byte*)scene + 252), (uint)entityIndex);
     }
 
     /// <summary>
@@ -803,8 +755,7 @@ unsafe partial class Module1
             delete(texture);
         }
         
-        void* result = texture;
-        return result;
+        return texture;
     }
 
     /// <summary>
@@ -812,8 +763,7 @@ unsafe partial class Module1
     /// </summary>
     internal static uint GetAnimationKeyCount(StdTypes.AnimationKeyVector* keys)
     {
-        uint result = (uint)((*(int*)((byte*)keys + 16) - *(int*)((byte*)keys + 12)) / 12);
-        return result;
+        return (uint)((*(int*)((byte*)keys + 16) - *(int*)((byte*)keys + 12)) / 12);
     }
 
     /// <summary>
@@ -827,8 +777,7 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        GeAnimationKey* result = (GeAnimationKey*)(*(int*)((byte*)keys + 12) + (int)(_Pos * 12u));
-        return result;
+        return (GeAnimationKey*)(*(int*)((byte*)keys + 12) + (int)(_Pos * 12u));
     }
 
     /// <summary>
@@ -849,8 +798,7 @@ unsafe partial class Module1
         } else {
             equal = 0;
         }
-        bool result = equal != 0;
-        return result;
+        return equal != 0;
     }
 
     internal static bool IsIteratorNotEqual(StdTypes.bg* iterator, StdTypes.bg* _Right)
@@ -862,14 +810,12 @@ unsafe partial class Module1
         } else {
             notEqual = 0;
         }
-        bool result = notEqual != 0;
-        return result;
+        return notEqual != 0;
     }
 
     internal static uint GetEntityListCount(StdTypes.SceneEntityPtrVector* list)
     {
-        uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
-        return result;
+        return (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
     }
 
     internal static GeEntity** GetEntityListAt(StdTypes.SceneEntityPtrVector* list, uint _Pos)
@@ -879,14 +825,12 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         
-        GeEntity** result = (GeEntity**)(*(int*)((byte*)list + 12) + (int)(_Pos * 4u));
-        return result;
+        return (GeEntity**)(*(int*)((byte*)list + 12) + (int)(_Pos * 4u));
     }
 
     internal static uint GetTextureListCount(StdTypes.JsonTexturePtrVector* list)
     {
-        uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
-        return result;
+        return (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 2);
     }
 
     internal static BrabeDor.JSONTexture** GetTextureListAt(StdTypes.JsonTexturePtrVector* list, uint _Pos)
@@ -896,15 +840,13 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         
-        BrabeDor.JSONTexture** result = (BrabeDor.JSONTexture**)(*(int*)((byte*)list + 12) + (int)(_Pos * 4u));
-        return result;
+        return (BrabeDor.JSONTexture**)(*(int*)((byte*)list + 12) + (int)(_Pos * 4u));
     }
 
     internal static uint GetStringListCount(StdTypes.GeStringVector* list)
     {
         // Each string element takes 28 bytes, so the count is the byte span divided by 28.
-        uint result = (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 28);
-        return result;
+        return (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 28);
     }
 
     internal static libcore.GeString* GetStringListAt(StdTypes.GeStringVector* list, uint _Pos)
@@ -914,15 +856,13 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         
-        libcore.GeString* result = (libcore.GeString*)(*(int*)((byte*)list + 12) + (int)(_Pos * 28u));
-        return result;
+        return (libcore.GeString*)(*(int*)((byte*)list + 12) + (int)(_Pos * 28u));
     }
 
     internal static StdTypes.vj.iterator* GetBeginIterator(StdTypes.vj* tree, StdTypes.vj.iterator* iterator)
     {
         InitIteratorAtNode(iterator, *RootLeftLink(tree), tree);
-        StdTypes.vj.iterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     /// <summary>
@@ -931,14 +871,12 @@ unsafe partial class Module1
     internal static StdTypes.vj.iterator* GetEndIterator(StdTypes.vj* tree, StdTypes.vj.iterator* iterator)
     {
         InitIteratorAtNode(iterator, *(int*)((byte*)tree + 24), tree);
-        StdTypes.vj.iterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static uint GetListSize(StdTypes.vj* tree)
     {
-        uint result = (uint)(*(int*)((byte*)tree + 28));
-        return result;
+        return (uint)(*(int*)((byte*)tree + 28));
     }
 
     /// <summary>
@@ -958,14 +896,12 @@ unsafe partial class Module1
     internal static StdTypes.vk.iterator* GetBeginIteratorK(StdTypes.vk* tree, StdTypes.vk.iterator* iterator)
     {
         InitSetIteratorAtNode(iterator, *(int*)((byte*)tree + 24), tree);
-        StdTypes.vk.iterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static uint GetListSizeK(StdTypes.vk* tree)
     {
-        uint result = (uint)(*(int*)((byte*)tree + 28));
-        return result;
+        return (uint)(*(int*)((byte*)tree + 28));
     }
 
     /// <summary>
@@ -983,8 +919,7 @@ unsafe partial class Module1
     internal static uint GetMaterialListCount(StdTypes.JsonMaterialVector* list)
     {
         // Material elements take 132 bytes each.
-        uint result = (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 132);
-        return result;
+        return (uint)((*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12)) / 132);
     }
 
     internal static BrabeDor.JSONMaterial* GetMaterialListAt(StdTypes.JsonMaterialVector* list, uint _Pos)
@@ -994,16 +929,14 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         
-        BrabeDor.JSONMaterial* result = (BrabeDor.JSONMaterial*)(*(int*)((byte*)list + 12) + (int)(_Pos * 132u));
-        return result;
+        return (BrabeDor.JSONMaterial*)(*(int*)((byte*)list + 12) + (int)(_Pos * 132u));
     }
 
     internal static uint GetAnimationListCount(StdTypes.JsonAnimationVector* list)
     {
         // Animation entries take 8 bytes, the two pointers stored by InitializeJsonAnimation,
         // hence the shift by 3.
-        uint result = (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 3);
-        return result;
+        return (uint)(*(int*)((byte*)list + 16) - *(int*)((byte*)list + 12) >> 3);
     }
 
     internal static BrabeDor.JSONAnimation* GetAnimationListAt(StdTypes.JsonAnimationVector* list, uint _Pos)
@@ -1013,14 +946,12 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        BrabeDor.JSONAnimation* result = (BrabeDor.JSONAnimation*)(*(int*)((byte*)list + 12) + (int)(_Pos * 8u));
-        return result;
+        return (BrabeDor.JSONAnimation*)(*(int*)((byte*)list + 12) + (int)(_Pos * 8u));
     }
 
     internal static StdTypes.vr* DereferenceIterator(StdTypes.vj.iterator* iterator)
     {
-        StdTypes.vr* result = DereferenceConstIterator((StdTypes.vj.const_iterator*)iterator);
-        return result;
+        return DereferenceConstIterator((StdTypes.vj.const_iterator*)iterator);
     }
     /// <summary>
     /// Dereferencing fails through the invalid-parameter handler when the iterator is invalid or
@@ -1038,15 +969,13 @@ unsafe partial class Module1
             _invalid_parameter_noinfo();
         }
         
-        StdTypes.vr* result = NodeStoragePtr(*(int*)((byte*)iterator + 4));
-        return result;
+        return NodeStoragePtr(*(int*)((byte*)iterator + 4));
     }
 
     internal static StdTypes.vj.const_iterator* AdvanceConstIterator(StdTypes.vj.const_iterator* iterator)
     {
         NormalizeIterator(iterator);
-        StdTypes.vj.const_iterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static bool IsConstIteratorEqual(StdTypes.vj.const_iterator* iterator, StdTypes.vj.const_iterator* _Right)
@@ -1063,8 +992,7 @@ unsafe partial class Module1
         } else {
             equal = 0;
         }
-        bool result = equal != 0;
-        return result;
+        return equal != 0;
     }
 
     internal static bool IsConstIteratorNotEqual(StdTypes.vj.const_iterator* iterator, StdTypes.vj.const_iterator* _Right)
@@ -1079,14 +1007,12 @@ unsafe partial class Module1
             notEqual = 0;
         }
         
-        bool result = notEqual != 0;
-        return result;
+        return notEqual != 0;
     }
 
     internal static StdTypes.vt* DereferenceIteratorK(StdTypes.vk.iterator* iterator)
     {
-        StdTypes.vt* result = DerefSetIterator(iterator);
-        return result;
+        return DerefSetIterator(iterator);
     }
     internal static bool IsConstIteratorKEqual(StdTypes.vk.const_iterator* iterator, StdTypes.vk.const_iterator* _Right)
     {
@@ -1103,8 +1029,7 @@ unsafe partial class Module1
             equal = 0;
         }
 
-        bool result = equal != 0;
-        return result;
+        return equal != 0;
     }
 
     internal static void ClearVz(StdTypes.vz* container)
@@ -1162,8 +1087,7 @@ unsafe partial class Module1
     /// </summary>
     internal static bool IsBoundsEqual(StdTypes.BitmapNameLess* comparer, libcore.BitmapName* _Left, libcore.BitmapName* _Right)
     {
-        bool result = IsLessThanKey((libcore.FixedWideString*)_Left, (libcore.FixedWideString*)_Right);
-        return result;
+        return IsLessThanKey((libcore.FixedWideString*)_Left, (libcore.FixedWideString*)_Right);
     }
 
     /// <summary>
@@ -1182,15 +1106,13 @@ unsafe partial class Module1
             capacity = *(int*)((byte*)list + 20) - *(int*)((byte*)list + 12) >> 2;
         }
         
-        uint result = (uint)capacity;
-        return result;
+        return (uint)capacity;
     }
 
     internal static StdTypes.JsonTexturePtrIterator* GetTextureListBegin(StdTypes.JsonTexturePtrVector* list, StdTypes.JsonTexturePtrIterator* iterator)
     {
         InitTextureIterator((StdTypes.TextureIterator*)iterator, (BrabeDor.CaTextureSwap**)*(int*)((byte*)list + 16), (StdTypes._Container_base_aux*)list);
-        StdTypes.JsonTexturePtrIterator* result = iterator;
-        return result;
+        return iterator;
     }
 
     /// <summary>
@@ -1250,8 +1172,7 @@ unsafe partial class Module1
     internal static BrabeDor.JSONTexture** UninitializedCopyTextures(StdTypes.JsonTexturePtrVector* list, BrabeDor.JSONTexture** _Ptr, uint _Count, BrabeDor.JSONTexture** _Val)
     {
         UninitializedFillJsonTextures(_Ptr, _Count, _Val, (StdTypes.JsonTexturePtrAllocator*)((byte*)list + 8));
-        BrabeDor.JSONTexture** result = (BrabeDor.JSONTexture**)((byte*)_Ptr + (int)(_Count * 4u));
-        return result;
+        return (BrabeDor.JSONTexture**)((byte*)_Ptr + (int)(_Count * 4u));
     }
 
     internal static StdTypes.JsonTexturePtrAllocator* GetAllocatorBase(StdTypes.JsonTexturePtrAllocator* allocator)
@@ -1277,7 +1198,6 @@ unsafe partial class Module1
             capacity = (*(int*)((byte*)list + 20) - *(int*)((byte*)list + 12)) / 28;
         }
         
-        uint result = (uint)capacity;
-        return result;
+        return (uint)capacity;
     }
 }

@@ -198,8 +198,7 @@ internal static unsafe void* AppendSimpleElement(GeSimpleList* self) {
   // the capacity, so callers must stay within what AllocateSimpleList reserved.
   int address = *(int*)self+*(int*)((nint)self+4)**(int*)((nint)self+8);
   *(int*)((nint)self+8) = *(int*)((nint)self+8)+1;
-  void* element = (void*)address;
-  return element;
+  return (void*)address;
 }
 internal static unsafe void* GetSimpleElement(GeSimpleList* self, int Index) {
   // Index is not range-checked against the count or the capacity.
@@ -541,8 +540,7 @@ internal static unsafe GeRenderer* GetRendererAt(StdTypes.RendererVector* self, 
   return (GeRenderer*)(*(int*)((nint)self+12)+(int)(_Pos*20U));
 }
 internal static unsafe sShadowMapTriangle** DereferenceTriangleIterator(StdTypes.ShadowMapTrianglePtrIterator* self) {
-  sShadowMapTriangle** element = GetIteratorTriangle((StdTypes.ShadowMapTrianglePtrConstIterator*)self);
-  return element;
+  return GetIteratorTriangle((StdTypes.ShadowMapTrianglePtrConstIterator*)self);
 }
 internal static unsafe StdTypes.ShadowMapTrianglePtrIterator* IncrementTriangleIterator(StdTypes.ShadowMapTrianglePtrIterator* self) {
   IncrementIterator((StdTypes.ShadowMapTrianglePtrConstIterator*)self);

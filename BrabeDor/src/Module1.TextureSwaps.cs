@@ -5,8 +5,7 @@ internal partial class Module1
 {
     internal unsafe static StdTypes._Scalar_ptr_iterator_tag GetSwapScalarTag(StdTypes.TextureRange* range, CaTextureSwap*** iterator)
     {
-        StdTypes._Scalar_ptr_iterator_tag _Scalar_ptr_iterator_tag = default(StdTypes._Scalar_ptr_iterator_tag);
-        return _Scalar_ptr_iterator_tag;
+        return default(StdTypes._Scalar_ptr_iterator_tag);
     }
 
     internal unsafe static CaTextureSwap** CopyTextureSwapRange(CaTextureSwap** _First, CaTextureSwap** _Last, CaTextureSwap** _Dest, StdTypes.Allocator* allocator, StdTypes._Scalar_ptr_iterator_tag iteratorTag, StdTypes._Range_checked_iterator_tag rangeTag)
@@ -105,8 +104,7 @@ internal partial class Module1
 
     internal unsafe static StdTypes._Scalar_ptr_iterator_tag GetSwapScalarTagPair(CaTextureSwap*** first, CaTextureSwap*** last)
     {
-        StdTypes._Scalar_ptr_iterator_tag _Scalar_ptr_iterator_tag = default(StdTypes._Scalar_ptr_iterator_tag);
-        return _Scalar_ptr_iterator_tag;
+        return default(StdTypes._Scalar_ptr_iterator_tag);
     }
 
     internal unsafe static void DestroyTextureSwapElements(StdTypes.TextureSwapList* me, CaTextureSwap** _First, CaTextureSwap** _Last)
@@ -596,8 +594,7 @@ internal partial class Module1
 
     internal unsafe static StdTypes._Nonscalar_ptr_iterator_tag GetNonscalarIteratorTagPair(cGalleria.GeSelectedObject** first, cGalleria.GeSelectedObject** last)
     {
-        StdTypes._Nonscalar_ptr_iterator_tag _Nonscalar_ptr_iterator_tag = default(StdTypes._Nonscalar_ptr_iterator_tag);
-        return _Nonscalar_ptr_iterator_tag;
+        return default(StdTypes._Nonscalar_ptr_iterator_tag);
     }
 
     internal unsafe static void DestroySelectedObjectRange(cGalleria.GeSelectedObject* _First, cGalleria.GeSelectedObject* _Last, StdTypes.SelectionAllocator* _Al, StdTypes._Nonscalar_ptr_iterator_tag iteratorTag)
@@ -611,8 +608,7 @@ internal partial class Module1
 
     internal unsafe static StdTypes._Undefined_move_tag GetUndefinedMoveTag(cGalleria.GeSelectedObject** iterator)
     {
-        StdTypes._Undefined_move_tag _Undefined_move_tag = default(StdTypes._Undefined_move_tag);
-        return _Undefined_move_tag;
+        return default(StdTypes._Undefined_move_tag);
     }
 
     internal unsafe static void ConstructSelectedObject(StdTypes.SelectionAllocator* allocator, cGalleria.GeSelectedObject* _Ptr, cGalleria.GeSelectedObject* _Val)

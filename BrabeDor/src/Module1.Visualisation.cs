@@ -53,15 +53,13 @@ internal partial class Module1
 	internal unsafe static bool GetUsesAlpha(GeTextureInterface *texture)
 	{
 		// Bit 1 of the 16-bit flag word at byte offset 10. SetUsesAlpha writes the same bit.
-		bool result = (*(ushort *)((int)texture + 10) >> 1 & 1) != 0;
-		return result;
+		return (*(ushort *)((int)texture + 10) >> 1 & 1) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsBitmapFlagSet(libimage.GeBitmap *bitmap)
 	{
-		bool result = ((byte *)bitmap)[76] != 0;
-		return result;
+		return ((byte *)bitmap)[76] != 0;
 	}
 
 	internal unsafe static void SetUsesAlpha(GeTextureInterface *texture, [MarshalAs(UnmanagedType.U1)] bool usesAlpha)
@@ -88,8 +86,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsLightEnabled(GeLightControl *light)
 	{
-		bool result = (*(int *)light & 1) != 0;
-		return result;
+		return (*(int *)light & 1) != 0;
 	}
 
 	internal unsafe static ColorHdr *GetAmbientColor(GeMaterialProperties *material)
@@ -140,26 +137,22 @@ internal partial class Module1
 
 	internal unsafe static float GetX(libmaths.GeVector4 *vector)
 	{
-		float result = *(float *)vector;
-		return result;
+		return *(float *)vector;
 	}
 
 	internal unsafe static float GetY(libmaths.GeVector4 *vector)
 	{
-		float result = *(float *)((int)vector + 4);
-		return result;
+		return *(float *)((int)vector + 4);
 	}
 
 	internal unsafe static float GetZ(libmaths.GeVector4 *vector)
 	{
-		float result = *(float *)((int)vector + 8);
-		return result;
+		return *(float *)((int)vector + 8);
 	}
 
 	internal unsafe static float GetW(libmaths.GeVector4 *vector)
 	{
-		float result = *(float *)((int)vector + 12);
-		return result;
+		return *(float *)((int)vector + 12);
 	}
 
 	internal unsafe static libmaths.GeVector4 *MultiplyComponents(libmaths.GeVector4 *vector, libmaths.GeVector4 *scale)
@@ -176,8 +169,7 @@ internal partial class Module1
 	internal unsafe static bool IsTwoSided(GeMaterialProperties *material)
 	{
 		// Bit 5 of the material flag word at int index 19.
-		bool result = (((int *)material)[19] >> 5 & 1) != 0;
-		return result;
+		return (((int *)material)[19] >> 5 & 1) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -263,8 +255,7 @@ internal partial class Module1
 	{
 		// Adds the 16-bit per-triangle index to a base offset stored as an int at index 2 of the
 		// triangle. Index must be 0, 1 or 2.
-		uint result = (uint)(((ushort *)triangle)[Index] + ((int *)triangle)[2]);
-		return result;
+		return (uint)(((ushort *)triangle)[Index] + ((int *)triangle)[2]);
 	}
 
 	internal unsafe static void FillTriangleVertices(GeStaticLightManager.GeStaticGeometry *geometry, GeStaticLightManager.GeStaticGeometry.GeStaticTriangle *triangle, libmaths.GeVector3Lite **pVertices)
@@ -277,8 +268,7 @@ internal partial class Module1
 
 	internal unsafe static int GetSpatialCount(GeRectangleSpacialiser *spatialiser)
 	{
-		int result = ((int *)spatialiser)[11];
-		return result;
+		return ((int *)spatialiser)[11];
 	}
 
 	internal unsafe static cStaticShadowCaster *ResetShadowCaster(cStaticShadowCaster *caster)
@@ -427,8 +417,7 @@ internal partial class Module1
 
 	internal unsafe static ushort GetGroupId(GeRenderGroup *renderGroup)
 	{
-		ushort result = *(ushort*)((int)renderGroup + 6);
-		return result;
+		return *(ushort*)((int)renderGroup + 6);
 	}
 
 	internal static void CopyStateValue()
@@ -490,8 +479,7 @@ internal partial class Module1
 
 	internal unsafe static float GetVector2Length(libmaths.GeVector2 *vector)
 	{
-		float result = SquareRoot(GetVector2LengthSquared(vector));
-		return result;
+		return SquareRoot(GetVector2LengthSquared(vector));
 	}
 
 	/// <summary>
@@ -509,8 +497,7 @@ internal partial class Module1
 		{
 			ceiling = truncated + 1;
 		}
-		int result = ceiling;
-		return result;
+		return ceiling;
 	}
 
 	internal unsafe static libmaths.GeVector2 *ScaleVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *output, float rhs)
@@ -522,8 +509,7 @@ internal partial class Module1
 
 	internal unsafe static float DotVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *rhs)
 	{
-		float result = (float)((double)(*(float *)vector) * (double)(*(float *)rhs) + (double)(*(float *)((int)vector + 4)) * (double)(*(float *)((int)rhs + 4)));
-		return result;
+		return (float)((double)(*(float *)vector) * (double)(*(float *)rhs) + (double)(*(float *)((int)vector + 4)) * (double)(*(float *)((int)rhs + 4)));
 	}
 
 	internal unsafe static libmaths.GeVector2 *AddVector2(libmaths.GeVector2 *vector, libmaths.GeVector2 *output, libmaths.GeVector2 *rhs)
@@ -689,8 +675,7 @@ internal partial class Module1
 	/// </summary>
 	internal static float RandomRange(float Min, float Max)
 	{
-		float result = (float)((double)Min + (double)RandomFloat((float)((double)Max - (double)Min)));
-		return result;
+		return (float)((double)Min + (double)RandomFloat((float)((double)Max - (double)Min)));
 	}
 
 	internal unsafe static void DisposeClouds(cClouds *clouds)
@@ -733,16 +718,14 @@ internal partial class Module1
 	internal unsafe static bool ShouldSkipClouds(cClouds *clouds)
 	{
 		// Always false here, so clouds are never skipped by this check.
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	internal unsafe static float GetLuminance(ColorRgba *colour)
 	{
 		// The weighted sum of 0-255 channels is scaled by 1/255, so the result runs 0 to 1. Pure
 		// white gives about 1.
-		float result = (float)((float)(GetRgbaBlue(colour) * 0.29899999499320984 + GetRgbaGreen(colour) * 0.5870000123977661 + GetRgbaRed(colour) * 0.11400000005960464) * 0.003921568859368563);
-		return result;
+		return (float)((float)(GetRgbaBlue(colour) * 0.29899999499320984 + GetRgbaGreen(colour) * 0.5870000123977661 + GetRgbaRed(colour) * 0.11400000005960464) * 0.003921568859368563);
 	}
 
 	internal unsafe static cClouds.sCloud *InitCloud(cClouds.sCloud *cloud)
@@ -766,8 +749,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ShouldSkipSky(cSkySphere *skySphere)
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
@@ -830,8 +812,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ShouldSkipSunFlare(cSunFlare *sunFlare)
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	internal unsafe static cSunFlare.sSunFlareReflection *InitSunFlareReflection(cSunFlare.sSunFlareReflection *reflection)
@@ -893,8 +874,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsTourRecordingActive(BrabeDor.CaTourRecording *recording)
 	{
-		bool result = ((byte *)recording)[1080] != 0;
-		return result;
+		return ((byte *)recording)[1080] != 0;
 	}
 
 	internal unsafe static int GetTourFrameTotal(BrabeDor.CaTourRecording *recording)
@@ -910,8 +890,7 @@ internal partial class Module1
 		{
 			multiplier = 1;
 		}
-		int result = *(int *)((int)recording + 1072) * multiplier;
-		return result;
+		return *(int *)((int)recording + 1072) * multiplier;
 	}
 
 	internal unsafe static int GetTourFrameCount(BrabeDor.CaTourRecording *recording)
@@ -925,8 +904,7 @@ internal partial class Module1
 		{
 			multiplier = 1;
 		}
-		int result = *(int *)((int)recording + 1068) * multiplier;
-		return result;
+		return *(int *)((int)recording + 1068) * multiplier;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -950,15 +928,13 @@ internal partial class Module1
 	internal unsafe static bool LoadBitmap(libimage.GeBitmap *bitmap, sbyte *pFile, uint fileSize, libimage.GeBitmap.GeFileFormat fileFormat)
 	{
 		// Passes false for the extra LoadBitmap argument.
-		bool result = LoadBitmap(bitmap, pFile, fileSize, fileFormat, false);
-		return result;
+		return LoadBitmap(bitmap, pFile, fileSize, fileFormat, false);
 	}
 
 	internal unsafe static int GetBitmapStride(libimage.GeBitmap *bitmap)
 	{
 		// Row stride in bytes, stored as an int at index 17. It may differ from width times pixel
 		// size.
-		int result = ((int *)bitmap)[17];
-		return result;
+		return ((int *)bitmap)[17];
 	}
 }

@@ -9,13 +9,11 @@ internal unsafe partial class Module1
 {
 	internal static bool IsEntityOfClass(GeApplicationEntity* pEntity, sbyte* pSubClass)
 	{
-		bool isSubClassOf = EqualsName((libcore.ObjectName*)((byte*)pEntity + 24), pSubClass);
-		return isSubClassOf;
+		return EqualsName((libcore.ObjectName*)((byte*)pEntity + 24), pSubClass);
 	}
 	internal static GeEntity* GetEntityOwner(GeApplicationEntity* a)
 	{
-		GeEntity* pEntity = (GeEntity*)*(int*)((byte*)a + 56);
-		return pEntity;
+		return (GeEntity*)*(int*)((byte*)a + 56);
 	}
 	internal static CaLightModelV4* CopyLightModel(CaLightModelV4* a, CaLightModelV4* rhs)
 	{
@@ -34,13 +32,11 @@ internal unsafe partial class Module1
 	}
 	internal static bool EqualsName(libcore.ObjectName* a, sbyte* pSubClass)
 	{
-		bool b = CompareName(a, pSubClass) == 0;
-		return b;
+		return CompareName(a, pSubClass) == 0;
 	}
 	internal static uint GetElementCount(StdTypes.EntityPointerVector* a)
 	{
-		uint nSize = (uint)(*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12) >> 2);
-		return nSize;
+		return (uint)(*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12) >> 2);
 	}
 	internal static GeApplicationEntity** GetElementAt(StdTypes.EntityPointerVector* a, uint _Pos)
 	{
@@ -48,33 +44,27 @@ internal unsafe partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		GeApplicationEntity** pBlock = (GeApplicationEntity**)((byte*)*(int*)((byte*)a + 12) + _Pos * 4u);
-		return pBlock;
+		return (GeApplicationEntity**)((byte*)*(int*)((byte*)a + 12) + _Pos * 4u);
 	}
 	internal static int CompareName(libcore.ObjectName* a, sbyte* v0)
 	{
-		int nCompEq = strcmp(GetNameChars(a), v0);
-		return nCompEq;
+		return strcmp(GetNameChars(a), v0);
 	}
 	internal static sbyte* GetNameChars(libcore.ObjectName* a)
 	{
-		sbyte* cstr = (sbyte*)a;
-		return cstr;
+		return (sbyte*)a;
 	}
 	internal static GeRenderGroup* GetRenderGroup(GeMeshGeometry* a)
 	{
-		GeRenderGroup* p = *(GeRenderGroup**)((byte*)a + 12);
-		return p;
+		return *(GeRenderGroup**)((byte*)a + 12);
 	}
 	internal static ushort GetGroupFlags(GeRenderGroup* a)
 	{
-		ushort uVar = *(ushort*)((byte*)a + 4);
-		return uVar;
+		return *(ushort*)((byte*)a + 4);
 	}
 	internal static int GetIndexCount(GeMeshGeometry* a)
 	{
-		int num = *(int*)((byte*)a + 8);
-		return num;
+		return *(int*)((byte*)a + 8);
 	}
 	internal static GeMeshGeometry* GetGeometryAt(StdTypes.GeometryVector* a, uint _Pos)
 	{
@@ -82,23 +72,19 @@ internal unsafe partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		GeMeshGeometry* pBlock = (GeMeshGeometry*)(*(byte**)((byte*)a + 12) + _Pos * 20u);
-		return pBlock;
+		return (GeMeshGeometry*)(*(byte**)((byte*)a + 12) + _Pos * 20u);
 	}
 	internal static GeMeshGeometry.GeType GetGeometryType(GeMeshGeometry* a)
 	{
-		GeMeshGeometry.GeType type = (GeMeshGeometry.GeType)(*(int*)a);
-		return type;
+		return (GeMeshGeometry.GeType)(*(int*)a);
 	}
 	internal static uint GetGeometryCount(StdTypes.GeometryVector* a)
 	{
-		uint size = (uint)((*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12)) / 20);
-		return size;
+		return (uint)((*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12)) / 20);
 	}
 	internal static StdTypes.GeometryVector* GetGeometries(GeMeshNode* a)
 	{
-		StdTypes.GeometryVector* pVec = (StdTypes.GeometryVector*)((byte*)a + 112);
-		return pVec;
+		return (StdTypes.GeometryVector*)((byte*)a + 112);
 	}
 	internal static GeMeshNode* GetNodeAt(StdTypes.NodeVector* a, uint _Pos)
 	{
@@ -106,33 +92,27 @@ internal unsafe partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		GeMeshNode* pBlock = (GeMeshNode*)(*(byte**)((byte*)a + 12) + _Pos * 136u);
-		return pBlock;
+		return (GeMeshNode*)(*(byte**)((byte*)a + 12) + _Pos * 136u);
 	}
 	internal static GeMeshNode* GetNode(GeMesh* a, int nodeIndex)
 	{
-		GeMeshNode* pNode = GetNodeAt((StdTypes.NodeVector*)((byte*)a + 40), (uint)nodeIndex);
-		return pNode;
+		return GetNodeAt((StdTypes.NodeVector*)((byte*)a + 40), (uint)nodeIndex);
 	}
 	internal static uint GetNodeCount(StdTypes.NodeVector* a)
 	{
-		uint size = (uint)((*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12)) / 136);
-		return size;
+		return (uint)((*(int*)((byte*)a + 16) - *(int*)((byte*)a + 12)) / 136);
 	}
 	internal static int GetNodeCountAsInt(GeMesh* a)
 	{
-		int i = (int)GetNodeCount((StdTypes.NodeVector*)((byte*)a + 40));
-		return i;
+		return (int)GetNodeCount((StdTypes.NodeVector*)((byte*)a + 40));
 	}
 	internal static GeMesh* GetMeshOfRenderer(GeMeshRenderer* a)
 	{
-		GeMesh* meshPtr = *(GeMesh**)((byte*)a + 8);
-		return meshPtr;
+		return *(GeMesh**)((byte*)a + 8);
 	}
 	internal static GeMeshRenderer* GetRendererOfEntity(GeEntity* a)
 	{
-		GeMeshRenderer* pMeshRenderer = *(GeMeshRenderer**)((byte*)a + 24);
-		return pMeshRenderer;
+		return *(GeMeshRenderer**)((byte*)a + 24);
 	}
 	internal static GeAtomPhysicsProperties* CopyPhysicsProperties(GeAtomPhysicsProperties* a, GeAtomPhysicsProperties* b)
 	{
@@ -145,8 +125,7 @@ internal unsafe partial class Module1
 	}
 	internal static char* GetWideChars(libcore.FixedWideString* a)
 	{
-		char* cstr = (char*)a;
-		return cstr;
+		return (char*)a;
 	}
 	internal static libcore.FixedWideString* CopyFixedWideString(libcore.FixedWideString* a, libcore.FixedWideString* v0)
 	{
@@ -161,8 +140,7 @@ internal unsafe partial class Module1
 	}
 	internal static sbyte* GetNameBytes(libcore.ObjectName* a)
 	{
-		sbyte* cstr = (sbyte*)a;
-		return cstr;
+		return (sbyte*)a;
 	}
 	internal static libcore.ObjectName* CopyFixedName(libcore.ObjectName* a, libcore.ObjectName* v0)
 	{
@@ -187,18 +165,15 @@ internal unsafe partial class Module1
 	}
 	internal static GeGeneralStatic* GetPointLightGeneral(CaGalleryPointLight* a)
 	{
-		GeGeneralStatic* i = *(GeGeneralStatic**)((byte*)a + 144);
-		return i;
+		return *(GeGeneralStatic**)((byte*)a + 144);
 	}
 	internal static GeGeneralStatic* GetSpotLightGeneral(CaGallerySpotLight* a)
 	{
-		GeGeneralStatic* i = *(GeGeneralStatic**)((byte*)a + 168);
-		return i;
+		return *(GeGeneralStatic**)((byte*)a + 168);
 	}
 	internal static bool IsLightDescriptorLess(CaLightDescriptor* a, CaLightDescriptor* rhs)
 	{
-		bool b = CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
-		return b;
+		return CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 	}
 	internal static CaGalleryLayoutPropertiesV3* CopyGalleryLayout(CaGalleryLayoutPropertiesV3* a, char* pGalleryName)
 	{
@@ -208,38 +183,31 @@ internal unsafe partial class Module1
 	}
 	internal static bool IsLayoutDescriptorLess(CaLayoutDescriptor* a, CaLayoutDescriptor* rhs)
 	{
-		bool b = CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
-		return b;
+		return CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 	}
 	internal static BrabeDor.CaGalleryFurniturePropertiesV3* GetFurnitureProperties(BrabeDor.CaGalleryFurniture* a)
 	{
-		BrabeDor.CaGalleryFurniturePropertiesV3* pProp = *(BrabeDor.CaGalleryFurniturePropertiesV3**)((byte*)a + 56);
-		return pProp;
+		return *(BrabeDor.CaGalleryFurniturePropertiesV3**)((byte*)a + 56);
 	}
 	internal static bool IsFurnitureDescriptorLess(BrabeDor.CaFurnitureDescriptor* a, BrabeDor.CaFurnitureDescriptor* rhs)
 	{
-		bool b = CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
-		return b;
+		return CompareWideStdString((libcore.GeWideString*)a, GetWideStringData((libcore.GeWideString*)rhs)) < 0;
 	}
 	internal static bool IsEntityClass(GeApplicationEntity* a, sbyte* pClass)
 	{
-		bool isSubClassOf = EqualsName((libcore.ObjectName*)a, pClass);
-		return isSubClassOf;
+		return EqualsName((libcore.ObjectName*)a, pClass);
 	}
 	internal static libcore.ObjectName* AsEntityObject(GeApplicationEntity* a)
 	{
-		libcore.ObjectName* sVar = (libcore.ObjectName*)a;
-		return sVar;
+		return (libcore.ObjectName*)a;
 	}
 	internal static libcore.ObjectName* GetEntityBase(GeApplicationEntity* a)
 	{
-		libcore.ObjectName* sVar = (libcore.ObjectName*)((byte*)a + 24);
-		return sVar;
+		return (libcore.ObjectName*)((byte*)a + 24);
 	}
 	internal static GeEntityProperties* GetEntityProperties(GeApplicationEntity* a)
 	{
-		GeEntityProperties* pProperties = (GeEntityProperties*)*(int*)((byte*)a + 52);
-		return pProperties;
+		return (GeEntityProperties*)*(int*)((byte*)a + 52);
 	}
 	internal static LogicNP.CryptoLicensing.CryptoLicense CreateLicense()
 	{
@@ -249,16 +217,14 @@ internal unsafe partial class Module1
 		cryptoLicense.LicenseCode = "<license-code>";
 		nnv(cryptoLicense);
 		cryptoLicense.LicenseServiceURL = "http://licensing.example/LicenseService/Service.asmx";
-		LogicNP.CryptoLicensing.CryptoLicense license = cryptoLicense;
-		return license;
+		return cryptoLicense;
 	}
 
 	internal static bool IsLicenseValid()
 	{
 		LogicNP.CryptoLicensing.CryptoLicense license = null;
 		license = CreateLicense();
-		bool flag = license.Status == (LogicNP.CryptoLicensing.LicenseStatus)26496 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)512 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)16 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)256 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)128 || license.Status == LogicNP.CryptoLicensing.LicenseStatus.Valid;
-		return flag;
+		return license.Status == (LogicNP.CryptoLicensing.LicenseStatus)26496 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)512 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)16 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)256 || license.Status == (LogicNP.CryptoLicensing.LicenseStatus)128 || license.Status == LogicNP.CryptoLicensing.LicenseStatus.Valid;
 	}
 
 	internal static bool IsLicenseCheckPassed()
@@ -299,18 +265,15 @@ internal unsafe partial class Module1
 
 	internal static bool CanUndo(BrabeDor.CaUndoRedo* a)
 	{
-		bool b = GetIntVectorCount((StdTypes.ActionVector*)a) > 0u && *(int*)((byte*)a + 24) != -1;
-		return b;
+		return GetIntVectorCount((StdTypes.ActionVector*)a) > 0u && *(int*)((byte*)a + 24) != -1;
 	}
 	internal static bool CanRedo(BrabeDor.CaUndoRedo* a)
 	{
-		bool b = (uint)(*(int*)((byte*)a + 24) + 1) < GetIntVectorCount((StdTypes.ActionVector*)a);
-		return b;
+		return (uint)(*(int*)((byte*)a + 24) + 1) < GetIntVectorCount((StdTypes.ActionVector*)a);
 	}
 	internal static bool IsUndoStackDirty(BrabeDor.CaUndoRedo* a)
 	{
-		bool b = *(int*)((byte*)a + 24) != *(int*)((byte*)a + 28);
-		return b;
+		return *(int*)((byte*)a + 24) != *(int*)((byte*)a + 28);
 	}
 
 	internal static bool ContainsSupportedFile(string[] fileNames)
@@ -348,8 +311,7 @@ internal unsafe partial class Module1
 	}
 	internal static int GetSupportedFormatCount()
 	{
-		int k = 10;
-		return k;
+		return 10;
 	}
 
 	internal static string GetVideoExtension(int index)

@@ -216,8 +216,7 @@ internal partial class Module1
             i--;
         }
         Module1.AssignFromCharPointer(right, Module1.GetWideBuffer((FixedWideString*)t) + i);
-        BitmapName* result = right;
-        return result;
+        return right;
     }
 
     internal static unsafe int GetWideLength(FixedWideString* t)
@@ -363,8 +362,7 @@ internal partial class Module1
     internal static unsafe GeString* AppendString(GeString* t, GeString* right)
     {
         Module1.AppendNativeString((std.@string*)t, (std.@string*)right);
-        GeString* result = t;
-        return result;
+        return t;
     }
 
     internal static unsafe FixedWideString* AppendWideChars(FixedWideString* t, char* rhs)

@@ -24,8 +24,7 @@ public class MovieHandler
 	/// <returns>True if encoding is complete.</returns>
 	public bool IsComplete()
 	{
-		bool result = (m_State == VideoState.Complete);
-		return result;
+		return (m_State == VideoState.Complete);
 	}
 
 	/// <summary>

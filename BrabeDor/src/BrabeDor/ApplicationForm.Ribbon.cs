@@ -595,8 +595,7 @@ namespace BrabeDor
         }
         private ButtonItem AddButton(ButtonItem control, uint id, string name, string tip, eShortcut key)
         {
-            ButtonItem a = AddButton(control, id, name, tip, null, key);
-            return a;
+            return AddButton(control, id, name, tip, null, key);
         }
         private ButtonItem AddButton(ItemContainer control, uint id, string name, string tip, eShortcut key)
         {

@@ -27,14 +27,12 @@ namespace BrabeDor
 		public unsafe string Get(sbyte* pTextID)
 		{
 			// Returns null when the ID has no entry.
-			string text = m_ResourceManager.GetString(new string(pTextID), System.Globalization.CultureInfo.CurrentCulture);
-			return text;
+			return m_ResourceManager.GetString(new string(pTextID), System.Globalization.CultureInfo.CurrentCulture);
 		}
 		
 		public string Get(string textID)
 		{
-			string text = m_ResourceManager.GetString(textID, System.Globalization.CultureInfo.CurrentCulture);
-			return text;
+			return m_ResourceManager.GetString(textID, System.Globalization.CultureInfo.CurrentCulture);
 		}
 		
 		private void ClearInstance()

@@ -24,8 +24,7 @@ namespace RecordingSessions
     public bool CompleteUpload(FileTransferConnection connection)
     {
       this.m_UploaderState = UploadSession.UploaderState.RenamingTargetFolder;
-      bool flag = true;
-      return flag;
+      return true;
     }
 
     public void Stop(FileTransferConnection connection)
@@ -65,15 +64,13 @@ namespace RecordingSessions
 
     public ulong FileBytesProcessed()
     {
-      ulong num = this.m_SendFileOperation == null ? 0UL : this.m_SendFileOperation.Position;
-      return num;
+      return this.m_SendFileOperation == null ? 0UL : this.m_SendFileOperation.Position;
     }
 
     public ulong FileBytesRemaining()
     {
       // Zero when no send is in progress.
-      ulong num = this.m_SendFileOperation == null ? 0UL : this.m_SendFileOperation.FileSize - this.m_SendFileOperation.Position;
-      return num;
+      return this.m_SendFileOperation == null ? 0UL : this.m_SendFileOperation.FileSize - this.m_SendFileOperation.Position;
     }
 
     public void ResetCurrentFile()
@@ -86,26 +83,22 @@ namespace RecordingSessions
 
     public bool IsSingleFile()
     {
-      bool flag = this.m_SingleFile;
-      return flag;
+      return this.m_SingleFile;
     }
 
     public bool IsSpecificServerFolder()
     {
-      bool flag = this.m_ServerPath != null;
-      return flag;
+      return this.m_ServerPath != null;
     }
 
     public string ServerFolderRoot()
     {
-      string str = this.m_ServerPath == null ? UploaderConfiguration.Get().FTPFolderName : this.m_ServerPath;
-      return str;
+      return this.m_ServerPath == null ? UploaderConfiguration.Get().FTPFolderName : this.m_ServerPath;
     }
 
     public string ServerPath()
     {
-      string serverPath = this.m_ServerPath;
-      return serverPath;
+      return this.m_ServerPath;
     }
 
     public void NetworkError()
@@ -135,8 +128,7 @@ namespace RecordingSessions
       // SeriousErrorRetryMinutes have passed since m_FailedAt. With a 10-minute setting, a failure
       // at 12:00 stays not ready until after 12:10.
       int num = this.m_FailedTemporarily != flag ? 1 : (!(DateTime.Now.Subtract(this.m_FailedAt).TotalMinutes > UploaderConfiguration.Get().SeriousErrorRetryMinutes) ? 0 : 1);
-      bool isReady = num != 0;
-      return isReady;
+      return num != 0;
     }
 
     private string ReadSessionVariables(XmlNode node, string variables)
@@ -175,8 +167,7 @@ namespace RecordingSessions
 
     private string TemporaryFolder(string folder)
     {
-      string str = folder;
-      return str;
+      return folder;
     }
     
     public enum UploaderState
