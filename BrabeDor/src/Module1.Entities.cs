@@ -84,27 +84,27 @@ internal unsafe partial class Module1
 	internal unsafe static CaGalleryPropertiesV3* ResetPropertiesV3(CaGalleryPropertiesV3* properties)
 	{
 		// The two small blocks start at offsets 0 and 56, and each clear covers 50 bytes.
-		ClearPropertyBlockSmall(&*(libcore.PropertyBlockSmall*)properties);
-		ClearPropertyBlockSmall(&*(libcore.PropertyBlockSmall*)((nint)properties + 56));
+		ClearPropertyBlockSmall((libcore.PropertyBlockSmall*)properties);
+		ClearPropertyBlockSmall((libcore.PropertyBlockSmall*)((nint)properties + 56));
 		// The large block starts at offset 112 and is cleared for 1000 bytes, ending before the
 		// string at 1116.
-		ClearPropertyBlockLarge(&*(libcore.PropertyBlockLarge*)((nint)properties + 112));
-		ClearByteString(&*(libcore.ByteString*)((nint)properties + 1116));
-		ClearByteString(&*(libcore.ByteString*)((nint)properties + 1380));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 1644));
-		ClearByteString(&*(libcore.ByteString*)((nint)properties + 1904));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 2164));
-		ClearObjectName(&*(libcore.ObjectName*)((nint)properties + 2424));
-		ClearByteString(&*(libcore.ByteString*)((nint)properties + 2448));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 2712));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 2972));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 3232));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 3492));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 3752));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4016));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4300));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4564));
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 4824));
+		ClearPropertyBlockLarge((libcore.PropertyBlockLarge*)((nint)properties + 112));
+		ClearByteString((libcore.ByteString*)((nint)properties + 1116));
+		ClearByteString((libcore.ByteString*)((nint)properties + 1380));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 1644));
+		ClearByteString((libcore.ByteString*)((nint)properties + 1904));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 2164));
+		ClearObjectName((libcore.ObjectName*)((nint)properties + 2424));
+		ClearByteString((libcore.ByteString*)((nint)properties + 2448));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 2712));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 2972));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 3232));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 3492));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 3752));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 4016));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 4300));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 4564));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 4824));
 		return properties;
 	}
 	/// <summary>
@@ -114,7 +114,7 @@ internal unsafe partial class Module1
 	internal unsafe static CaGalleryPropertiesV4* ResetPropertiesV4(CaGalleryPropertiesV4* properties)
 	{
 		ResetPropertiesV3((CaGalleryPropertiesV3*)properties);
-		ClearImageProperty(&*(libcore.ImageProperty*)((nint)properties + 5300));
+		ClearImageProperty((libcore.ImageProperty*)((nint)properties + 5300));
 		return properties;
 	}
 	/// <summary>
@@ -185,13 +185,13 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal unsafe static StdTypes.TextureRange* GetBeginRange(StdTypes.TextureSwapList* list, StdTypes.TextureRange* range)
 	{
-		InitTextureRange(&*range, *(BrabeDor.CaTextureSwap***)((nint)list + 12), &*(StdTypes._Container_base_aux*)list);
-		return &*range;
+		InitTextureRange(range, *(BrabeDor.CaTextureSwap***)((nint)list + 12), (StdTypes._Container_base_aux*)list);
+		return range;
 	}
 	internal unsafe static StdTypes.TextureRange* GetEndRange(StdTypes.TextureSwapList* list, StdTypes.TextureRange* range)
 	{
-		InitTextureRange(&*range, *(BrabeDor.CaTextureSwap***)((nint)list + 16), &*(StdTypes._Container_base_aux*)list);
-		return &*range;
+		InitTextureRange(range, *(BrabeDor.CaTextureSwap***)((nint)list + 16), (StdTypes._Container_base_aux*)list);
+		return range;
 	}
 	internal unsafe static uint GetTextureCount(StdTypes.TextureSwapList* list)
 	{
@@ -209,23 +209,23 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.EntityRange* GetEntityBeginRange(StdTypes.EntityPointerVector* vector, StdTypes.EntityRange* range)
 	{
-		InitEntityRange(&*range, *(GeApplicationEntity***)((nint)vector + 12), &*(StdTypes._Container_base_aux*)vector);
-		return &*range;
+		InitEntityRange(range, *(GeApplicationEntity***)((nint)vector + 12), (StdTypes._Container_base_aux*)vector);
+		return range;
 	}
 	internal unsafe static StdTypes.EntityRange* GetEntityEndRange(StdTypes.EntityPointerVector* vector, StdTypes.EntityRange* range)
 	{
-		InitEntityRange(&*range, *(GeApplicationEntity***)((nint)vector + 16), &*(StdTypes._Container_base_aux*)vector);
-		return &*range;
+		InitEntityRange(range, *(GeApplicationEntity***)((nint)vector + 16), (StdTypes._Container_base_aux*)vector);
+		return range;
 	}
 	internal unsafe static GeApplicationEntity** GetEntityRangeStart(StdTypes.EntityRange* range)
 	{
-		return DereferenceEntityIterator(&*(StdTypes.EntityIterator*)range);
+		return DereferenceEntityIterator((StdTypes.EntityIterator*)range);
 	}
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsNotEqual(StdTypes.EntityIterator* iterator, StdTypes.EntityIterator* _Right)
 	{
 		int flag;
-		if (!IsEntityIteratorEqual(&*iterator, &*_Right))
+		if (!IsEntityIteratorEqual(iterator, _Right))
 			flag = 1;
 		else
 			flag = 0;
@@ -234,7 +234,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static void DestroyEntityVectorProxy(StdTypes.EntityVectorProxy* proxy)
 	{
-		DestroyEntityVectorStorage(&*(StdTypes.EntityVectorStorage*)proxy);
+		DestroyEntityVectorStorage((StdTypes.EntityVectorStorage*)proxy);
 	}
 	internal unsafe static uint GetTextureCapacity(StdTypes.TextureSwapList* list)
 	{
@@ -250,7 +250,7 @@ internal unsafe partial class Module1
 
 	internal unsafe static BrabeDor.CaTextureSwap** UninitFillTexturesEnd(StdTypes.TextureSwapList* list, BrabeDor.CaTextureSwap** _Ptr, uint _Count, BrabeDor.CaTextureSwap** _Val)
 	{
-		UninitializedFillTextureSwaps(_Ptr, _Count, _Val, &*(StdTypes.Allocator*)((nint)list + 8));
+		UninitializedFillTextureSwaps(_Ptr, _Count, _Val, (StdTypes.Allocator*)((nint)list + 8));
 		// The returned end is the position just past the _Count pointers that were filled.
 		return (BrabeDor.CaTextureSwap**)((nint)_Ptr + (int)(_Count * 4));
 	}
@@ -285,7 +285,7 @@ internal unsafe partial class Module1
 			if (GetEntityMaxSize(vector) < _Capacity)
 				EntityVectorLengthError();
 			else {
-				*(GeApplicationEntity***)((nint)vector + 12) = AllocateEntityBuffer(&*(StdTypes.EntityAllocator*)((nint)vector + 8), _Capacity);
+				*(GeApplicationEntity***)((nint)vector + 12) = AllocateEntityBuffer((StdTypes.EntityAllocator*)((nint)vector + 8), _Capacity);
 				*(GeApplicationEntity***)((nint)vector + 16) = *(GeApplicationEntity***)((nint)vector + 12);
 				*(GeApplicationEntity***)((nint)vector + 20) = *(GeApplicationEntity***)((nint)vector + 12) + _Capacity;
 			}
@@ -295,7 +295,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static void DeallocateEntities(StdTypes.EntityPointerVector* vector, GeApplicationEntity** _First, GeApplicationEntity** _Last)
 	{
-		DestroyEntityPointerElements(_First, _Last, &*(StdTypes.EntityAllocator*)((nint)vector + 8));
+		DestroyEntityPointerElements(_First, _Last, (StdTypes.EntityAllocator*)((nint)vector + 8));
 	}
 	/// <summary>
 	/// The elements are released first, then the buffer using its full capacity, and only then are
@@ -306,7 +306,7 @@ internal unsafe partial class Module1
 	{
 		if (*(int*)((nint)vector + 12) != 0) {
 			DeallocateEntities(vector, *(GeApplicationEntity***)((nint)vector + 12), *(GeApplicationEntity***)((nint)vector + 16));
-			DeallocateEntityBuffer(&*(StdTypes.EntityAllocator*)((nint)vector + 8), *(GeApplicationEntity***)((nint)vector + 12), (uint)(*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 2));
+			DeallocateEntityBuffer((StdTypes.EntityAllocator*)((nint)vector + 8), *(GeApplicationEntity***)((nint)vector + 12), (uint)(*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 2));
 		}
 		*(int*)((nint)vector + 12) = 0;
 		*(int*)((nint)vector + 16) = 0;
@@ -315,38 +315,38 @@ internal unsafe partial class Module1
 
 	internal unsafe static GeApplicationEntity** UninitFillEntitiesEnd(StdTypes.EntityPointerVector* vector, GeApplicationEntity** _Ptr, uint _Count, GeApplicationEntity** _Val)
 	{
-		UninitializedFillEntityPointers(_Ptr, _Count, _Val, &*(StdTypes.EntityAllocator*)((nint)vector + 8));
+		UninitializedFillEntityPointers(_Ptr, _Count, _Val, (StdTypes.EntityAllocator*)((nint)vector + 8));
 		return (GeApplicationEntity**)((nint)_Ptr + (int)(_Count * 4));
 	}
 	internal unsafe static StdTypes.EntityAllocator* GetEntityAllocator(StdTypes.EntityAllocator* allocator)
 	{
-		StdTypes.EntityAllocator* return_value = &*allocator;
+		StdTypes.EntityAllocator* return_value = allocator;
 		return return_value;
 
 	}
 	[System.Runtime.CompilerServices.SpecialName]
 	internal unsafe static StdTypes.EntityAllocator* AssignEntityAllocator(StdTypes.EntityAllocator* allocator, StdTypes.EntityAllocator* other)
 	{
-		return &*allocator;
+		return allocator;
 	}
 
 	internal unsafe static StdTypes.EntityRange* InitEntityRange(StdTypes.EntityRange* range, GeApplicationEntity** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
-		InitEntityIterator(&*(StdTypes.EntityIterator*)range, _Ptr, _Pvector);
-		return &*range;
+		InitEntityIterator((StdTypes.EntityIterator*)range, _Ptr, _Pvector);
+		return range;
 	}
 	internal unsafe static StdTypes.EntityRange* OffsetEntityRange(StdTypes.EntityRange* range, int _Off)
 	{
-		OffsetEntityIterator(&*(StdTypes.EntityIterator*)range, _Off);
-		return &*range;
+		OffsetEntityIterator((StdTypes.EntityIterator*)range, _Off);
+		return range;
 	}
 	internal unsafe static GeApplicationEntity** DereferenceEntityIterator(StdTypes.EntityIterator* iterator)
 	{
-		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
 			_invalid_parameter_noinfo();
 		// Dereferencing is rejected at or past the owner's last pointer, so the end position
 		// cannot be read through.
-		if ((uint)(*(int*)((nint)iterator + 4)) >= (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)))
+		if ((uint)(*(int*)((nint)iterator + 4)) >= (nuint)(uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16)))
 			_invalid_parameter_noinfo();
 		return *(GeApplicationEntity***)((nint)iterator + 4);
 	}
@@ -355,7 +355,7 @@ internal unsafe partial class Module1
 	{
 		// Both iterators must be valid and belong to the same container, as checked by IteratorBaseEquals, before
 		// their positions are compared.
-		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		int flag;
 		if (*(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4))
@@ -367,12 +367,12 @@ internal unsafe partial class Module1
 
 	internal unsafe static StdTypes.TextureRange* InitTextureRange(StdTypes.TextureRange* range, BrabeDor.CaTextureSwap** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
-		InitTextureIterator(&*(StdTypes.TextureIterator*)range, _Ptr, _Pvector);
-		return &*range;
+		InitTextureIterator((StdTypes.TextureIterator*)range, _Ptr, _Pvector);
+		return range;
 	}
 	internal unsafe static uint GetEntityMaxSize(StdTypes.EntityPointerVector* vector)
 	{
-		return GetAllocatorMaxSize(&*(StdTypes.EntityAllocator*)((nint)vector + 8));
+		return GetAllocatorMaxSize((StdTypes.EntityAllocator*)((nint)vector + 8));
 	}
 	internal unsafe static void DeallocateEntityBuffer(StdTypes.EntityAllocator* allocator, GeApplicationEntity** _Ptr, uint count)
 	{
@@ -384,29 +384,29 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.EntityIterator* InitEntityIterator(StdTypes.EntityIterator* iterator, GeApplicationEntity** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
-		ResetEntityIteratorProxy(&*(StdTypes.EntityIteratorProxy*)iterator);
+		ResetEntityIteratorProxy((StdTypes.EntityIteratorProxy*)iterator);
 		// The pointer must lie within begin to last inclusive. Equality with last is allowed so
 		// that an end iterator can be built.
 		if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
 			_invalid_parameter_noinfo();
-		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
+		AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
 		*(GeApplicationEntity***)((nint)iterator + 4) = _Ptr;
-		return &*iterator;
+		return iterator;
 	}
 	internal unsafe static StdTypes.EntityIterator* OffsetEntityIterator(StdTypes.EntityIterator* iterator, int _Off)
 	{
-		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
 			_invalid_parameter_noinfo();
 		// The moved pointer may land anywhere from begin through last, including last itself. The
 		// offset is scaled by 4, the pointer size.
-		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
+		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
-		return &*iterator;
+		return iterator;
 	}
 	internal unsafe static int EntityIteratorDistance(StdTypes.EntityIterator* iterator, StdTypes.EntityIterator* _Right)
 	{
-		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		// The result is a signed element count. It is negative when the left iterator comes before
 		// the right one.
@@ -414,16 +414,16 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.TextureIterator* InitTextureIterator(StdTypes.TextureIterator* iterator, BrabeDor.CaTextureSwap** _Ptr, StdTypes._Container_base_aux* _Pvector)
 	{
-		ResetTextureIteratorProxy(&*(StdTypes.TextureIteratorProxy*)iterator);
+		ResetTextureIteratorProxy((StdTypes.TextureIteratorProxy*)iterator);
 		if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)_Ptr || (nuint)_Ptr > (uint)(*(int*)((nint)_Pvector + 16)))
 			_invalid_parameter_noinfo();
-		AdoptContainer(&*(StdTypes._Iterator_base_aux*)iterator, &*_Pvector);
+		AdoptContainer((StdTypes._Iterator_base_aux*)iterator, _Pvector);
 		*(BrabeDor.CaTextureSwap***)((nint)iterator + 4) = _Ptr;
-		return &*iterator;
+		return iterator;
 	}
 	internal unsafe static int TextureIteratorDistance(StdTypes.TextureIterator* iterator, StdTypes.TextureIterator* _Right)
 	{
-		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		return *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
 	}
@@ -439,23 +439,23 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.EntityIteratorProxy* ResetEntityIteratorProxy(StdTypes.EntityIteratorProxy* proxy)
 	{
-		ResetEntityIteratorBase(&*(StdTypes.EntityIteratorBase*)proxy);
-		return &*proxy;
+		ResetEntityIteratorBase((StdTypes.EntityIteratorBase*)proxy);
+		return proxy;
 	}
 	internal unsafe static StdTypes.TextureIteratorProxy* ResetTextureIteratorProxy(StdTypes.TextureIteratorProxy* proxy)
 	{
-		ResetTextureIteratorBase(&*(StdTypes.TextureIteratorBase*)proxy);
-		return &*proxy;
+		ResetTextureIteratorBase((StdTypes.TextureIteratorBase*)proxy);
+		return proxy;
 	}
 	internal unsafe static StdTypes.EntityIteratorBase* ResetEntityIteratorBase(StdTypes.EntityIteratorBase* iteratorBase)
 	{
-		InitIteratorBase(&*(StdTypes._Iterator_base_aux*)iteratorBase);
-		return &*iteratorBase;
+		InitIteratorBase((StdTypes._Iterator_base_aux*)iteratorBase);
+		return iteratorBase;
 	}
 	internal unsafe static StdTypes.TextureIteratorBase* ResetTextureIteratorBase(StdTypes.TextureIteratorBase* iteratorBase)
 	{
-		InitIteratorBase(&*(StdTypes._Iterator_base_aux*)iteratorBase);
-		return &*iteratorBase;
+		InitIteratorBase((StdTypes._Iterator_base_aux*)iteratorBase);
+		return iteratorBase;
 	}
 	internal unsafe static uint GetAllocatorMaxSize(StdTypes.EntityAllocator* allocator)
 	{
@@ -471,13 +471,13 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.TextureRange* OffsetTextureRange(StdTypes.TextureRange* range, int _Off)
 	{
-		OffsetTextureIterator(&*(StdTypes.TextureIterator*)range, _Off);
-		return &*range;
+		OffsetTextureIterator((StdTypes.TextureIterator*)range, _Off);
+		return range;
 	}
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsTextureIteratorEqual(StdTypes.TextureIterator* iterator, StdTypes.TextureIterator* _Right)
 	{
-		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals(&*(StdTypes._Iterator_base_aux*)iterator, &*(StdTypes._Iterator_base_aux*)_Right))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)iterator) || !IteratorBaseEquals((StdTypes._Iterator_base_aux*)iterator, (StdTypes._Iterator_base_aux*)_Right))
 			_invalid_parameter_noinfo();
 		int flag;
 		if (*(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4))
@@ -488,12 +488,12 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.TextureIterator* OffsetTextureIterator(StdTypes.TextureIterator* iterator, int _Off)
 	{
-		if (!HasContainer(&*(StdTypes._Iterator_base_aux*)iterator))
+		if (!HasContainer((StdTypes._Iterator_base_aux*)iterator))
 			_invalid_parameter_noinfo();
-		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer(&*(StdTypes._Iterator_base_aux*)iterator) + 12)))
+		if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (nuint)(uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (nuint)(uint)(*(int*)((nint)GetIteratorContainer((StdTypes._Iterator_base_aux*)iterator) + 12)))
 			_invalid_parameter_noinfo();
 		*(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
-		return &*iterator;
+		return iterator;
 	}
 
 	/// <summary>
@@ -510,7 +510,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UninitCopyTextures(StdTypes.TextureSwapList* list, BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last, BrabeDor.CaTextureSwap** _Ptr)
 	{
-		BrabeDor.CaTextureSwap** end = UninitializedCopyTextureSwaps(_First, _Last, _Ptr, &*(StdTypes.Allocator*)((nint)list + 8));
+		BrabeDor.CaTextureSwap** end = UninitializedCopyTextureSwaps(_First, _Last, _Ptr, (StdTypes.Allocator*)((nint)list + 8));
 		return end;
 
 	}
@@ -522,17 +522,17 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.AllocatorBase* RebindAllocator(StdTypes.AllocatorBase* allocator, StdTypes.EntityAllocator* other)
 	{
-		return &*allocator;
+		return allocator;
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetIteratorTag(StdTypes.random_access_iterator_tag* tag, StdTypes.TextureRange* range)
 	{
-		return &*tag;
+		return tag;
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UncheckedTextureBegin(StdTypes.TextureRange* _It)
 	{
 		BrabeDor.CaTextureSwap** current;
 		StdTypes._Different_checked_iterator_base_type_tag tag = default;
-		current = UncheckedTextureBeginDifferent(&*_It, tag);
+		current = UncheckedTextureBeginDifferent(_It, tag);
 		return current;
 	}
 	/// <summary>
@@ -550,13 +550,13 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static void SetTextureRangeBase(StdTypes.TextureRange* _Dest, BrabeDor.CaTextureSwap*** _Src)
 	{
-		SetTextureRangeBegin(&*_Dest, *_Src);
+		SetTextureRangeBegin(_Dest, *_Src);
 	}
 	internal unsafe static GeApplicationEntity** UncheckedEntityBegin(StdTypes.EntityRange* _It)
 	{
 		GeApplicationEntity** current;
 		StdTypes._Different_checked_iterator_base_type_tag tag = default;
-		current = UncheckedEntityBeginDifferent(&*_It, tag);
+		current = UncheckedEntityBeginDifferent(_It, tag);
 		return current;
 	}
 	internal unsafe static GeApplicationEntity** FindEntity(GeApplicationEntity** _First, GeApplicationEntity** _Last, GeApplicationEntity** _Val)
@@ -570,7 +570,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static void SetEntityRangeBase(StdTypes.EntityRange* _Dest, GeApplicationEntity*** _Src)
 	{
-		SetEntityRangeBegin(&*_Dest, *_Src);
+		SetEntityRangeBegin(_Dest, *_Src);
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** UncheckedTextureBase(BrabeDor.CaTextureSwap*** _It)
 	{
@@ -581,7 +581,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetTextureIteratorTagCopy(StdTypes.random_access_iterator_tag* tag, BrabeDor.CaTextureSwap*** first, BrabeDor.CaTextureSwap*** last)
 	{
-		return &*tag;
+		return tag;
 	}
 	internal unsafe static BrabeDor.CaTextureSwap** CopyTexturesForward(BrabeDor.CaTextureSwap** _First, BrabeDor.CaTextureSwap** _Last, BrabeDor.CaTextureSwap** _Dest, StdTypes.random_access_iterator_tag iteratorCategory, StdTypes._Scalar_ptr_iterator_tag pointerCategory, StdTypes._Range_checked_iterator_tag checkedCategory)
 	{
@@ -604,7 +604,7 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetEntityIteratorTagCopy(StdTypes.random_access_iterator_tag* tag, GeApplicationEntity*** first, GeApplicationEntity*** last)
 	{
-		return &*tag;
+		return tag;
 	}
 	internal unsafe static StdTypes._Scalar_ptr_iterator_tag GetScalarPtrTag(GeApplicationEntity*** first, GeApplicationEntity*** last)
 	{
@@ -736,11 +736,11 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetTextureIteratorTag(StdTypes.random_access_iterator_tag* tag, BrabeDor.CaTextureSwap*** first)
 	{
-		return &*tag;
+		return tag;
 	}
 	internal unsafe static StdTypes.random_access_iterator_tag* GetEntityIteratorTag(StdTypes.random_access_iterator_tag* tag, GeApplicationEntity*** first)
 	{
-		return &*tag;
+		return tag;
 	}
 	internal unsafe static void SwapTextureValues(BrabeDor.CaTextureSwap** _Left, BrabeDor.CaTextureSwap** _Right)
 	{
@@ -753,6 +753,6 @@ internal unsafe partial class Module1
 	}
 	internal unsafe static int TextureRangeDistance(StdTypes.TextureRange* range, StdTypes.TextureIterator* _Right)
 	{
-		return TextureIteratorDistance(&*(StdTypes.TextureIterator*)range, &*_Right);
+		return TextureIteratorDistance((StdTypes.TextureIterator*)range, _Right);
 	}
 }
