@@ -154,16 +154,16 @@ internal partial class Module1 {
     {
       int result;
 
-      uint currentGreatest = (uint)(*(int*)vector & int.MaxValue);
-      uint num2 = (uint)(*(int*)((nint)vector + 4) & int.MaxValue);
-      uint num3 = (uint)(*(int*)((nint)vector + 8) & int.MaxValue);
+      uint absoluteX = (uint)(*(int*)vector & int.MaxValue);
+      uint absoluteY = (uint)(*(int*)((nint)vector + 4) & int.MaxValue);
+      uint absoluteZ = (uint)(*(int*)((nint)vector + 8) & int.MaxValue);
       // Ties go to the later axis. For example, |x| == |y| > |z| yields 1, and x == y == z yields
       // 2.
-      if (currentGreatest > num2 && currentGreatest > num3)
+      if (absoluteX > absoluteY && absoluteX > absoluteZ)
       {
         result = 0;
       }
-      else if (num2 > num3)
+      else if (absoluteY > absoluteZ)
       {
         result = 1;
       }
@@ -269,8 +269,8 @@ internal partial class Module1 {
     {
       bool result;
       // Passing true blocks with an INFINITE wait, while false only polls with a zero timeout.
-      uint num = wait ? uint.MaxValue : 0u;
-      if (!WaitForLockObjects(lockMechanism, *(void**)((nint)lockMechanism + 8), *(void**)((nint)lockMechanism + 20), *(void**)((nint)lockMechanism + 12), num))
+      uint timeout = wait ? uint.MaxValue : 0u;
+      if (!WaitForLockObjects(lockMechanism, *(void**)((nint)lockMechanism + 8), *(void**)((nint)lockMechanism + 20), *(void**)((nint)lockMechanism + 12), timeout))
       {
         result = false;
       }
@@ -292,12 +292,12 @@ internal partial class Module1 {
       bool result;
       // Orders indices by name first, using strcmp. Equal names then compare their IDs as unsigned
       // values, so two indices with the same name and ID are never greater than each other.
-      int num = strcmp(GetNameChars(GetIndexName(Source)), GetNameChars(GetIndexName(CompareTo)));
-      if (num < 0)
+      int nameOrder = strcmp(GetNameChars(GetIndexName(Source)), GetNameChars(GetIndexName(CompareTo)));
+      if (nameOrder < 0)
       {
         result = false;
       }
-      else if (num > 0)
+      else if (nameOrder > 0)
       {
         result = true;
       }
@@ -824,11 +824,11 @@ internal partial class Module1 {
     internal static unsafe uint GetMaxSizeLimit(AlphaMapAllocator* allocator)
     {
       // Fixed node-count limit. The fallback to 1 is only for a zero limit.
-      uint num = 4177983u;
+      uint limit = 4177983u;
       uint result;
-      if (0u < num)
+      if (0u < limit)
       {
-        result = num;
+        result = limit;
       }
       else
       {

@@ -38,46 +38,43 @@ internal partial class Module1
     /// </summary>
     internal static void FillSessionFiles(List<RecordingSessions.UploadSession> sessions, string fromFolder, string toFolder)
     {
-        string text = null;
-        string[] _EnumerateForEachSource = null;
-        string text2 = null;
-        string[] array = null;
-        int num = 0;
+        string folderName = null;
+        string subFolder = null;
+        string[] subFolders = null;
+        int index = 0;
         // A separator ('\\' or '/') found only at index 0, or no separator at all, makes the whole
         // string count as the folder name.
         if (fromFolder.LastIndexOfAny(new char[] { '\\', '/' }) > 0)
         {
-            text = fromFolder.Substring(fromFolder.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
+            folderName = fromFolder.Substring(fromFolder.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
         }
         else
         {
-            text = fromFolder;
+            folderName = fromFolder;
         }
-        string text3 = text;
         // The parent session keeps the target it was given. Only the children receive the extended
         // path.
         sessions.Add(new RecordingSessions.UploadSession(fromFolder, false, toFolder));
         // This change is local to this call, so sibling folders at the same level all share the
         // same target.
-        toFolder += "/" + text3;
-        _EnumerateForEachSource = Directory.GetDirectories(fromFolder);
-        array = _EnumerateForEachSource;
-        for (num = 0; num < array.Length; num++)
+        toFolder += "/" + folderName;
+        subFolders = Directory.GetDirectories(fromFolder);
+        for (index = 0; index < subFolders.Length; index++)
         {
-            text2 = array[num];
-            Module1.FillSessionFiles(sessions, text2, toFolder);
+            subFolder = subFolders[index];
+            Module1.FillSessionFiles(sessions, subFolder, toFolder);
         }
     }
 
     internal static unsafe int main(string[] args)
     {
-        int num = 0;
+        int sessionIndex = 0;
         UploaderService.UploaderConfiguration uploaderConfiguration = null;
         InternetComms.FileTransferConnection fileTransferConnection = null;
         List<RecordingSessions.UploadSession> list = null;
         RecordingSessions.UploadSession uploadSession = null;
-        bool flag = false;
-        int num2 = 0;
+        bool succeeded = false;
+        int reconnectAttempts = 0;
         Exception ex = null;
         Module1.CoInitializeEx(null, 2u);
         try
@@ -104,16 +101,16 @@ internal partial class Module1
                 // fixed and a reconnect can resume by index.
                 Module1.FillSessionFiles(list, args[6], args[3]);
                 bool finished = false;
-                // num2 counts reconnect attempts made in a row without reaching a connected state.
+                // reconnectAttempts counts the reconnects made in a row without reaching a connected state.
                 // Four such failures end the loop with finished still false.
-                while (!finished && num2 < 4)
+                while (!finished && reconnectAttempts < 4)
                 {
                     fileTransferConnection.Update();
                     if (!fileTransferConnection.IsConnected() && !fileTransferConnection.IsBeingEstablished())
                     {
                         // The session that was running when the link dropped restarts its current
                         // file. Clearing it makes the next connected pass call Initialise again on
-                        // the same list entry, because num has not moved.
+                        // the same list entry, because sessionIndex has not moved.
                         if (uploadSession != null)
                         {
                             uploadSession.ResetCurrentFile();
@@ -123,18 +120,18 @@ internal partial class Module1
                         // Only a reconnect actually started counts: Connect returns null while it waits
                         // out the 30 seconds between connections.
                         if (fileTransferConnection.Connect(true) != null)
-                            num2++;
+                            reconnectAttempts++;
                     }
                     else if (fileTransferConnection.IsConnected())
                     {
                         // Any connected pass resets the retry budget, so only reconnects that fail
                         // back to back count against it.
-                        num2 = 0;
+                        reconnectAttempts = 0;
                         // The index moves on only when a session reports it is complete. A session
                         // that is still running stays selected for the next pass.
                         if (uploadSession != null && uploadSession.Update(fileTransferConnection))
                         {
-                            num++;
+                            sessionIndex++;
                             uploadSession = null;
                         }
                         if (uploadSession == null)
@@ -142,9 +139,9 @@ internal partial class Module1
                             // If every session is done, the loop ends with success. An empty list
                             // cannot happen here, because the source folder itself is always
                             // added.
-                            if (num < list.Count)
+                            if (sessionIndex < list.Count)
                             {
-                                uploadSession = list[num];
+                                uploadSession = list[sessionIndex];
                                 uploadSession.Initialise(fileTransferConnection);
                             }
                             else
@@ -160,19 +157,19 @@ internal partial class Module1
                 }
                 // Success means every session finished. Running out of retries or throwing an
                 // exception gives exit code 1.
-                flag = finished;
+                succeeded = finished;
                 fileTransferConnection.Disconnect();
             }
         }
-        catch (Exception ex2)
+        catch (Exception caught)
         {
-            ex = ex2;
+            ex = caught;
             // Exceptions are logged rather than rethrown, so CoUninitialize below still runs after
             // a failure.
             Module1.LogEvent(Logging.EventRecord.Type.Error, "Exception: " + ex.ToString());
         }
         Module1.CoUninitialize();
-        return flag ? 0 : 1;
+        return succeeded ? 0 : 1;
     }
 
     internal static unsafe char* GetWideStringBuffer(BitmapName* t)
@@ -441,9 +438,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void SetRc4Key(GeRC4Encrypter* t, byte* pKey)
     {
-        for (uint num = 0; num < 8; num++)
+        for (uint index = 0; index < 8; index++)
         {
-            *((byte*)t + (int)num) = *pKey;
+            *((byte*)t + (int)index) = *pKey;
             pKey++;
         }
         Module1.NativeRc4Reset(t);
@@ -462,30 +459,30 @@ internal partial class Module1
     /// </summary>
     internal static TimeSpan ParseTimeSpanOrDefault(string value, TimeSpan defaultValue)
     {
-        double num = 0.0;
-        string[] array = null;
-        char[] chars = new char[1] { ':' };
+        double milliseconds = 0.0;
+        string[] parts = null;
+        char[] separators = new char[1] { ':' };
         if (value != null && value.Length > 0)
         {
-            array = value.Split(chars);
-            num = 0.0;
-            if (array.Length > 0)
+            parts = value.Split(separators);
+            milliseconds = 0.0;
+            if (parts.Length > 0)
             {
-                num += Convert.ToInt32(array[array.Length - 1]);
+                milliseconds += Convert.ToInt32(parts[parts.Length - 1]);
             }
-            if (array.Length > 1)
+            if (parts.Length > 1)
             {
-                num += Convert.ToInt32(array[array.Length - 2]) * 1000.0;
+                milliseconds += Convert.ToInt32(parts[parts.Length - 2]) * 1000.0;
             }
-            if (array.Length > 2)
+            if (parts.Length > 2)
             {
-                num += Convert.ToInt32(array[array.Length - 3]) * 60000.0;
+                milliseconds += Convert.ToInt32(parts[parts.Length - 3]) * 60000.0;
             }
-            if (array.Length > 3)
+            if (parts.Length > 3)
             {
-                num += Convert.ToInt32(array[array.Length - 4]) * 3600000.0;
+                milliseconds += Convert.ToInt32(parts[parts.Length - 4]) * 3600000.0;
             }
-            return TimeSpan.FromMilliseconds(num);
+            return TimeSpan.FromMilliseconds(milliseconds);
         }
         return defaultValue;
     }

@@ -95,7 +95,7 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
@@ -103,8 +103,8 @@ namespace TBSDKLib
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
 				// The cookie returned here is the only handle Unadvise accepts later. It is kept
 				// on the helper for that reason.
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				// Only this event's delegate field is set on the helper. The remove loop matches
 				// on that field alone.
 				helper.m_OnConnectedDelegate = handler;
@@ -126,9 +126,9 @@ namespace TBSDKLib
 				{
 					// This count is taken before removal. When it is 1, the helper being removed
 					// is the last one.
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -144,7 +144,7 @@ namespace TBSDKLib
 								// After the last subscription is gone, the native connection point
 								// is released and both fields are cleared. A later add then starts
 								// fresh through Init.
-								if (num <= 1)
+								if (count <= 1)
 								{
 									// This drops the runtime callable wrapper's reference now
 									// rather than waiting for garbage collection.
@@ -155,7 +155,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -172,14 +172,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDisconnectedDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -194,9 +194,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -205,7 +205,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -214,7 +214,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -231,14 +231,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnGetFileDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -250,9 +250,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -261,7 +261,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -270,7 +270,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -287,14 +287,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnSendFileDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -306,9 +306,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -317,7 +317,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -326,7 +326,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -340,14 +340,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnListDoneDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -359,9 +359,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -370,7 +370,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -379,7 +379,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -393,14 +393,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnCommandDoneDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -412,9 +412,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -423,7 +423,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -432,7 +432,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -446,14 +446,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnDirChangedDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -465,9 +465,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -476,7 +476,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -485,7 +485,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -503,14 +503,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnXferProgress32Delegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -522,9 +522,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -533,7 +533,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -542,7 +542,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -560,14 +560,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnXferProgressDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -579,9 +579,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -590,7 +590,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -599,7 +599,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -613,14 +613,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnXferStartDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -632,9 +632,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -643,7 +643,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -652,7 +652,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -666,14 +666,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnXferEndDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -685,9 +685,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -696,7 +696,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -705,7 +705,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -719,14 +719,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnLogStringDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -738,9 +738,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -749,7 +749,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -758,7 +758,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -775,14 +775,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnSshHostFingerprintDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -794,9 +794,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -805,7 +805,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -814,7 +814,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
@@ -831,14 +831,14 @@ namespace TBSDKLib
 		{
 			lock(this)
 			{
-				int num2;
+				int cookie;
 				if (this.m_ConnectionPoint == null)
 				{
 					this.Init();
 				}
 				_ItbFTPEvents_SinkHelper helper = new _ItbFTPEvents_SinkHelper();
-				this.m_ConnectionPoint.Advise(helper, out num2);
-				helper.m_dwCookie = num2;
+				this.m_ConnectionPoint.Advise(helper, out cookie);
+				helper.m_dwCookie = cookie;
 				helper.m_OnHostCertificateDelegate = handler;
 				this.m_aEventSinkHelpers.Add(helper);
 			}
@@ -850,9 +850,9 @@ namespace TBSDKLib
 			{
 				if (this.m_aEventSinkHelpers != null)
 				{
-					int num = this.m_aEventSinkHelpers.Count;
+					int count = this.m_aEventSinkHelpers.Count;
 					int index = 0;
-					if (0 < num)
+					if (0 < count)
 					{
 						while (true)
 						{
@@ -861,7 +861,7 @@ namespace TBSDKLib
 							{
 								this.m_aEventSinkHelpers.RemoveAt(index);
 								this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
-								if (num <= 1)
+								if (count <= 1)
 								{
 									Marshal.ReleaseComObject(this.m_ConnectionPoint);
 									this.m_ConnectionPoint = null;
@@ -870,7 +870,7 @@ namespace TBSDKLib
 								break;
 							}
 							index++;
-							if (index >= num)
+							if (index >= count)
 							{
 								break;
 							}
