@@ -285,7 +285,8 @@ internal partial class Module1
 		return Os;
 	}
 
-	internal static unsafe byte GetRgbaBlue(libimage.ColorRgba* a)
+	/// <summary>The colour's bytes run blue, green, red, alpha, as SetRgba writes them.</summary>
+	internal static unsafe byte GetRgbaRed(libimage.ColorRgba* a)
 	{
 		return *((byte*)a + 0x2);
 	}
@@ -320,7 +321,7 @@ internal partial class Module1
 		return Os;
 	}
 
-	internal static unsafe byte GetRgbaRed(libimage.ColorRgba* a)
+	internal static unsafe byte GetRgbaBlue(libimage.ColorRgba* a)
 	{
 		return *(byte*)a;
 	}
@@ -486,11 +487,11 @@ internal partial class Module1
 		ZeroVector4((libmaths.GeVector4*)Os);
 		// This is 1/255, so byte 255 becomes 1.0 and byte 0 becomes 0.0.
 		float num1 = 0.003921569f;
-		// Blue is read into the first HDR channel and red into the third, mirroring the byte swap
-		// in ConvertHdrToRgba.
-		SetHdrRed(Os, ((float) ((GetRgbaBlue(colour) * ((double) num1)))));
+		// Red (byte 2) goes to the HDR red at +8 and blue (byte 0) to the HDR blue at +0, the
+		// reverse of ConvertHdrToRgba.
+		SetHdrRed(Os, ((float) ((GetRgbaRed(colour) * ((double) num1)))));
 		SetHdrGreen(Os, ((float) ((GetRgbaGreen(colour) * ((double) num1)))));
-		SetHdrBlue(Os, ((float) ((GetRgbaRed(colour) * ((double) num1)))));
+		SetHdrBlue(Os, ((float) ((GetRgbaBlue(colour) * ((double) num1)))));
 		SetHdrAlpha(Os, ((float) ((GetRgbaAlpha(colour) * ((double) num1)))));
 		return Os;
 	}

@@ -742,9 +742,9 @@ internal partial class Module1
     {
         // The scale is 1/255, so a channel of 255 maps to 1.0 and 128 to about 0.502.
         float scale = 0.003921569f;
-        Module1.SetColourBlue(colour, (float)((double)(float)Module1.GetRgbaBlue(rgbaValues) * (double)scale));
+        Module1.SetColourBlue(colour, (float)((double)(float)Module1.GetRgbaRed(rgbaValues) * (double)scale));
         Module1.SetColourGreen(colour, (float)((double)(float)Module1.GetRgbaGreen(rgbaValues) * (double)scale));
-        Module1.SetColourRed(colour, (float)((double)(float)Module1.GetRgbaRed(rgbaValues) * (double)scale));
+        Module1.SetColourRed(colour, (float)((double)(float)Module1.GetRgbaBlue(rgbaValues) * (double)scale));
         Module1.SetColourAlpha(colour, (float)((double)(float)Module1.GetRgbaAlpha(rgbaValues) * (double)scale));
         return colour;
     }

@@ -725,7 +725,7 @@ internal partial class Module1
 	{
 		// The weighted sum of 0-255 channels is scaled by 1/255, so the result runs 0 to 1. Pure
 		// white gives about 1.
-		return (float)((float)(GetRgbaBlue(colour) * 0.29899999499320984 + GetRgbaGreen(colour) * 0.5870000123977661 + GetRgbaRed(colour) * 0.11400000005960464) * 0.003921568859368563);
+		return (float)((float)(GetRgbaRed(colour) * 0.29899999499320984 + GetRgbaGreen(colour) * 0.5870000123977661 + GetRgbaBlue(colour) * 0.11400000005960464) * 0.003921568859368563);
 	}
 
 	internal unsafe static cClouds.sCloud *InitCloud(cClouds.sCloud *cloud)
