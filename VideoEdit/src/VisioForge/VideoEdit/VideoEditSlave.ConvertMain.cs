@@ -475,6 +475,14 @@ namespace VisioForge.VideoEdit
                 if (dsMediaControl == null)
                     OnErrorSS(VisioForge.VideoEdit.Resources.Resources.Unable_to_query_IMediaControl_interface);
             }
+            else
+            {
+                // Neither branch has a stream to take (an audio-only output of video-only inputs):
+                // nothing is built to run.
+                this.OnErrorSS(VisioForge.VideoEdit.Resources.Resources.Video_stream_not_found);
+                Clear();
+                return;
+            }
 
             #endregion
 
@@ -600,10 +608,8 @@ namespace VisioForge.VideoEdit
             }
 
             // Playback starts only after every branch is connected.
-            if (dsMediaControl == null || (!FVideoPresent && !FAudioPresent))
+            if (dsMediaControl == null)
             {
-                if (!FVideoPresent && !FAudioPresent)
-                    OnErrorSS(VisioForge.VideoEdit.Resources.Resources.Video_stream_not_found);
                 Clear();
                 return;
             }
