@@ -234,8 +234,8 @@ internal partial class Module1
     internal static unsafe void RandomizeFireRotation(cFireEffect* a, int* Rotation, float RandomValue)
     {
         libmaths.GeRandom* random = (libmaths.GeRandom*)((byte*)a + 15400);
-        // The magnitude of the speed stays in the low bits, scaled by 256. For example, a random
-        // result of 0.25 with RandomValue 0.5 gives (0.25 + 0.5) * 256 = 192.
+        // The speed stays in the low 16 bits, scaled by 256. For example, a random result of 0.25
+        // with RandomValue 0.5 gives (0.25 + 0.5) * 256 = 192.
         int speed = (int)(((double)NextRandomScaled(random, RandomValue) + (double)RandomValue) * 256d);
         *Rotation = (int)((double)NextRandomScaled(random, TwoPi) * 256d) << 16;
         // The angle is scaled by 256 and shifted into the upper 16 bits. Bit 16, the lowest bit of
@@ -245,7 +245,7 @@ internal partial class Module1
         {
             speed = -speed;
         }
-        *Rotation = *Rotation | speed;
+        *Rotation = *Rotation | (speed & 65535);
     }
 
     internal static unsafe void DestructLightEffect(cLightEffect* a)

@@ -705,8 +705,8 @@ unsafe partial class Module1
             {
                 if (shift == 0)
                 {
-                    // shift is 0 here, so the result is 0, not 1, for any input of 1 or below.
-                    return shift << 1;
+                    // Any input of 1 or below gives 1, the lowest power of two.
+                    return 1 << shift;
                 }
 
                 int upper = 1 << shift;

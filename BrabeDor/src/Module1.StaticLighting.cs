@@ -111,8 +111,8 @@ internal partial class Module1 {
 
     internal static unsafe GeVector2* ComponentMin(GeVector2* _Left, GeVector2* v0, GeVector2* v1)
     {
-      *(float*)_Left = MaxFloat(*(float*)v0, *(float*)v1);
-      *(float*)((nint)_Left + 4) = MaxFloat(*(float*)((nint)v0 + 4), *(float*)((nint)v1 + 4));
+      *(float*)_Left = MinFloat(*(float*)v0, *(float*)v1);
+      *(float*)((nint)_Left + 4) = MinFloat(*(float*)((nint)v0 + 4), *(float*)((nint)v1 + 4));
       return _Left;
     }
 
@@ -123,8 +123,8 @@ internal partial class Module1 {
 
     internal static unsafe GeVector2* ComponentMax(GeVector2* _Left, GeVector2* v0, GeVector2* v1)
     {
-      *(float*)_Left = MinFloat(*(float*)v0, *(float*)v1);
-      *(float*)((nint)_Left + 4) = MinFloat(*(float*)((nint)v0 + 4), *(float*)((nint)v1 + 4));
+      *(float*)_Left = MaxFloat(*(float*)v0, *(float*)v1);
+      *(float*)((nint)_Left + 4) = MaxFloat(*(float*)((nint)v0 + 4), *(float*)((nint)v1 + 4));
       return _Left;
     }
 
@@ -218,10 +218,10 @@ internal partial class Module1 {
 
     internal static unsafe void ClampColor(ColorRgbaHdr* c)
     {
-      ClampFloat(*(float*)c, 0f, 1f);
-      ClampFloat(*(float*)((nint)c + 4), 0f, 1f);
-      ClampFloat(*(float*)((nint)c + 8), 0f, 1f);
-      ClampFloat(*(float*)((nint)c + 12), 0f, 1f);
+      *(float*)c = ClampFloat(*(float*)c, 0f, 1f);
+      *(float*)((nint)c + 4) = ClampFloat(*(float*)((nint)c + 4), 0f, 1f);
+      *(float*)((nint)c + 8) = ClampFloat(*(float*)((nint)c + 8), 0f, 1f);
+      *(float*)((nint)c + 12) = ClampFloat(*(float*)((nint)c + 12), 0f, 1f);
     }
 
     internal static void UpdateEntScale()

@@ -406,7 +406,7 @@ internal unsafe partial class Module1
 
 	internal static ActionIteratorRef* GetActionsBegin(ActionVector* _this, ActionIteratorRef* result)
 	{
-		MakeActionIteratorRef(result, *(GeAction***)((nint)_this + 16), (_Container_base_aux*)_this);
+		MakeActionIteratorRef(result, *(GeAction***)((nint)_this + 12), (_Container_base_aux*)_this);
 		return result;
 	}
 
@@ -474,7 +474,7 @@ internal unsafe partial class Module1
 
 	internal static ActionIteratorRef* GetActionsEnd(ActionVector* _this, ActionIteratorRef* result)
 	{
-		MakeActionIteratorRef(result, *(GeAction***)((nint)_this + 12), (_Container_base_aux*)_this);
+		MakeActionIteratorRef(result, *(GeAction***)((nint)_this + 16), (_Container_base_aux*)_this);
 		return result;
 	}
 
