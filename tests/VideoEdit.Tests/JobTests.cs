@@ -74,6 +74,17 @@ namespace VideoEdit.Tests
             Assert.True(Stopped());
             Assert.Equal(new[] { "start", "stop" }, events);
 
+            // A blank ahead of the first video, and a video trimmed from 1 s to its end (-1).
+            Edit.Input_Clear_List();
+            Edit.Input_AddVideoBlank(500, 0, 32, 24, Color.Yellow);
+            Edit.Input_AddVideoFile(Avi("b.avi"), 1000, -1, -1, VFVideoEditStretchMode.smStretch, 1);
+            events.Clear();
+            StartAndWait();
+            var trimmed = Timeline.Groups[0].Children.SelectMany(t => t.Children).Single(s => s.MediaName != null);
+            Assert.Equal(new long[] { 0, 10000000, 10000000, 20000000 }, new[] { trimmed.Start, trimmed.Stop, trimmed.MediaStart, trimmed.MediaStop });
+            Assert.True(Stopped());
+            Assert.Equal(new[] { "start", "stop" }, events);
+
             Edit.Input_Clear_List();
             events.Clear();
             Edit.Start();
@@ -262,6 +273,22 @@ namespace VideoEdit.Tests
             events.Clear();
             StartAndWait();
             Assert.Empty(Timeline.Groups[2].Children.Single().Effects);
+            Assert.True(Stopped());
+
+            // Streams 0 and 2 only; on stream 0 one input appended, one inserted at 2 s, then one
+            // appended after it and trimmed from 250 ms to its end (-1).
+            Edit.Input_Clear_List();
+            string s2 = Media.Wav(dir, "s2.wav", 8000, 1);
+            Edit.Input_AddAudioFile(Media.Wav(dir, "a.wav", 8000, 1), -1, -1, -1, string.Empty, 0, 0, 1);
+            Edit.Input_AddAudioFile(Media.Wav(dir, "b.wav", 8000, 1), -1, -1, 2000, string.Empty, 0, 0, 1);
+            Edit.Input_AddAudioFile(Media.Wav(dir, "c.wav", 8000, 1), 250, -1, -1, string.Empty, 0, 0, 1);
+            Edit.Input_AddAudioFile(s2, -1, -1, -1, string.Empty, 0, 2, 1);
+            events.Clear();
+            StartAndWait();
+            groups = Timeline.Groups;
+            var last = groups[1].Children.SelectMany(t => t.Children).Single(s => s.MediaName.EndsWith("c.wav"));
+            Assert.Equal(new long[] { 30000000, 37500000, 2500000, 10000000 }, new[] { last.Start, last.Stop, last.MediaStart, last.MediaStop });
+            Assert.Equal(s2, groups[3].Children.Single().Children.Single().MediaName);
             Assert.True(Stopped());
         }
     

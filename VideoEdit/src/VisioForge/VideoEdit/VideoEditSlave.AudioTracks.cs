@@ -69,8 +69,8 @@ namespace VisioForge.VideoEdit
         }
 
         /// <summary>
-        /// Creates one timeline group per audio target that has inputs, then places each audio
-        /// input on its own track with trim, speed and fades.
+        /// Creates one timeline group per audio target, up to the highest that has inputs, then
+        /// places each audio input on its own track with trim, speed and fades.
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         private void AddAudioTracks()
@@ -122,13 +122,13 @@ namespace VisioForge.VideoEdit
 
                 int t_count = 0;
 
-                // Each loop adds one to t_count if at least one audio input targets that stream
-                // index. The break keeps several inputs on the same target from counting twice.
+                // Each loop sets t_count to that stream index plus one if at least one audio
+                // input targets it, so t_count ends one past the highest target with inputs.
                 for (int b = 0; b < FInputStreams.Count; b++)
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 0)
                     {
-                        t_count++;
+                        t_count = 1;
                         break;
                     }
                 }
@@ -137,7 +137,7 @@ namespace VisioForge.VideoEdit
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 1)
                     {
-                        t_count++;
+                        t_count = 2;
                         break;
                     }
                 }
@@ -146,7 +146,7 @@ namespace VisioForge.VideoEdit
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 2)
                     {
-                        t_count++;
+                        t_count = 3;
                         break;
                     }
                 }
@@ -155,7 +155,7 @@ namespace VisioForge.VideoEdit
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 3)
                     {
-                        t_count++;
+                        t_count = 4;
                         break;
                     }
                 }
@@ -164,7 +164,7 @@ namespace VisioForge.VideoEdit
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 4)
                     {
-                        t_count++;
+                        t_count = 5;
                         break;
                     }
                 }
@@ -173,7 +173,7 @@ namespace VisioForge.VideoEdit
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 5)
                     {
-                        t_count++;
+                        t_count = 6;
                         break;
                     }
                 }
@@ -182,7 +182,7 @@ namespace VisioForge.VideoEdit
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 6)
                     {
-                        t_count++;
+                        t_count = 7;
                         break;
                     }
                 }
@@ -191,7 +191,7 @@ namespace VisioForge.VideoEdit
                 {
                     if (FInputStreams[b].StreamType == VFVideoEditStreamType.Audio && FInputStreams[b].TargetAudioStream == 7)
                     {
-                        t_count++;
+                        t_count = 8;
                         break;
                     }
                 }
@@ -201,7 +201,8 @@ namespace VisioForge.VideoEdit
                 for (int tt = 0; tt < t_count; tt++)
                 {
                     // Groups are created for indexes 0 to t_count - 1. Inputs join a group when
-                    // their TargetAudioStream equals that index.
+                    // their TargetAudioStream equals that index; a target below the highest with
+                    // no inputs keeps its place as an empty group.
                     dsTimeline.CreateEmptyNode(out dsAudioGroupObj, TimelineMajorType.Group);
                     dsAudioGroup = dsAudioGroupObj as IAMTimelineGroup;
 
@@ -288,13 +289,16 @@ namespace VisioForge.VideoEdit
                         {
                             dsSource.SetMediaName(sFile);
 
-                            // If either trim bound is set, both are used. The millisecond values
+                            // If either trim bound is set, both are used: an unset begin (-1) is
+                            // the file's start, an unset end its length. The millisecond values
                             // are scaled to 100 ns units: 1000 to 4000 ms gives tl = 30,000,000.
                             if (FInputStreams[rt].FileBeginTime != -1L || FInputStreams[rt].FileEndTime != -1L)
                             {
-                                tl = (FInputStreams[rt].FileEndTime * 10000L) - (FInputStreams[rt].FileBeginTime * 10000L);
+                                long mediaStart = FInputStreams[rt].FileBeginTime == -1L ? 0L : FInputStreams[rt].FileBeginTime * 10000L;
+                                long mediaStop = FInputStreams[rt].FileEndTime == -1L ? tl : FInputStreams[rt].FileEndTime * 10000L;
+                                tl = mediaStop - mediaStart;
 
-                                dsSource.SetMediaTimes(FInputStreams[rt].FileBeginTime * 10000L, FInputStreams[rt].FileEndTime * 10000L);
+                                dsSource.SetMediaTimes(mediaStart, mediaStop);
                             }
                             else
                             {
@@ -324,9 +328,9 @@ namespace VisioForge.VideoEdit
                             endstream = tl + (FInputStreams[rt].TimelineInsertTime * 10000L);
                             dsSourceObj.SetStartStop(startstream, endstream);
 
-                            // Later appended inputs start after this sum, which includes the
-                            // insert offset.
-                            stime = stime + tl + (FInputStreams[rt].TimelineInsertTime * 10000L);
+                            // Later appended inputs start after this input, not after the previous
+                            // appended one.
+                            stime = tl + (FInputStreams[rt].TimelineInsertTime * 10000L);
                         }
 
                         // If the track node cannot be used as a track, the source is not added and
@@ -375,7 +379,8 @@ namespace VisioForge.VideoEdit
 
                                 dsEffectObj.SetSubObjectGUID(gt);
 
-                                DSHelper.ReleaseCOM(dsEffectable);
+                                // dsEffectable is the track itself, which later fades still use, so
+                                // the reference is only dropped.
                                 dsEffectable = null;
                                 dsEffectable = dsAudioTrack as IAMTimelineEffectable;
 
@@ -424,8 +429,9 @@ namespace VisioForge.VideoEdit
 
                 DSHelper.ReleaseCOM(md);
             }
-            catch
+            catch (Exception ex)
             {
+                OnErrorSS(GetExceptionTextResource() + ex.Message);
             }
         }
 

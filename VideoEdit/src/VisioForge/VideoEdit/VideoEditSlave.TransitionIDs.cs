@@ -157,7 +157,7 @@ namespace VisioForge.VideoEdit
 			if (name == FeatureGate.StringTable.ehvtq2H0N(5738)) return 205;
 			if (name == FeatureGate.StringTable.ehvtq2H0N(5786)) return 352;
 			if (name == FeatureGate.StringTable.ehvtq2H0N(5844)) return 206;
-			if (name == FeatureGate.StringTable.ehvtq2H0N(5890)) return 253;
+			if (name == FeatureGate.StringTable.ehvtq2H0N(5890)) return 353;
 			if (name == FeatureGate.StringTable.ehvtq2H0N(5950)) return 207;
 			if (name == FeatureGate.StringTable.ehvtq2H0N(5980)) return 409;
 			// These last two checks return 900 and 901, outside the small ranges used above. They

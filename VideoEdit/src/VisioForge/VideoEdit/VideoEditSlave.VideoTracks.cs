@@ -72,9 +72,9 @@ namespace VisioForge.VideoEdit
                         OnErrorSS(VisioForge.VideoEdit.Resources.Resources.Unable_to_get_video_track__IAMTimelineTrack);
                     }
 
-                    // Only the stream at index 0 can set the first track here, so if index 0 is
-                    // not a video stream it stays unset in this branch.
-                    if (i == 0)
+                    // As in the image branch, a video becomes the first track whenever none has
+                    // been set yet.
+                    if (dsFirstVideoTrack == null)
                     {
                         dsFirstVideoTrack = trackObj as IAMTimelineTrack;
                     }
@@ -163,9 +163,12 @@ namespace VisioForge.VideoEdit
                     else
                     {
                         // Begin and end times are in milliseconds, and multiplying by 10,000 gives
-                        // 100 ns units: 1,000 to 4,000 ms gives a 30,000,000 span.
-                        duration = (stream.FileEndTime * 10000L) - (stream.FileBeginTime * 10000L);
-                        dsSource.SetMediaTimes(stream.FileBeginTime * 10000L, stream.FileEndTime * 10000L);
+                        // 100 ns units: 1,000 to 4,000 ms gives a 30,000,000 span. An unset begin
+                        // (-1) is the file's start, an unset end its length.
+                        long mediaStart = stream.FileBeginTime == -1L ? 0L : stream.FileBeginTime * 10000L;
+                        long mediaStop = stream.FileEndTime == -1L ? duration : stream.FileEndTime * 10000L;
+                        duration = mediaStop - mediaStart;
+                        dsSource.SetMediaTimes(mediaStart, mediaStop);
                     }
 
                     // The timeline span is the media span divided by the playback rate, so a 10 s
