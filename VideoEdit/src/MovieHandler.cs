@@ -50,14 +50,18 @@ public class MovieHandler
 
 	private void OnVideoStop(object sender, EventArgs e)
 	{
-		// Any stop, including one after an error, counts as Complete, so IsComplete reports that
-		// encoding stopped rather than that it succeeded.
-		m_State = VideoState.Complete;
+		// A stop after an error during the encoding leaves the state Idle: the movie is not
+		// complete.
+		if (m_State == VideoState.Encoding)
+		{
+			m_State = VideoState.Complete;
+		}
 	}
 
 	private void OnError(object sender, ErrorsEventArgs e)
 	{
 		Debug.WriteLine("VisioForge says \"" + e.Message + "\"");
+		m_State = VideoState.Idle;
 	}
 
 	private VideoState m_State;		// Current state of the encoding.
